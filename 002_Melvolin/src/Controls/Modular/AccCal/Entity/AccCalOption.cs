@@ -1,0 +1,20 @@
+using TeldaLix.Modular.Sensor.Device;
+using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
+
+namespace Melvolin.Controls.Modular.AccCal.Entity
+{
+    /// <summary>
+    /// Carries the device and its protocol; AlarmOption holds the same two fields.
+    /// </summary>
+    public class AccCalOption
+    {
+        public DeviceModel DeviceModel;
+        public ZalneTecProtocol Protocol;
+
+    }
+    public class AlarmOption
+    {
+        public DeviceModel DeviceModel;
+        public ZalneTecProtocol Protocol;
+    }
+}

@@ -1,0 +1,11 @@
+namespace Melvolin.Controls.Modular.DataView.Entity
+{
+    /// <summary>
+    /// The IsLoad flag marks whether the view's content has been built for its tab.
+    /// </summary>
+    public class DataViewLazy
+    {
+        public SDK.Modular.Sensor.Modular.DataView.Interface.IDataView dataView { set; get; }
+        public bool IsLoad { set; get; } = false;
+    }
+}

@@ -1,0 +1,21 @@
+#region
+
+using System.Windows;
+using TeldaLix.Modular.Language.Entity;
+
+using static TeldaLix.Modular.Language.LanguageModular;
+
+#endregion
+
+namespace Melvolin.Controls.Modular.DataView.Modular.BrowserDataView.Entity
+{
+    /// <summary>
+    /// Settings for the browser view: the page to open and the view title.
+    /// </summary>
+    public class MelvolinBrowserViewOption
+    {
+
+        public string URL { get; set; }
+        public string Title { get; set; } = "浏览器数据视图";
+    }
+}

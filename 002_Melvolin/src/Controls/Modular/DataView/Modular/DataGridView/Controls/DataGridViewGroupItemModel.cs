@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Windows;
+using TeldaLix.Modular.Sensor.Modular.View.Interface;
+using TeldaLix.Modular.Sensor.Modular.DataView.Entity;
+using TeldaLix.Modular.Sensor.Modular.DataView.Modular;
+using TeldaLix.Modular.Sensor.Modular.DataView.Modular.ToolTipInfoView.Controls;
+using TeldaLix.Modular.Sensor.Device.Utils;
+using TeldaLix.Modular.Sensor.Device;
+using TeldaLix.Modular.Sensor.Device.DeviceService;
+using TeldaLix.Modular.Sensor.Device.Entity;
+using TeldaLix.Modular.WPF;
+
+namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
+{
+    /// <summary>
+    /// 每个ListViewItem的ViewModel类。
+    /// </summary>
+    public class DataGridViewGroupItemModel:BaseViewModel
+    {
+        private string _deviceName = "";
+        public string deviceName
+        {
+            get
+            {
+                return _deviceName;
+            }
+            set
+            {
+                _deviceName = value;
+            }
+        }
+        private Visibility _titleVisible = Visibility.Visible;
+        public Visibility titleVisible
+        {
+            get
+            {
+                return _titleVisible;
+            }
+            set
+            {
+                _titleVisible = value;
+            }
+        }
+
+        private Visibility _offsetBtnVisible =Visibility.Collapsed;
+        /// <summary>
+        /// Starts collapsed. SetDataContext makes it visible when an item allows offsets, and with
+        /// no change notification this works only if it is set before the binding reads it.
+        /// </summary>
+        public Visibility offsetBtnVisible
+        {
+            get
+            {
+                return _offsetBtnVisible;
+            }
+            set
+            {
+                _offsetBtnVisible = value;
+            }
+        }
+
+        private int _colDefine = 4;
+        public int colDefine
+        {
+            get
+            {
+                return _colDefine;
+            }
+            set
+            {
+                _colDefine = value;
+            }
+        }
+
+        /// <summary>
+        /// Filled by the owner before SetDataContext, which reads it once to decide if the buttons
+        /// are shown.
+        /// </summary>
+        public List<DataGridViewItemModel> uListViewDataItemModels = new List<DataGridViewItemModel>();
+
+    }
+}

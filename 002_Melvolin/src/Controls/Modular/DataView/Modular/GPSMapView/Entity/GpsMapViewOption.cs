@@ -1,0 +1,14 @@
+namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity
+{
+    using TeldaLix.Modular.Language.Entity;
+
+    using static TeldaLix.Modular.Language.LanguageModular;
+
+    /// <summary>
+    /// Settings for the map view; Title is returned as the view title.
+    /// </summary>
+    public class GpsMapViewOption
+    {
+        public string Title { get; set; } = "地图";
+    }
+}

@@ -1,0 +1,41 @@
+namespace Melvolin.Controls.Modular.DataView.Modular.OriginalData.Controls
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using TeldaLix.Modular.WPF;
+
+    public class FilterSettingViewModel: BaseViewModel
+    {
+        FilterSetting FilterSettingView;
+
+        public FilterSettingViewModel(FilterSetting view)
+        {
+            this.FilterSettingView = view;  
+        }
+
+        public void SetFilter(string filterdata )
+        {
+            try
+            {
+                // Empty input stores an empty list.
+                if (string.IsNullOrEmpty(filterdata))
+                {
+                    Utils.OriDataUtils.PutFilter(new List<string>());
+                    return;
+                }
+                string[] d_list = filterdata.Split(';');
+                List<string> _d_list = new List<string>(d_list);
+                // Only one trailing empty entry is dropped: "a;b;" → ["a","b"]. "a;;b" keeps the
+                // inner empty entry, which the editor skips when showing.
+                if (_d_list.Last() == "")
+                    _d_list.RemoveAt(_d_list.Count - 1);
+                Utils.OriDataUtils.PutFilter(_d_list);
+            }catch(Exception e)
+            {
+                Console.WriteLine(e.Message);
+                Console.WriteLine(e.StackTrace);    
+            }
+        }
+    }
+}

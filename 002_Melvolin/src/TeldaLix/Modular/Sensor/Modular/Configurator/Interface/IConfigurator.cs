@@ -1,0 +1,16 @@
+using TeldaLix.Modular.Sensor.Device;
+
+namespace TeldaLix.Modular.Sensor.Modular.Configurator.Interface
+{
+    public interface IConfigurator
+    {
+        void ReadParameter();
+        void ReadParameterTh();
+        void OnCloseing();
+        /// <summary>
+        /// isDeveloper is optional and is false unless the caller passes true.
+        /// </summary>
+        void Init(DeviceModel deviceModel, bool isDeveloper= false);
+        void Ready();
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+{
+    /// <summary>
+    /// Open requires an IP and a Port between 0 and 65535.
+    /// </summary>
+    public class TcpClientConfig
+    {
+        // IP
+        public String IP { get; set; }
+
+        // 端口
+        public int Port { get; set; }
+    }
+}

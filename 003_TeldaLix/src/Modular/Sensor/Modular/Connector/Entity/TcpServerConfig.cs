@@ -1,0 +1,13 @@
+using System.Net;
+
+namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+{
+    /// <summary>
+    /// Opening a TCP server fails while IPEndPoint is null.
+    /// </summary>
+    public class TcpServerConfig
+    {
+        //本地IP端点
+        public IPEndPoint IPEndPoint;
+    }
+}

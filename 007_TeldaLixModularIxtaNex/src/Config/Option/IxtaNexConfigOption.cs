@@ -1,0 +1,16 @@
+using TeldaLix.Modular.MelvolinConfig.Option;
+
+namespace TeldaLix.Modular.IxtaNex.Config.Option
+{
+    /// <summary>
+    /// 传感器配置属性类
+    /// </summary>
+    /// <typeparam name="T">属性类型</typeparam>
+    public class IxtaNexConfigOption<T> : ConfigOption<T>
+    {
+        /// <summary>
+        /// 配置分组
+        /// </summary>
+        public override string Area { get; set; } = "IXTANEX_SYSTEM_CONFIG";
+    }
+}

@@ -1,0 +1,23 @@
+using TeldaLix.Modular.Sensor.Device.Utils;
+using Melvolin.Searcher.Finder.Interface;
+
+
+namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi.Entity
+{
+    /// <summary>
+    /// UDP 901 WiFi搜索参数
+    /// </summary>
+    [System.Serializable]
+    public class Udp901WifiFino : Melvolin.Searcher.Finder.Modular.SerialPort.Entity.UdpFino
+    {
+        /// <summary>
+        /// 创建搜索仪
+        /// </summary>
+        /// <returns></returns>
+        public override BaseFinder CreateFinder()
+        {
+            // Maps this option type to the current UDP finder.
+            return new Udp901WifiFinder();
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System.Windows;
+using System.Windows.Controls;
+using Melvolin.Searcher.Finder;
+using Melvolin.Searcher.Finder.Interface;
+using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
+using Melvolin.Searcher.Wpf.Finder.FinderManager.Management.Controls;
+using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
+using TeldaLix.Modular.Sensor.Device;
+
+namespace Melvolin.Searcher.Wpf.Manager.Controls
+{
+  /// <summary>
+  /// BleTreeItem.xaml 的交互逻辑
+  /// </summary>
+  public partial class BleTreeItem : UserControl, LinkItem
+  {
+    private FinderControl finderControl { get; }
+    public WinBleFino option { get; private set; }
+    public FinderEngine FinderEngine { get; } = new FinderEngine();
+
+    /// <summary>
+    /// LoadData must run before searching, since option and the engine's data are set only there.
+    /// </summary>
+    public BleTreeItem(FinderControl finderControl)
+    {
+      InitializeComponent();
+      this.finderControl = finderControl;
+    }
+
+    public void LoadData(WinBleFino option)
+    {
+      this.option = option;
+      // The engine is loaded before it is registered and before the handlers are attached.
+      FinderEngine.LoadData(option);
+      finderControl.AddFinderEngine(FinderEngine);
+      FinderEngine.OnStart += FinderEngine_OnStart;
+      FinderEngine.OnStop += FinderEngine_OnStop;
+    }
+
+    private void FinderEngine_OnStop()
+    {
+      // The engine may raise its events off the UI thread, so the button swap is sent to the
+      // dispatcher.
+      this.Dispatcher.Invoke(() =>
+      {
+        StartBtn.Visibility = Visibility.Visible;
+        StopBtn.Visibility = Visibility.Hidden;
+      });
+    }
+
+    private void FinderEngine_OnStart()
+    {
+      this.Dispatcher.Invoke(() =>
+      {
+        StartBtn.Visibility = Visibility.Hidden;
+        StopBtn.Visibility = Visibility.Visible;
+      });
+    }
+
+    private void StartBtn_Click(object sender, RoutedEventArgs e)
+    {
+      // FinderStart clears the devices too, so this clear runs twice.
+      ClearDevices();
+      FinderStart();
+    }
+
+    private void StopBtn_Click(object sender, RoutedEventArgs e)
+    {
+      FinderStop();
+    }
+
+    public void FinderStart()
+    {
+      ClearDevices();
+      FinderEngine.Start();
+    }
+
+    /// <summary>
+    /// Starts only when the tree is empty, so an earlier result is kept.
+    /// </summary>
+    public void NoDeviceFinderStart()
+    {
+      if (this.RootContent.Items.Count == 0)
+      {
+        FinderEngine.Start();
+      }
+    }
+
+    public void FinderStop()
+    {
+      FinderEngine.Stop();
+    }
+
+    public void OnFindDevice(DeviceModel deviceModel)
+    {
+      DeviceItem MyTreeViewItem = new DeviceItem(this, deviceModel);
+      this.RootContent.Items.Add(MyTreeViewItem);
+    }
+
+    public void OnRemoveDevice(DeviceModel deviceModel)
+    {
+      // Matches by reference on the DeviceModel.
+      for (int i = 0; i < this.RootContent.Items.Count; i++)
+      {
+        object item = this.RootContent.Items[i];
+        if (item is DeviceItem)
+        {
+          var deviceItem = item as DeviceItem;
+          if (deviceItem.deviceModel == deviceModel)
+          {
+            this.RootContent.Items.Remove(item);
+          }
+        }
+      }
+    }
+
+    #region Dispose
+    /// <summary>
+    /// Unregisters the engine and detaches the handlers before the device items are disposed.
+    /// </summary>
+    public void Dispose()
+    {
+      finderControl.RemoveFinderEngine(FinderEngine);
+      FinderEngine.OnStart -= FinderEngine_OnStart;
+      FinderEngine.OnStop -= FinderEngine_OnStop;
+      ClearDevices();
+    }
+    public void ClearDevices()
+    {
+      for (int i = 0; i < this.RootContent.Items.Count; i++)
+      {
+        object item = this.RootContent.Items[i];
+        if (item is DeviceItem)
+        {
+          var deviceItem = item as DeviceItem;
+          deviceItem.Dispose();
+        }
+      }
+    }
+    #endregion
+  }
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Utils;
+
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
+{
+    public class HWT3100DataProcessor : IDataProcessor
+    {
+        private bool ReadDataThreadRuning;
+
+        public DeviceModel deviceModel { get; private set; }
+
+        public void OnClose()
+        {
+            // The read thread exits only after it finishes its current pass of the loop.
+            ReadDataThreadRuning = false;
+        }
+
+        public void OnOpen(DeviceModel deviceModel)
+        {
+            this.deviceModel = deviceModel;
+            byte[] data = Encoding.Default.GetBytes("AT+MODE=?\r\n");
+            deviceModel.SendProtocolData(data.ToArray(), -1);
+            Thread thread = new Thread(new ThreadStart(ReadDataThread));
+            thread.IsBackground = true;
+            ReadDataThreadRuning = true;
+            thread.Start();
+        }
+
+        public void OnUpdate(DeviceModel baseDeviceModel)
+        {
+            string a1 = deviceModel.GetDeviceData("7F");
+            string a2 = deviceModel.GetDeviceData("80");
+            string a3 = deviceModel.GetDeviceData("81");
+            string a4 = deviceModel.GetDeviceData("82");
+            string a5 = deviceModel.GetDeviceData("83");
+            string a6 = deviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(a1) && !string.IsNullOrEmpty(a2) && !string.IsNullOrEmpty(a3)
+                && !string.IsNullOrEmpty(a4) && !string.IsNullOrEmpty(a5) && !string.IsNullOrEmpty(a6))
+            {
+                // Each register is parsed as a short, and BitConverter lays out its two bytes in
+                // machine byte order. The six registers give 12 bytes, which are decoded as the
+                // serial number text. short.Parse throws if a value is outside -32768..32767.
+                var acc = BitConverter.GetBytes(short.Parse(a1))
+                    .Concat(BitConverter.GetBytes(short.Parse(a2)))
+                    .Concat(BitConverter.GetBytes(short.Parse(a3)))
+                    .Concat(BitConverter.GetBytes(short.Parse(a4)))
+                    .Concat(BitConverter.GetBytes(short.Parse(a5)))
+                    .Concat(BitConverter.GetBytes(short.Parse(a6))).ToArray();
+                var sn = Encoding.Default.GetString(acc);
+                deviceModel.SetDeviceData(ZalneTecKey.SerialNumber, sn);
+            }
+
+            string a = deviceModel.GetDeviceData("DB");
+            string b = deviceModel.GetDeviceData("DC");
+            string c = deviceModel.GetDeviceData("DD");
+            string angle = deviceModel.GetDeviceData("DE");
+            if (!string.IsNullOrEmpty(a) && !string.IsNullOrEmpty(b) && !string.IsNullOrEmpty(c) && !string.IsNullOrEmpty(angle))
+            {
+                // Multiplying by 13 and dividing by 1000 scales the raw count. For example, a raw
+                // value of 1000 becomes 13.000.
+                deviceModel.SetDeviceData(ZalneTecKey.HX, (double.Parse(a) * 13 / 1000).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.HY, (double.Parse(b) * 13 / 1000).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.HZ, (double.Parse(c) * 13 / 1000).ToString("f3"));
+                // The heading register holds tenths. For example, a raw value of 1234 becomes
+                // 123.400.
+                deviceModel.SetDeviceData(ZalneTecKey.AngleZ, (double.Parse(angle) / 10).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.AngleX, 0.ToString());
+                deviceModel.SetDeviceData(ZalneTecKey.AngleY, 0.ToString());
+                // The total field is the vector length of the three scaled components, rounded to
+                // 2 decimals and then shown with 3. For example, scaled values 3, 4 and 0 give
+                // 5.000.
+                deviceModel.SetDeviceData(ZalneTecKey.HM,
+                     Math.Round(
+                     Math.Sqrt(Math.Pow(double.Parse(a) * 13 / 1000, 2)
+                     + Math.Pow(double.Parse(b) * 13 / 1000, 2)
+                     + Math.Pow(double.Parse(c) * 13 / 1000, 2)), 2).ToString("f3"));
+            }
+        }
+
+        private void ReadDataThread()
+        {
+            while (ReadDataThreadRuning)
+            {
+                try
+                {
+                    // While auto-read is paused, no requests are sent, and the pause flag is
+                    // rechecked once a second.
+                    while (DataProcessorContext.AutoReadPause == true)
+                    {
+                        Thread.Sleep(1000);
+                    }
+
+                    string mode = deviceModel.GetDeviceData("MODE");
+                    if (!string.IsNullOrEmpty(mode))
+                    {
+                        // Registers are polled only in mode "1". In any other known mode the loop
+                        // just waits.
+                        if (mode.Equals("1"))
+                        {
+                            int addmumber = int.Parse(deviceModel.GetAddr());
+                            ByteArrayConvert.HexStringToByteArray(addmumber.ToString("X2"));
+                            // Reads 0x0F (15) registers from 0xD0 with function 03. With address
+                            // 80 the frame is "50 03 00 D0 00 0F", followed by the CRC.
+                            var data = ByteArrayConvert.HexStringToByteArray(addmumber.ToString("X2") + " 03 00 D0 00 0F");
+                            var cmd = Melvolin.Framework.Core.Modular.Sensor.Utils.Modbus16Utils.GetCrc16(data);
+                            var list = data.ToList();
+                            list.AddRange(cmd);
+                            deviceModel.SendProtocolData(list.ToArray(), DataProcessorContext.AutoReadInterval);
+                        }
+                        else
+                        {
+                            Thread.Sleep(1000);
+                        }
+                    }
+                    else
+                    {
+                        // Until the device has reported its mode, the mode query is sent again
+                        // every 500 ms.
+                        byte[] data = Encoding.Default.GetBytes("AT+MODE=?\r\n");
+                        deviceModel.SendProtocolData(data.ToArray(), -1);
+                        Thread.Sleep(500);
+                    }
+
+                    ReadSerialNumberReg(deviceModel);
+                }
+                catch (Exception)
+                {
+
+                }
+            }
+
+        }
+        private void ReadSerialNumberReg(DeviceModel deviceModel)
+        {
+            // Both start registers must still be unset before the request goes out. Once either 7F
+            // or 82 has a value, this read is skipped on every later pass.
+            if (deviceModel.GetDeviceData("7F") == null && deviceModel.GetDeviceData("82") == null)
+            {
+                // Asks for three registers starting at 127 (0x7F), which covers 7F..81. The second
+                // request covers 82..84. byte.Parse throws if ADDR is missing or above 255, and
+                // the thread loop swallows that exception.
+                deviceModel.SendProtocolData(Melvolin.Framework.Core.Modular.Sensor.Utils.Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 127, 3), -1);
+                deviceModel.SendProtocolData(Melvolin.Framework.Core.Modular.Sensor.Utils.Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 130, 3), -1);
+            }
+        }
+    }
+}

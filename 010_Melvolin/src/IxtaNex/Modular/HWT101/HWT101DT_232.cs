@@ -1,0 +1,18 @@
+using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
+using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
+
+namespace Melvolin.IxtaNex.Modular.HWT101
+{
+    public class HWT101DT_232 :  ISensor
+    {
+        /// <summary>
+        /// Reuses the HWT101CT-232 settings unchanged. The only difference is the model name shown
+        /// and recorded.
+        /// </summary>
+        public ZalneTecOption GetSensorOption()
+        {
+            var option = new HWT101CT_232 { Model = "HWT101DT-232" }.GetSensorOption();
+            return option;
+        }
+    }
+}

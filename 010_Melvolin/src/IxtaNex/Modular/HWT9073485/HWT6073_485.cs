@@ -1,0 +1,19 @@
+using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
+using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
+
+namespace Melvolin.IxtaNex.Modular.HWT9073485;
+
+/// <summary>
+/// Reuses the HWT9073_485 option set and changes only the reported model name, which here uses an
+/// underscore instead of a hyphen.
+/// </summary>
+public class HWT6073_485 : ISensor
+{
+    public ZalneTecOption GetSensorOption()
+    {
+        return new HWT9073_485
+        {
+            Model = "HWT6073_485"
+        }.GetSensorOption();
+    }
+}

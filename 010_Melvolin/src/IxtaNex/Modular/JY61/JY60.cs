@@ -1,0 +1,51 @@
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
+using Melvolin.Framework.Control.Modular.DataView.Modular.MoreSensorDataGridView;
+using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView;
+using Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.MagCal.Controls;
+using Melvolin.Framework.Control.Modular.MagCal.Entity;
+using Melvolin.Framework.Control.Modular.Style.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
+using Melvolin.Framework.MagCal.Modular.Window.Entity;
+using Melvolin.Framework.SensorOption;
+using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
+using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
+using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
+using Melvolin.IxtaNex.Modular.JY61.Controls;
+
+namespace Melvolin.IxtaNex.Modular.JY61
+{
+    /// <summary>
+    /// Presents this model as a JY61 under its own model name. Bauds, listener key, views,
+    /// recorders and upgrade commands all come from JY61, so they cannot differ here unless this
+    /// class stops delegating.
+    /// </summary>
+    public class JY60 : ISensor
+    {
+        /// <summary>
+        /// The object initializer sets Model after JY61's field defaults are applied, so the
+        /// returned option reports "JY60". Each call builds a separate JY61 and therefore separate
+        /// lists.
+        /// </summary>
+        public ZalneTecOption GetSensorOption()
+        {
+            return new JY61() { Model = "JY60" }.GetSensorOption();
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Melvolin.Framework.Core.Modular.WPF;
+using System.Collections.Generic;
+using System.Windows;
+
+namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
+{
+    /// <summary>
+    /// Binding model for one device group: the title, the offset button visibility and the column
+    /// count of the grid.
+    /// </summary>
+    public class DataGridViewGroupItemModel : BaseViewModel
+    {
+        private string _deviceName = "";
+
+        /// <summary>
+        /// These setters raise no change notification, so values must be set before binding reads
+        /// them.
+        /// </summary>
+        public string deviceName
+        {
+            get { return _deviceName; }
+            set { _deviceName = value; }
+        }
+
+        public List<DataGridViewItemModel> uListViewDataItemModels = new List<DataGridViewItemModel>();
+        private Visibility _titleVisible;
+
+        public Visibility titleVisible
+        {
+            get { return _titleVisible; }
+            set { _titleVisible = value; }
+        }
+        /// <summary>
+        /// Stays hidden unless some item enables an offset.
+        /// </summary>
+        private Visibility _offsetBtnVisible = Visibility.Collapsed;
+
+        public Visibility offsetBtnVisible
+        {
+            get { return _offsetBtnVisible; }
+            set { _offsetBtnVisible = value; }
+        }
+        /// <summary>
+        /// AddDevice overwrites this with the configured column count, or with 3 when that count is
+        /// zero or less.
+        /// </summary>
+        private int _colDefine = 4;
+
+        public int colDefine
+        {
+            get { return _colDefine; }
+            set { _colDefine = value; }
+        }
+
+    }
+}

@@ -1,0 +1,19 @@
+namespace TeldaLix.Modular.Language.Entity
+{
+    public class Lang
+    {
+        public string ZHCN { get; set; } = "";
+        public string EN { get; set; } = "";
+        public string JAJP { get; set; } = "";
+
+
+        /// <summary>
+        /// Picks the text for the current LanguageHelper.LanguageType, so the result changes when
+        /// the language changes.
+        /// </summary>
+        public override string ToString()
+        {
+            return LanguageHelper.GetResult(this);
+        }
+    }
+}

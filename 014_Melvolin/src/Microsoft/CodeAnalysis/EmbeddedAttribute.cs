@@ -1,0 +1,11 @@
+using System;
+
+namespace Microsoft.CodeAnalysis {
+
+    /// <summary>
+    /// Applies once per declaration and is not inherited by derived types.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Delegate | AttributeTargets.Enum, AllowMultiple = false, Inherited = false)]
+    internal sealed class EmbeddedAttribute : Attribute {
+    }
+}
