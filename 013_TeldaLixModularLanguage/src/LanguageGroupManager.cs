@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 using System.Xml.Serialization;
 
 
-namespace TeldaLix.Modular.Language
+namespace Melvolin.Framework.Core.Modular.Language
 {
     /// <summary>
     ///     语言包,想要多语言支持直接修改 LanguageHelper.LanguageType

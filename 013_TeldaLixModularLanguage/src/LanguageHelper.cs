@@ -1,9 +1,9 @@
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Language.Emuns;
-using TeldaLix.Modular.Language.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Emuns;
+using Melvolin.Framework.Core.Modular.Language.Utils;
 
 
-namespace TeldaLix.Modular.Language
+namespace Melvolin.Framework.Core.Modular.Language
 {
     /// <summary>
     ///  多语言扩展。

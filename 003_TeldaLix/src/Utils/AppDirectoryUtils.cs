@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// 应用程序路径相关

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// 复制对象工具类

@@ -1,10 +1,10 @@
 using ExpressionEvaluator;
 using System;
 using System.Collections.Generic;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 using System.Linq.Expressions;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// C#脚本工具类

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// 枚举工具类

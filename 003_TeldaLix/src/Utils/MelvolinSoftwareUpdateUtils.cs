@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// WIT软件更新工具类

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace TeldaLix.Utils
+namespace Melvolin.Framework.Core.Utils
 {
     /// <summary>
     /// 语音工具类

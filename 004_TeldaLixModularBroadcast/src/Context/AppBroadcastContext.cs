@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Broadcast.Entity;
-using TeldaLix.Modular.Broadcast.Interface;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Broadcast.Interface;
 
-namespace TeldaLix.Modular.Broadcast.Context
+namespace Melvolin.Framework.Core.Modular.Broadcast.Context
 {
     /// <summary>
     /// 基于当前进程广播的管理器

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using TeldaLix.Modular.Broadcast.Entity;
-using TeldaLix.Modular.Broadcast.Interface;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Broadcast.Interface;
 
-namespace TeldaLix.Modular.Broadcast.Context
+namespace Melvolin.Framework.Core.Modular.Broadcast.Context
 {
     public class RegisterReceiver
     {

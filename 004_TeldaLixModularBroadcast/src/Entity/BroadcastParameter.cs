@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TeldaLix.Modular.Broadcast.Entity
+namespace Melvolin.Framework.Core.Modular.Broadcast.Entity
 {
     /// <summary>
     /// Typed key-value bundle passed to receivers. Each key holds one value; setting a key again

@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 
-namespace TeldaLix.Modular.Broadcast.Interface
+namespace Melvolin.Framework.Core.Modular.Broadcast.Interface
 {
     public interface IReceiver
     {

@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Broadcast.Context;
-using TeldaLix.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Broadcast.Context;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 
-namespace TeldaLix.Modular.IxtaNex.Utils
+namespace Melvolin.Framework.Core.Modular.IxtaNex.Utils
 {
     /// <summary>
     /// Static wrappers that post app-wide broadcasts through AppBroadcastContext; each call builds

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Language.Emuns
+namespace Melvolin.Framework.Core.Modular.Language.Emuns
 {
     /// <summary>
     ///     翻译类型

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Language.Entity
+namespace Melvolin.Framework.Core.Modular.Language.Entity
 {
     public class Lang
     {

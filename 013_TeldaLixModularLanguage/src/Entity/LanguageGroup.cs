@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 
-namespace TeldaLix.Modular.Language.Entity
+namespace Melvolin.Framework.Core.Modular.Language.Entity
 {
     public class LanguageGroup
     {

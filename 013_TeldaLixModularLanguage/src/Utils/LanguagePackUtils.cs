@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 
-namespace TeldaLix.Modular.Language.Utils
+namespace Melvolin.Framework.Core.Modular.Language.Utils
 {
     /// <summary>
     /// 语言包读取工具类,自动结合 LanguageHelper

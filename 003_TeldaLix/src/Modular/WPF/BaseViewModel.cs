@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace TeldaLix.Modular.WPF
+namespace Melvolin.Framework.Core.Modular.WPF
 {
     public class BaseViewModel : INotifyPropertyChanged
     {

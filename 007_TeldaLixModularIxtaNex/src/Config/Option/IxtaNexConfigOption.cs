@@ -1,6 +1,6 @@
-using TeldaLix.Modular.MelvolinConfig.Option;
+using Melvolin.Framework.Core.Modular.MelvolinConfig.Option;
 
-namespace TeldaLix.Modular.IxtaNex.Config.Option
+namespace Melvolin.Framework.Core.Modular.IxtaNex.Config.Option
 {
     /// <summary>
     /// 传感器配置属性类

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.MelvolinConfig.Option;
-using TeldaLix.Modular.IxtaNex.Config.Option;
+using Melvolin.Framework.Core.Modular.MelvolinConfig.Option;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config.Option;
 
-namespace TeldaLix.Modular.IxtaNex.Config.constant
+namespace Melvolin.Framework.Core.Modular.IxtaNex.Config.constant
 {
     /// <summary>
     /// Stored settings, all in area IXTANEX_SYSTEM_CONFIG (set by IxtaNexConfigOption) and group

@@ -3,13 +3,13 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using Melvolin.Recorder.Context.interfaces;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.DeviceManager;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Roles;
-using TeldaLix.Recorder.Entity;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles;
+using Melvolin.Framework.Core.Recorder.Entity;
+using Melvolin.Framework.Core.Utils;
 using Melvolin.IxtaNex.Modular.Recorder.MatRecorder;
 
 namespace Melvolin.Recorder.Context

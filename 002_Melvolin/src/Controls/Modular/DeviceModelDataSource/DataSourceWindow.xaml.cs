@@ -2,11 +2,11 @@ using System;
 using System.Windows;
 using System.Collections.Generic;
 using System.Linq;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using System.Diagnostics;
 
 namespace Melvolin.Controls.Modular.DeviceModelDataSource

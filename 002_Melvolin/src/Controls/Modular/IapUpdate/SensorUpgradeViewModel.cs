@@ -5,15 +5,15 @@ using Melvolin.Controls.Modular.IapUpdate.Entity;
 using Melvolin.Controls.Modular.IapUpdate.Enums;
 using Melvolin.Controls.Modular.IapUpdate.Impl;
 using Melvolin.Controls.Modular.IapUpdate.Interfaces;
-using TeldaLix.Modular.Language.Constant;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Conn.Impl;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interfaces;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Role;
-using TeldaLix.Modular.WPF;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Constant;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Conn.Impl;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interfaces;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Role;
+using Melvolin.Framework.Core.Modular.WPF;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Controls.Modular.IapUpdate
 {

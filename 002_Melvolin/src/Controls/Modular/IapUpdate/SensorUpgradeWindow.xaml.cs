@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows;
 using Melvolin.Controls.Modular.IapUpdate.Entity;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
 namespace Melvolin.Controls.Modular.IapUpdate
 {

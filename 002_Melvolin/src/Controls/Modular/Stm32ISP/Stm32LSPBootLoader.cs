@@ -5,7 +5,7 @@ using System.IO.Ports;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.Controls.Modular.Stm32ISP
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using TeldaLix.Modular.WPF;
-namespace TeldaLix.Modular.Sensor.Utils
+using Melvolin.Framework.Core.Modular.WPF;
+namespace Melvolin.Framework.Core.Modular.Sensor.Utils
 {
 /// <summary>
 /// 协议参数

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-namespace TeldaLix.Modular.Sensor.Utils
+namespace Melvolin.Framework.Core.Modular.Sensor.Utils
 {
 /// <summary>
 /// CAN bus协议

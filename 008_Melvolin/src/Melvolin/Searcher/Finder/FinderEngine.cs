@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Sensor.Connector.Role;
-using TeldaLix.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Utils;
 using System;
@@ -11,8 +11,8 @@ using System.IO.Ports;
 using System.Threading;
 using System.Diagnostics;
 using Melvolin.Searcher.Finder.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Searcher.Finder
 {

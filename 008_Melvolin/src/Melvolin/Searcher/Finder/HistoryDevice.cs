@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Sensor.Connector.Entity;
-using TeldaLix.Sensor.Connector.Role;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Sensor.Connector.Entity;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Utils;
 using Melvolin.Searcher.Finder.Entity;
 
 namespace Melvolin.Searcher.Finder
@@ -72,12 +72,12 @@ namespace Melvolin.Searcher.Finder
             }
             byte[] data = BinarySerializeUtils.Serialize(historyInfo);
             list.Add(data);
-            TeldaLix.Modular.MelvolinConfig.MelvolinConfigHelper.WriteObj("HistoryDevice", "deviceList", "deviceList", list);
+            Melvolin.Framework.Core.Modular.MelvolinConfig.MelvolinConfigHelper.WriteObj("HistoryDevice", "deviceList", "deviceList", list);
         }
 
         private List<byte[]> GetDataList()
         {
-            return TeldaLix.Modular.MelvolinConfig.MelvolinConfigHelper.ReadToObj("HistoryDevice", "deviceList", "deviceList", new List<byte[]>());
+            return Melvolin.Framework.Core.Modular.MelvolinConfig.MelvolinConfigHelper.ReadToObj("HistoryDevice", "deviceList", "deviceList", new List<byte[]>());
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace Melvolin.Searcher.Finder
         public void ForgetDevice()
         {
             // Writes an empty list, which drops every remembered device.
-            TeldaLix.Modular.MelvolinConfig.MelvolinConfigHelper.WriteObj("HistoryDevice", "deviceList", "deviceList", new List<byte[]>());
+            Melvolin.Framework.Core.Modular.MelvolinConfig.MelvolinConfigHelper.WriteObj("HistoryDevice", "deviceList", "deviceList", new List<byte[]>());
         }
 
         private List<DeviceModel> GetDeviceModels()

@@ -5,18 +5,18 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Searcher.Utils;
-using TeldaLix.Sensor.Connector.Modular.Udp;
-using static TeldaLix.Sensor.Connector.Modular.Udp.UdpServer;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Searcher.Utils;
+using Melvolin.Framework.Core.Sensor.Connector.Modular.Udp;
+using static Melvolin.Framework.Core.Sensor.Connector.Modular.Udp.UdpServer;
 
-namespace TeldaLix.Searcher.Roles
+namespace Melvolin.Framework.Core.Searcher.Roles
 {
     /// <summary>
     /// WIFI UDP 广播 搜索器

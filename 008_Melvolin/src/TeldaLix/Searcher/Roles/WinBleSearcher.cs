@@ -4,16 +4,16 @@ using System.Linq;
 using System.Threading;
 using Melvolin.Bluetooth.WinBlue.Interface;
 using Melvolin.Bluetooth.WinBlue.Utils;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Searcher.Utils;
-using TeldaLix.Sensor.Connector.Entity;
-using TeldaLix.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Searcher.Utils;
+using Melvolin.Framework.Core.Sensor.Connector.Entity;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
 
 #pragma warning disable CS1591
 #pragma warning disable CS4014
 
-namespace TeldaLix.Searcher.Roles
+namespace Melvolin.Framework.Core.Searcher.Roles
 {
     public class WinBleSearcher : ISearcher
     {

@@ -1,10 +1,10 @@
 using System.Text;
-using TeldaLix.Modular.Broadcast.Entity;
-using TeldaLix.Modular.Broadcast.Interface;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.DeviceManager;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Broadcast.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 
 namespace Melvolin.Searcher.Searcher.SearcherManager

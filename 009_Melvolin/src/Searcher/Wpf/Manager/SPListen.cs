@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
 using System.Threading;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Searcher.Wpf.Manager
 {

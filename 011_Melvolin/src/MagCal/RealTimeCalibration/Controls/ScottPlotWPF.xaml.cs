@@ -15,7 +15,7 @@ using Melvolin.MagCal.Modular.main.Control;
 using Melvolin.MagCal.Modular.Mag.Utils;
 using Melvolin.MagCal.Modular.RealTimeCalibration.Entiy;
 using Melvolin.MagCal.Util;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.MagCal.RealTimeCalibration.Controls
 {

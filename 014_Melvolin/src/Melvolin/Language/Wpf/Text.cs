@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.Windows;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Emuns;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Emuns;
 
 namespace Melvolin.Language.Wpf {
     /// <summary>

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 
 namespace Melvolin.Controls.Modular.AccCal.Controls
 {
@@ -94,7 +94,7 @@ namespace Melvolin.Controls.Modular.AccCal.Controls
 		/// <summary>
 		/// 传感器模型
 		/// </summary>
-		public TeldaLix.Modular.Sensor.Device.DeviceModel DeviceModel { get; }
+		public Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel DeviceModel { get; }
 		#endregion
 
 		#region 字段
@@ -468,7 +468,7 @@ namespace Melvolin.Controls.Modular.AccCal.Controls
 					WriteReg(0x06, 0x00, true, migrationYTips.ToString());
 					WriteReg(0x07, 0x00, true, migrationZTips.ToString());
 					iStartCali = 0;
-					if (AccCalOption.Protocol == SDK.Modular.Sensor.Modular.ProtocolResolver.Enum.ZalneTecProtocol.Modbus)
+					if (AccCalOption.Protocol == Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum.ZalneTecProtocol.Modbus)
 					{
 						ReadThread = new System.Threading.Thread(ReadParameters);
 						ReadThread.Start();

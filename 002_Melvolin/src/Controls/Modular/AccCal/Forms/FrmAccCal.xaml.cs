@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
 using System.Windows.Media;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Controls.Modular.AccCal.Forms
 {
@@ -50,7 +50,7 @@ namespace Melvolin.Controls.Modular.AccCal.Forms
 		/// <summary>
 		/// 传感器模型
 		/// </summary>
-		public TeldaLix.Modular.Sensor.Device.DeviceModel DeviceModel { get; }
+		public Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel DeviceModel { get; }
 		#endregion
 
 		#endregion

@@ -1,9 +1,9 @@
 using Melvolin.Controls.Modular.AccCal.Entity;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,13 +1,13 @@
 using System.Threading;
 using System.Windows.Controls;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Define;
-using TeldaLix.Modular.Sensor.Manager;
-using TeldaLix.Modular.Sensor.Modular.Configurator.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.Sensor.Utils.Enum;
-using TeldaLix.Modular.Sensor.Utils.Listener.Interface;
-using TeldaLix.Modular.IxtaNex.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Define;
+using Melvolin.Framework.Core.Modular.Sensor.Manager;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils.Listener.Interface;
+using Melvolin.Framework.Core.Modular.IxtaNex.Utils;
 
 namespace Melvolin.Controls.Modular.Configurator.Controls
 {
@@ -164,7 +164,7 @@ namespace Melvolin.Controls.Modular.Configurator.Controls
         /// </summary>
         /// <param name="action"></param>
         /// <param name="parameter"></param>
-        public void SendBroadcast(string action, TeldaLix.Modular.Broadcast.Entity.BroadcastParameter parameter)
+        public void SendBroadcast(string action, Melvolin.Framework.Core.Modular.Broadcast.Entity.BroadcastParameter parameter)
         {
             IxtaNexBroadcastHelper.SendBroadcast(action, parameter);
         }

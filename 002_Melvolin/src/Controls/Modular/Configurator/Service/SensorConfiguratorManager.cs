@@ -1,8 +1,8 @@
 using System.Windows;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Manager;
-using TeldaLix.Modular.Sensor.Modular.Configurator.Interface;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Manager;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Controls.Modular.Configurator.Service
 {

@@ -4,12 +4,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms.Integration;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Configurator.Interface;
-using TeldaLix.Modular.Sensor.Manager;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.Sensor.Device.Define;
-using TeldaLix.Modular.Sensor.Utils.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Manager;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Define;
+using Melvolin.Framework.Core.Modular.Sensor.Utils.Enum;
 using System.Windows.Threading;
 using Melvolin.Controls.Modular.Configurator.Controls;
 

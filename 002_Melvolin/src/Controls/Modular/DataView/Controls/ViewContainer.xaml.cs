@@ -9,10 +9,10 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using Melvolin.Controls.Modular.DataView.Entity;
 using Melvolin.Controls.Modular.DataView.Utils;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Controls.Modular.DataView.Controls.Enum;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Controls
 {

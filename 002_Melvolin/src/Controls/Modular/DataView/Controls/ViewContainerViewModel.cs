@@ -1,4 +1,4 @@
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Controls
 {

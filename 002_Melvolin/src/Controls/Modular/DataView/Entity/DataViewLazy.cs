@@ -5,7 +5,7 @@ namespace Melvolin.Controls.Modular.DataView.Entity
     /// </summary>
     public class DataViewLazy
     {
-        public SDK.Modular.Sensor.Modular.DataView.Interface.IDataView dataView { set; get; }
+        public Framework.Core.Modular.Sensor.Modular.DataView.Interface.IDataView dataView { set; get; }
         public bool IsLoad { set; get; } = false;
     }
 }

@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 using Melvolin.Controls.Modular.DataView.Enum;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Entity
 {

@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Entity
 {

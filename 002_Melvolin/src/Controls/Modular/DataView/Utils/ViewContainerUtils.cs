@@ -5,9 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Melvolin.Controls.Modular.DataView.Controls;
 using Melvolin.Controls.Modular.DataView.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.PubApi;
-using TeldaLix.Modular.Sensor.Modular.DataView;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.PubApi;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView;
 
 namespace Melvolin.Controls.Modular.DataView.Utils
 {
@@ -27,7 +27,7 @@ namespace Melvolin.Controls.Modular.DataView.Utils
             {
                 DataViewLazy item = viewContainer.DataViewDic.ElementAt(i).Value;
 
-                SDK.Modular.Sensor.Modular.DataView.Interface.IDataView dataView = item.dataView;
+                Framework.Core.Modular.Sensor.Modular.DataView.Interface.IDataView dataView = item.dataView;
                 try
                 {
                     dataView.OnDispose();
@@ -54,10 +54,10 @@ namespace Melvolin.Controls.Modular.DataView.Utils
             BuildControlBefore(viewContainer, viewContainerConfig);
 
             TabControl RootTabControl = viewContainer.RootTabControl;
-            List<SDK.Modular.Sensor.Modular.DataView.Interface.IDataView> viewList = viewContainerConfig.DataViewList;
+            List<Framework.Core.Modular.Sensor.Modular.DataView.Interface.IDataView> viewList = viewContainerConfig.DataViewList;
             for (int i = 0; viewList != null && i < viewList.Count; i++)
             {
-                SDK.Modular.Sensor.Modular.DataView.Interface.IDataView view = viewList[i];
+                Framework.Core.Modular.Sensor.Modular.DataView.Interface.IDataView view = viewList[i];
 
                 TabItem tabItem = new TabItem();
                 tabItem.Header = view.GetTitle(); // 显示的名字

@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Emuns;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Emuns;
 
 namespace Melvolin.Controls.Modular.FunctionHint.Controls
 {

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.KeyProcess.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.KeyProcess.Enum;
 using System.Threading;
 using System.Windows.Forms.DataVisualization.Charting;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 using System.Diagnostics;
 using Melvolin.Controls.Modular.GyroAutoCalPerms.Entity;
-using TeldaLix.Modular.Tools;
-using TeldaLix.Tool;
+using Melvolin.Framework.Core.Modular.Tools;
+using Melvolin.Framework.Core.Tool;
 
 namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Controls
 {

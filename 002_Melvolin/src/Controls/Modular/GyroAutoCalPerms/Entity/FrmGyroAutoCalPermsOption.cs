@@ -1,5 +1,5 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 
 namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Entity
 {

@@ -1,4 +1,4 @@
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.Controls.Modular.IapUpdate.Constant
 {

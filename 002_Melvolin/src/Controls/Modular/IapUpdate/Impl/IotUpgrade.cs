@@ -4,10 +4,10 @@ using Melvolin.Controls.Modular.IapUpdate.Constant;
 using Melvolin.Controls.Modular.IapUpdate.Entity;
 using Melvolin.Controls.Modular.IapUpdate.Interfaces;
 using Melvolin.Controls.Modular.IapUpdate.Utils;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Controls.Modular.IapUpdate.Impl
 {

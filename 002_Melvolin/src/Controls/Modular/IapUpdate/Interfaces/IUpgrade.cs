@@ -1,5 +1,5 @@
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using static Melvolin.Controls.Modular.IapUpdate.SensorUpgradeWindow;
 
 namespace Melvolin.Controls.Modular.IapUpdate.Interfaces

@@ -7,8 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Melvolin.Controls.Modular.IapUpdate.Constant;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Controls.Modular.IapUpdate.Utils
 {

@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.DeviceManager;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,5 +1,5 @@
 using Melvolin.Controls.Modular.TempCal.Utils;
-using TeldaLix.Modular.Language.Interface;
+using Melvolin.Framework.Core.Modular.Language.Interface;
 
 namespace Melvolin.Controls.Modular.TempCal.Entity
 {

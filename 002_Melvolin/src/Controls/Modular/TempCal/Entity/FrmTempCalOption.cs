@@ -1,7 +1,7 @@
 using System.IO.Ports;
 using System.Windows.Forms;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 
 namespace Melvolin.Controls.Modular.TempCal.Entity
 {

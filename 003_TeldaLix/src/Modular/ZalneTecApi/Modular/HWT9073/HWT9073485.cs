@@ -1,14 +1,14 @@
 using System;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Roles;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.ZalneTecApi.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.ZalneTecApi.Interface;
 
-namespace TeldaLix.Modular.ZalneTecApi.Modular.HWT9073
+namespace Melvolin.Framework.Core.Modular.ZalneTecApi.Modular.HWT9073
 {
     /// <summary>
     /// HWT9073-485

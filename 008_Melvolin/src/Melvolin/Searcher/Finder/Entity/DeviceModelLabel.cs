@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.MelvolinConfig;
-using TeldaLix.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
 
 namespace Melvolin.Searcher.Finder.Entity
 {

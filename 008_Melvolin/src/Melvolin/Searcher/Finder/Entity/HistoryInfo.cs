@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 
 namespace Melvolin.Searcher.Finder.Entity
 {

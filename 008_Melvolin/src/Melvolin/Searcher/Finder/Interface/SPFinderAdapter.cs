@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Device.DataProcessor;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device.DataProcessor;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.DKey.DataKey;
 using System.Collections.Generic;
 using System.Threading;

@@ -4,11 +4,11 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Searcher.Finder.Roles
 {
@@ -176,7 +176,7 @@ namespace Melvolin.Searcher.Finder.Roles
                     var device = DeviceModelFactory.CreateDeviceModel(deviceName, id.ToString("X2"), option.DeviceOption);
                     device.Connector = connect;
                     device.SetAddr(id + "");
-                    device.SetDeviceData(global::TeldaLix.Sensor.Device.Constant.InnerKeys.CanBaud, canBaud + "");
+                    device.SetDeviceData(global::Melvolin.Framework.Core.Sensor.Device.Constant.InnerKeys.CanBaud, canBaud + "");
                     InvokeOnFoundDevice(device);
                     findDeviceNameList.Add(deviceName);
                     InvokeSearchLog(DeviceFoundTips.ToString(), signature);
@@ -189,7 +189,7 @@ namespace Melvolin.Searcher.Finder.Roles
         /// current rate is unknown; whichever rate it listens on receives the command. Send errors
         /// at one rate are ignored so the others are still tried.
         /// </summary>
-        void SetUSBCANBaud(global::TeldaLix.Modular.Sensor.Modular.Connector.Role.SPConnector connect, int targetBaud)
+        void SetUSBCANBaud(global::Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role.SPConnector connect, int targetBaud)
         {
             var bauds = new List<int>()
             {

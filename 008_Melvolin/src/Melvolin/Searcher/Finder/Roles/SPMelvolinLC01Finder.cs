@@ -5,11 +5,11 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Runtime;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Searcher.Finder.Roles
 {

@@ -1,10 +1,10 @@
 using Melvolin.Bluetooth.WinBlue.Interface;
 using Melvolin.Bluetooth.WinBlue.Utils;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Sensor.Connector.Entity;
-using TeldaLix.Sensor.Connector.Modular.Ble;
-using TeldaLix.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Sensor.Connector.Entity;
+using Melvolin.Framework.Core.Sensor.Connector.Modular.Ble;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
 using Melvolin.Searcher.Finder.Finder.Modular.WinBle.Impls.WinBleName.Entity;
 using Melvolin.Searcher.Finder.Interface;
 

@@ -1,4 +1,4 @@
-using TeldaLix.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.MelvolinConfig;
 using System.Collections.Generic;
 
 namespace Melvolin.Searcher.Finder.Utils

@@ -2,9 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using System.Timers;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
 namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
 {
@@ -36,7 +36,7 @@ namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
             this.ViewModel.Msg = StoppingSearch.ToString();
         }
 
-        private TeldaLix.Modular.Language.Entity.Lang StoppingSearch = new SDK.Modular.Language.Entity.Lang
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang StoppingSearch = new Framework.Core.Modular.Language.Entity.Lang
         {
             ZHCN = "正在停止搜索",
             EN = "Stopping search"

@@ -2,8 +2,8 @@ using System.ComponentModel;
 using System.Threading;
 using System.Timers;
 using System.Windows;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Searcher.Wpf.Base;
 
 namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
@@ -35,7 +35,7 @@ namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
             this.ViewModel.Msg = StoppingSearch.ToString();
         }
 
-        private TeldaLix.Modular.Language.Entity.Lang StoppingSearch = new SDK.Modular.Language.Entity.Lang
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang StoppingSearch = new Framework.Core.Modular.Language.Entity.Lang
         {
             ZHCN = "正在停止搜索",
             EN = "Stopping search"

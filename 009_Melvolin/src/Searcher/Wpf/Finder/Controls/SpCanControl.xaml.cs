@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Services.Collector;
-using TeldaLix.Sensor.Device.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
+using Melvolin.Framework.Core.Sensor.Device.Constant;
 using Melvolin.Searcher.Finder.Core.Base.SPCan.Entity;
 using Melvolin.Searcher.Finder.Entity;
 using Melvolin.Searcher.Wpf.Finder.SPort.Connect.Controls;
@@ -73,7 +73,7 @@ public partial class SpCanControl : UserControl
         SPConnector SPConnector = new SPConnector(config);
         // The key joins the port name with the normalized hex text, for example "COM3" + "1A"
         // gives "COM3"+"1A". Different ids on one port therefore get different keys.
-        TeldaLix.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + modbusIdHEX, modbusIdHEX, option.DeviceOption);
+        Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + modbusIdHEX, modbusIdHEX, option.DeviceOption);
         deviceModel.Connector = SPConnector;
 
         #endregion

@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Services.Collector;
-using TeldaLix.Sensor.Device.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
+using Melvolin.Framework.Core.Sensor.Device.Constant;
 using Melvolin.Searcher.Finder.Core.Base.SPCan.Entity;
 using Melvolin.Searcher.Finder.Entity;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
@@ -41,7 +41,7 @@ public partial class SpControl : UserControl
         SPConnector SPConnector = new SPConnector(config);
         // The device key is the bare port name, so a second open on the same port gets the same
         // key.
-        TeldaLix.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName, connectControl.Option.SPortFino.Product, option.DeviceOption);
+        Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName, connectControl.Option.SPortFino.Product, option.DeviceOption);
         deviceModel.Connector = SPConnector;
 
         #endregion

@@ -1,7 +1,7 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Services.Collector;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
 using Melvolin.Searcher.Finder.Core.Base.SPCan.Entity;
 using Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity;
 using Melvolin.Searcher.Finder.Entity;
@@ -57,7 +57,7 @@ public partial class SpModubsControl : UserControl
         config.DTREnable = false;
         SPConnector SPConnector = new SPConnector(config);
         // Keyed by port name plus hex id, so several Modbus ids can share one port.
-        TeldaLix.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + modbusIdHEX, modbusIdHEX, option.DeviceOption);
+        Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + modbusIdHEX, modbusIdHEX, option.DeviceOption);
         // Set before the connector is attached. The address is the decimal form of the hex id.
         deviceModel.SetAddr(modbusId + "");
         deviceModel.Connector = SPConnector;

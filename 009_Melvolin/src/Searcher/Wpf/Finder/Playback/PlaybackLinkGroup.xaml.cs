@@ -1,6 +1,6 @@
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Searcher;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher;
 using Melvolin.Searcher.Wpf.Manager;
 using Melvolin.Searcher.Wpf.Manager.Entity;
 using System.Collections.Generic;

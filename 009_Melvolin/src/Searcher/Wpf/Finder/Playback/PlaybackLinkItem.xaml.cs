@@ -1,8 +1,8 @@
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Management.Controls;
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Searcher.Wpf.Manager;
-using TeldaLix.Modular.Sensor.Modular.Searcher;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher;
 using Melvolin.Searcher.Search.Base;
 using System.Collections.Generic;
 using System.Windows;

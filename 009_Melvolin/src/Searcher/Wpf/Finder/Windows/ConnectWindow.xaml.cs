@@ -2,11 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Searcher.Wpf.Finder.Connect.Entity;
 using System.ComponentModel;
-using TeldaLix.Modular.Sensor.Services.JY901.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Services.Collector;
+using Melvolin.Framework.Core.Modular.Sensor.Services.JY901.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
 using Melvolin.Searcher.Finder.Entity;
-using TeldaLix.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Searcher.Wpf.Finder.SPort.Connect.Controls;
 using Melvolin.Searcher.Wpf.Finder.TCPClient.Connect.Controls;
 

@@ -5,7 +5,7 @@ using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Management.Controls;
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
 namespace Melvolin.Searcher.Wpf.Manager.Controls
 {

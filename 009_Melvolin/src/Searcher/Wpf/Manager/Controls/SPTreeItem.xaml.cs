@@ -14,9 +14,9 @@ using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
 using Melvolin.Searcher.Wpf.Finder.FinderManager.SP.Utils;
 using Melvolin.Searcher.Wpf.Finder.SPort.Connect.Controls;
 using Melvolin.Searcher.Wpf.Finder.Connect.Entity;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
 namespace Melvolin.Searcher.Wpf.Manager.Controls
 {

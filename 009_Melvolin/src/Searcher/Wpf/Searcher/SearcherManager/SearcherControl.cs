@@ -57,9 +57,9 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
 				CheckBox box = sender as CheckBox;
 				// The check box's DataContext is the list item, so only rows bound to a
 				// DeviceModel are toggled.
-				if (box.DataContext is TeldaLix.Modular.Sensor.Device.DeviceModel)
+				if (box.DataContext is Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel)
 				{
-					TeldaLix.Modular.Sensor.Device.DeviceModel device = box.DataContext as TeldaLix.Modular.Sensor.Device.DeviceModel;
+					Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel device = box.DataContext as Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel;
 					this.ViewModel.ToggleDevice(device);
 				}
 			}

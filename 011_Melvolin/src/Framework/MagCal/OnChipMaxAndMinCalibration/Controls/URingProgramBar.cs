@@ -31,19 +31,19 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
         /// </summary>
         private double CurTurnAnlge { get; set; } = 0;
 
-        private TeldaLix.Modular.Language.Entity.Lang StartCalibrateTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "开始校准", EN = "Start Calibrate" };
-        private TeldaLix.Modular.Language.Entity.Lang SpeedTooFastPleaseSlowDownTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "转速过快，请降慢速度！", EN = "Speed too fast, please slow down!" };
-        private TeldaLix.Modular.Language.Entity.Lang SetUpTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "设置", EN = "Config" };
-        private TeldaLix.Modular.Language.Entity.Lang OperationTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "操作完成", EN = "Operation is completed" };
-        private TeldaLix.Modular.Language.Entity.Lang sensorTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "请将传感器垂直放置", EN = "Please put the sensor vertically" };
-        private TeldaLix.Modular.Language.Entity.Lang HorizontalTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "传感器水平位置", EN = "Horizontal position sensor" };
-        private TeldaLix.Modular.Language.Entity.Lang VerticalTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "传感器垂直位置", EN = "Vertical position sensor" };
-        private TeldaLix.Modular.Language.Entity.Lang StartTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "开始校准", EN = "Start Calibrate" };
-        private TeldaLix.Modular.Language.Entity.Lang endTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "结束校准", EN = "Finish Calibrate" };
-        private TeldaLix.Modular.Language.Entity.Lang PleaseKeepTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "请保持传感器当前的放置方式，慢速旋转一圈", EN = "Please keep current sensor placement, slow rotation" };
-        private TeldaLix.Modular.Language.Entity.Lang PleaseSensorTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "请将传感器水平放置", EN = "Please place the sensor level" };
-        private TeldaLix.Modular.Language.Entity.Lang cannotExceedTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "传感器倾斜度不可超过", EN = "Tilt sensor cannot exceed" };
-        private TeldaLix.Modular.Language.Entity.Lang PositionedTips = new SDK.Modular.Language.Entity.Lang() { ZHCN = "°,请摆正位置！", EN = "Positioned °, please!" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang StartCalibrateTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "开始校准", EN = "Start Calibrate" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang SpeedTooFastPleaseSlowDownTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "转速过快，请降慢速度！", EN = "Speed too fast, please slow down!" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang SetUpTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "设置", EN = "Config" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang OperationTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "操作完成", EN = "Operation is completed" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang sensorTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "请将传感器垂直放置", EN = "Please put the sensor vertically" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang HorizontalTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "传感器水平位置", EN = "Horizontal position sensor" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang VerticalTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "传感器垂直位置", EN = "Vertical position sensor" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang StartTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "开始校准", EN = "Start Calibrate" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang endTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "结束校准", EN = "Finish Calibrate" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang PleaseKeepTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "请保持传感器当前的放置方式，慢速旋转一圈", EN = "Please keep current sensor placement, slow rotation" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang PleaseSensorTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "请将传感器水平放置", EN = "Please place the sensor level" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang cannotExceedTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "传感器倾斜度不可超过", EN = "Tilt sensor cannot exceed" };
+        private Melvolin.Framework.Core.Modular.Language.Entity.Lang PositionedTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "°,请摆正位置！", EN = "Positioned °, please!" };
 
         /// <summary>
         /// 校准状态改变事件

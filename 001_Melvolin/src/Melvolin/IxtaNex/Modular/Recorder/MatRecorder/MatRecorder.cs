@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TeldaLix.Modular.Language.Entity;
-using device_entity = TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using device_entity = Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using System.IO;
-using TeldaLix.Recorder.Entity;
+using Melvolin.Framework.Core.Recorder.Entity;
 
 namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
 {
@@ -39,7 +39,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
         /// <summary>
         /// 设备列表
         /// </summary>
-        public List<TeldaLix.Modular.Sensor.Device.DeviceModel> DeviceModels { get; private set; }
+        public List<Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel> DeviceModels { get; private set; }
 
         /// <summary>
         /// Matlab文件流
@@ -80,7 +80,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
 
                 foreach (device_entity.CalcOption row in TempKeys)
                 {
-                    if (row.DataType == TeldaLix.Sensor.Device.Enum.DataType.TIME)
+                    if (row.DataType == Melvolin.Framework.Core.Sensor.Device.Enum.DataType.TIME)
                     {
                         // Seconds since Start, matching the readme's description of the TIME
                         // column; for example, 90.5 seconds after Start writes 90.5.
@@ -228,13 +228,13 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
                 switch (row.DataType)
                 {
                     //加载值类型
-                    case TeldaLix.Sensor.Device.Enum.DataType.DOUBLE:
-                    case TeldaLix.Sensor.Device.Enum.DataType.TIME:
+                    case Melvolin.Framework.Core.Sensor.Device.Enum.DataType.DOUBLE:
+                    case Melvolin.Framework.Core.Sensor.Device.Enum.DataType.TIME:
                         // Data columns start at 2; with keys [DOUBLE a, STRING b, TIME c], a is
                         // column 2 and c is column 3.
                         i++;
                         sb.Append(string.Format(ColumnTips.ToString(), i) + row.Name);
-                        if (row.DataType == TeldaLix.Sensor.Device.Enum.DataType.TIME)
+                        if (row.DataType == Melvolin.Framework.Core.Sensor.Device.Enum.DataType.TIME)
                         {
                             sb.Append("   " + TimeDecTips.ToString());
                         }

@@ -2,19 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Data;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 using System.Windows;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
 {
     /// <summary>
     /// LORAMoreSensorGridView.xaml 的交互逻辑
     /// </summary>
-    public partial class LORAMoreSensorGridView : UserControl, IDataView, SDK.Modular.Broadcast.Interface.IReceiver
+    public partial class LORAMoreSensorGridView : UserControl, IDataView, Framework.Core.Modular.Broadcast.Interface.IReceiver
     {
         /// <summary>
         /// Table of the latest LoRa sensor readings, one row per device key, refreshed on a timer
@@ -24,11 +24,11 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
 
         public bool EnableRefersh { get; private set; }
 
-        public List<SDK.Modular.Sensor.Device.Entity.CalcOption> ColumnsItems { get; set; } = new List<SDK.Modular.Sensor.Device.Entity.CalcOption>();
+        public List<Framework.Core.Modular.Sensor.Device.Entity.CalcOption> ColumnsItems { get; set; } = new List<Framework.Core.Modular.Sensor.Device.Entity.CalcOption>();
 
         System.Data.DataTable dataTable = new System.Data.DataTable();
 
-        List<SDK.Modular.Sensor.Device.DeviceModel> curDeviceModelList = null;
+        List<Framework.Core.Modular.Sensor.Device.DeviceModel> curDeviceModelList = null;
 
         public LORAMoreSensorGridView()
         {
@@ -110,7 +110,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
 
         }
 
-        public void LoadData(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModelList)
+        public void LoadData(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModelList)
         {
             MoreSensorDataView.DataContext = dataTable;
             curDeviceModelList = deviceModelList;
@@ -227,7 +227,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
         {
         }
 
-        public void OnRealUpdate(SDK.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnRealUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
 
         }
@@ -252,7 +252,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
         };
 
 
-        public void onReceive(string action, SDK.Modular.Broadcast.Entity.BroadcastParameter broadcastParameter)
+        public void onReceive(string action, Framework.Core.Modular.Broadcast.Entity.BroadcastParameter broadcastParameter)
         {
 
         }

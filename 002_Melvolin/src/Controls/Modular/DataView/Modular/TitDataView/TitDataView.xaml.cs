@@ -3,8 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.TitDataView.Entity;
 using Melvolin.Controls.Modular.Gradienter.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.TitDataView
 {

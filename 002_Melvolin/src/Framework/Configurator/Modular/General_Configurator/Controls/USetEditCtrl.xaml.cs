@@ -7,11 +7,11 @@ using System.Windows.Threading;
 using Melvolin.Controls.Modular.Configurator.Controls;
 using Melvolin.Controls.Modular.Configurator.Modular.General_Configurator.Entity;
 using Melvolin.Framework.Configurator.Modular.General_Configurator.Utils;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
 {

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// MacAddr identifies the device for both connecting and writing.

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Every sub-config is created up front, so only the one matching ConnectType needs filling in.

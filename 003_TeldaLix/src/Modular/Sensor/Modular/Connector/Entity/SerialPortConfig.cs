@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Open refuses a negative BaudRate and a null or empty PortName.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     public class SerialPortOption
     {

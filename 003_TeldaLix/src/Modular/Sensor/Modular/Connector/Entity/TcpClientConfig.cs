@@ -1,6 +1,6 @@
 using System;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Open requires an IP and a Port between 0 and 65535.

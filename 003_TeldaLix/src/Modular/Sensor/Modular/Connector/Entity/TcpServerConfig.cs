@@ -1,6 +1,6 @@
 using System.Net;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Opening a TCP server fails while IPEndPoint is null.

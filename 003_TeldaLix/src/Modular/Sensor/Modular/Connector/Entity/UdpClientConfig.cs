@@ -1,6 +1,6 @@
 using System.Net;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Both endpoints are required. Receiving overwrites remoteIpPoint with the last sender.

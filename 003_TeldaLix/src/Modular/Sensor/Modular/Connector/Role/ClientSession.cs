@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
 {
     //TCP服务端中使用：某个客户端的会话，主要包括客户端的通信套接字,以及客户端缓冲区数据,以及一些操作
     public class ClientSession

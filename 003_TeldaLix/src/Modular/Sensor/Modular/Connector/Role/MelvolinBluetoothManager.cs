@@ -5,7 +5,7 @@ using System.Linq;
 using wclBluetooth;
 using wclCommunication;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
 {
     /// <summary>
     /// 蓝牙管理器

@@ -2,19 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO.Ports;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using wclBluetooth;
 using System.IO;
 using System.Net.NetworkInformation;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
 {
     /// <summary>
     /// Holds one connection at a time, chosen by ConnectType. Received bytes go to the registered

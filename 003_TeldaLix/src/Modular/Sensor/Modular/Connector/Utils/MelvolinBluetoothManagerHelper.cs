@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Utils
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Utils
 {
     /// <summary>
     /// Gives out a single MelvolinBluetoothManager, so all BLE searches share its events and scan

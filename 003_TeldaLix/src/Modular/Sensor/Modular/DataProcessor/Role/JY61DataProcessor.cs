@@ -2,14 +2,14 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Modular.DeviceManager.Utils;
-using TeldaLix.Modular.SerialPortBus.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DeviceManager.Utils;
+using Melvolin.Framework.Core.Modular.SerialPortBus.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 {
     /// <summary>
     /// JY61 数据处理器(私协议WITIMU)

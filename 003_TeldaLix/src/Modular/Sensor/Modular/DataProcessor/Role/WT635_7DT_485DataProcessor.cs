@@ -3,16 +3,16 @@ using System.Collections.Generic;
 
 using System.Linq;
 using System.Text;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 {
     public class WT635_7DT_485DataProcessor : IDataProcessor
     {

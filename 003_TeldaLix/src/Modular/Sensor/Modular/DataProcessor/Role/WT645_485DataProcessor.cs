@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Constant;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataHandler.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataHandler.Core.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Utils;
-using static TeldaLix.Modular.Sensor.Modular.DataProcessor.Context.DataProcessorContext;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataHandler.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataHandler.Core.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using static Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context.DataProcessorContext;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 {
     /// <summary>
     /// WT645-485设备协议数据处理器

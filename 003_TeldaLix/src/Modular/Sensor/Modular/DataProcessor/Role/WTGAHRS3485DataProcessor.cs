@@ -1,19 +1,19 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Protocol;
-using TeldaLix.Modular.Sensor.Protocol.Format.Standard;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Protocol;
+using Melvolin.Framework.Core.Modular.Sensor.Protocol.Format.Standard;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 {
     /// <summary>
     /// <para>姿态航向参考及定位系统</para>
@@ -34,13 +34,13 @@ namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
         /// <summary>
         /// 对应的设备模型
         /// </summary>
-        public TeldaLix.Modular.Sensor.Device.DeviceModel DeviceModel { get; private set; }
+        public Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel DeviceModel { get; private set; }
 
         /// <summary>
         /// 模块打开时触发
         /// </summary>
         /// <param name="deviceModel"></param>
-        public void OnOpen(TeldaLix.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnOpen(Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
             // The keys are two-digit uppercase hex from "10" to "53", which matches the form used
             // by the GetDeviceData calls.
@@ -142,7 +142,7 @@ namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Role
         /// 数据被模块破解后触发
         /// </summary>
         /// <param name="deviceModel"></param>
-        public void OnUpdate(TeldaLix.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnUpdate(Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
             String VersionNumberStrKey = "2F";
             var versionNumberStr = deviceModel.GetDeviceData(VersionNumberStrKey);

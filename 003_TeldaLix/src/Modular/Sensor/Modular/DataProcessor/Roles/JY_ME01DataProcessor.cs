@@ -2,15 +2,15 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 {
     /// <summary>
     /// JY_ME01数据处理器

@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Language.Modular.Support;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Modular.Hid.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Role;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Modular.Support;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Modular.Hid.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 {
     /// <summary>
     /// Processor for the USB evaluation board; on open it checks the board's firmware against the

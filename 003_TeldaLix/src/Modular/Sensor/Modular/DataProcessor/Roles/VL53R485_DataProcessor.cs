@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 {
     /// <summary>
     /// Data processor for a sensor whose periodic reads come from the shared read command list in

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 {
     /// <summary>
     /// WT635-7DT CAN设备数据处理器

@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Utils
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils
 {
     /// <summary>
     /// 数据处理工厂

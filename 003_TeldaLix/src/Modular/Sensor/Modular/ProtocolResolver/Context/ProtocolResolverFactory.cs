@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Context
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Context
 {
     /// <summary>
     /// Empty; resolvers are constructed directly.

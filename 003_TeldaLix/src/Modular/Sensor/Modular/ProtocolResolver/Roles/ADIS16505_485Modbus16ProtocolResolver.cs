@@ -1,12 +1,12 @@
 using System.Linq;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Utils;
 using System;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// 亚德诺传感器485接口

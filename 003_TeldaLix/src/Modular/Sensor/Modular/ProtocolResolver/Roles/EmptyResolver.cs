@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Newtonsoft.Json;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// 空解析器作为初始化时的默认解析器

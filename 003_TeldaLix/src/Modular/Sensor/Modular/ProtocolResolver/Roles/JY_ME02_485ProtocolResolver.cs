@@ -1,9 +1,9 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// 甲源 ME02 485接口

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
-using TeldaLix.Modular.Sensor.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Entity;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// 电量计专用modbus通讯协议解析器工具类

@@ -1,13 +1,13 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 using System;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// VL5300传感器 485接口

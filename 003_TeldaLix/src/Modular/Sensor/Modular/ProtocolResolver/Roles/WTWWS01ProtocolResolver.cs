@@ -1,13 +1,13 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Framework.Core.Utils;
 using System.Collections.Generic;
 using System;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles.Moudle;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles.Moudle;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
 
-namespace TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {
     /// <summary>
     /// WTWWS01系列寸动传感器 485接口

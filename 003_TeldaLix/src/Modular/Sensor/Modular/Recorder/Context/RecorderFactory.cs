@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Roles;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Enum;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Context
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Context
 {
     /// <summary>
     /// 记录器工厂

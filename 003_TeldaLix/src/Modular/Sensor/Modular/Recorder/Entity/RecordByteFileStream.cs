@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
 {
     /// <summary>
     /// Buffered binary writer with a 60-second time flush and optional rollover every filePackSize

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device.Entity;
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Entity
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
 {
     /// <summary>
     /// 记录器参数

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
 {
     /// <summary>
     /// Buffered text writer that writes out every 31 lines and rolls over every filePackSize lines,

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
 {
     /// <summary>
     /// 记录器描述

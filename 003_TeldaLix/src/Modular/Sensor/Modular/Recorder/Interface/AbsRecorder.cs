@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface
 {
     /// <summary>
     /// 数据记录器

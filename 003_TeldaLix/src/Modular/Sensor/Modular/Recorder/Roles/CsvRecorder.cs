@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Utils;
-using TeldaLix.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
 {
     /// <summary>
 	/// csv文件记录器

@@ -1,13 +1,13 @@
 using System.Linq;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
 using System.IO;
 using System.Text;
 using System;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
 {
     /// <summary>
     /// Writes key=value dumps of every device value, prefixed by a fixed header, for later

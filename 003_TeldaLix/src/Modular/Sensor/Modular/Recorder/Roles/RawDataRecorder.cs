@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
 using System;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
 {
     /// <summary>
     /// 原始数据文件记录器

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Enum;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Config
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config
 
 {
     // 这里牵扯到 扫描器的归属问题

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Roles;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Enum;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Context
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Context
 {
     /// <summary>
     /// 搜索设备工厂

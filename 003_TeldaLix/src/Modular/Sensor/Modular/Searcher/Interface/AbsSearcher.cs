@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using TeldaLix.Modular.Sensor.Controller;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Config;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Controller;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
 {
     /// <summary>
     /// 搜索设备的接口

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
 {
     /// <summary>
     /// 负责搜寻设备

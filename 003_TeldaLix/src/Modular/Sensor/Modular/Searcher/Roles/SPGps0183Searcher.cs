@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Utils;
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Utils;
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 {
 /// <summary>
 /// 通过NMEA-0183发搜索设备管理

@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Searcher.Utils;
-using static TeldaLix.Modular.Sensor.Modular.Searcher.Interface.SPSearcherAdapter;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Searcher.Utils;
+using static Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface.SPSearcherAdapter;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
 {

@@ -1,4 +1,4 @@
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Roles;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;

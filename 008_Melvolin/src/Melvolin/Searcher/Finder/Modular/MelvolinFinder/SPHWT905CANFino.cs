@@ -1,6 +1,6 @@
 using System;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Searcher.Finder.Core.Base.SPCan.Entity;
 using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;

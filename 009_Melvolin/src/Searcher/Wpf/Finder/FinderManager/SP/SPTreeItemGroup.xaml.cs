@@ -4,11 +4,11 @@ using Melvolin.Searcher.Wpf.Manager.Entity;
 using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Finder.Finder.SerialPort.Entity;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Utils;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows;
@@ -133,7 +133,7 @@ namespace Melvolin.Searcher.Wpf.Finder.FinderManager.SP
         /// </summary>
         private void LoadSerialPort()
         {
-            string[] ports = TeldaLix.Modular.Sensor.Utils.SerialPortUtils.GetPortNames();
+            string[] ports = Melvolin.Framework.Core.Modular.Sensor.Utils.SerialPortUtils.GetPortNames();
             foreach (string portName in ports)
             {
                 this.AddPort(portName);

@@ -6,7 +6,7 @@ using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Finder.Finder.Base.TcpServe.Entity;
 using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Sensor.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Sensor.Connector.Role;
 using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Finder.Entity;
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;

@@ -1,4 +1,4 @@
-using TeldaLix.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.MelvolinConfig;
 
 namespace Melvolin.Searcher.Wpf.Searcher.Search.Config
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.MelvolinConfig.Option;
-using TeldaLix.Modular.IxtaNex.Config.Option;
+using Melvolin.Framework.Core.Modular.MelvolinConfig.Option;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config.Option;
 
 namespace Melvolin.Searcher.Wpf.Searcher.Search.Config
 {

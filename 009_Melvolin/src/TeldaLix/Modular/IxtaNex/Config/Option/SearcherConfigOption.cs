@@ -1,7 +1,7 @@
-using TeldaLix.Modular.MelvolinConfig.Option;
-using TeldaLix.Modular.IxtaNex.Config;
+using Melvolin.Framework.Core.Modular.MelvolinConfig.Option;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config;
 
-namespace TeldaLix.Modular.IxtaNex.Config.Option
+namespace Melvolin.Framework.Core.Modular.IxtaNex.Config.Option
 {
     /// <summary>
     /// 泛型配置

@@ -1,4 +1,4 @@
-namespace TeldaLix.Device.Sensor.Modular.DataProcessor.Constant
+namespace Melvolin.Framework.Core.Device.Sensor.Modular.DataProcessor.Constant
 {
     /// <summary>
     /// Odometer distance gauge

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant
 {
     /// <summary>
     /// 静态配置编码器随电机旋转角度

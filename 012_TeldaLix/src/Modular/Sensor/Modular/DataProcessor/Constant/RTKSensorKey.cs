@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant
 {
     /// <summary>
     /// JY901差分GPS格式化的Json键名集合。

@@ -1,11 +1,11 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Driver.Any.Serial;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Driver.Any.Serial;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Utils;
 using Exception = System.Exception;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using System.Text;
 using System.Diagnostics;
 using System;
@@ -14,7 +14,7 @@ using System.IO;
 using System.Linq;
 
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
 {
     /// <summary>
     /// Writes every key=value pair from each device as a text line, after a header that the

@@ -1,12 +1,12 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Entity;
-using TeldaLix.Modular.Sensor.Modular.Recorder.Interface;
-using TeldaLix.Utils;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 using System.Text;
 using System.IO;
 
-namespace TeldaLix.Modular.Sensor.Modular.Recorder.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
 {
     /// <summary>
     /// Writes tab-separated RTK rows passed in as text through CallRecord; device updates are not

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using UWebBrowser;
 using Melvolin.Controls.Modular.DataView.Modular.BrowserDataView.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
 
 #endregion
 

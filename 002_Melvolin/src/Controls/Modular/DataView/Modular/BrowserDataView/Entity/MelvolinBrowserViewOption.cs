@@ -1,9 +1,9 @@
 #region
 
 using System.Windows;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
-using static TeldaLix.Modular.Language.LanguageModular;
+using static Melvolin.Framework.Core.Modular.Language.LanguageModular;
 
 #endregion
 

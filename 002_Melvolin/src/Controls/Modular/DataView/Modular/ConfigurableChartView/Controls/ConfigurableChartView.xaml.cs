@@ -9,12 +9,12 @@ using System.Xml.Serialization;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Language.Enum;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Controls
 {

@@ -9,9 +9,9 @@ using System.Windows.Media;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms;
-using TeldaLix.Modular.MelvolinConfig;
-using TeldaLix.Modular.IxtaNex.Config.constant;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config.constant;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Controls
 {

@@ -7,8 +7,8 @@ using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Exceptions;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Utils;
 
 #endregion
 

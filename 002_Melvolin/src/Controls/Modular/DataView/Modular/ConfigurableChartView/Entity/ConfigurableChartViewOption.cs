@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Sensor.Device.Constant;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Sensor.Device.Constant;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity
 {

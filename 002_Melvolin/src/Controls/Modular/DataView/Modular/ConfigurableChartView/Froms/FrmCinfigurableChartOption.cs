@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Utils;
 using MELVOLIN.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms

@@ -5,19 +5,19 @@ using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.DataGridView.Entity;
 
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.View.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataView.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataView.Controls;
-using TeldaLix.Modular.Sensor.Modular.DataView.Config;
-using TeldaLix.Modular.Sensor.Modular.DataView.Event;
-using TeldaLix.Modular.Sensor.Modular.DataView.Modular;
-using TeldaLix.Modular.Sensor.Modular.DataView.Modular.ToolTipInfoView.Controls;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Device.DeviceService;
-using TeldaLix.UI.Modular.Extend.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.View.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Event;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Modular;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Modular.ToolTipInfoView.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.DeviceService;
+using Melvolin.Framework.Core.UI.Modular.Extend.Controls;
 using HandyControl.Controls;
 
 

@@ -86,7 +86,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
                                 {
                                     // Items that allow offsets and whose key is in the data source
                                     // get an offset of "0".
-                                    TeldaLix.Modular.Sensor.Device.Utils.DeviceDataSourceUtils.SetKeyOffset(dataSource, tempM.dataListViewItemConfig.Key, "0");
+                                    Melvolin.Framework.Core.Modular.Sensor.Device.Utils.DeviceDataSourceUtils.SetKeyOffset(dataSource, tempM.dataListViewItemConfig.Key, "0");
                                 }
                             }
                         }
@@ -124,7 +124,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
                                 {
                                     // The current value of each key is passed as its offset, so
                                     // the reading shown at that moment becomes the reference.
-                                    TeldaLix.Modular.Sensor.Device.Utils.DeviceDataSourceUtils.SetKeyOffset(dataSource, tempM.dataListViewItemConfig.Key, dataSource[tempM.dataListViewItemConfig.Key]);
+                                    Melvolin.Framework.Core.Modular.Sensor.Device.Utils.DeviceDataSourceUtils.SetKeyOffset(dataSource, tempM.dataListViewItemConfig.Key, dataSource[tempM.dataListViewItemConfig.Key]);
                                 }
                             }
                         }

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Windows;
-using TeldaLix.Modular.Sensor.Modular.View.Interface;
-using TeldaLix.Modular.Sensor.Modular.DataView.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Modular;
-using TeldaLix.Modular.Sensor.Modular.DataView.Modular.ToolTipInfoView.Controls;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.DeviceService;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.View.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Modular;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Modular.ToolTipInfoView.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.DeviceService;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
 {

@@ -1,6 +1,6 @@
 using System.Windows;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
 {

@@ -3,12 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.DataGridView.Entity;
 using Melvolin.Language.Entity;
-using TeldaLix.Device.Device;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.WPF;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Device.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.WPF;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.View.Entity;
-using TeldaLix.Modular.Device.Config.Extend;
-using TeldaLix.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.View.Entity;
+using Melvolin.Framework.Core.Modular.Device.Config.Extend;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using System.Xml.Serialization;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Entity

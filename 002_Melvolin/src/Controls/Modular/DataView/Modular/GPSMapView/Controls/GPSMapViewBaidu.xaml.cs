@@ -13,15 +13,15 @@ using Microsoft.Win32;
 using UWebBrowser;
 using Melvolin.Controls.Other;
 using Melvolin.Controls.Utils.KalmanAlgorithm;
-using TeldaLix.Core.Algorithm.KalmanFilter;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Core.Algorithm.KalmanFilter;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
-using static TeldaLix.Modular.Language.LanguageModular;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
+using static Melvolin.Framework.Core.Modular.Language.LanguageModular;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
 using System.Windows.Threading;
-using TeldaLix.Core.Exceptions.GPS;
+using Melvolin.Framework.Core.Core.Exceptions.GPS;
 using Newtonsoft.Json;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity;
 using System.Collections.Concurrent;
@@ -41,7 +41,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 
     public partial class RTKGPSMapView : UserControl, IDataView
     {
-        public static  Lang Language { get; } = new TeldaLix.Modular.Language.Entity.Lang()
+        public static  Lang Language { get; } = new Melvolin.Framework.Core.Modular.Language.Entity.Lang()
         {
             ZHCN = "zhcn",  
             EN = "en",

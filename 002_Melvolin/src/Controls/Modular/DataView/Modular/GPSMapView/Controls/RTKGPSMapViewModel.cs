@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap;
 using Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 {
@@ -19,7 +19,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 
         bool MapComplete { get; set; } = false;
 
-        List<SDK.Modular.Sensor.Device.DeviceModel> DeviceModelList;
+        List<Framework.Core.Modular.Sensor.Device.DeviceModel> DeviceModelList;
 
 
         public RTKGPSMapViewModel(RTKGPSMapView uGPSMapView)
@@ -28,14 +28,14 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
         }
 
 
-        public void Init(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModels)
+        public void Init(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModels)
         {
             DeviceModelList = deviceModels;
             MapComplete = true;
             CreateDateTime = DateTime.Now;
         }
 
-        public void OnUpdate(SDK.Modular.Sensor.Device.DeviceModel e)
+        public void OnUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel e)
         {
             // Updates in the first 3 seconds after Init, or before Init has run, are dropped so
             // the page has time to load before points are pushed.
@@ -47,7 +47,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
             if (DeviceModelList != null && DeviceModelList.Count > 0)
             {
                 // Only the first device is read; the argument e is not used.
-                SDK.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelList[0];
+                Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelList[0];
 
                 // All three readings must be present; if any lookup fails the update is skipped.
                 if (

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap;
 using Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 {
@@ -19,7 +19,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 
         bool MapComplete { get; set; } = false;
 
-        List<SDK.Modular.Sensor.Device.DeviceModel> DeviceModelList;
+        List<Framework.Core.Modular.Sensor.Device.DeviceModel> DeviceModelList;
 
 
         public SkyGPSMapViewModel(SkyGPSMapView skyGPSMapView)
@@ -28,14 +28,14 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
         }
 
 
-        public void Init(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModels)
+        public void Init(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModels)
         {
             DeviceModelList = deviceModels;
             MapComplete = true;
             CreateDateTime = DateTime.Now;
         }
 
-        public void OnUpdate(SDK.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
             ///跳过创建后3s，
             if ((DateTime.Now - CreateDateTime).TotalSeconds < 3 || !MapComplete)

@@ -9,11 +9,11 @@ using UWebBrowser;
 using Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Entity;
 using Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Utils;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity;
@@ -65,7 +65,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
             return true;
         }
 
-        public void OnRealUpdate(SDK.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnRealUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
             if (ViewModel != null)
             {
@@ -96,12 +96,12 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
         /// The browser is added and navigated only if Init succeeds, but mapHelper and the view
         /// model are created either way, so updates still queue when the browser failed to start.
         /// </summary>
-        public void LoadData(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModelList)
+        public void LoadData(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModelList)
         {
 
             string mapUrl = "http://iot.maps.example/BaiduMap/index.html?langType=" + Language.ToString();
-            string proginsPath = SDK.Utils.AppDirectoryUtils.GetProginsDir() + "MelvolinChrome" + "\\";
-            string tempPath = SDK.Utils.AppDirectoryUtils.GetTempDir();
+            string proginsPath = Framework.Core.Utils.AppDirectoryUtils.GetProginsDir() + "MelvolinChrome" + "\\";
+            string tempPath = Framework.Core.Utils.AppDirectoryUtils.GetTempDir();
 
             //声明对象
             WebBrowserMap = new ChromiumBrowser();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 {
@@ -17,7 +17,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
 
         bool MapComplete { get; set; } = false;
 
-        List<SDK.Modular.Sensor.Device.DeviceModel> DeviceModelList;
+        List<Framework.Core.Modular.Sensor.Device.DeviceModel> DeviceModelList;
 
 
         public UGPSMapViewModel(UGPSMapView uGPSMapView)
@@ -26,14 +26,14 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
         }
 
 
-        public void Init(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModels)
+        public void Init(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModels)
         {
             DeviceModelList = deviceModels;
             MapComplete = true;
             CreateDateTime = DateTime.Now;
         }
 
-        public void OnUpdate(SDK.Modular.Sensor.Device.DeviceModel e)
+        public void OnUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel e)
         {
 
             // Skips updates for 3 seconds after Init and before Init has run, giving the page time
@@ -46,7 +46,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
             if (DeviceModelList != null && DeviceModelList.Count > 0)
             {
                 // Only the first device is read; the argument e is not used.
-                SDK.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelList[0];
+                Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelList[0];
 
                 if (
                     deviceModel.GetDeviceDataToDouble(ZalneTecKey.LatDeg, out var latitude) &&

@@ -1,8 +1,8 @@
 namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity
 {
-    using TeldaLix.Modular.Language.Entity;
+    using Melvolin.Framework.Core.Modular.Language.Entity;
 
-    using static TeldaLix.Modular.Language.LanguageModular;
+    using static Melvolin.Framework.Core.Modular.Language.LanguageModular;
 
     /// <summary>
     /// Settings for the map view; Title is returned as the view title.

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Modular.Sensor.Protocol.MelvolinProtocol.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Protocol.MelvolinProtocol.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls
 {

@@ -1,5 +1,5 @@
-using TeldaLix.Utils;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Modular.WPF;
 using Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls

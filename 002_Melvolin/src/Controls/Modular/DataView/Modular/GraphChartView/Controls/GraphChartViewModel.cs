@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls
 {

@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Data.ToData.Entity.Parse;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Data.ToData.Entity.Parse;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.JY61N_HomeView.Entiry
 {

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Melvolin.Language;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.MoreSensorDataGridView.Windows
 {

@@ -3,7 +3,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.OriginalData.Controls
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using TeldaLix.Modular.WPF;
+    using Melvolin.Framework.Core.Modular.WPF;
 
     public class FilterSettingViewModel: BaseViewModel
     {

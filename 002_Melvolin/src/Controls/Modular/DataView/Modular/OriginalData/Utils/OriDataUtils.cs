@@ -1,7 +1,7 @@
 namespace Melvolin.Controls.Modular.DataView.Modular.OriginalData.Utils
 {
     using System.Collections.Generic;
-    using TeldaLix.Modular.MelvolinConfig;
+    using Melvolin.Framework.Core.Modular.MelvolinConfig;
 
     /// <summary>
     /// Stores the raw-data filter as a string list under config "OriginalData", section "Filter",

@@ -2,10 +2,10 @@ using Melvolin.Controls.Modular.DataView.Modular.OriginalData.Controls;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Control = System.Windows.Controls.Control;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Windows;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.OriginalDataView.Controls

@@ -11,7 +11,7 @@ using ScottPlot.Plottable;
 using System.Windows.Threading;
 
 using Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Entity;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls
 {

@@ -5,13 +5,13 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Entity;
-using TeldaLix.Modular.Data.ToData.Entity.Parse;
-using TeldaLix.Modular.Language.Manager;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Data.ToData.Entity.Parse;
+using Melvolin.Framework.Core.Modular.Language.Manager;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.WPF;
 using Melvolin.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls

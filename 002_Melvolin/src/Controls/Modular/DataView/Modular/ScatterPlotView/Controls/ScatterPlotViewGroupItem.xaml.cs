@@ -8,15 +8,15 @@ using Newtonsoft.Json;
 using System.Windows.Threading;
 using ScottPlot.Plottable;
 using System.Drawing.Drawing2D;
-using TeldaLix.Modular.Sensor.Modular.View.Entity;
-using TeldaLix.Modular.Config;
-using TeldaLix.Modular.Config.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.View.Entity;
+using Melvolin.Framework.Core.Modular.Config;
+using Melvolin.Framework.Core.Modular.Config.Constant;
 using HandyControl.Data;
-using TeldaLix.Modular.MelvolinConfig;
-using TeldaLix.Modular.IxtaNex.Config;
-using TeldaLix.Modular.IxtaNex.Config.constant;
-using TeldaLix.Modular.IxtaNex.MelvolinConfig;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config;
+using Melvolin.Framework.Core.Modular.IxtaNex.Config.constant;
+using Melvolin.Framework.Core.Modular.IxtaNex.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls

@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using TeldaLix.Modular.Config;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataView.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Modular;
-using TeldaLix.Modular.Sensor.Modular.View.Entity;
+using Melvolin.Framework.Core.Modular.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Modular;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.View.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls;
-using TeldaLix.Modular.Config.Constant;
+using Melvolin.Framework.Core.Modular.Config.Constant;
 
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls

@@ -5,9 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Melvolin.Controls.Modular.AccCal.Entity;
 using Melvolin.Controls.Modular.DataView.Modular.TitMainView.Entity;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
 {

@@ -9,11 +9,11 @@ using System.Windows.Media.Animation;
 using System.Xml.XPath;
 using Melvolin.Controls.Modular.AccCal.Entity;
 using Melvolin.Controls.Modular.Gradienter.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Context;
-using TeldaLix.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Modular.IxtaNex.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.IxtaNex.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
 {

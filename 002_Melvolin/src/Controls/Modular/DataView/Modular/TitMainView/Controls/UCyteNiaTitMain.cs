@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
 {

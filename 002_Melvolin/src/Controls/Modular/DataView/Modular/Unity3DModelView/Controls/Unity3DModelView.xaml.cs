@@ -7,13 +7,13 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Net.Sockets;
 using Melvolin.Controls.Modular.AccCal.Controls;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Controls.Modular.DataView.Modular.Unity3DModelView.Entity;
 using System.Security.Policy;
 using Melvolin.Controls.Modular.DataView.Modular.Unity3DModel.Utils;
 using Melvolin.Controls.Modular.UnityPanel;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.Unity3DModelView.Controls
 {
@@ -224,9 +224,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.Unity3DModelView.Controls
                 double AngleX = 0;
                 double AngleY = 0;
                 double AngleZ = 0;
-                if (deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleX, out AngleX) == true
-                    && deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleY, out AngleY) == true
-                    && deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleZ, out AngleZ) == true
+                if (deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleX, out AngleX) == true
+                    && deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleY, out AngleY) == true
+                    && deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleZ, out AngleZ) == true
                     )
                 {
                     View.SetAngle(AngleX, AngleY, AngleZ);

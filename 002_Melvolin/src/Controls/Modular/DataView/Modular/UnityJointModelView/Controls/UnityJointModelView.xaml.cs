@@ -10,11 +10,11 @@ using System.Net.Sockets;
 using System.Windows.Forms.Integration;
 using Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls;
 using Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
-using TeldaLix.Views.OSGL;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Views.OSGL;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.UnityJointModelView.Controls
 {
@@ -127,9 +127,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.UnityJointModelView.Control
                 double AngleX = 0;
                 double AngleY = 0;
                 double AngleZ = 0;
-                if (deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleX, out AngleX) == true
-                    && deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleY, out AngleY) == true
-                    && deviceModel.GetDeviceDataToDouble(TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleZ, out AngleZ) == true
+                if (deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleX, out AngleX) == true
+                    && deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleY, out AngleY) == true
+                    && deviceModel.GetDeviceDataToDouble(Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey.AngleZ, out AngleZ) == true
                     )
                 {
                     SendAngle(deviceModel.DeviceName, AngleX, AngleY, AngleZ);

@@ -2,8 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.DataView.Modular.Unity3DScatterView.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
 {
@@ -114,7 +114,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
             {
                 // If starting the player or connecting fails, the error is only logged. The view
                 // model is still created, so updates keep flowing.
-                UnityPanel = new WinFromUnityPlayer(SDK.Utils.AppDirectoryUtils.GetProginsDir() + @"3D\ScatterPlot\ScatterPlot.exe");
+                UnityPanel = new WinFromUnityPlayer(Framework.Core.Utils.AppDirectoryUtils.GetProginsDir() + @"3D\ScatterPlot\ScatterPlot.exe");
                 WindowsFormsHost.Child = UnityPanel;
                 // Connect fixes the default remote endpoint, which lets Send below omit it.
                 UdpClient.Connect(System.Net.IPAddress.Parse("127.0.0.1"), 7401);

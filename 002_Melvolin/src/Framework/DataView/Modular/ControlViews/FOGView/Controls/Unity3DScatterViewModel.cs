@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
 {

@@ -3,14 +3,14 @@ using System;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Windows.Forms;
 using UWebBrowser;
 using UMessager = Melvolin.WConf.WConfMessager.UWConfMessager;
 using MessageType = Melvolin.WConf.Message.MessageType;
 using UTabItemEvent = Melvolin.WConf.Event.UTabItemEvent;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.IxtaNex.Core.Enums;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls

@@ -1,9 +1,9 @@
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Windows.Controls;
 using System.Collections.Generic;
 using System;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Utils;
 using Melvolin.Controls.Modular.DataView.Entity;
 using System.Windows;
 

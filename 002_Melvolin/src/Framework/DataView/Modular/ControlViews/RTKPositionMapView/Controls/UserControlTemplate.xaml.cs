@@ -4,12 +4,12 @@ using System.IO.Ports;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.DKey;
 using Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Controls
 {
@@ -119,9 +119,9 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
 
 
 
-                string fixedLat = fixedStation.GetHistoryDeviceData(1, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lat);
-                string fixedLon = fixedStation.GetHistoryDeviceData(1, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lon);
-                string fixedHeight = fixedStation.GetHistoryDeviceData(1, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.GPSHeight);
+                string fixedLat = fixedStation.GetHistoryDeviceData(1, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lat);
+                string fixedLon = fixedStation.GetHistoryDeviceData(1, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lon);
+                string fixedHeight = fixedStation.GetHistoryDeviceData(1, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.GPSHeight);
 
                 // 消除空数据
                 if (string.IsNullOrEmpty(fixedLat) || string.IsNullOrEmpty(fixedLon) || string.IsNullOrEmpty(fixedHeight))
@@ -131,9 +131,9 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
                     return;
                 }
 
-                string lat = deviceModel.GetHistoryDeviceData(historyIndex, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lat);
-                string lon = deviceModel.GetHistoryDeviceData(historyIndex, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lon);
-                string height = deviceModel.GetHistoryDeviceData(historyIndex, TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.GPSHeight);
+                string lat = deviceModel.GetHistoryDeviceData(historyIndex, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lat);
+                string lon = deviceModel.GetHistoryDeviceData(historyIndex, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.Lon);
+                string height = deviceModel.GetHistoryDeviceData(historyIndex, Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.RTKSensorKey.GPSHeight);
 
                 // 消除空数据
                 if (string.IsNullOrEmpty(lat) || string.IsNullOrEmpty(lon) || string.IsNullOrEmpty(height))

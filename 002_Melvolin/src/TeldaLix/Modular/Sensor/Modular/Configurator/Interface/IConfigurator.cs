@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
-namespace TeldaLix.Modular.Sensor.Modular.Configurator.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Interface
 {
     public interface IConfigurator
     {

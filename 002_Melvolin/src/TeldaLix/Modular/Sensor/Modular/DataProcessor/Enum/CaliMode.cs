@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum
 {
     /// <summary>
     /// NORMAL is 0 and later modes count up by one, so CALMAG is 2.

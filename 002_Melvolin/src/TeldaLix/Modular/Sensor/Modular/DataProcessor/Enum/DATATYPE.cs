@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum
 {
     /// <summary>
     /// The values 0 to 3 are explicit, so they stay the same if members are reordered.

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum
 {
     /// <summary>
     /// Every member has an explicit value, so declaration order does not affect the numbers.

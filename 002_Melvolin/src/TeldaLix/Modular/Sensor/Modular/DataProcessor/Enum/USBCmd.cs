@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum
 {
     public enum USBCmd
     {

@@ -1,4 +1,4 @@
-namespace TeldaLix.Modular.Sensor.Modular.DataProcessor.Enum
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum
 {
     /// <summary>
     /// Idle is 0, the default value of an unassigned WorkState.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 
-namespace TeldaLix.Modular.Sensor.Modular.DataView.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface
 {
     /// <summary>
     /// 数据视图接口

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Interfaces;
 using Melvolin.Searcher.Finder.Utils;

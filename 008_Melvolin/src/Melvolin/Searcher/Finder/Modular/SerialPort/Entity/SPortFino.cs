@@ -1,4 +1,4 @@
-using TeldaLix.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Searcher.Finder.Interface;
 
 namespace Melvolin.Searcher.Finder.Modular.SerialPort.Entity

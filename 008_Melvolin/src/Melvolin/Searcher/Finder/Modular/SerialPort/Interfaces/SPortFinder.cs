@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
 using Melvolin.Searcher.Finder.Utils;

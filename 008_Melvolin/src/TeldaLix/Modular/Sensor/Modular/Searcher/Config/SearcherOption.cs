@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Config
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config
 {
     /// <summary>
     /// 搜索加载参数

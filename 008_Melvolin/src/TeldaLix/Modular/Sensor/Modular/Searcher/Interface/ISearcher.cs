@@ -1,8 +1,8 @@
-using TeldaLix.Modular.Sensor.Modular.Searcher.Config;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using System.Collections.Generic;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Interface
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
 {
     /// <summary>
     /// Base for searchers; a search is started only through BeginStart, so the option and a cleared

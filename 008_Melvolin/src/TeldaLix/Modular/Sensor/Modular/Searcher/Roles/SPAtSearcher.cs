@@ -4,17 +4,17 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Searcher.Utils;
-using static TeldaLix.Modular.Sensor.Modular.Searcher.Interface.SPSearcherAdapter;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Searcher.Utils;
+using static Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface.SPSearcherAdapter;
 
 #pragma warning disable CS1591
 #pragma warning disable CS4014
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 {
     /// <summary>
     /// 串口AT命令搜索器
@@ -102,7 +102,7 @@ namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
 
             void Connector.Interface.DataReceivedInterface.OnDataReceived(byte[] data)
             {
-                StringBuilder.Append(TeldaLix.Utils.ByteArrayConvert.ByteArrayToString(data));
+                StringBuilder.Append(Melvolin.Framework.Core.Utils.ByteArrayConvert.ByteArrayToString(data));
             }
         }
 
@@ -119,7 +119,7 @@ namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
             for (int i = 0; SearcherOption.Bauds != null && i < SearcherOption.Bauds.Count; i++)
             {
                 int baud = SearcherOption.Bauds[i];
-                int delay = TeldaLix.Modular.Sensor.Utils.SerialPortUtils.GetBaudAutoDelay(baud);
+                int delay = Melvolin.Framework.Core.Modular.Sensor.Utils.SerialPortUtils.GetBaudAutoDelay(baud);
                 string currentPortName = connect.SerialPortConfig.PortName;
                 connect.SerialPortConfig.BaudRate = baud;
                 this.InvokeSearchLog(StartSearchTips.ToString(), currentPortName, baud);

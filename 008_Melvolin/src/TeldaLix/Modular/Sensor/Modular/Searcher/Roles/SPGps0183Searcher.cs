@@ -1,14 +1,14 @@
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 {
-    using TeldaLix.Modular.Language.Entity;
-    using TeldaLix.Modular.Sensor.Device;
-    using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-    using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-    using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-    using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-    using TeldaLix.Modular.Sensor.Utils;
-    using TeldaLix.Searcher.Utils;
-    using TeldaLix.Utils;
+    using Melvolin.Framework.Core.Modular.Language.Entity;
+    using Melvolin.Framework.Core.Modular.Sensor.Device;
+    using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+    using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+    using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+    using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+    using Melvolin.Framework.Core.Modular.Sensor.Utils;
+    using Melvolin.Framework.Core.Searcher.Utils;
+    using Melvolin.Framework.Core.Utils;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Searcher.Utils;
-using TeldaLix.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Searcher.Utils;
+using Melvolin.Framework.Core.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 {
     /// <summary>
     /// Sends "AT+RTK=1" and accepts the port if any of several NMEA-style sentence tags shows up in

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
-using TeldaLix.Modular.Sensor.Modular.Connector.Interface;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Modular.Searcher.Interface;
-using TeldaLix.Modular.Sensor.Utils;
-using TeldaLix.Searcher.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Searcher.Utils;
 
-namespace TeldaLix.Modular.Sensor.Modular.Searcher.Roles
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 {
     /// <summary>
     /// Listens without sending anything and accepts the port after a checksummed 0x55 frame has

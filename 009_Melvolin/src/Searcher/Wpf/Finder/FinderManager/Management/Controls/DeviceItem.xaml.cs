@@ -1,9 +1,9 @@
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
 using Melvolin.Searcher.Wpf.Manager.FinderExecutor;
-using TeldaLix.Modular.Broadcast.Context;
-using TeldaLix.Modular.Broadcast.Entity;
-using TeldaLix.Modular.Sensor.Device;
-using TeldaLix.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Broadcast.Context;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using System;
 using System.Threading;
 using System.Windows;

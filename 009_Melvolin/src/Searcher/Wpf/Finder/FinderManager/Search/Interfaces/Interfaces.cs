@@ -1,5 +1,5 @@
 using Melvolin.Searcher.Wpf.Manager;
-using TeldaLix.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Searcher.Language;
 
 namespace Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;

@@ -1,6 +1,6 @@
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 
-namespace TeldaLix.Modular.Sensor.Modular.Connector.Entity
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     public class ConnectionOption
     {

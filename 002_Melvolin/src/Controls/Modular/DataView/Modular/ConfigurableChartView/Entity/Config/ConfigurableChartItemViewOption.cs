@@ -1,6 +1,6 @@
 using HandyControl.Expression.Shapes;
 using System.Collections.Generic;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config
 {

@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entity.Config
 {

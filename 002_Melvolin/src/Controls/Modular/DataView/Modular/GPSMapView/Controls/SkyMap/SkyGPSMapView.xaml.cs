@@ -6,11 +6,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using UWebBrowser;
-using TeldaLix.Modular.Language;
-using TeldaLix.Modular.Language.Entity;
-using TeldaLix.Modular.Sensor.Modular.DataView.Interface;
-using TeldaLix.Utils;
-using TeldaLix.Modular.Sensor.Modular.DataProcessor.Constant;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
+using Melvolin.Framework.Core.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity;
@@ -62,7 +62,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap
             return true;
         }
 
-        public void OnRealUpdate(SDK.Modular.Sensor.Device.DeviceModel deviceModel)
+        public void OnRealUpdate(Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel)
         {
             if (ViewModel != null)
             {
@@ -93,12 +93,12 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap
         /// mapHelper and the view model are built even when the browser fails to start, so points
         /// keep queueing with nowhere to be drawn.
         /// </summary>
-        public void LoadData(List<SDK.Modular.Sensor.Device.DeviceModel> deviceModelList)
+        public void LoadData(List<Framework.Core.Modular.Sensor.Device.DeviceModel> deviceModelList)
         {
 
             string mapUrl = "http://iot.maps.example/trackmap/?langType=" + Language.ToString();
-            string proginsPath = SDK.Utils.AppDirectoryUtils.GetProginsDir() + "MelvolinChrome" + "\\";
-            string tempPath = SDK.Utils.AppDirectoryUtils.GetTempDir();
+            string proginsPath = Framework.Core.Utils.AppDirectoryUtils.GetProginsDir() + "MelvolinChrome" + "\\";
+            string tempPath = Framework.Core.Utils.AppDirectoryUtils.GetTempDir();
 
             //声明对象
             WebBrowserMap = new ChromiumBrowser();

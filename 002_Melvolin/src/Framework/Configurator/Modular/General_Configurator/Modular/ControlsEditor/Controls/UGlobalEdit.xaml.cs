@@ -1,5 +1,5 @@
 using Melvolin.Controls.UI.Configurator.UIEditor.Container;
-using TeldaLix.UI.WPF.Entity.Control;
+using Melvolin.Framework.Core.UI.WPF.Entity.Control;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Controls.Modular.Configurator.Modular.General_Configurator.Entity;

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using TeldaLix.Modular.Sensor.Device.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.ControlsEditor.Controls
 {

@@ -1,5 +1,5 @@
 using Melvolin.Controls.UI.Configurator.UIEditor.Container;
-using TeldaLix.UI.WPF.Entity.Control;
+using Melvolin.Framework.Core.UI.WPF.Entity.Control;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Melvolin.Controls.Modular.Configurator.Modular.General_Configurator.Entity;
-using TeldaLix.Modular.WPF;
+using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.ControlsEditor.Controls
 {

@@ -3,13 +3,13 @@ using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
 using System;
 using System.Text;
 using System.Threading;
-using TeldaLix.Modular.Language.Entity;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 using System.Net;
-using TeldaLix.Modular.Sensor.Modular.Connector.Role;
-using TeldaLix.Modular.Sensor.Device.Utils;
-using TeldaLix.Sensor.Connector.Modular.Tcp;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp;
 using System.Collections.Generic;
-using TeldaLix.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using System.Diagnostics;
 
 namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi

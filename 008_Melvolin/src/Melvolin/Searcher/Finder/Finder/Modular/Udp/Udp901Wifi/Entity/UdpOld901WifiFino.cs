@@ -1,4 +1,4 @@
-using TeldaLix.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Searcher.Finder.Interface;
 
 
