@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using Melvolin.Framework.SensorOption;
 
 namespace Melvolin.Framework.Control
 {
