@@ -97,7 +97,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             mChart[0] = this.chart2;
 
-            chart2.Series[0].LegendText = LanguageHelper.LanguageType == LanguageType.CN ? "Z - 轴角速度" : "Z - axis angular velocity";
+            chart2.Series[0].LegendText = LanguageHelper.LanguageType == LanguageType.ZHCN ? "Z - 轴角速度" : "Z - axis angular velocity";
 
             for (int s = 0; s < ChartUpdateTime.Length; s++)
             {

@@ -77,7 +77,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             mChart[0] = chart2;
 
 
-            this.chart2.Series[0].LegendText = (LanguageHelper.LanguageType == Melvolin.Framework.Core.Modular.Language.Emuns.LanguageType.中文) ? "Z - 轴角速度" : "Z - axis angular velocity";
+            this.chart2.Series[0].LegendText = (LanguageHelper.LanguageType == Melvolin.Framework.Core.Modular.Language.Emuns.LanguageType.ZHCN) ? "Z - 轴角速度" : "Z - axis angular velocity";
 
 
             for (int i = 0; i < ChartUpdateTime.Length; i++)
