@@ -15,5 +15,13 @@ namespace Melvolin.Framework.Core.Modular.Language.Entity
         {
             return LanguageHelper.GetResult(this);
         }
+
+        /// <summary>
+        /// A Lang given where a string is wanted gives the text of the current language.
+        /// </summary>
+        public static implicit operator string(Lang lang)
+        {
+            return lang?.ToString();
+        }
     }
 }

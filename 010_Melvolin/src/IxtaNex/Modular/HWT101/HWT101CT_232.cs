@@ -111,7 +111,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101
                         // and AngleZ.
                         TitMainViewOption=new TitMainViewOption
                         {
-                            Protocol = Core.Modular.Sensor.Modular.ProtocolResolver.Enum.ZalneTecProtocol.MelvolinStandardProtocol,
+                            Protocol = Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum.ZalneTecProtocol.MelvolinStandardProtocol,
                             Title=Framework.SensorOption.AppStrings.MainTips.ToString(),
                             Items=new List<CalcOption>{
                                 new CalcOption{ Key = ZalneTecKey.AngleX, Name = Framework.SensorOption.AppStrings.AngleX.ToString(), Suffix = "°"},
