@@ -1,9 +1,13 @@
+using System;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
 {
     /// <summary>
     /// Open refuses a negative BaudRate and a null or empty PortName.
     /// </summary>
-    public class SerialPortConfig
+    [Serializable]
+    public class SerialPortConfig : IConnectConfig
     {
         //波特率
         public int BaudRate;

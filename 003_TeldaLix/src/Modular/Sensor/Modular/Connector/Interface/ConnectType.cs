@@ -1,0 +1,15 @@
+namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface
+{
+    /// <summary>
+    /// 连接方式
+    /// </summary>
+    public enum ConnectType
+    {
+        SerialPort,
+        Serial,
+        BLE,
+        TCPClient,
+        TCPServer,
+        UDP
+    }
+}
