@@ -1,4 +1,3 @@
-using Melvolin.Framework.MagCal.DataModel;
 
 namespace Melvolin.Framework.MagCal.Interface
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Melvolin.Framework.Core.EntityExt.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;

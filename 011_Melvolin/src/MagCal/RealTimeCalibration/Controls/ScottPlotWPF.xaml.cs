@@ -11,10 +11,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Melvolin.Algorithm.RealMagCal.Entity;
 using Melvolin.Algorithm.RealMagCal.Utils;
-using Melvolin.MagCal.Modular.main.Control;
-using Melvolin.MagCal.Modular.Mag.Utils;
 using Melvolin.MagCal.Modular.RealTimeCalibration.Entiy;
-using Melvolin.MagCal.Util;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.MagCal.RealTimeCalibration.Controls
