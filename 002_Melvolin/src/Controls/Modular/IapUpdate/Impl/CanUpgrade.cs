@@ -164,7 +164,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             bool bolNewline = option.BolNewline;
             try
             {
-                byte[] cmdbytes = CmdUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
+                byte[] cmdbytes = CommandUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
                 return cmdbytes;
             }
             catch (Exception e)
@@ -178,7 +178,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
         {
             try
             {
-                byte[] cmdbytes = CmdUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
+                byte[] cmdbytes = CommandUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
                 return cmdbytes;
             }
             catch (Exception e)

@@ -216,7 +216,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 return;
             }
 
-            byte[] cmd = CmdUtils.GenerationCmd(sendData, sendHex, sendNewLine, resourceData, null, null, null);
+            byte[] cmd = CommandUtils.GenerationCmd(sendData, sendHex, sendNewLine, resourceData, null, null, null);
 
             ThreadPool.QueueUserWorkItem((a) => {
                 SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(Application.Current.Dispatcher));
@@ -566,7 +566,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 byte[] cmd = new byte[] { };
                 try
                 {
-                    cmd = CmdUtils.GenerationCmd(sendData, sendHex, sendNewLine, resourceData, value, null, null, valueLength);
+                    cmd = CommandUtils.GenerationCmd(sendData, sendHex, sendNewLine, resourceData, value, null, null, valueLength);
                 }
                 catch
                 {
@@ -724,7 +724,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         // 函数运行以及输出
         private void PrepareSendCmd(string pCmd, string value, string text)
         {
-            pCmd = CmdUtils.GenerationCmd(pCmd, resourceData, value, deviceName, text);
+            pCmd = CommandUtils.GenerationCmd(pCmd, resourceData, value, deviceName, text);
             InvokeOutCmd(pCmd);
         }
 
