@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -19,6 +20,8 @@ namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
 
         private TcpListener listener;
 
+        private readonly List<Socket> clients = new List<Socket>();
+
         public TcpServerProxy(IPEndPoint localIpPoint)
         {
             this.localIpPoint = localIpPoint;
@@ -37,6 +40,10 @@ namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
                     while (true)
                     {
                         Socket client = server.AcceptSocket();
+                        lock (clients)
+                        {
+                            clients.Add(client);
+                        }
                         new Thread(() => Receive(client)) { IsBackground = true }.Start();
                     }
                 }
@@ -64,6 +71,10 @@ namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
             {
                 // 断开
             }
+            lock (clients)
+            {
+                clients.Remove(client);
+            }
             client.Close();
         }
 
@@ -71,6 +82,11 @@ namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
         {
             listener?.Stop();
             listener = null;
+            lock (clients)
+            {
+                clients.ForEach(o => o.Close());
+                clients.Clear();
+            }
         }
     }
 }
