@@ -2,7 +2,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Device.DataProcessor;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.DKey.DataKey;
 using System.Collections.Generic;
 using System.Threading;
 using System.Windows;

@@ -74,7 +74,7 @@ namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
         /// <summary>
         /// 搜索器
         /// </summary>
-        public ISearcher Searcher { get; set; }
+        public AbsSearcher Searcher { get; set; }
 
         private Visibility _SearchVisibility = Visibility.Collapsed;
         /// <summary>
@@ -258,9 +258,9 @@ namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
         /// 搜索日志
         /// </summary>
         /// <param name="log"></param>
-        private void SearchLog(string log)
+        private void SearchLog(string log, params object[] args)
         {
-            LogBuffer.AppendLine(log);
+            LogBuffer.AppendLine(args == null || args.Length == 0 ? log : string.Format(log, args));
             TimeSpan nowTs = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0);
             try
             {

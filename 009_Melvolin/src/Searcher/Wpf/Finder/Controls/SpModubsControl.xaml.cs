@@ -1,7 +1,6 @@
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
 using Melvolin.Searcher.Finder.Core.Base.SPCan.Entity;
 using Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity;
 using Melvolin.Searcher.Finder.Entity;

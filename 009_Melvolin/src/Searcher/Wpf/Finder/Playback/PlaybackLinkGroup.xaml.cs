@@ -6,9 +6,7 @@ using Melvolin.Searcher.Wpf.Manager.Entity;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Melvolin.Searcher.Manager;
 using System.Windows.Media.Animation;
-using Melvolin.Searcher.Language;
 
 namespace Melvolin.Searcher.Wpf.Finder.Playback;
 

@@ -3,7 +3,6 @@ using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Searcher.Wpf.Manager;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher;
-using Melvolin.Searcher.Search.Base;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

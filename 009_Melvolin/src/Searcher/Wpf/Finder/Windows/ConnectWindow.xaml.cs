@@ -2,13 +2,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Searcher.Wpf.Finder.Connect.Entity;
 using System.ComponentModel;
-using Melvolin.Framework.Core.Modular.Sensor.Services.JY901.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Services.Collector;
 using Melvolin.Searcher.Finder.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Searcher.Wpf.Finder.SPort.Connect.Controls;
-using Melvolin.Searcher.Wpf.Finder.TCPClient.Connect.Controls;
 
 namespace Melvolin.Searcher.Wpf.Finder.Windows
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config
 
@@ -28,6 +29,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config
 
         public string DeviceName { get; set; } = "";
         public string DefaultId = "";
+        /// <summary>
+        /// 搜索器引用: the search window runs this one (the host sets it from ZalneTecOption.Searcher)
+        /// </summary>
+        public AbsSearcher Searcher { get; set; }
        
 
     }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Melvolin.Framework.Core.Modular.Sensor.Controller;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;

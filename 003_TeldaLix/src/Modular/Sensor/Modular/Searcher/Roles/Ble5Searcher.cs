@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using wclCommon;
 
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;

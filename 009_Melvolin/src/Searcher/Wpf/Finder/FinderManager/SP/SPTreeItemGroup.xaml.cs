@@ -2,7 +2,6 @@ using Melvolin.Searcher.Wpf.Manager;
 using Melvolin.Searcher.Wpf.Manager.Controls;
 using Melvolin.Searcher.Wpf.Manager.Entity;
 using Melvolin.Searcher.Finder;
-using Melvolin.Searcher.Finder.Finder.SerialPort.Entity;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;

@@ -6,6 +6,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
     using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
     using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
     using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+    using Melvolin.Searcher.Finder.Interface;
     using Melvolin.Framework.Core.Searcher.Utils;
     using System;
     using System.Collections.Generic;
@@ -25,7 +26,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
         private static Lang OpenFailedTips = new Lang() { ZHCN = "{0} 打开失败", EN = "Open failed" };
         private static Lang DeviceFoundSuccessTips = new Lang() { ZHCN = "{0} 成功搜到设备", EN = "{0} Successfully found the device" };
         private static Lang SendCommandTips = new Lang() { ZHCN = "{0} 未响应", EN = "{0} does not respond" };
-        public SPSearcherAdapter SPSearcherAdapter { get; set; } = new SPSearcherAdapter();
+        public SPFinderAdapter SPSearcherAdapter { get; set; } = new SPFinderAdapter();
 
         protected override void Start()
         {
@@ -55,9 +56,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             SPSearcherAdapter.SetConnectors(connectors);
             // The handler is attached only for the Start call and detached right after, so
             // repeated Start calls never stack handlers.
-            SPSearcherAdapter.SearchDevice += new SPSearcherAdapter.SearchDeviceHandler(this.SearchDevice);
+            SPSearcherAdapter.SearchDevice += new SPFinderAdapter.SearchDeviceHandler(this.SearchDevice);
             SPSearcherAdapter.Start();
-            SPSearcherAdapter.SearchDevice -= new SPSearcherAdapter.SearchDeviceHandler(this.SearchDevice);
+            SPSearcherAdapter.SearchDevice -= new SPFinderAdapter.SearchDeviceHandler(this.SearchDevice);
         }
 
         public override void Stop()

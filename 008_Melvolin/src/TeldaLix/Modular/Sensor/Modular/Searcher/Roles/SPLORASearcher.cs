@@ -4,6 +4,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
+using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Searcher.Utils;
 
@@ -15,7 +16,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
     /// </summary>
     public class SPLORASearcher : ISearcher
     {
-        public SPSearcherAdapter SPSearcherAdapter { get; set; } = new SPSearcherAdapter();
+        public SPFinderAdapter SPSearcherAdapter { get; set; } = new SPFinderAdapter();
 
         #region Override
 

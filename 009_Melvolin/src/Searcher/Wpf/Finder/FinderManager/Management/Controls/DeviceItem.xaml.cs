@@ -1,5 +1,4 @@
 using Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
-using Melvolin.Searcher.Wpf.Manager.FinderExecutor;
 using Melvolin.Framework.Core.Modular.Broadcast.Context;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;

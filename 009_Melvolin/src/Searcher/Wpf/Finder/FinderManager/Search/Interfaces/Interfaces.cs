@@ -1,6 +1,5 @@
 using Melvolin.Searcher.Wpf.Manager;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Searcher.Language;
 
 namespace Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces;
 

@@ -11,7 +11,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Device.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Searcher.Wpf.Finder.Windows;
 using Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity;
-using Melvolin.Searcher.Wpf.Finder.TCPClient.Connect.Controls;
 using Melvolin.Searcher.Finder.Modular.SerialPort.Entity;
 
 namespace Melvolin.Searcher.Wpf.Finder.SPort.Connect.Controls;
