@@ -14,7 +14,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Searcher.Utils;
 using Melvolin.Framework.Core.Sensor.Connector.Modular.Udp;
-using static Melvolin.Framework.Core.Sensor.Connector.Modular.Udp.UdpServer;
 
 namespace Melvolin.Framework.Core.Searcher.Roles
 {

@@ -1,6 +1,5 @@
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
-using Melvolin.Framework.Core.Modular.Sensor.Device.DataProcessor;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using System.Collections.Generic;
 using System.Threading;

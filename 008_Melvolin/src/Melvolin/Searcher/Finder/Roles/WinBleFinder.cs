@@ -3,7 +3,6 @@ using Melvolin.Bluetooth.WinBlue.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Sensor.Connector.Entity;
-using Melvolin.Framework.Core.Sensor.Connector.Modular.Ble;
 using Melvolin.Framework.Core.Sensor.Connector.Role;
 using Melvolin.Searcher.Finder.Finder.Modular.WinBle.Impls.WinBleName.Entity;
 using Melvolin.Searcher.Finder.Interface;

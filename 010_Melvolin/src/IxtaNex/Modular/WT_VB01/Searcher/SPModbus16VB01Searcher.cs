@@ -84,7 +84,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
             // connection is searched again.
             connect.LogoutReceivedObj(moduleSearcherDataReceived);
             connect.RegisterReceivedObj(moduleSearcherDataReceived);
-            connect.SetConnectType(ConnectType.Serial);
+            connect.SetConnectType(ConnectType.SerialPort);
             List<byte> modbusAddrList = GetModbusAddrList();
             bool flag = false;
             for (int i = 0; SearcherOption.Bauds != null && i < SearcherOption.Bauds.Count; i++)

@@ -7,7 +7,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Searcher.Finder.Entity;
 using Melvolin.Searcher.Wpf.Finder.Controls;
-using Melvolin.Framework.Core.Modular.Sensor.Device.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Searcher.Wpf.Finder.Windows;
 using Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity;

@@ -7,7 +7,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Sensor.Connector.Entity;
-using Melvolin.Framework.Core.Sensor.Connector.Modular.Ble;
 using Melvolin.Framework.Core.Sensor.Connector.Role;
 using Melvolin.Searcher.Finder.Finder.Modular.WinBle.Impls.WinBleName.Entity;
 using Melvolin.Searcher.Finder.Roles;
