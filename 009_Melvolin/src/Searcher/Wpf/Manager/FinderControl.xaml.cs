@@ -88,7 +88,7 @@ namespace Melvolin.Searcher.Wpf.Manager
             for (int i = 0; i < LinkGroupList.Count; i++)
             {
                 LinkGroup linkGroup = LinkGroupList[i];
-                GroupPanel.Children.Remove(linkGroup);
+                GroupPanel.Children.Remove((UIElement)linkGroup);
                 linkGroup.Dispose();
             }
             LinkGroupList.Clear();
@@ -258,7 +258,7 @@ namespace Melvolin.Searcher.Wpf.Manager
             for (int i = 0; i < LinkGroupList.Count; i++)
             {
                 LinkGroup linkGroup = LinkGroupList[i];
-                GroupPanel.Children.Add(linkGroup);
+                GroupPanel.Children.Add((UIElement)linkGroup);
 
                 linkGroup.LoadData(this, Option);
             }

@@ -10,5 +10,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity
     {
         //本地IP端点
         public IPEndPoint IPEndPoint;
+        //远程端点 (the device the TCP finder heard from)
+        public EndPoint RemoteEP;
     }
 }
