@@ -1,7 +1,7 @@
 namespace Melvolin.MagCal.Constant
 {
     /// <summary>
-    /// 实时磁场校准读取的设备数据键名（与数据处理器写入的键名相同）
+    /// 实时磁场校准读取的数据键名 (the values the standard-protocol processors set)
     /// </summary>
     public static class MagSensorKeys
     {
