@@ -37,7 +37,7 @@ namespace Melvolin.Framework.Core.Utils
         /// <summary>
         /// Bytes as text in the system default code page
         /// </summary>
-        public static string ByteArrayToString(byte[] data)
+        public static string ByteArrayToString(this byte[] data)
         {
             return data == null ? "" : Encoding.Default.GetString(data);
         }

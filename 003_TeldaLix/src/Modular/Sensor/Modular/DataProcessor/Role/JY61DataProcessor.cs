@@ -6,8 +6,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DeviceManager.Utils;
-using Melvolin.Framework.Core.Modular.SerialPortBus.Utils;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 {

@@ -4,8 +4,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Protocol;
-using Melvolin.Framework.Core.Modular.Sensor.Protocol.Format.Standard;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Modular.Udp.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;

@@ -5,7 +5,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
-using Melvolin.Framework.Core.Modular.Sensor.Entity;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 {

@@ -1,7 +1,6 @@
 using System;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles.Moudle;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles

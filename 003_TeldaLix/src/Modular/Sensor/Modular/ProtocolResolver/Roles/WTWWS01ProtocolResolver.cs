@@ -3,7 +3,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Utils;
 using System.Collections.Generic;
 using System;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles.Moudle;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using System.Linq;
 
