@@ -27,7 +27,7 @@ namespace Melvolin.Framework.MagCal.Forms
         private readonly DeviceModel deviceModel;
         private readonly ZalneTecProtocol Protocol;
         private readonly TabControl tabControl = new TabControl { Dock = DockStyle.Fill };
-        private readonly List<Func<Control>> pageFactories = new List<Func<Control>>();
+        private readonly List<Func<System.Windows.Forms.Control>> pageFactories = new List<Func<Control>>();
         private InterfaceConfig curConfig;
 
         private Lang TitleTips = new Lang { ZHCN = "磁场校准", EN = "Magnetic field calibration" };
@@ -81,10 +81,11 @@ namespace Melvolin.Framework.MagCal.Forms
                 curConfig?.AbortCalibrate();
                 isEllipseCalibrating = false;
             };
-            ShowPage(0);
+            // 窗口句柄建好后再读第一页的参数，回复才能转到页面上
+            Load += (s, e) => ShowPage(0);
         }
 
-        private void AddPage(Lang title, Func<Control> factory)
+        private void AddPage(Lang title, Func<System.Windows.Forms.Control> factory)
         {
             tabControl.TabPages.Add(new TabPage(title.ToString()));
             pageFactories.Add(factory);
@@ -101,7 +102,7 @@ namespace Melvolin.Framework.MagCal.Forms
             TabPage page = tabControl.TabPages[index];
             if (page.Controls.Count == 0)
             {
-                Control control = pageFactories[index]();
+                System.Windows.Forms.Control control = pageFactories[index]();
                 control.Dock = DockStyle.Fill;
                 page.Controls.Add(control);
             }

@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.Framework.MagCal.Forms;
+using Melvolin.Framework.MagCal.Utils;
+using Melvolin.Tests.Fakes;
+using Xunit;
+using static Melvolin.Tests.MagCal.MagCalRig;
+
+namespace Melvolin.Tests.MagCal
+{
+    /// <summary>
+    /// The configurators' magnetic-calibration window on a standard-protocol sensor: it shows the offsets the sensor
+    /// holds, and the ellipse-fitting page fits the field the sensor reports and writes offset and range back.
+    /// </summary>
+    public class FrmCalibrationTests
+    {
+        private static byte[] Reply(short a, short b, short c, short d) => Frames.Melvolin(0x5F, a, b, c, d);
+
+        private static Queue<double[]> Samples()
+        {
+            var points = MagFitTests.Ellipsoid(20);
+            for (int k = 0; k < 3; k++)
+                foreach (int sign in new[] { 1, -1 })
+                {
+                    double[] h = (double[])MagFitTests.Offset.Clone();
+                    h[k] += sign * MagFitTests.Radius[k];
+                    points.Add(h);
+                }
+            return new Queue<double[]>(points);
+        }
+
+        [Fact]
+        public void EllipseFittingWritesTheFittedOffsetAndRange()
+        {
+            using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
+            {
+                var samples = Samples();
+                rig.Sensor.Answer = cmd =>
+                {
+                    if (cmd.Length != 5 || cmd[0] != 0xFF || cmd[2] != 0x27) return null;
+                    if (cmd[3] == 0x0B) return Reply(11, 22, 33, 0);
+                    if (cmd[3] == 0x3A)
+                    {
+                        double[] h = samples.Dequeue();
+                        return Reply((short)h[0], (short)h[1], (short)h[2], 0);
+                    }
+                    return null;
+                };
+                var form = new FrmCalibration(rig.Device, ZalneTecProtocol.Normal);
+                form.Show();
+                var tabs = (TabControl)form.Controls[0];
+                // The first page reads the offsets the sensor holds.
+                var offsetX = (TextBox)tabs.TabPages[0].Controls.Find("tbHXOffset", true)[0];
+                Assert.True(Pump(() => offsetX.Text == "11"));
+
+                tabs.SelectedIndex = 3;
+                var start = tabs.TabPages[3].Controls[0].Controls.OfType<Button>().Single();
+                start.PerformClick();
+                Assert.Equal(new[] { Unlock, Write(0x0B, 0), Write(0x0C, 0), Write(0x0D, 0), Write(0x1C, 500), Write(0x1D, 500), Write(0x1E, 500) }, rig.Writes());
+
+                // The magnetic registers, as the processors' polling reads them.
+                while (samples.Count > 0)
+                {
+                    ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.Normal, 0x3A, "");
+                    Application.DoEvents();
+                }
+                Pump(() => false, 200);
+                start.PerformClick();
+
+                Assert.Equal(new[] { Unlock, Write(0x0B, 120), Write(0x0C, -80), Write(0x0D, 45), Write(0x1C, 400), Write(0x1D, 300), Write(0x1E, 350), Save }, rig.Writes().Skip(7));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void EllipseFittingWithoutSamplesWritesNothing()
+        {
+            using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
+            {
+                var form = new FrmCalibration(rig.Device, ZalneTecProtocol.Normal);
+                form.Show();
+                var tabs = (TabControl)form.Controls[0];
+                tabs.SelectedIndex = 3;
+                var start = tabs.TabPages[3].Controls[0].Controls.OfType<Button>().Single();
+                start.PerformClick();
+                start.PerformClick();
+
+                Assert.Equal(7, rig.Writes().Count);
+                Assert.Matches("请重试|try again", tabs.TabPages[3].Controls[0].Controls.OfType<Label>().Single().Text);
+                form.Close();
+            }
+        }
+    }
+}
