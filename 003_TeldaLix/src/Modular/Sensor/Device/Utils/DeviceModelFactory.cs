@@ -20,7 +20,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device.Utils
             deviceModel.DeviceOption = deviceOption;
             foreach (KeyValuePair<string, string> item in deviceOption.DefaultData ?? new Dictionary<string, string>())
             {
-                deviceModel.SetDeviceData(item.Key, item.Value);
+                deviceModel.DeviceData[item.Key] = item.Value;
             }
             return deviceModel;
         }
