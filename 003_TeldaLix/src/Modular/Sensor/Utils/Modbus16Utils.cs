@@ -10,17 +10,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Utils
         /// <summary>
         /// 读寄存器帧: addr 03 regH regL countH countL crcL crcH
         /// </summary>
-        public static byte[] GetRead(byte addr, int reg, int count)
+        public static byte[] GetRead(int addr, int reg, int count)
         {
-            return AppendCrc(new byte[] { addr, 0x03, (byte)(reg >> 8), (byte)reg, (byte)(count >> 8), (byte)count });
+            return AppendCrc(new byte[] { (byte)addr, 0x03, (byte)(reg >> 8), (byte)reg, (byte)(count >> 8), (byte)count });
         }
 
         /// <summary>
         /// 写单个寄存器帧: addr 06 regH regL valueH valueL crcL crcH
         /// </summary>
-        public static byte[] GetWrite(byte addr, int reg, int value)
+        public static byte[] GetWrite(int addr, int reg, int value)
         {
-            return AppendCrc(new byte[] { addr, 0x06, (byte)(reg >> 8), (byte)reg, (byte)(value >> 8), (byte)value });
+            return AppendCrc(new byte[] { (byte)addr, 0x06, (byte)(reg >> 8), (byte)reg, (byte)(value >> 8), (byte)value });
         }
 
         /// <summary>
