@@ -1,9 +1,7 @@
-using System;
-using System.Threading;
+using System.Collections.Generic;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
@@ -16,57 +14,22 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
     /// 41-44 ports D0-D3, 45-48 pressure and height, 49-4C longitude and latitude, 4D-50 GPS
     /// height, heading and speed, 51-54 quaternion, 55-58 satellites and DOP.
     /// </summary>
-    public class WT901C485DataProcessor : IDataProcessor
+    public class WT901C485DataProcessor : PollingDataProcessor
     {
-        public DeviceModel DeviceModel { get; private set; }
+        protected override List<string> UpdateKeys { get; } = new List<string> { "30", "34", "37", "3A", "3D" };
 
-        private volatile bool running;
-
-        private readonly RecordKeySwitch RecordKeySwitch = new RecordKeySwitch();
-
-        public void OnOpen(DeviceModel deviceModel)
+        protected override void Poll()
         {
-            DeviceModel = deviceModel;
-            RecordKeySwitch.Open(deviceModel, new System.Collections.Generic.List<string> { "30", "34", "37", "3A", "3D" });
-            running = true;
-            new Thread(ReadDataThread) { IsBackground = true }.Start();
-        }
-
-        public void OnClose()
-        {
-            running = false;
-            RecordKeySwitch.Close();
-        }
-
-        private void ReadDataThread()
-        {
-            while (running)
+            foreach (var cmdBean in DataProcessorContext.ReadCmdList.ToArray())
             {
-                try
-                {
-                    if (DataProcessorContext.AutoReadPause || DataProcessorContext.ReadCmdList.Count == 0)
-                    {
-                        Thread.Sleep(DataProcessorContext.AutoReadInterval);
-                        continue;
-                    }
-                    foreach (var cmdBean in DataProcessorContext.ReadCmdList.ToArray())
-                    {
-                        byte[] cmd = CommandUtils.GenerationCmd(cmdBean.sendData, cmdBean.sendHex, cmdBean.sendNewLine, DeviceModel.DeviceData);
-                        DeviceModel.SendProtocolData(cmd, DataProcessorContext.AutoReadInterval);
-                    }
-                    byte addr = byte.Parse(DeviceModel.GetDeviceData("ADDR"));
-                    StandardDataHelper.ReadStaticRegisters(DeviceModel, reg => Modbus16Utils.GetRead(addr, reg, 4));
-                }
-                catch (Exception ex)
-                {
-                    // 例如还没有地址: wait and try again
-                    Console.WriteLine("error:" + ex.Message);
-                    Thread.Sleep(DataProcessorContext.AutoReadInterval);
-                }
+                byte[] cmd = CommandUtils.GenerationCmd(cmdBean.sendData, cmdBean.sendHex, cmdBean.sendNewLine, DeviceModel.DeviceData);
+                DeviceModel.SendProtocolData(cmd, DataProcessorContext.AutoReadInterval);
             }
+            byte addr = byte.Parse(DeviceModel.GetDeviceData("ADDR"));
+            StandardDataHelper.ReadStaticRegisters(DeviceModel, reg => Modbus16Utils.GetRead(addr, reg, 4));
         }
 
-        public void OnUpdate(DeviceModel deviceModel)
+        public override void OnUpdate(DeviceModel deviceModel)
         {
             StandardDataHelper.SetVersion(deviceModel);
             StandardDataHelper.SetSerialNumber(deviceModel);

@@ -1,10 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
@@ -15,47 +10,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
     /// magnetic field (registers 3A-3C), temperature (40) and quaternion (51-54) are read as
     /// registers while the device is open.
     /// </summary>
-    public class BWT901BLECL5_0DataProcessor : IDataProcessor
+    public class BWT901BLECL5_0DataProcessor : PollingDataProcessor
     {
-        public DeviceModel DeviceModel { get; private set; }
-
-        private volatile bool running;
-
-        public void OnOpen(DeviceModel deviceModel)
+        protected override void Poll()
         {
-            DeviceModel = deviceModel;
-            running = true;
-            new Thread(ReadDataThread) { IsBackground = true }.Start();
+            StandardDataHelper.ReadStaticRegisters(DeviceModel, MelvolinProtocolUtils.GetRead);
+            // 3A..41: field and temperature; 51..58: quaternion
+            DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(0x3A));
+            DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(0x51));
         }
 
-        public void OnClose()
-        {
-            running = false;
-        }
-
-        private void ReadDataThread()
-        {
-            while (running)
-            {
-                try
-                {
-                    if (!DataProcessorContext.AutoReadPause)
-                    {
-                        StandardDataHelper.ReadStaticRegisters(DeviceModel, MelvolinProtocolUtils.GetRead);
-                        // 3A..41: field and temperature; 51..58: quaternion
-                        DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(0x3A));
-                        DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(0x51));
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine("error:" + ex.Message);
-                }
-                Thread.Sleep(DataProcessorContext.AutoReadInterval);
-            }
-        }
-
-        public void OnUpdate(DeviceModel deviceModel)
+        public override void OnUpdate(DeviceModel deviceModel)
         {
             StandardDataHelper.SetVersion(deviceModel);
             StandardDataHelper.SetSerialNumber(deviceModel);

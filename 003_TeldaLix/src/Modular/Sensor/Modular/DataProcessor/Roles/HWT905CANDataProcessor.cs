@@ -1,10 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 
@@ -16,55 +12,21 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
     /// from 51-54 and the pressure from 56_0/56_1; the temperature (register 40) and the quaternion
     /// (registers 51-54) are read as registers while the device is open.
     /// </summary>
-    public class HWT905CANDataProcessor : IDataProcessor
+    public class HWT905CANDataProcessor : PollingDataProcessor
     {
-        public DeviceModel DeviceModel { get; private set; }
+        protected override List<string> UpdateKeys { get; } = new List<string> { "50_0", "51_0", "52_0", "53_0", "54_0" };
 
-        private volatile bool running;
-
-        private readonly RecordKeySwitch RecordKeySwitch = new RecordKeySwitch();
-
-        private readonly List<string> UpdateKeys = new List<string> { "50_0", "51_0", "52_0", "53_0", "54_0" };
-
-        public void OnOpen(DeviceModel deviceModel)
+        protected override void Poll()
         {
-            DeviceModel = deviceModel;
-            RecordKeySwitch.Open(deviceModel, UpdateKeys);
-            running = true;
-            new Thread(ReadDataThread) { IsBackground = true }.Start();
-        }
-
-        public void OnClose()
-        {
-            running = false;
-            RecordKeySwitch.Close();
-        }
-
-        private void ReadDataThread()
-        {
-            while (running)
+            StandardDataHelper.ReadStaticRegisters(DeviceModel, MelvolinProtocolUtils.GetRead);
+            // 温度, 四元数 (each CAN reply holds three registers)
+            foreach (byte reg in new byte[] { 0x40, 0x51, 0x54 })
             {
-                try
-                {
-                    if (!DataProcessorContext.AutoReadPause)
-                    {
-                        StandardDataHelper.ReadStaticRegisters(DeviceModel, MelvolinProtocolUtils.GetRead);
-                        // 温度, 四元数 (each CAN reply holds three registers)
-                        foreach (byte reg in new byte[] { 0x40, 0x51, 0x54 })
-                        {
-                            DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(reg));
-                        }
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine("error:" + ex.Message);
-                }
-                Thread.Sleep(DataProcessorContext.AutoReadInterval);
+                DeviceModel.SendProtocolData(MelvolinProtocolUtils.GetRead(reg));
             }
         }
 
-        public void OnUpdate(DeviceModel deviceModel)
+        public override void OnUpdate(DeviceModel deviceModel)
         {
             StandardDataHelper.SetVersion(deviceModel);
             StandardDataHelper.SetSerialNumber(deviceModel);
