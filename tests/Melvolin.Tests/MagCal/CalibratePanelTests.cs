@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Melvolin.Framework.Core.Modular.Language;
+using Melvolin.Framework.Core.Modular.Language.Emuns;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
@@ -79,9 +82,15 @@ namespace Melvolin.Tests.MagCal
             }
         }
 
-        [Fact]
-        public void OnChipStartsTheSensorsCalibrationAndEndsItAfterAFullTurn()
+        [Theory]
+        [InlineData(LanguageType.ZHCN)]
+        [InlineData(LanguageType.EN)]
+        public void OnChipStartsTheSensorsCalibrationAndEndsItAfterAFullTurn(LanguageType language)
         {
+            string dir = Path.Combine(Path.GetTempPath(), "lang-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            // The ring's start caption and the page's must match in either language.
+            LanguageHelper.Init(dir, language);
             using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
             {
                 var panel = new OnChipMaxAndMinCalibrateConfig(rig.Device, ZalneTecProtocol.Normal);
@@ -103,6 +112,8 @@ namespace Melvolin.Tests.MagCal
 
                 Assert.Equal(new[] { Unlock, Write(0x01, 0), Save }, rig.Writes().Skip(2));
             }
+            LanguageHelper.Init(dir, LanguageType.ZHCN);
+            Directory.Delete(dir, true);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
         private Lang sensorTips = new Lang { ZHCN = "请将传感器垂直放置", EN = "Please put the sensor vertically" };
         private Lang HorizontalTips = new Lang { ZHCN = "传感器水平位置", EN = "Horizontal position sensor" };
         private Lang VerticalTips = new Lang { ZHCN = "传感器垂直位置", EN = "Vertical position sensor" };
-        private Lang StartTips = new Lang { ZHCN = "开始校准", EN = "Start the calibration" };
+        private Lang StartTips = new Lang { ZHCN = "开始校准", EN = "Start Calibrate" };
         private Lang endTips = new Lang { ZHCN = "结束校准", EN = "The end of the calibration" };
         private Lang PleaseKeepTips = new Lang { ZHCN = "请保持传感器当前的放置方式，慢速旋转一圈", EN = "Please keep current sensor placement, slow rotation" };
         private Lang PleaseSensorTips = new Lang { ZHCN = "请将传感器水平放置", EN = "Please place the sensor level" };
