@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.MagCal.EightFaceCalibration.Controls;
@@ -20,7 +21,7 @@ namespace Melvolin.Framework.MagCal.Forms
     /// <summary>
     /// 磁场校准窗口：每种校准方法一页，页面在第一次选中时创建。设备的寄存器更新（键为两位十六进制地址）
     /// 转给当前页的 UpdateReg；切换页面或关闭窗口时中止当前页的校准。
-    /// 椭球拟合页由本窗口自己完成：收集 HX/HY/HZ，结束时用 CMagCali 拟合并写入零偏和量程。
+    /// 椭球拟合页由本窗口自己完成：收集 HX/HY/HZ，结束时用 CMagCali 拟合并写入零偏和量程（写入时暂停自动读取）。
     /// </summary>
     public class FrmCalibration : Form
     {
@@ -148,12 +149,14 @@ namespace Melvolin.Framework.MagCal.Forms
                 hx.Clear();
                 hy.Clear();
                 hz.Clear();
+                DataProcessorContext.AutoReadPause = true;
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, 0, false, "X磁场偏移", true);
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, 0, false, "Y磁场偏移", false);
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, 0, false, "Z磁场偏移", false);
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, 500, false, "X磁场范围", false);
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, 500, false, "Y磁场范围", false);
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, 500, false, "Z磁场范围", false);
+                DataProcessorContext.AutoReadPause = false;
                 isEllipseCalibrating = true;
                 btnEllipse.Text = endTips.ToString();
                 lblEllipse.Text = PleaseAroundTips.ToString();
@@ -168,12 +171,14 @@ namespace Melvolin.Framework.MagCal.Forms
             }
             CMagCali magCali = new CMagCali();
             magCali.Calculate(hx.ToArray(), hy.ToArray(), hz.ToArray(), 1000);
+            DataProcessorContext.AutoReadPause = true;
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, (short)magCali.hOffset[0], false, "X磁场偏移", true);
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, (short)magCali.hOffset[1], false, "Y磁场偏移", false);
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, (short)magCali.hOffset[2], false, "Z磁场偏移", false);
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, (short)magCali.hRange[0], false, "X磁场范围", false);
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, (short)magCali.hRange[1], false, "Y磁场范围", false);
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, (short)magCali.hRange[2], true, "Z磁场范围", false);
+            DataProcessorContext.AutoReadPause = false;
             lblEllipse.Text = MagneticSuccessTips.ToString() + string.Format("\r\nOffset: {0:f0}, {1:f0}, {2:f0}  Range: {3:f0}, {4:f0}, {5:f0}",
                 magCali.hOffset[0], magCali.hOffset[1], magCali.hOffset[2], magCali.hRange[0], magCali.hRange[1], magCali.hRange[2]);
         }
