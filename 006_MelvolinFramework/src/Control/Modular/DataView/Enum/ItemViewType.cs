@@ -1,6 +1,6 @@
 using System;
 
-namespace Melvolin.Controls.Modular.DataView.Enum
+namespace Melvolin.Framework.Control.Modular.DataView.Enum
 {
     /// <summary>
     /// Regular views count up from 0 (BaiduMapView is 7). The dedicated views are pinned at 998 to

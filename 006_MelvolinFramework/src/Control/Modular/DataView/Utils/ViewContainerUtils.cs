@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft;
-using Melvolin.Framework.Core.Style;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Utils
 {

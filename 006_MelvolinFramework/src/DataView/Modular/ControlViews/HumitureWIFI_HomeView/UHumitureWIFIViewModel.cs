@@ -12,7 +12,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.HumitureWIFI_HomeView
     /// </summary>
     internal class UHumitureWIFIViewModel : BaseViewModel
     {
-        private UHumitureWIFIView uHumitureWIFIView;
+        private Controls.UHumitureWIFIView uHumitureWIFIView;
 
         /// <summary>
         /// 需要更新的数据
@@ -24,7 +24,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.HumitureWIFI_HomeView
         /// </summary>
         List<DeviceModel> baseDeviceModels;
 
-        public UHumitureWIFIViewModel(UHumitureWIFIView uHumitureWIFIView)
+        public UHumitureWIFIViewModel(Controls.UHumitureWIFIView uHumitureWIFIView)
         {
             this.uHumitureWIFIView = uHumitureWIFIView;
         }

@@ -1,6 +1,6 @@
 using System;
 
-namespace Melvolin.Controls.Modular.DataView.Controls.Enum
+namespace Melvolin.Framework.Control.Modular.DataView.Controls.Enum
 {
     /// <summary>
     /// 容器状态

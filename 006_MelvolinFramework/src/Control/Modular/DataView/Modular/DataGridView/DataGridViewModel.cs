@@ -11,7 +11,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView
     /// </summary>
     public class DataGridViewModel
     {
-        private DataGridView DataGridView { get; set; }
+        private Controls.DataGridView DataGridView { get; set; }
 
         private DataGridViewOption DataGridViewOption { get; set; }
 
@@ -20,7 +20,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView
         /// </summary>
         /// <param name="dataGridView"></param>
         /// <param name="dataGridViewOption"></param>
-        public DataGridViewModel(DataGridView dataGridView, DataGridViewOption dataGridViewOption)
+        public DataGridViewModel(Controls.DataGridView dataGridView, DataGridViewOption dataGridViewOption)
         {
             DataGridView = dataGridView;
             DataGridViewOption = dataGridViewOption;

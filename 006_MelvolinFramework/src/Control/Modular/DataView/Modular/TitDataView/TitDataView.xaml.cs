@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Melvolin.Controls.Modular.DataView.Modular.TitDataView.Entity;
-using Melvolin.Controls.Modular.Gradienter.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 
-namespace Melvolin.Controls.Modular.DataView.Modular.TitDataView
+namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
 {
     /// <summary>
     /// TitDataView.xaml 的交互逻辑

@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
 {
-    partial class WinFromUnityPlayer
+    partial class UnityPanel
     {
         /// <summary>
         /// 必需的设计器变量。

@@ -6,16 +6,12 @@ using System.Windows.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using System.Windows.Forms;
 using UWebBrowser;
-using UMessager = Melvolin.WConf.WConfMessager.UWConfMessager;
-using MessageType = Melvolin.WConf.Message.MessageType;
-using UTabItemEvent = Melvolin.WConf.Event.UTabItemEvent;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.IxtaNex.Core.Enums;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
 {
-    public partial class WinFromUnityPlayer : System.Windows.Forms.UserControl
+    public partial class UnityPanel : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// The lock is static, so Stop calls from all instances run one at a time.
@@ -47,7 +43,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
 
         string unityExePath = "";
 
-        public WinFromUnityPlayer(string unityExePath)
+        public UnityPanel(string unityExePath)
         {
             InitializeComponent();
             this.unityExePath = unityExePath;

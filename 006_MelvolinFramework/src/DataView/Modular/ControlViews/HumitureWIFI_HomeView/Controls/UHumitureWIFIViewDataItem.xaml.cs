@@ -1,7 +1,6 @@
 using HandyControl.Tools.Extension;
 using System.Windows;
 using System.Windows.Controls;
-using Melvolin.Framework.Core.Modular.Protocol;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.WPF;
 using Melvolin.Framework.Core.Utils;

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using static Melvolin.Controls.Modular.DataView.Modular.JY61N_HomeView.Entiry.UJY61NHomeViewConfig;
+using static Melvolin.Framework.Control.Modular.DataView.Modular.JY61N_HomeView.Entiry.UJY61NHomeViewConfig;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.JY61N_HomeView.Controls
 {

@@ -3,7 +3,6 @@
 using System.Windows;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 
-using static Melvolin.Framework.Core.Modular.Language.LanguageModular;
 
 #endregion
 

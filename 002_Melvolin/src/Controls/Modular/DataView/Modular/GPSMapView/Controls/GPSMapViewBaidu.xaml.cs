@@ -11,22 +11,17 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using UWebBrowser;
-using Melvolin.Controls.Other;
-using Melvolin.Controls.Utils.KalmanAlgorithm;
-using Melvolin.Framework.Core.Core.Algorithm.KalmanFilter;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 
-using static Melvolin.Framework.Core.Modular.Language.LanguageModular;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Framework.Core.Utils;
 using System.Windows.Threading;
-using Melvolin.Framework.Core.Core.Exceptions.GPS;
 using Newtonsoft.Json;
-using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Entity;
 using System.Collections.Concurrent;
 using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls;
-using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Utils;
+using Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Utils;
 
 #endregion
 

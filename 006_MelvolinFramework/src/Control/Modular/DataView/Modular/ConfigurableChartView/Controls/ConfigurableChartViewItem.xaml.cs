@@ -1,7 +1,6 @@
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Froms;
-using Melvolin.Framework.Core.Log;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using InteractiveDataDisplay.WPF;
 using System;

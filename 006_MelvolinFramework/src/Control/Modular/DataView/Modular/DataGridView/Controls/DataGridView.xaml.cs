@@ -1,14 +1,10 @@
 using System.Windows.Controls;
-using Melvolin.Framework.Core.Modular.Common.Conversion;
-using Melvolin.Framework.Core.Modular.JQWidgetsAdapter;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataRecord.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using System.Collections.Generic;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Framework.Core.Modular.WPF;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Entity;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Controls

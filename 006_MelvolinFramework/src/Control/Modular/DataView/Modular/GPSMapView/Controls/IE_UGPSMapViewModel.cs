@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Melvolin.Framework.Core.Modular.Common.Conversion;
-using Melvolin.Framework.Core.Modular.JQWidgetsAdapter;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataRecord.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Framework.Core.Modular.WPF;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Entity;
-using Melvolin.Framework.Core.Modular.IE_U.Entity;
-using Melvolin.Framework.Core.Modular.Map.Entity;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Controls
 {

@@ -11,10 +11,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
 {
     public class GraphChartViewModel
     {
-        private Modular.GraphChartView.GraphChartView GraphChartView;
+        private GraphChartView GraphChartView;
         private GraphChartViewOption GraphChartViewOption;
 
-        public GraphChartViewModel(Modular.GraphChartView.GraphChartView graphChartView, GraphChartViewOption graphChartViewOption)
+        public GraphChartViewModel(GraphChartView graphChartView, GraphChartViewOption graphChartViewOption)
         {
             this.GraphChartViewOption = graphChartViewOption;
             this.GraphChartView = graphChartView;

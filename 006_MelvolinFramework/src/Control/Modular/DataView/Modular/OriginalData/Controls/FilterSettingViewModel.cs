@@ -1,4 +1,4 @@
-namespace Melvolin.Controls.Modular.DataView.Modular.OriginalData.Controls
+namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Controls
 {
     using System;
     using System.Collections.Generic;

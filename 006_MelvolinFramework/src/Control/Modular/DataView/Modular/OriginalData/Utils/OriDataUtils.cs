@@ -1,4 +1,4 @@
-namespace Melvolin.Controls.Modular.DataView.Modular.OriginalData.Utils
+namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Utils
 {
     using System.Collections.Generic;
     using Melvolin.Framework.Core.Modular.MelvolinConfig;

@@ -1,4 +1,3 @@
-using Melvolin.IxtaNex.Core;
 using UWebBrowser;
 using System;
 using System.Runtime.InteropServices;

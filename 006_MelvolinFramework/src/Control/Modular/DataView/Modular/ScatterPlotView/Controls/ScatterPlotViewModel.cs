@@ -4,12 +4,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Entity;
-using Melvolin.Framework.Core.Modular.Common.Conversion;
-using Melvolin.Framework.Core.Modular.JQWidgetsAdapter;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
-using Melvolin.Framework.Core.UI;
 using Melvolin.Framework.Core.Utils;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Controls

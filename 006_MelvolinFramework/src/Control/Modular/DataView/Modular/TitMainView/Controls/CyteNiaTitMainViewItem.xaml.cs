@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Melvolin.Framework.Control.Modular.AccCal.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using metergroup;
 using Melvolin.Framework.Control.Modular.AccCal.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;

@@ -1,4 +1,4 @@
-namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
+namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Controls
 {
     partial class UCyteNiaTitMain
     {
@@ -43,7 +43,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Image = global::Melvolin.Controls.Properties.Resources.ssw;
+            this.pictureBox1.Image = global::Melvolin.Framework.Control.Properties.Resources.ssw;
             this.pictureBox1.Location = new System.Drawing.Point(-59, -28);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(1043, 526);

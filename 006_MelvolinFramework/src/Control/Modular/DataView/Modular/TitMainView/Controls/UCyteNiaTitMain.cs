@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 
-namespace Melvolin.Controls.Modular.DataView.Modular.TitMainView.Controls
+namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Controls
 {
     public partial class UCyteNiaTitMain : UserControl
     {

@@ -3,7 +3,6 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Entity

@@ -13,7 +13,7 @@ using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using System.Diagnostics;
 using Newtonsoft.Json;
-using Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Entity;
 
 namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap
 {
