@@ -54,12 +54,12 @@ namespace Melvolin.Recorder.Context
         /// <summary>
         /// 录制器列表
         /// </summary>
-        public List<IRecorder> RecorderList { get; private set; }
+        public List<AbsRecorder> RecorderList { get; private set; }
 
         /// <summary>
         /// 启用录制器 键-录制器,值-是否启用
         /// </summary>
-        public Dictionary<IRecorder, bool> EnabledRecorderDict { get; private set; } = new Dictionary<IRecorder, bool>();
+        public Dictionary<AbsRecorder, bool> EnabledRecorderDict { get; private set; } = new Dictionary<AbsRecorder, bool>();
 
         /// <summary>
         /// 设备管理
@@ -88,7 +88,7 @@ namespace Melvolin.Recorder.Context
             string ConfigDir,
             string RecordDir, 
             string FilePrefix,
-            List<IRecorder> RecorderList,
+            List<AbsRecorder> RecorderList,
             MatRecorderOption MatRecorderOption)
         {
             this.ConfigDir = ConfigDir;
@@ -123,13 +123,13 @@ namespace Melvolin.Recorder.Context
             // Recording is set before any recorder starts, so listeners only hear true after all
             // recorders have been initialised.
             Recording = true;
-            List<IRecorder> enabledRecorderList = GetEnabledRecorderList();
+            List<AbsRecorder> enabledRecorderList = GetEnabledRecorderList();
             // One timestamp is shared by all recorders, so the files from a single session can be
             // matched up.
             string TimeStamp = DateTimeUtils.GetTimeStamp().ToString();
             for (int i = 0; i < enabledRecorderList.Count; i++)
             {
-                IRecorder recorder = enabledRecorderList[i];
+                AbsRecorder recorder = enabledRecorderList[i];
                 recorder.Init(RecordDir, FilePrefix, DeviceManager.DeviceModels);
                 recorder.StartRecord(TimeStamp);
             }
@@ -145,10 +145,10 @@ namespace Melvolin.Recorder.Context
         /// </summary>
         public void Stop()
         {
-            List<IRecorder> enabledRecorderList = GetEnabledRecorderList();
+            List<AbsRecorder> enabledRecorderList = GetEnabledRecorderList();
             for (int i = 0; i < enabledRecorderList.Count; i++)
             {
-                IRecorder recorder = enabledRecorderList[i];
+                AbsRecorder recorder = enabledRecorderList[i];
                 recorder.StopRecord();
             }
             MatRecorder.Stop();
@@ -189,17 +189,17 @@ namespace Melvolin.Recorder.Context
         /// 获取可用记录器字典
         /// </summary>
         /// <returns></returns>
-        public Dictionary<IRecorder, bool> GetEnabledRecorderDict()
+        public Dictionary<AbsRecorder, bool> GetEnabledRecorderDict()
         {
             if (EnabledRecorderDict == null || EnabledRecorderDict.Count==0)
             {
                 // An empty dictionary is treated like a missing one, so clearing every entry
                 // re-enables all recorders rather than disabling them all.
-                EnabledRecorderDict = new Dictionary<IRecorder, bool>();
-                List<IRecorder> recorderList = GetRecorderList();
+                EnabledRecorderDict = new Dictionary<AbsRecorder, bool>();
+                List<AbsRecorder> recorderList = GetRecorderList();
                 for (int i = 0; i < recorderList.Count; i++)
                 {
-                    IRecorder recorder = recorderList[i];
+                    AbsRecorder recorder = recorderList[i];
                     EnabledRecorderDict.Add(recorder, true);
                 }
             }
@@ -209,7 +209,7 @@ namespace Melvolin.Recorder.Context
         /// 设置可用记录器字典
         /// </summary>
         /// <param name="RecorderDict"></param>
-        public void SetEnabledRecorderDict(Dictionary<IRecorder, bool> RecorderDict)
+        public void SetEnabledRecorderDict(Dictionary<AbsRecorder, bool> RecorderDict)
         {
             // The caller's dictionary is stored as is, without copying, so later changes to it
             // take effect on the next Start or Stop.
@@ -220,16 +220,16 @@ namespace Melvolin.Recorder.Context
         /// 获取记录器列表
         /// </summary>
         /// <returns></returns>
-        public List<IRecorder> GetRecorderList()
+        public List<AbsRecorder> GetRecorderList()
         {
             // Each call that misses a default creates new recorder instances, so objects from two
             // separate calls are not the same keys in EnabledRecorderDict.
-            List<IRecorder> recorderList = RecorderList;
+            List<AbsRecorder> recorderList = RecorderList;
             if (recorderList == null)
             {
                 // When RecorderList is set, the defaults are added to that same list, so they
                 // persist across calls. When it is null, a fresh list is built on every call.
-                recorderList = new List<IRecorder>();
+                recorderList = new List<AbsRecorder>();
             }
             PlayBackRecorder playBackRecorder = new PlayBackRecorder()
             {
@@ -250,18 +250,18 @@ namespace Melvolin.Recorder.Context
         /// 获取可用记录器列表
         /// </summary>
         /// <returns></returns>
-        List<IRecorder> GetEnabledRecorderList()
+        List<AbsRecorder> GetEnabledRecorderList()
         {
-            List<IRecorder> enabledRecorderList = GetRecorderList();
+            List<AbsRecorder> enabledRecorderList = GetRecorderList();
             // GetEnabledRecorderDict never returns null, so this branch always runs. The result
             // comes from the dictionary alone, and recorders added to the list later are ignored
             // unless the dictionary was empty.
             if (GetEnabledRecorderDict() != null)
             {
-                enabledRecorderList = new List<IRecorder>();
+                enabledRecorderList = new List<AbsRecorder>();
                 for (int i = 0; i < EnabledRecorderDict.Count; i++)
                 {
-                    KeyValuePair<IRecorder, bool> item = EnabledRecorderDict.ElementAt(i);
+                    KeyValuePair<AbsRecorder, bool> item = EnabledRecorderDict.ElementAt(i);
                     if (item.Value)
                     {
                         enabledRecorderList.Add(item.Key);
