@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Melvolin.Framework.Control.Modular.DataView.Modular.Before;
-using Melvolin.Framework.Control.Modular.DataView.Modular.Before.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;

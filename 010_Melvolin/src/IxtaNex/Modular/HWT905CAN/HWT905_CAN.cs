@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Melvolin.Framework.Control.Modular.DataView.Modular.Before;
-using Melvolin.Framework.Control.Modular.DataView.Modular.Before.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
@@ -83,6 +81,10 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
             new CalcOption{ Key= ZalneTecKey.HZ ,Name= AppStrings.HZ.ToString(),Suffix="ʯt" },
             new CalcOption{ Key= ZalneTecKey.T ,Name= AppStrings.T.ToString() ,Suffix="℃"},
             new CalcOption{ Key= ZalneTecKey.P ,Name= AppStrings.P.ToString(),Suffix="Pa" },
+            new CalcOption{ Key= ZalneTecKey.Q0 ,Name= AppStrings.Q0.ToString() },
+            new CalcOption{ Key= ZalneTecKey.Q1 ,Name= AppStrings.Q1.ToString() },
+            new CalcOption{ Key= ZalneTecKey.Q2 ,Name= AppStrings.Q2.ToString() },
+            new CalcOption{ Key= ZalneTecKey.Q3 ,Name= AppStrings.Q3.ToString() },
         };
 
 
@@ -251,12 +253,15 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
                             new ConfigurableChartLine{Key=ZalneTecKey.AngleX,Name=AppStrings.AngleX.ToString() },
                             new ConfigurableChartLine{Key=ZalneTecKey.AngleY,Name=AppStrings.AngleY.ToString() },
                             new ConfigurableChartLine{Key=ZalneTecKey.AngleZ,Name=AppStrings.AngleZ.ToString() } ,
+                            new ConfigurableChartLine{Key=ZalneTecKey.HX,Name=AppStrings.HX.ToString() },
+                            new ConfigurableChartLine{Key=ZalneTecKey.HY,Name=AppStrings.HY.ToString() },
+                            new ConfigurableChartLine{Key=ZalneTecKey.HZ,Name=AppStrings.HZ.ToString() } ,
                         },
                         // 已配置数据
                         Items = new List<ConfigurableChartItemViewOption>{
                             new ConfigurableChartItemViewOption{
-                                // Each chart keeps 500 points per line. The charts split the nine
-                                // DefinKeys into acceleration, angular velocity and angle.
+                                // Each chart keeps 500 points per line. The charts split the twelve
+                                // DefinKeys into acceleration, angular velocity, angle and magnetic field.
                                 ChartName = AppStrings.AccelerationTips.ToString(),
                                 DotCount = 500,
                                 VerticalTitle = AppStrings.AccelerationTips.ToString(),
@@ -293,6 +298,18 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
                                     new ConfigurableChartLine{Key=ZalneTecKey.AngleX,Name=AppStrings.AngleX.ToString() },
                                     new ConfigurableChartLine{Key=ZalneTecKey.AngleY,Name=AppStrings.AngleY.ToString() },
                                     new ConfigurableChartLine{Key=ZalneTecKey.AngleZ,Name=AppStrings.AngleZ.ToString() } ,
+                                }
+                            },
+                            new ConfigurableChartItemViewOption{
+                                ChartName = AppStrings.MagneticFieldTips.ToString(),
+                                DotCount = 500,
+                                VerticalTitle = AppStrings.MagneticFieldTips.ToString(),
+                                HorizontalTitle = AppStrings.TimeTips.ToString(),
+                                Lines = new List<ConfigurableChartLine>
+                                {
+                                    new ConfigurableChartLine{Key=ZalneTecKey.HX,Name=AppStrings.HX.ToString() },
+                                    new ConfigurableChartLine{Key=ZalneTecKey.HY,Name=AppStrings.HY.ToString() },
+                                    new ConfigurableChartLine{Key=ZalneTecKey.HZ,Name=AppStrings.HZ.ToString() } ,
                                 }
                             }
                         }

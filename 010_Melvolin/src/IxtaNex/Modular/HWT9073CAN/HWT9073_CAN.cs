@@ -26,7 +26,6 @@ using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Entit
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.SensorOption;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
-using Melvolin.IxtaNex.Core.Modular.ZalneTec.Config.Entity;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
 using Melvolin.IxtaNex.Modular.HWT9073CAN.Controls;
 

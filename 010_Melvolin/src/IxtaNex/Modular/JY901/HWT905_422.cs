@@ -27,7 +27,6 @@ using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Entit
 using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.IxtaNex.Modular.JY901.Controls;
-using Melvolin.Framework.Control.Modular.ConfigurationWindow.Entity;
 using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;

@@ -17,7 +17,6 @@ using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Entit
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
@@ -30,7 +29,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.SensorOption;
 using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
-using Melvolin.IxtaNex.Core.Modular.ZalneTec.Enum;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
 using Melvolin.IxtaNex.Modular.JY901.Controls;
 using Constant = Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant.ZalneTecKey;

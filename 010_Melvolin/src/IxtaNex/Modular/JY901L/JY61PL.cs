@@ -1,5 +1,4 @@
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
-using Melvolin.IxtaNex.Core.Modular.Service.Sensor;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
 using Melvolin.IxtaNex.Modular.JY901;
 

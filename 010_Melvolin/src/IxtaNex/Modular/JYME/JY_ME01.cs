@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 
-using Melvolin.Framework.Control.Modular.About.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
@@ -27,7 +26,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.SensorOption;
-using Melvolin.IxtaNex.Core.Modular.Main.Controls;
 using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;

@@ -25,9 +25,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
-using Melvolin.Framework.Core.Modular.Sensor.Device.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
 namespace Melvolin.IxtaNex.Modular.JYME02CAN

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Melvolin.Framework.Core.Helpers;
 using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO.Ports;
-using Melvolin.Framework.AutomaticConfigure.Modular.AutoConfigForm.Interface;
 using Melvolin.Framework.Configurator.Modular.RTK_Configurator.Controls;
-using Melvolin.Framework.Configurator.Modular.RTK_Configurator.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
@@ -17,13 +15,10 @@ using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Contr
 using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Entity;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
-using Melvolin.Framework.Core.Modular.Configurator.Entity;
 using Melvolin.Framework.Core.Modular.Language;
-using Melvolin.Framework.Core.Modular.Sensor.Abs;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;

@@ -1,15 +1,9 @@
 using System.IO.Ports;
-using Melvolin.Framework.AutomaticConfigure.Modular.AutoConfigForm.Interface;
 using Melvolin.Framework.Configurator.Modular.RTK_Configurator.Controls;
-using Melvolin.Framework.Configurator.Modular.RTK_Configurator.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Controls;
-using Melvolin.Framework.Core.Modular.Configurator.Entity;
-using Melvolin.Framework.Core.Modular.Configurator.Interface;
-using Melvolin.Framework.Core.Modular.Sensor.Abs;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;

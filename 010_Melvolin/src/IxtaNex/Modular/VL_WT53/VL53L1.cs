@@ -23,7 +23,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity.Bluetooth;
 using Melvolin.Framework.SensorOption;
 using Melvolin.IxtaNex.Core.Modular.Menu.Entity;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;

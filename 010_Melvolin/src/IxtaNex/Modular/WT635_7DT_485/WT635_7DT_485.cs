@@ -30,7 +30,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
-using Melvolin.Framework.Core.Modular.Utils;
 using Melvolin.Framework.SensorOption;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;

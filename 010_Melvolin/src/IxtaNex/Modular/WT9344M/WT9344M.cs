@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using Melvolin.IxtaNex.Core.Modular.Sensor.Interface;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
-using Melvolin.Framework.Core.Modular.DataRecord.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 
-using Melvolin.Framework.Control.Modular.DataView.Entity.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataView.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
@@ -18,8 +16,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Control.Modular.DataView.Entity;
-using Melvolin.Framework.Control.Modular.DataView.Modular.ChartView.Entity;
-using Melvolin.Framework.Control.Modular.DataView.Modular.ChartView.Entity.Config;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
@@ -33,7 +29,6 @@ using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.Framework.SensorOption;
-using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity.Config;
 using Melvolin.IxtaNex.Modular.WT9344M.Controls;
 
 namespace Melvolin.IxtaNex.Modular.WT9344M

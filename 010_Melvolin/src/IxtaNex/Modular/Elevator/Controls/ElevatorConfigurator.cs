@@ -1,18 +1,11 @@
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls;
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Entity;
-using Melvolin.Framework.Control.Modular.UpperMachine.Controls;
-using Melvolin.Framework.Control.Modular.UpperMachine.Entity;
-using Melvolin.Framework.Control.Modular.UpperMachine.Enum;
 using Melvolin.Framework.Control.Modular.AccCal.Entity;
 using Melvolin.Framework.Control.Modular.AccCal.Forms;
 using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Configurator.Controls;
-using Melvolin.Framework.Core.Modular.Sensor.Configurator.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using System;
@@ -25,7 +18,6 @@ using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 
 using Melvolin.Framework.Control.Modular.FunctionHint.Controls;
-using Melvolin.Framework.Control.Modular.FunctionHint.Entity;
 
 namespace Melvolin.IxtaNex.Modular.Elevator.Controls
 {

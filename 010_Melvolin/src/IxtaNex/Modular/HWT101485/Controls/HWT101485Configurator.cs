@@ -1,13 +1,9 @@
 using Melvolin.Framework.Control.Modular.AccCal.Entity;
-using Melvolin.Framework.Control.Modular.FunctionHint.Entity;
 using Melvolin.Framework.Core.Modular.Language.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Device.Data;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
-using Melvolin.Framework.Core.Sensor.Modular.CoreFunction.Data;
 using Melvolin.IxtaNex.Modular.HWT101.Controls;
 using System;
 using System.Collections.Generic;
@@ -15,7 +11,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 
 namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
 {

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using Melvolin.Framework.Core.Modular.DataConversion.Model;
-using Melvolin.Framework.Core.Modular.DataConversion;
 
 using System.Threading;
-using Melvolin.Framework.Core.Modular.DataConversion.Enum;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Control.Modular;
 using Melvolin.Framework.Core.Modular.Sensor.Device;

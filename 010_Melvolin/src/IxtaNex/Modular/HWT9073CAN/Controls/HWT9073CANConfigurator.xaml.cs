@@ -9,17 +9,13 @@ using Melvolin.Framework.Control.Modular.AccCal.Entity;
 using Melvolin.Framework.Control.Modular.Alarm.Controls;
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls;
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Entity;
-using Melvolin.Framework.Control.Modular.Sort;
 using Melvolin.Framework.Core.Modular.Language.Entity;
-using Melvolin.Framework.Core.Modular.Protocol;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Service;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 
 namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls

@@ -12,7 +12,6 @@ using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Packet;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.MagCal.Forms;
 

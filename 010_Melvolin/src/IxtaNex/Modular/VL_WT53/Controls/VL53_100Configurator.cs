@@ -12,11 +12,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Models;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Log;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Protocol;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
-using Melvolin.Framework.MagCal.Modular.MagneticFieldCalibration.Controls;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls

@@ -9,9 +9,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Control.Modular.FunctionHint.Extend;
-using Melvolin.Framework.Core.Modular.Sensor.System;
-using Melvolin.Framework.Core.Modular.Language.Managers;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 
 namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Melvolin.Framework.Control.Modular.FunctionCalibration.Controls;
-using Melvolin.Framework.Control.Modular.FunctionDirection.Controls;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;

@@ -1,22 +1,13 @@
-using Melvolin.Framework.Control.Controls;
 using Melvolin.Framework.Control.Modular.Alarm.Controls;
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls;
 using Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Entity;
-using Melvolin.Framework.Core.Modular.Action.Entity;
-using Melvolin.Framework.Core.Modular.Enum;
-using Melvolin.Framework.Core.Modular.ModalWindow.Entity;
-using Melvolin.Framework.Core.Modular.Modal;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Helper;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using Melvolin.Framework.Core.Serial;
-using Melvolin.Framework.Core.Tool;
 using Melvolin.Framework.MagCal.Forms;
 using System;
 using System.Collections.Generic;
@@ -30,7 +21,6 @@ using Melvolin.Framework.Control.Modular.FunctionHint.Controls;
 using Melvolin.Framework.Control.Modular.AccCal.Controls;
 using Melvolin.Framework.Control.Modular.AccCal.Forms;
 using Melvolin.Framework.Control.Modular.AccCal.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Packet;
 using System.Linq;
 
 namespace Melvolin.IxtaNex.Modular.WT931.Controls

@@ -1,6 +1,5 @@
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Helper;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 using System;
 using System.Collections.Generic;

@@ -7,14 +7,10 @@ using System.Threading;
 
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;
-using Melvolin.Framework.Core.Logging;
-using Melvolin.IxtaNex.Core.Modular.Device;
-using Melvolin.Framework.Core.Modular.Protocol;
 using Melvolin.Framework.Control.Modular.Configurator.Controls;
 using Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows;
 using System.Windows.Input;
 using System.Reflection;
-using Melvolin.IxtaNex.Core.Modular.Packet;
 
 namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
 {

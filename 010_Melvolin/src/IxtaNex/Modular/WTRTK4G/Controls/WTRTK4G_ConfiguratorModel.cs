@@ -1,7 +1,5 @@
-using Melvolin.Framework.Core.Log;
 using Melvolin.Framework.Core.Modular.WPF;
 using Melvolin.Framework.SensorOption;
-using Melvolin.Framework.Core.Extensions;
 
 namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
 {

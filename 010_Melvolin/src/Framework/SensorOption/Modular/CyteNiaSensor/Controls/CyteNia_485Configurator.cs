@@ -1,9 +1,7 @@
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
-using Melvolin.Framework.Core.Modular.Uilt;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 using System;
 using System.Collections.Generic;

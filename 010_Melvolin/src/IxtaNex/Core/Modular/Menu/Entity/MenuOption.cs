@@ -1,12 +1,5 @@
 using Melvolin.Framework.Core.Modular.WPF;
-using Melvolin.Framework.DataView.Modular.ControlViews.HexStringParseView;
-using Melvolin.Framework.DataView.Modular.ControlViews.MessageStateView;
-using Melvolin.Framework.DataView.Modular.ControlViews.NmeaBtnLableView;
-using Melvolin.Framework.DataView.Modular.ControlViews.ReadFileView;
 using Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView;
-using Melvolin.Framework.DataView.Modular.ControlViews.SwitchButtonLableView;
-using Melvolin.Framework.DataView.Modular.ControlViews.TransmitView;
-using Melvolin.Framework.DataView.Modular.ControlViews.WriteFileControl;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Entity;
 using Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows;
 

@@ -1,16 +1,9 @@
-using Melvolin.Framework.Core.Modular.Sensor.Device.Context;
-using Melvolin.Framework.Core.Utils.Modular.Uart;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Address.Hex;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
-using Melvolin.Framework.Core.Utils.Modular.Exception;
-using Melvolin.Framework.Core.Utils.Modular;
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Control.Modular.Configurator.Controls;
 using Melvolin.Framework.Configurator.Modular.General_Configurator.Controls;
 using System.Windows;
-using Melvolin.Framework.Control.Modular.Chart.XY;
-using Melvolin.Framework.Control.Modular.Chart.Line;
 using System.Threading;
 using System;
 using System.Collections.Generic;
