@@ -7,6 +7,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.WPF;
 using System.Windows.Forms;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 

@@ -17,7 +17,6 @@ using Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.Contr
 using Melvolin.Framework.Control.Modular.Configurator.Controls;
 using Melvolin.Framework.Control.Modular.Configurator.Modular.General_Configurator.Adapter;
 using Melvolin.Framework.Control.Modular.Configurator.Modular.General_Configurator.Entity;
-using Melvolin.Framework.Control.Modular.Configurator.Modular.General_Configurator.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Framework.Configurator.Modular.General_Configurator.Utils;
 

@@ -14,7 +14,6 @@ using Melvolin.Framework.Core.Modular.Language.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Analytic;
-using Melvolin.Framework.Core.Modular.Log;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Serial;
 
 namespace Melvolin.Framework.Control.Modular.AccCal.Controls

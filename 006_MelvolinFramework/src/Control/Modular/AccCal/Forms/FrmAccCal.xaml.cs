@@ -13,7 +13,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
-using Melvolin.Framework.Core.Modular.Log;
 
 namespace Melvolin.Framework.Control.Modular.AccCal.Forms
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Melvolin.Framework.Control.util;
-using Melvolin.Framework.Core.Common.Protocol;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Exceptions;
 using Melvolin.Framework.Core.Modular.WPF;

@@ -5,7 +5,6 @@ using Melvolin.Framework.Core.Modular.WPF;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Framework.Control.Modular;
-using Melvolin.Framework.Core.Common;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.ControlsEditor.Controls
 {

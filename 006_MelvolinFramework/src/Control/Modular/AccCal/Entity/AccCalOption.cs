@@ -1,7 +1,7 @@
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 
-namespace Melvolin.Controls.Modular.AccCal.Entity
+namespace Melvolin.Framework.Control.Modular.AccCal.Entity
 {
     /// <summary>
     /// Carries the device and its protocol; AlarmOption holds the same two fields.

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.IO.Ports;
 
-namespace Melvolin.Controls.Modular.IapUpdate.Utils
+namespace Melvolin.Framework.Control.Modular.IapUpdate.Utils
 {
     /// <summary>
     /// Uses the caller's SerialPort object directly and changes its baud rate and timeouts. It

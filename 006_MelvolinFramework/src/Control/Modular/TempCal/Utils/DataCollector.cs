@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Melvolin.Controls.Modular.TempCal.Utils
+namespace Melvolin.Framework.Control.Modular.TempCal.Utils
 {
     /// <summary>
     /// Collects accelerometer samples while the temperature stays near targetT, and marks itself

@@ -1,4 +1,4 @@
-namespace Melvolin.Controls.Modular.TempCal.Utils
+namespace Melvolin.Framework.Control.Modular.TempCal.Utils
 {
     public class TempCalUtils
     {

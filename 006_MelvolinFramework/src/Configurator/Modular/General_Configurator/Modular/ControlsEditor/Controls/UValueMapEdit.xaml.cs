@@ -1,12 +1,10 @@
-using Melvolin.Controls.UI.Configurator.UIEditor.Container;
-using Melvolin.Framework.Core.UI.WPF.Entity.Control;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Melvolin.Controls.Modular.Configurator.Modular.General_Configurator.Entity;
+using Melvolin.Framework.Control.Modular.Configurator.Modular.General_Configurator.Entity;
 using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.ControlsEditor.Controls
@@ -46,25 +44,6 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.C
                 // reassigned to show the removal.
                 ContentDataGrid.ItemsSource = null;
                 ContentDataGrid.ItemsSource = vMEWData.valueList;
-            }
-        }
-    }
-
-    public class VMEWData: BaseViewModel
-    {
-        private List<ValueMap> _valueList { get; set; }
-
-
-        /// <summary>
-        /// 有效值
-        /// </summary>
-        public List<ValueMap> valueList
-        {
-            get { return _valueList; }
-            set 
-            {
-                _valueList = value;
-                this.NotifyPropertyChange("valueList");
             }
         }
     }

@@ -1,4 +1,4 @@
-namespace Melvolin.Controls.Modular.Configurator.Modular.General_Configurator.Entity
+namespace Melvolin.Framework.Control.Modular.Configurator.Modular.General_Configurator.Entity
 {
     public enum ControlType
     {

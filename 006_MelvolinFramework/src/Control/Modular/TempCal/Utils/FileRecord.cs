@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Melvolin.Controls.Modular.TempCal.Utils
+namespace Melvolin.Framework.Control.Modular.TempCal.Utils
 {
     public class FileRecord
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Melvolin.Controls.Modular.AccCal.Controls
+namespace Melvolin.Framework.Control.Modular.AccCal.Controls
 {
     /// <summary>
     /// Modal-style wait box: a positive time counts down and closes itself, otherwise it waits for

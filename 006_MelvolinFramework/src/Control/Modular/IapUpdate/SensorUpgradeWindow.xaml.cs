@@ -1,10 +1,10 @@
 using System.ComponentModel;
 using System.Threading;
 using System.Windows;
-using Melvolin.Controls.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 
-namespace Melvolin.Controls.Modular.IapUpdate
+namespace Melvolin.Framework.Control.Modular.IapUpdate
 {
     /// <summary>
     /// SensorUpgradeWindow.xaml 的交互逻辑
