@@ -13,5 +13,9 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         /// 读取配置
         /// </summary>
         ReadConfig = 0,
+        /// <summary>
+        /// 宿主状态 (BackContent controls act only in this state)
+        /// </summary>
+        Host = 2,
     }
 }

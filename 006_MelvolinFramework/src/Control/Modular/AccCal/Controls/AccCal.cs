@@ -11,10 +11,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Language.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Analytic;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Serial;
 
 namespace Melvolin.Framework.Control.Modular.AccCal.Controls
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Device.Exceptions;
 using Melvolin.Framework.Core.Modular.WPF;
 
 namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.ControlsEditor.Controls
