@@ -99,7 +99,7 @@ namespace Melvolin.Searcher.Finder.Roles
         {
             public void OnDataReceived(byte[] data)
             {
-                StringBuilder.Append(data.ByteArrayToString());
+                StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
             }
             public StringBuilder StringBuilder = new StringBuilder();
         }

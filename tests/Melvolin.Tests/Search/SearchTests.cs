@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
+using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Searcher.Finder;
+using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
+using Melvolin.Tests.Fakes;
+using Xunit;
+
+namespace Melvolin.Tests.Search
+{
+    /// <summary>
+    /// Searching and connecting devices: the TCP finder on 127.0.0.1 finds the fake sensor and the device opens;
+    /// searches that find nothing end with an empty result; the Modbus reply rules the serial searchers use.
+    /// </summary>
+    [Collection("finder port 1399")]
+    public class SearchTests
+    {
+        private static byte[] Ascii(string s) => Encoding.ASCII.GetBytes(s);
+
+        private static bool WaitFor(Func<bool> condition, int timeoutMs = 5000)
+        {
+            var until = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < until)
+            {
+                if (condition()) return true;
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        [Fact]
+        public void TcpFinderFindsTheFakeSensorWhichThenOpensAsADevice()
+        {
+            var dm = DeviceManager.GetInstance();
+            var engine = new FinderEngine();
+            engine.LoadData(new TcpServe901WifiFino());
+            var found = new List<DeviceModel>();
+            engine.OnFindDevice += d => { lock (found) found.Add(d); };
+            engine.Start();
+            // the finder listens on its own port 1399; the Wi-Fi sensor connects and announces itself
+            using (var sensor = FakeSensor.TcpClient(1399))
+            {
+                sensor.Send(Ascii("WT5300000001,v1.0\r\n"));
+                Assert.True(WaitFor(() => { lock (found) return found.Count == 1; }));
+                sensor.Send(Ascii("WT5300000001,v1.0\r\n"));
+                Thread.Sleep(200);
+            }
+            engine.Stop();
+
+            var device = found.Single();
+            Assert.Equal("WT5300000001", device.DeviceName);
+            Assert.IsType<TcpServerConnector>(device.Connector);
+            Assert.Contains(device, dm.DeviceModels);
+
+            // the finder keeps listening for 5 s after the search ends; then the device takes the port
+            Thread.Sleep(5500);
+            dm.OpenDevice(device);
+            try
+            {
+                int raw = 0;
+                device.OnRawDataReceived += (d, data) => Interlocked.Add(ref raw, data.Length);
+                using (var sensor = FakeSensor.TcpClient(1399))
+                {
+                    sensor.Send(Ascii("WT5300000001,data"));
+                    Assert.True(WaitFor(() => raw == 17));
+                }
+                Assert.True(device.IsOpen);
+            }
+            finally
+            {
+                dm.CloseDevice(device);
+                dm.RemoveDevice(device);
+            }
+        }
+
+        [Fact]
+        public void ModbusSearchOnAPortThatWillNotOpenEndsWithNoDevicesAndLogsTheFailure()
+        {
+            var searcher = new SPModbus16Searcher();
+            var logs = new List<object[]>();
+            searcher.SearchLogEvent += (log, args) => { lock (logs) logs.Add(args); };
+            var option = new SearcherOption { PortNames = new[] { "/dev/melvolin-no-such-port" }, Bauds = new List<int> { 9600, 115200 } };
+
+            searcher.BeginStart(option);
+
+            Assert.Empty(searcher.GetResult());
+            Assert.False(searcher.IsSearching());
+            // the broadcast pass and the address pass each stop at the first baud that cannot open
+            Assert.Equal(2, logs.Count(a => a.Length == 1 && (string)a[0] == "/dev/melvolin-no-such-port,9600:"));
+            Assert.DoesNotContain(logs, a => a.Contains(115200));
+        }
+
+        [Fact]
+        public void SearchesWithoutPortsOrBaudsReturnAtOnceWithAnEmptyResult()
+        {
+            var searcher = new SPModbus16Searcher();
+            searcher.BeginStart(new SearcherOption { PortNames = new string[0], Bauds = new List<int> { 9600 } });
+            Assert.Empty(searcher.GetResult());
+            searcher.BeginStart(new SearcherOption { PortNames = new[] { "/dev/melvolin-no-such-port" }, Bauds = new List<int>() });
+            Assert.Empty(searcher.GetResult());
+        }
+
+        [Fact]
+        public void BleSearchOnAMachineWithoutAnAdapterFindsNothing()
+        {
+            var searcher = new Ble5Searcher();
+            searcher.BeginStart(new SearcherOption());
+            Assert.Empty(searcher.GetResult());
+        }
+
+        [Fact]
+        public void ModbusReplyIsFoundOnlyForAWellFormedFrameInTheBuffer()
+        {
+            byte[] request = Modbus16Utils.GetRead(0x50, 0x34, 1);
+            byte[] frame = { 0x50, 0x03, 0x02, 0x12, 0x34 };
+            byte[] crc = SPModbus16Searcher.GetCrc16(frame);
+            byte[] reply = frame.Concat(crc).ToArray();
+            // noise before the reply is skipped
+            Assert.True(SPModbus16Searcher.FindModbus(request, new byte[] { 0xAA, 0x55 }.Concat(reply).ToArray(), out byte[] modbus));
+            Assert.Equal(reply, modbus);
+            // a wrong checksum, a short reply and silence are no answer
+            Assert.False(SPModbus16Searcher.FindModbus(request, frame.Concat(new byte[] { crc[0], (byte)(crc[1] ^ 1) }).ToArray(), out modbus));
+            Assert.False(SPModbus16Searcher.FindModbus(request, reply.Take(6).ToArray(), out modbus));
+            Assert.False(SPModbus16Searcher.FindModbus(request, new byte[0], out modbus));
+            Assert.Empty(modbus);
+        }
+
+        [Fact]
+        public void SlowerBaudsWaitLongerForTheReply()
+        {
+            Assert.Equal(1000, SPModbus16Searcher.GetBaudAutoDelay(1200));
+            Assert.Equal(120, SPModbus16Searcher.GetBaudAutoDelay(9600));
+            Assert.Equal(80, SPModbus16Searcher.GetBaudAutoDelay(115200));
+            Assert.Equal(50, SPModbus16Searcher.GetBaudAutoDelay(921600));
+            Assert.Equal(80, SPModbus16Searcher.GetBaudAutoDelay(0));
+        }
+    }
+}
