@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
@@ -82,11 +83,37 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
             AppendToBuffer(strTimer +  Encoding.Default.GetString(data));
         }
 
+        private void AppendToBuffer(string data)
+        {
+            // Filtering applies only when a non-empty first filter entry exists. Data is buffered
+            // until a CR/LF; only complete lines containing any filter string are kept, and the
+            // partial tail waits for more data.
+            if (uOriginalDataViewModel.BolShowFilter && uOriginalDataViewModel.filter.Count > 0 && !string.IsNullOrEmpty(uOriginalDataViewModel.filter[0]))
+            {
+                FilterStringBuffer += data;
+                int index = FilterStringBuffer.IndexOf("\r\n");
+                while (index >= 0)
+                {
+                    string strPrint = FilterStringBuffer.Substring(0, index + 2);
+                    FilterStringBuffer = FilterStringBuffer.Remove(0, index + 2);
+                    if (uOriginalDataViewModel.filter.Exists(f => strPrint.Contains(f)))
+                    {
+                        AppendLine(strPrint);
+                    }
+                    index = FilterStringBuffer.IndexOf("\r\n");
+                }
+                return;
+            }
+            AppendLine(data);
+        }
+
+        private string FilterStringBuffer = "";
+
         /// <summary>
         /// Keeps only the newest BufferSize characters: at 1030 characters, the first 6 are
         /// removed.
         /// </summary>
-        private void AppendToBuffer(string data)
+        private void AppendLine(string data)
         {
             RecvDataBuffer.Append(data);
             if (RecvDataBuffer.Length > BufferSize)

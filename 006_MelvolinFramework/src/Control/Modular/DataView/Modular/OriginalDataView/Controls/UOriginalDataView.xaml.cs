@@ -99,6 +99,20 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
             ViewModel.SendData();
         }
 
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void Filter_Click(object sender, RoutedEventArgs e)
+        {
+            //过滤设置
+            ViewModel.SetFilter();
+        }
+
+        private void CheckBox_Checked(object sender, RoutedEventArgs e)
+        {
+        }
+
         public string GetTitle()
         {
             return RawDataTips.ToString();

@@ -7,6 +7,8 @@ using System.Text;
 using System.Windows;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Language.Entity;
+using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Utils;
 
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Controls
 {
@@ -41,6 +43,21 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
         /// 是否显示时间
         /// </summary>
         private bool _BolShowTime = false;
+
+        /// <summary>
+        /// 是否过滤接收的文本
+        /// </summary>
+        public bool BolShowFilter
+        {
+            get { return _BolShowFilter; }
+            set { _BolShowFilter = value; NotifyPropertyChange("BolShowFilter"); }
+        }
+        private bool _BolShowFilter;
+
+        /// <summary>
+        /// 过滤器：只显示包含其中任一字符串的整行
+        /// </summary>
+        public List<string> filter = new List<string>();
 
         /// <summary>
         /// 是否显示接收
@@ -170,6 +187,30 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
         public UOriginalDataViewModel(UOriginalDataView uOriginalDataView)
         {
             this.uOriginalDataView = uOriginalDataView;
+            UpdateFilter();
+        }
+
+        /// <summary>
+        /// 过滤设置
+        /// </summary>
+        public void SetFilter()
+        {
+            FilterSetting filterSetting = new FilterSetting();
+            // The dialog is modal. The handler reloads the filter list when the dialog raises
+            // LoadFilter.
+            filterSetting.LoadFilter += () =>
+            {
+                UpdateFilter();
+            };
+            filterSetting.ShowDialog();
+        }
+
+        /// <summary>
+        /// 从本地获取过滤器
+        /// </summary>
+        public void UpdateFilter()
+        {
+            filter = OriDataUtils.GetFilter();
         }
 
         /// <summary>
