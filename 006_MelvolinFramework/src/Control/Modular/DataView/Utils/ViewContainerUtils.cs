@@ -28,6 +28,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Utils
             {
                 var viewItem = viewContainer.DataViewDic.ElementAt(i);
                 IDataView iDataView = viewItem.Value.dataView; 
+                // The same view objects go into the new tabs, so each is detached from its old tab
+                // first (WPF gives an element only one logical parent).
+                viewItem.Key.Content = null;
                 try
                 {
                     iDataView.OnDispose();
