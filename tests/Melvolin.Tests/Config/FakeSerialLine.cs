@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+
+namespace Melvolin.Tests.Config
+{
+    /// <summary>
+    /// A serial line for tests under Mono, whose SerialPort cannot open a pseudo-terminal and never raises
+    /// DataReceived: it takes the place of Mono's internal port stream (ISerialStream) in a SerialPort the
+    /// program's code already holds, records every write, answers it through <see cref="Answer"/> and, if asked,
+    /// raises DataReceived for the answer.
+    /// </summary>
+    public sealed class FakeSerialLine : RealProxy
+    {
+        private static readonly Type StreamType = typeof(SerialPort).Assembly.GetType("System.IO.Ports.ISerialStream");
+        private readonly Queue<byte> input = new Queue<byte>();
+        private readonly List<byte[]> writes = new List<byte[]>();
+        private int readTimeout = -1;
+        private SerialPort port;
+
+        /// <summary>The bytes the device sends back for one write (null: nothing).</summary>
+        public Func<byte[], byte[]> Answer { get; set; }
+
+        /// <summary>Raise the port's DataReceived event after each answer.</summary>
+        public bool RaiseDataReceived { get; set; }
+
+        public FakeSerialLine() : base(StreamType) { }
+
+        /// <summary>Plugs the line into the port and marks the port open.</summary>
+        public SerialPort Attach(SerialPort serialPort)
+        {
+            port = serialPort;
+            typeof(SerialPort).GetField("stream", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(port, GetTransparentProxy());
+            typeof(SerialPort).GetField("is_open", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(port, true);
+            return port;
+        }
+
+        /// <summary>Bytes the device sends on its own.</summary>
+        public void Feed(byte[] data)
+        {
+            lock (input)
+            {
+                foreach (byte b in data) input.Enqueue(b);
+                Monitor.PulseAll(input);
+            }
+        }
+
+        public List<byte[]> Writes
+        {
+            get { lock (input) return writes.ToList(); }
+        }
+
+        public byte[] Written
+        {
+            get { lock (input) return writes.SelectMany(w => w).ToArray(); }
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            object[] args = call.Args;
+            object result = null;
+            switch (call.MethodName)
+            {
+                case "Write":
+                    var data = ((byte[])args[0]).Skip((int)args[1]).Take((int)args[2]).ToArray();
+                    byte[] reply;
+                    lock (input) writes.Add(data);
+                    reply = Answer?.Invoke(data);
+                    if (reply != null && reply.Length > 0)
+                    {
+                        lock (input)
+                        {
+                            foreach (byte b in reply) input.Enqueue(b);
+                            Monitor.PulseAll(input);
+                        }
+                        if (RaiseDataReceived)
+                        {
+                            var e = (SerialDataReceivedEventArgs)Activator.CreateInstance(typeof(SerialDataReceivedEventArgs),
+                                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null);
+                            ThreadPool.QueueUserWorkItem(_ => typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
+                                null, new[] { typeof(SerialDataReceivedEventArgs) }, null).Invoke(port, new object[] { e }));
+                        }
+                    }
+                    break;
+                case "Read":
+                    result = Read((byte[])args[0], (int)args[1], (int)args[2]);
+                    break;
+                case "get_BytesToRead":
+                    lock (input) result = input.Count;
+                    break;
+                case "DiscardInBuffer":
+                    lock (input) input.Clear();
+                    break;
+                case "get_ReadTimeout":
+                    result = readTimeout;
+                    break;
+                case "set_ReadTimeout":
+                    readTimeout = (int)args[0];
+                    break;
+                case "get_BytesToWrite":
+                case "get_WriteTimeout":
+                    result = 0;
+                    break;
+                case "GetSignals":
+                    result = Enum.ToObject(typeof(SerialPort).Assembly.GetType("System.IO.Ports.SerialSignal"), 0);
+                    break;
+            }
+            return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+        }
+
+        private int Read(byte[] buffer, int offset, int count)
+        {
+            lock (input)
+            {
+                var until = DateTime.Now.AddMilliseconds(readTimeout < 0 ? int.MaxValue / 2 : readTimeout);
+                while (input.Count == 0)
+                {
+                    var left = until - DateTime.Now;
+                    if (left <= TimeSpan.Zero) throw new TimeoutException();
+                    Monitor.Wait(input, left);
+                }
+                int n = 0;
+                while (n < count && input.Count > 0) buffer[offset + n++] = input.Dequeue();
+                return n;
+            }
+        }
+    }
+}
