@@ -1,4 +1,3 @@
-using HandyControl.Themes;
 
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Text;
 
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.SensorOption;
 
 namespace Melvolin.IxtaNex.Modular.JYME

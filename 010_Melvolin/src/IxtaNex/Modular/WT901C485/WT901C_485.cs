@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Melvolin.Framework.Control.Modular.DataView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity;
 using Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartView.Entity.Config;
 using Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Controls;
 using Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Entity;

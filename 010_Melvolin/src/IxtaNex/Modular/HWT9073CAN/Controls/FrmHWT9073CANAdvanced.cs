@@ -1,4 +1,3 @@
-using HandyControl.Expression.Media;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

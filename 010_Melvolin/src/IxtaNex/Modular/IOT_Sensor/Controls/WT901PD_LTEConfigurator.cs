@@ -11,10 +11,10 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Language = Melvolin.Framework.Core.Modular.Language;
 
 namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 {
+    using Language = Melvolin.Framework.Core.Modular.Language;
     public partial class WT901PD_LTEConfigurator : WinformConfigurator
     {
         #region -------------配置器通知方法--------------

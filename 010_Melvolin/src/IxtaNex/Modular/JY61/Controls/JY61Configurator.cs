@@ -25,6 +25,9 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
         {
             ChangeStatu("Welcome!");
         }
+        public override void Ready() { }
+        public override void OnCloseing() { }
+        public override void ReadParameterTh() { ReadConfig(); }
 
 
         Lang SetSuccessTips = new Lang() { ZHCN = "设置成功！", EN = "Setting succeeded!" };

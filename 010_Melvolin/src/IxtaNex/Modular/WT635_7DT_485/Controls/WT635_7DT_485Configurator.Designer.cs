@@ -1637,5 +1637,18 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Button btnCoefficientSet;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.TextBox txtTepm;
+        private System.Windows.Forms.TextBox txtAccFactorX;
+        private System.Windows.Forms.TextBox txtAccFactorY;
+        private System.Windows.Forms.TextBox txtAccFactorZ;
+        private System.Windows.Forms.TextBox txtAngularX;
+        private System.Windows.Forms.TextBox txtAngularY;
+        private System.Windows.Forms.TextBox txtAngularZ;
     }
 }

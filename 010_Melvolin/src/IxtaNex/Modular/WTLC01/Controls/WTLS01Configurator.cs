@@ -15,7 +15,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Control.Modular.AccCal.Controls;
 using Melvolin.Framework.Control.Modular.AccCal.Forms;
-using MagCal = Melvolin.Framework.MagCal.Controls;
 
 using Melvolin.Framework.MagCal.Forms;
 

@@ -1,5 +1,5 @@
 using System.Windows.Media;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.WPF;
 using System;
 using System.Text;

@@ -10,7 +10,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Control.Modular.Configurator.Controls;
-using Melvolin.Framework.Configurator.Modular.RTK_Configurator.Windows;
+using Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
 using System.Windows.Media.Animation;

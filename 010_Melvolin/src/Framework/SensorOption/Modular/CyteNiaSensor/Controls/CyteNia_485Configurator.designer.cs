@@ -39,7 +39,7 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
             this.trackBar1 = new System.Windows.Forms.TrackBar();
             this.label2 = new System.Windows.Forms.Label();
             this.label8 = new System.Windows.Forms.Label();
-            this.functionHintJumpLink2 = new Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink();
+            this.functionHintJumpLink2 = new global::Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink();
             this.lblCommunication_rate = new System.Windows.Forms.Label();
             this.btnChange = new System.Windows.Forms.Button();
             this.tbAddr = new System.Windows.Forms.TextBox();
@@ -50,7 +50,7 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
             this.label5 = new System.Windows.Forms.Label();
             this.gb1 = new System.Windows.Forms.GroupBox();
             this.btnHorizontalCalibration = new System.Windows.Forms.Button();
-            this.functionHintJumpLink1 = new Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink();
+            this.functionHintJumpLink1 = new global::Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink();
             this.btnRestart = new System.Windows.Forms.Button();
             this.btnDefault = new System.Windows.Forms.Button();
             this.panel2 = new System.Windows.Forms.Panel();
@@ -309,8 +309,8 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Button btnAngleSet;
         private System.Windows.Forms.TextBox txtMachineNumber;
-        private Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink functionHintJumpLink2;
-        private Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink functionHintJumpLink1;
+        private global::Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink functionHintJumpLink2;
+        private global::Melvolin.Framework.Control.Modular.FunctionHint.Controls.FunctionHintJumpLink functionHintJumpLink1;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
         private System.Windows.Forms.Button btnHorizontalCalibration;
