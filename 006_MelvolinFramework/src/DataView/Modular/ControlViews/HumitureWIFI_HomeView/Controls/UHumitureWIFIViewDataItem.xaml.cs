@@ -1,4 +1,3 @@
-using HandyControl.Tools.Extension;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
