@@ -110,9 +110,9 @@ namespace HandyControl.Tools
     }
 }
 
-// Namespaces the code imports without using any of their types.
-namespace HandyControl.Tools.Extension { }
-namespace HandyControl.Themes { }
-namespace HandyControl.Properties.Langs { }
-namespace HandyControl.Expression.Shapes { }
-namespace HandyControl.Expression.Media { }
+// Namespaces the code imports without using any of their types; a namespace with no type is not emitted.
+namespace HandyControl.Tools.Extension { internal static class NamespaceMarker { } }
+namespace HandyControl.Themes { internal static class NamespaceMarker { } }
+namespace HandyControl.Properties.Langs { internal static class NamespaceMarker { } }
+namespace HandyControl.Expression.Shapes { internal static class NamespaceMarker { } }
+namespace HandyControl.Expression.Media { internal static class NamespaceMarker { } }

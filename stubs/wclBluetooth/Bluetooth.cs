@@ -184,4 +184,4 @@ namespace wclCommunication
 }
 
 // Imported by the searcher without using any of its types.
-namespace wclCommon { }
+namespace wclCommon { internal static class NamespaceMarker { } }
