@@ -6,10 +6,14 @@ using System.Windows;
 using System.Windows.Controls;
 using HandyControl.Data;
 using Melvolin.Framework.Control;
+using Melvolin.Framework.Control.Modular.DataView.Controls;
+using Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.Controls;
 using Melvolin.Framework.Core.Modular.IxtaNex.Config.constant;
 using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language.Emuns;
 using Melvolin.Framework.Core.Modular.MelvolinConfig;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using DeviceManagers = Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.SensorOption;
 
 namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
@@ -19,6 +23,15 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
     /// </summary>
     public partial class MainWindow : Window
     {
+        private readonly DeviceManagers.DeviceManager dm = DeviceManagers.DeviceManager.GetInstance();
+
+        /// <summary>
+        /// 数据视图容器，整个程序只有一个
+        /// </summary>
+        private readonly ViewContainer views = new ViewContainer();
+
+        private bool rebuildQueued;
+
         public MainWindow()
         {
             // 语言必须在任何 Lang 被读取之前初始化
@@ -37,6 +50,56 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             SkinCombo.SelectedItem = (SkinType)skin;
 
             Title = MelvolinConfigHelper.ReadToString(IxtaNexConfigConstant.SoftName) + " " + Program.Version;
+
+            ViewHost.Content = views;
+            dm.OnAppendDevice += OnDeviceAdded;
+            dm.OnRemoveDevice += OnDeviceRemoved;
+        }
+
+        /// <summary>
+        /// 新设备：实时数据送给视图，打开或关闭时重建视图（可能在任意线程）
+        /// </summary>
+        private void OnDeviceAdded(DeviceModel device)
+        {
+            device.OnListenKeyUpdate += views.UpdateCurrentControl;
+            device.OnOpened += d => QueueRebuild();
+            device.OnClosed += d => QueueRebuild();
+            QueueRebuild();
+        }
+
+        private void OnDeviceRemoved(DeviceModel device)
+        {
+            device.OnListenKeyUpdate -= views.UpdateCurrentControl;
+            QueueRebuild();
+        }
+
+        /// <summary>
+        /// 一次搜索会连续触发清空、添加和打开，合并成一次重建
+        /// </summary>
+        private void QueueRebuild()
+        {
+            lock (views)
+            {
+                if (rebuildQueued)
+                {
+                    return;
+                }
+                rebuildQueued = true;
+            }
+            Dispatcher.BeginInvoke(new Action(Rebuild));
+        }
+
+        /// <summary>
+        /// 视图只在第一次选中时加载当时打开的设备，所以设备变化后重建
+        /// </summary>
+        private void Rebuild()
+        {
+            lock (views)
+            {
+                rebuildQueued = false;
+            }
+            views.DeviceModelList = dm.DeviceModels;
+            views.BuildControl();
         }
 
         /// <summary>
@@ -68,6 +131,11 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            views.OnDispose();
+            dm.OnAppendDevice -= OnDeviceAdded;
+            dm.OnRemoveDevice -= OnDeviceRemoved;
+            dm.ClearDevice();
+            Unity3DModelView.DisposeInstance();
         }
     }
 }
