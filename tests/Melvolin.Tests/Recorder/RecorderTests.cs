@@ -54,7 +54,7 @@ namespace Melvolin.Tests.Recorder
 
         public void OnRecordStateChange(bool recordState) => states.Add(recordState);
 
-        /// <summary>A standard-protocol sensor (0x55 frames) on the fake sensor, opened; counts its listen-key updates.</summary>
+        /// <summary>A standard-protocol sensor (0x55 frames) on the fake sensor, opened and in the device list; notes its listen-key updates.</summary>
         private DeviceModel OpenSensor(FakeSensor sensor, List<string> updates)
         {
             var device = new DeviceModel("dev1", "dev1", new MelvolinProtocolResolver(), null, "51_0");
@@ -62,6 +62,7 @@ namespace Melvolin.Tests.Recorder
             device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
             device.OnListenKeyUpdate += d => { lock (updates) updates.Add(d.GetDeviceData("51_0") + "," + d.GetDeviceData("51_1")); };
             device.OpenDevice();
+            dm.AppendDevice(device);
             return device;
         }
 
@@ -79,6 +80,12 @@ namespace Melvolin.Tests.Recorder
             Thread.Sleep(100);
             return frames;
         }
+
+        private AbsRecorder[] TextAndCsv() => new AbsRecorder[]
+        {
+            new TextRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } },
+            new CsvRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } },
+        };
 
         private RecorderContext Context(params AbsRecorder[] recorders)
         {
@@ -106,15 +113,14 @@ namespace Melvolin.Tests.Recorder
             using (var sensor = FakeSensor.TcpServer())
             {
                 var device = OpenSensor(sensor, updates);
-                dm.AppendDevice(device);
-                var context = Context(new TextRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } },
-                                      new CsvRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } });
+                var context = Context(TextAndCsv());
 
                 context.Start();
                 Assert.True(context.Recording);
                 Assert.Equal(new[] { true }, states);
                 var frames = Stream(sensor, device, 40);
                 StopRecorders(context);
+                Assert.NotEmpty(updates);
                 Assert.All(context.GetEnabledRecorderDict().Keys, r => Assert.False(r.IsRecording));
 
                 // txt and csv: a header, then one row per update: time, device, the keys in order
@@ -150,9 +156,7 @@ namespace Melvolin.Tests.Recorder
             using (var sensor = FakeSensor.TcpServer())
             {
                 var device = OpenSensor(sensor, updates);
-                dm.AppendDevice(device);
-                var context = Context(new TextRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } },
-                                      new CsvRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } });
+                var context = Context(TextAndCsv());
                 context.MatRecorder.IsChecked = false;
 
                 using (var form = new FrmRecorderSetting(context))
