@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -13,15 +14,20 @@ using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language.Emuns;
 using Melvolin.Framework.Core.Modular.MelvolinConfig;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles;
+using Melvolin.Recorder.Context;
+using Melvolin.Recorder.Context.interfaces;
+using Melvolin.Searcher.Wpf.Searcher.Search.Config;
 using DeviceManagers = Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.SensorOption;
+using Melvolin.Language.Wpf;
 
 namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
 {
     /// <summary>
     /// 主窗口：把搜索、数据视图、记录、配置、升级、语言和皮肤连在一起
     /// </summary>
-    public partial class MainWindow : Window
+    public partial class MainWindow : Window, RecordStateChangeListener
     {
         private readonly DeviceManagers.DeviceManager dm = DeviceManagers.DeviceManager.GetInstance();
 
@@ -29,6 +35,8 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
         /// 数据视图容器，整个程序只有一个
         /// </summary>
         private readonly ViewContainer views = new ViewContainer();
+
+        private readonly RecorderContext recorder = new RecorderContext();
 
         private bool rebuildQueued;
 
@@ -50,6 +58,11 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             SkinCombo.SelectedItem = (SkinType)skin;
 
             Title = MelvolinConfigHelper.ReadToString(IxtaNexConfigConstant.SoftName) + " " + Program.Version;
+
+            recorder.AddRecordStateChangeListener(this);
+            var controlBar = new Melvolin.Recorder.ControlBar.ControlBar();
+            controlBar.LoadData(recorder);
+            RecorderBarHost.Content = controlBar;
 
             ViewHost.Content = views;
             dm.OnAppendDevice += OnDeviceAdded;
@@ -129,8 +142,48 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             ((App)Application.Current).UpdateSkin(skin);
         }
 
+        private void RecordBtn_Click(object sender, RoutedEventArgs e)
+        {
+            recorder.Toggle();
+        }
+
+        private void RecordSetBtn_Click(object sender, RoutedEventArgs e)
+        {
+            recorder.ShowSetting();
+        }
+
+        public void OnRecordStateChange(bool recordState)
+        {
+            Dispatcher.Invoke(() =>
+            {
+                Text.SetZHCN(RecordBtn, recordState ? "停止" : "记录");
+                Text.SetEN(RecordBtn, recordState ? "Stop" : "Record");
+            });
+        }
+
+        /// <summary>
+        /// 回放：把记录的 .play 文件作为设备打开
+        /// </summary>
+        private void PlaybackBtn_Click(object sender, RoutedEventArgs e)
+        {
+            var dialog = new Microsoft.Win32.OpenFileDialog { Filter = "*.play|*.play", FileName = SearcherConfig.PlayFilePath };
+            if (dialog.ShowDialog(this) != true)
+            {
+                return;
+            }
+
+            SearcherConfig.PlayFilePath = dialog.FileName;
+            List<DeviceModel> devices = PlayBackReader.ReadDevices(dialog.FileName);
+            dm.AppendDevice(devices);
+            devices.ForEach(dm.OpenDevice);
+        }
+
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            if (recorder.Recording)
+            {
+                recorder.Stop();
+            }
             views.OnDispose();
             dm.OnAppendDevice -= OnDeviceAdded;
             dm.OnRemoveDevice -= OnDeviceRemoved;
