@@ -1,15 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
+using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 using Melvolin.Searcher.Finder;
+using Melvolin.Searcher.Searcher.SearcherManager;
+using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
 using Melvolin.Tests.Fakes;
 using Xunit;
@@ -18,7 +25,9 @@ namespace Melvolin.Tests.Search
 {
     /// <summary>
     /// Searching and connecting devices: the TCP finder on 127.0.0.1 finds the fake sensor and the device opens;
-    /// searches that find nothing end with an empty result; the Modbus reply rules the serial searchers use.
+    /// history reopens a device found before; the naming receiver renames after a baud or address change; searches
+    /// that find nothing end with an empty result; the Modbus reply rules the serial searchers use (they open serial
+    /// ports only, which Mono cannot fake).
     /// </summary>
     [Collection("finder port 1399")]
     public class SearchTests
@@ -79,6 +88,119 @@ namespace Melvolin.Tests.Search
                 dm.CloseDevice(device);
                 dm.RemoveDevice(device);
             }
+        }
+
+        private static List<DeviceModel> HistoryOffer()
+        {
+            var history = HistoryDevice.GetInstance();
+            List<DeviceModel> offered = null;
+            HistoryDevice.FoundDeviceEvent handler = list => offered = list;
+            history.OnFoundDevice += handler;
+            try
+            {
+                history.FindDevice();
+                Assert.True(WaitFor(() => offered != null));
+                return offered;
+            }
+            finally
+            {
+                history.OnFoundDevice -= handler;
+            }
+        }
+
+        private static DeviceModel SerialDevice(string port)
+        {
+            var device = DeviceModelFactory.CreateDeviceModel(port + ",9600,50", new DeviceOption());
+            device.Connector = new SPConnector(new SerialPortConfig { PortName = port, BaudRate = 9600 });
+            device.SetDeviceData("ADDR", "80");
+            return device;
+        }
+
+        [Fact]
+        public void ADeviceFoundOnceIsOfferedAgainFromHistoryAlreadyOpen()
+        {
+            // a serial port this machine has (history keeps serial devices only, and reopens them)
+            string port = SerialPort.GetPortNames().FirstOrDefault();
+            if (port == null)
+            {
+                return;
+            }
+            var history = HistoryDevice.GetInstance();
+            history.ForgetDevice();
+            history.AddDevice(SerialDevice(port));
+
+            var again = HistoryOffer().Single();
+            try
+            {
+                Assert.Equal(port + ",9600,50", again.DeviceName);
+                Assert.Equal("80", again.GetDeviceData("ADDR"));
+                Assert.Equal(9600, ((SPConnector)again.Connector).SerialPortConfig.BaudRate);
+                Assert.True(again.IsOpen);
+            }
+            finally
+            {
+                again.CloseDevice();
+            }
+            history.ForgetDevice();
+            Assert.Empty(HistoryOffer());
+        }
+
+        [Fact]
+        public void HistorySkipsADeviceWhosePortIsGone()
+        {
+            var history = HistoryDevice.GetInstance();
+            history.ForgetDevice();
+            history.AddDevice(SerialDevice("/dev/melvolin-unplugged"));
+            Assert.Empty(HistoryOffer());
+            history.ForgetDevice();
+        }
+
+        /// <summary>What the searcher control's receiver does with an "AutomaticNamingDevice" broadcast for the device.</summary>
+        private static void Rename(DeviceModel device)
+        {
+            var parameter = new BroadcastParameter();
+            parameter.SetString("DeviceId", device.DeviceId);
+            // the receiver's last step redraws the searcher control's list through its view model, whose fields are
+            // WPF types Mono cannot load: the receiver gets none, so that step ends in a NullReferenceException.
+            // (Mono compiles the receiver only when this method also names the view model's type, after the call.)
+            try
+            {
+                new AutomaticNamingDeviceReceiver(null).onReceive("AutomaticNamingDevice", parameter);
+            }
+            catch (NullReferenceException)
+            {
+            }
+            GC.KeepAlive(typeof(SearcherControlVM));
+        }
+
+        [Fact]
+        public void ABaudOrAddressChangeRenamesTheDeviceThroughTheNamingReceiver()
+        {
+            var dm = DeviceManager.GetInstance();
+            var device = SerialDevice("/dev/melvolin-renamed");
+            dm.AppendDevice(device);
+            try
+            {
+                ((SPConnector)device.Connector).SetBaud(115200);
+                Rename(device);
+                Assert.Equal("/dev/melvolin-renamed,115200,50", device.DeviceName);
+
+                device.SetAddr("26");
+                Rename(device);
+                Assert.Equal("/dev/melvolin-renamed,115200,1A", device.DeviceName);
+
+                device.SetAddr("R1");
+                Rename(device);
+                Assert.Equal("/dev/melvolin-renamed,115200,R1", device.DeviceName);
+            }
+            finally
+            {
+                dm.RemoveDevice(device);
+            }
+            // a device no longer in the list keeps its name
+            device.SetAddr("27");
+            Rename(device);
+            Assert.Equal("/dev/melvolin-renamed,115200,R1", device.DeviceName);
         }
 
         [Fact]
