@@ -14,6 +14,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
+using Melvolin.Framework.Core.Searcher.Roles;
 using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Searcher.SearcherManager;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
@@ -231,11 +232,15 @@ namespace Melvolin.Tests.Search
         }
 
         [Fact]
-        public void BleSearchOnAMachineWithoutAnAdapterFindsNothing()
+        public void BleSearchesOnAMachineWithoutAnAdapterFindNothing()
         {
             var searcher = new Ble5Searcher();
             searcher.BeginStart(new SearcherOption());
             Assert.Empty(searcher.GetResult());
+            var winBle = new WinBleSearcher();
+            winBle.BeginStart(new SearcherOption());
+            Assert.Empty(winBle.GetResult());
+            Assert.False(winBle.IsSearching());
         }
 
         [Fact]
