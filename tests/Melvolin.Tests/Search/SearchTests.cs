@@ -8,6 +8,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
@@ -198,6 +199,17 @@ namespace Melvolin.Tests.Search
             {
                 dm.RemoveDevice(device);
             }
+            // a device found by a serial searcher holds only its MelvolinCoreConnect
+            var found = DeviceModelFactory.CreateDeviceModel("/dev/melvolin-found,9600,50", new SearcherOption());
+            found.CoreConnect.SetConnectType(ConnectType.SerialPort);
+            found.CoreConnect.Config.SerialPortConfig = new SerialPortConfig { PortName = "/dev/melvolin-found", BaudRate = 9600 };
+            found.SetAddr("80");
+            dm.AppendDevice(found);
+            found.SetSerialPortBaud(230400);
+            Rename(found);
+            dm.RemoveDevice(found);
+            Assert.Equal("/dev/melvolin-found,230400,50", found.DeviceName);
+
             // a device no longer in the list keeps its name
             device.SetAddr("27");
             Rename(device);

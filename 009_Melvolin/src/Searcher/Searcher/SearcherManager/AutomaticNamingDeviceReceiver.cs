@@ -4,6 +4,7 @@ using Melvolin.Framework.Core.Modular.Broadcast.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 
@@ -40,10 +41,10 @@ namespace Melvolin.Searcher.Searcher.SearcherManager
                     return;
                 }
                 string DeviceName = "";
-                if (Device.Connector is SPConnector)
+                if (Device.Connector is SPConnector || (Device.Connector == null && Device.CoreConnect.GetConnectType() == ConnectType.SerialPort))
                 {
-                    SPConnector connector = Device.Connector as SPConnector;
-                    SerialPortConfig config = connector.SerialPortConfig;
+                    // A device found by the 003 searchers has no connector, only its serial MelvolinCoreConnect.
+                    SerialPortConfig config = Device.Connector == null ? Device.CoreConnect.Config.SerialPortConfig : (Device.Connector as SPConnector).SerialPortConfig;
                     // Serial devices are named port, then baud, for example "COM3,9600".
                     DeviceName = $"{config.PortName},{config.BaudRate}";
                     if (!string.IsNullOrEmpty(Device.GetAddr()))
