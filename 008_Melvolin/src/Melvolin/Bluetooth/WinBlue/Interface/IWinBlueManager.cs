@@ -1,9 +1,7 @@
 namespace Melvolin.Bluetooth.WinBlue.Interface
 {
-    public delegate void OnDeviceFoundHandler(string mac, string name);
-
     /// <summary>
-    /// Windows 蓝牙(BLE)扫描器: 扫描状态, 开始/停止扫描, 发现设备时给出 MAC 和名称
+    /// 蓝牙扫描：找到设备时给出MAC地址和名称
     /// </summary>
     public interface IWinBlueManager
     {
@@ -13,6 +11,8 @@ namespace Melvolin.Bluetooth.WinBlue.Interface
 
         void StopScan();
 
-        event OnDeviceFoundHandler OnDeviceFound;
+        event DeviceFoundHandler OnDeviceFound;
     }
+
+    public delegate void DeviceFoundHandler(string mac, string name);
 }

@@ -5,32 +5,38 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Utils;
 namespace Melvolin.Bluetooth.WinBlue.Utils
 {
     /// <summary>
-    /// 蓝牙扫描器工厂: one scanner for the program, on the program's Bluetooth manager (the one WinBleConnector
-    /// connects through), so every finder and searcher shares its scan state
+    /// 给出共用的蓝牙扫描器（基于程序共用的 MelvolinBluetoothManager，WinBleConnector 也经它连接）
     /// </summary>
     public static class WinBlueFactory
     {
-        private static IWinBlueManager instance;
+        private static IWinBlueManager Instance;
 
         public static IWinBlueManager GetInstance()
         {
-            if (instance == null)
+            if (Instance == null)
             {
-                instance = new WinBlueManager(MelvolinBluetoothManagerHelper.GetMelvolinBluetoothManager());
+                Instance = new WinBlueManager(MelvolinBluetoothManagerHelper.GetMelvolinBluetoothManager());
             }
-            return instance;
+            return Instance;
         }
 
         private class WinBlueManager : IWinBlueManager
         {
             private readonly MelvolinBluetoothManager manager;
 
-            public event OnDeviceFoundHandler OnDeviceFound;
+            public event DeviceFoundHandler OnDeviceFound;
 
             public WinBlueManager(MelvolinBluetoothManager manager)
             {
                 this.manager = manager;
-                manager.OnDeviceFound += (mac, name, dType, mType) => OnDeviceFound?.Invoke(mac, name);
+                // mType 1 = 找到设备；其它是搜索状态
+                manager.OnDeviceFound += (macAddr, sName, dType, mType) =>
+                {
+                    if (mType == 1)
+                    {
+                        OnDeviceFound?.Invoke(macAddr, sName);
+                    }
+                };
             }
 
             public bool BolScaning => manager.BolScaning;
