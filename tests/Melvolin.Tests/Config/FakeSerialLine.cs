@@ -83,8 +83,8 @@ namespace Melvolin.Tests.Config
                         {
                             var e = (SerialDataReceivedEventArgs)Activator.CreateInstance(typeof(SerialDataReceivedEventArgs),
                                 BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null);
-                            ThreadPool.QueueUserWorkItem(_ => typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
-                                null, new[] { typeof(SerialDataReceivedEventArgs) }, null).Invoke(port, new object[] { e }));
+                            new Thread(() => typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
+                                null, new[] { typeof(SerialDataReceivedEventArgs) }, null).Invoke(port, new object[] { e })) { IsBackground = true }.Start();
                         }
                     }
                     break;
