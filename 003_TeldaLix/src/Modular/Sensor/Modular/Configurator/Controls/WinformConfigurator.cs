@@ -8,22 +8,23 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls
 {
     /// <summary>
     /// Base class for WinForms settings editors, the twin of WpfConfigurator; SensorConfigWindow
-    /// hosts it and calls Init and then ReadParameter on the UI thread.
+    /// hosts it and calls Init and then ReadParameter on the UI thread. The three hooks are virtual
+    /// with empty bodies (not abstract), as JY61Configurator overrides none of them.
     /// </summary>
     public abstract class WinformConfigurator : UserControl, IConfigurator
     {
         /// <summary>
         /// 编辑器关闭触发
         /// </summary>
-        public abstract void OnCloseing();
+        public virtual void OnCloseing() { }
         /// <summary>
         /// 读取参数时触发
         /// </summary>
-        public abstract void ReadParameterTh();
+        public virtual void ReadParameterTh() { }
         /// <summary>
         /// 初始化完成后触发
         /// </summary>
-        public abstract void Ready();
+        public virtual void Ready() { }
         /// <summary>
         /// 当前设备
         /// </summary>
