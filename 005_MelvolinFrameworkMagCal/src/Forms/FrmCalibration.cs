@@ -27,7 +27,7 @@ namespace Melvolin.Framework.MagCal.Forms
         private readonly DeviceModel deviceModel;
         private readonly ZalneTecProtocol Protocol;
         private readonly TabControl tabControl = new TabControl { Dock = DockStyle.Fill };
-        private readonly List<Func<System.Windows.Forms.Control>> pageFactories = new List<Func<Control>>();
+        private readonly List<Func<System.Windows.Forms.Control>> pageFactories = new List<Func<System.Windows.Forms.Control>>();
         private InterfaceConfig curConfig;
 
         private Lang TitleTips = new Lang { ZHCN = "磁场校准", EN = "Magnetic field calibration" };
