@@ -1,0 +1,53 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
+using Melvolin.Tests.Fakes;
+
+namespace Melvolin.Tests.Models
+{
+    /// <summary>
+    /// A device built as the host builds it from a model (GetSensorOption builds WPF views, so the model's
+    /// resolver and processor types are read from its fields), connected as a TCP client to a fake sensor.
+    /// </summary>
+    internal static class ModelRig
+    {
+        public static DeviceModel Device(object model, string listenerKey, FakeSensor sensor, string addr = null)
+        {
+            return Device(ModelType(model, "ProtocolResolverType"), ModelType(model, "DataProcessorType"), listenerKey, sensor, addr);
+        }
+
+        public static DeviceModel Device(Type resolverType, Type processorType, string listenerKey, FakeSensor sensor, string addr = null)
+        {
+            var resolver = (IProtocolResolver)Activator.CreateInstance(resolverType);
+            var processor = processorType == null ? null : (IDataProcessor)Activator.CreateInstance(processorType);
+            var device = new DeviceModel("dev", "dev", resolver, processor, listenerKey);
+            if (addr != null) device.SetAddr(addr);
+            device.CoreConnect.SetConnectType(ConnectType.TCPClient);
+            device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+            return device;
+        }
+
+        public static Type ModelType(object model, string field)
+        {
+            return (Type)model.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(model);
+        }
+
+        public static bool WaitFor(Func<bool> condition, int timeoutMs = 5000)
+        {
+            var until = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < until)
+            {
+                if (condition()) return true;
+                Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        public static string Text(byte[] data) => System.Text.Encoding.ASCII.GetString(data);
+    }
+}
