@@ -42,15 +42,15 @@ namespace Melvolin.IxtaNex.Modular.BWT901BLECL5_0.Controls
         private Lang RestartSuccessTips = new Lang { ZHCN = "重启成功！", EN = "Restart the success!" };
         private Lang ReadTips = new Lang { ZHCN = "读取", EN = "Read" };
 
-        internal ComboBox cmbRate;
-        internal Button btnAccCal;
-        internal Button btnMagCal;
-        internal Button btnSave;
-        internal Button btnDefault;
-        internal Button btnRestart;
-        internal Button btnRead;
-        internal Label lbConnectStatus;
-        internal Label statusLabel;
+        private ComboBox cmbRate;
+        private Button btnAccCal;
+        private Button btnMagCal;
+        private Button btnSave;
+        private Button btnDefault;
+        private Button btnRestart;
+        private Button btnRead;
+        private Label lbConnectStatus;
+        private Label statusLabel;
 
         public BWT901BLECL5_0Configurator()
         {

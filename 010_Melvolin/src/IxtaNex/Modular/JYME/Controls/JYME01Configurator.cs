@@ -41,15 +41,15 @@ namespace Melvolin.IxtaNex.Modular.JYME.Controls
         private Lang ChangeTips = new Lang { ZHCN = "修改", EN = "Change" };
         private Lang ReadTips = new Lang { ZHCN = "读取", EN = "Read" };
 
-        internal ComboBox cmbBaud;
-        internal ComboBox cmbMode;
-        internal ComboBox cmbRate;
-        internal TextBox tbAddr;
-        internal Button btnChange;
-        internal Button btnRestart;
-        internal Button btnRead;
-        internal Label lbConnectStatus;
-        internal Label statusLabel;
+        private ComboBox cmbBaud;
+        private ComboBox cmbMode;
+        private ComboBox cmbRate;
+        private TextBox tbAddr;
+        private Button btnChange;
+        private Button btnRestart;
+        private Button btnRead;
+        private Label lbConnectStatus;
+        private Label statusLabel;
 
         public JYME01Configurator()
         {
