@@ -3,7 +3,10 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using Melvolin.Framework.Control.Modular.IapUpdate;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.Control.Modular.IapUpdate.Utils;
+using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Xunit;
 
 namespace Melvolin.Tests.Config
@@ -93,6 +96,21 @@ namespace Melvolin.Tests.Config
             Assert.Equal(2, writes.Count);
             Assert.Equal(SOH, writes[0][0]);
             Assert.Equal(new byte[] { STX, 1, 0xFE }, writes[1].Take(3));
+        }
+
+        [Fact]
+        public void UpgradeOnAPortThatWillNotOpenSaysSoAndSendsNothing()
+        {
+            var device = new DeviceModel("dev", "dev", new RegisterResolver(), null, "50");
+            device.CoreConnect.SerialPort = new SerialPort("/nonexistent/ttyX", 9600);
+            device.CoreConnect.Config.SerialPortConfig.BaudRate = 9600;
+            var model = new SensorUpgradeViewModel { DeviceModel = device, SensorUpgradeWindowOption = new SensorUpgradeWindowOption(), UpgradeFilePath = FirmwareFile(10) };
+
+            typeof(SensorUpgradeViewModel).GetMethod("StartUpgrade", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(model, null);
+
+            Assert.Contains(model.Msg, new[] { "升级固件时打开串口失败，请检串口是否占用。",
+                "When open the serial port upgrade firmware failed, please check whether the serial port." });
+            Assert.False(model.clsYmodem.serialPort.IsOpen);
         }
     }
 }
