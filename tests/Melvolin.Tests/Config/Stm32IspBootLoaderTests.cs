@@ -23,6 +23,7 @@ namespace Melvolin.Tests.Config
             public uint? Jump;
             public bool Erased;
             public bool RefuseWrites;
+            public bool Extended;
             private string state = "cmd";
             private byte cmd, length;
             private uint addr;
@@ -40,9 +41,9 @@ namespace Melvolin.Tests.Config
                         cmd = w[0];
                         switch (cmd)
                         {
-                            case 0x00: return Ack(0x0B, 0x22, 0x00, 0x01, 0x02, 0x11, 0x21, 0x31, 0x43, 0x63, 0x73, 0x82, 0x92, ACK);
+                            case 0x00: return Ack(0x0B, 0x22, 0x00, 0x01, 0x02, 0x11, 0x21, 0x31, Extended ? (byte)0x44 : (byte)0x43, 0x63, 0x73, 0x82, 0x92, ACK);
                             case 0x02: return Ack(0x01, 0x04, 0x10, ACK);
-                            case 0x43: state = "erase"; return Ack();
+                            case 0x43: case 0x44: state = "erase"; return Ack();
                             case 0x11: case 0x21: case 0x31: state = "addr"; return Ack();
                         }
                         return new[] { NACK };
@@ -71,7 +72,7 @@ namespace Melvolin.Tests.Config
                         if (state == "erase")
                         {
                             state = "cmd";
-                            Erased = w.SequenceEqual(new byte[] { 0xFF, 0x00 });
+                            Erased = w.SequenceEqual(Extended ? new byte[] { 0xFF, 0xFF, 0x00 } : new byte[] { 0xFF, 0x00 });
                             return Erased ? Ack() : new[] { NACK };
                         }
                         state = "cmd";
@@ -143,6 +144,19 @@ namespace Melvolin.Tests.Config
                 new byte[] { 0x31, 0xCE }, new byte[] { 0x08, 0x00, 0x00, 0x00, 0x08 }, new byte[] { 31 }, image, new[] { xor },
                 new byte[] { 0x21, 0xDE }, new byte[] { 0x08, 0x00, 0x01, 0x31, 0x38 },
             }, line.Writes.Skip(handshake));
+        }
+
+        [Fact]
+        public void ExtendedEraseSendsTheMassEraseCodeWithItsChecksum()
+        {
+            var chip = new FakeStm32 { Extended = true };
+            var loader = Loader(chip, out var line);
+            Assert.True(loader.ReadData());
+
+            Assert.True(loader.CmdEraseMemory());
+
+            Assert.True(chip.Erased);
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0x00 }, line.Writes.Last());
         }
 
         [Fact]

@@ -461,11 +461,10 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
                 SerialDataSend(Erase_Cmd, 0, 2);
                 if (SerialReadMask == true)
                 {
-                    // The three lines send 0xFF, 0xFF and their XOR, which is 0x00 as Erase_Cmd[2]
+                    // Sends 0xFF, 0xFF and their XOR, which is 0x00 as Erase_Cmd[2]
                     // starts at zero.
                     Erase_Cmd[2] ^= Erase_Cmd[0] = 0xFF;
                     Erase_Cmd[2] ^= Erase_Cmd[1] = 0xFF;
-                    Erase_Cmd[2] ^= 0xFF;
                     SerialDataSend(Erase_Cmd, 0, 3);
                 }
             }
