@@ -56,7 +56,7 @@ namespace Melvolin.Tests.Core
 
         private static byte[] Ascii(string s) => System.Text.Encoding.ASCII.GetBytes(s);
 
-        private static bool WaitFor(Func<bool> condition, int timeoutMs = 3000)
+        internal static bool WaitFor(Func<bool> condition, int timeoutMs = 3000)
         {
             var until = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < until)
