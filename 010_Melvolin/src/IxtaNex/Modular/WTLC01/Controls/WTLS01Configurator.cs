@@ -8,22 +8,13 @@ using System.Windows.Forms.DataVisualization.Charting;
 using Melvolin.Framework.Control.Modular;
 using Melvolin.Framework.Core.Modular.Sensor.Modular;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.FileOperator.Exception;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.FileOperator.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataHandler.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.FileOperator.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.TagConfigManagement.Manager;
-using Melvolin.Framework.Core.Modular.Language.Config;
 using Melvolin.Framework.Core.Modular.Language.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.TagConfigManagement.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Enum;
 using Melvolin.Framework.Control.Modular.AccCal.Controls;
 using Melvolin.Framework.Control.Modular.AccCal.Forms;
-using MagCal = Melvolin.Framework.MagCal.Controls;
 
 using Melvolin.Framework.MagCal.Forms;
 
