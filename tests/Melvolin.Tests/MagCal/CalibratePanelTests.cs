@@ -17,11 +17,8 @@ using static Melvolin.Tests.MagCal.MagCalRig;
 namespace Melvolin.Tests.MagCal
 {
     /// <summary>
-    /// The calibration pages compute from the field readings and write the standard protocol's registers. In the
-    /// language collection: the pages compare captions in the current language, and Mono's WinForms must not build
-    /// them on two threads at once.
+    /// The calibration pages compute from the field readings and write the standard protocol's registers.
     /// </summary>
-    [Collection("Language")]
     public class CalibratePanelTests
     {
         [Fact]

@@ -15,7 +15,6 @@ namespace Melvolin.Tests.MagCal
     /// The configurators' magnetic-calibration window on a standard-protocol sensor: it shows the offsets the sensor
     /// holds, and the ellipse-fitting page fits the field the sensor reports and writes offset and range back.
     /// </summary>
-    [Collection("Language")]
     public class FrmCalibrationTests
     {
         private static byte[] Reply(short a, short b, short c, short d) => Frames.Melvolin(0x5F, a, b, c, d);
