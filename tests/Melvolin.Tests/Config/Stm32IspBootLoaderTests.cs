@@ -5,6 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
 using Melvolin.Framework.Control.Modular.Stm32ISP.Froms;
+using Melvolin.Tests.Fakes;
 using Xunit;
 
 namespace Melvolin.Tests.Config

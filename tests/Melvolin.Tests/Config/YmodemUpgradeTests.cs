@@ -7,6 +7,7 @@ using Melvolin.Framework.Control.Modular.IapUpdate;
 using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Framework.Control.Modular.IapUpdate.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
+using Melvolin.Tests.Fakes;
 using Xunit;
 
 namespace Melvolin.Tests.Config

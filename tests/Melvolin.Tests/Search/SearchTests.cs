@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
@@ -12,6 +13,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Config;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
@@ -20,7 +22,9 @@ using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Searcher.SearcherManager;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
+using Melvolin.IxtaNex.Modular.WT901C485;
 using Melvolin.Tests.Fakes;
+using Melvolin.Tests.Models;
 using Xunit;
 
 namespace Melvolin.Tests.Search
@@ -28,8 +32,8 @@ namespace Melvolin.Tests.Search
     /// <summary>
     /// Searching and connecting devices: the TCP finder on 127.0.0.1 finds the fake sensor and the device opens;
     /// history reopens a device found before; the naming receiver renames after a baud or address change; searches
-    /// that find nothing end with an empty result; the Modbus reply rules the serial searchers use (they open serial
-    /// ports only, which Mono cannot fake).
+    /// that find nothing end with an empty result; a Modbus search over a fake serial line finds the one address and
+    /// baud the sensor answers on; the Modbus reply rules the serial searchers use.
     /// </summary>
     [Collection("finder port 1399")]
     public class SearchTests
@@ -214,6 +218,47 @@ namespace Melvolin.Tests.Search
             device.SetAddr("27");
             Rename(device);
             Assert.Equal("/dev/melvolin-renamed,115200,R1", device.DeviceName);
+        }
+
+        [Fact]
+        public void ModbusSearchFindsTheAddressTheSensorAnswersOnAtItsBaudOnly()
+        {
+            // the WT901C-485 model's search, over the fastest two of its bauds (each baud probes 128 addresses)
+            var model = new WT901C_485();
+            var bauds = (List<int>)typeof(WT901C_485).GetField("Bauds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(model);
+            var option = new SearcherOption
+            {
+                PortNames = new[] { "/dev/melvolin-fake" },
+                Bauds = bauds.Skip(bauds.Count - 2).ToList(),
+                ProtocolResolverType = ModelRig.ModelType(model, "ProtocolResolverType"),
+                DataProcessorType = ModelRig.ModelType(model, "DataProcessorType"),
+                ListenerKey = model.ListenerKey,
+            };
+            // the sensor at 0x50 answers reads of its address; at 115200 it mishears: its checksum arrives spoilt and
+            // it takes a read of 0x28 for its own
+            var line = new FakeSerialLine { RaiseDataReceived = true };
+            SerialPort port = line.OpeningPort();
+            line.Answer = w =>
+            {
+                bool wrongBaud = port.BaudRate != 230400;
+                byte[] reply = Frames.ModbusReadReply(0x50);
+                if (wrongBaud && w[0] == 0x50) reply[4] ^= 0xFF;
+                return w[0] == 0x50 || wrongBaud && w[0] == 0x28 ? reply : null;
+            };
+            // the searcher makes one connection per port and logs before each open: the connection gets the fake port
+            var searcher = new SPModbus16Searcher();
+            searcher.SearchLogEvent += (log, args) =>
+            {
+                var connect = ((List<MelvolinCoreConnect>)typeof(SPSearcherAdapter).GetProperty("CoreConnectList", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(searcher.SPSearcherAdapter)).Single();
+                connect.SerialPort = connect.SerialPort ?? port;
+            };
+
+            searcher.BeginStart(option);
+
+            var device = searcher.GetResult().Single();
+            Assert.Equal("/dev/melvolin-fake,230400,50", device.DeviceName);
+            Assert.Equal("80", device.GetDeviceData("ADDR"));
         }
 
         [Fact]

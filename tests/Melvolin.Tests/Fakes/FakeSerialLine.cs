@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
 
-namespace Melvolin.Tests.Config
+namespace Melvolin.Tests.Fakes
 {
     /// <summary>
     /// A serial line for tests under Mono, whose SerialPort cannot open a pseudo-terminal and never raises
@@ -38,6 +39,28 @@ namespace Melvolin.Tests.Config
             typeof(SerialPort).GetField("stream", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(port, GetTransparentProxy());
             typeof(SerialPort).GetField("is_open", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(port, true);
             return port;
+        }
+
+        /// <summary>
+        /// A port for code that sets it up and opens it itself (Mono refuses settings on an open port and cannot open
+        /// a fake one): each Open plugs the line into it, every other call goes to a plain SerialPort.
+        /// </summary>
+        public SerialPort OpeningPort() => (SerialPort)new OpensLine(this).GetTransparentProxy();
+
+        private sealed class OpensLine : RealProxy
+        {
+            private readonly FakeSerialLine line;
+            private readonly SerialPort port = new SerialPort();
+
+            public OpensLine(FakeSerialLine line) : base(typeof(SerialPort)) { this.line = line; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName != "Open") return RemotingServices.ExecuteMessage(port, call);
+                line.Attach(port);
+                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
         }
 
         /// <summary>Bytes the device sends on its own.</summary>
