@@ -269,7 +269,6 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
                                 SerialReadMask = null;
                                 return;
                         }
-                        SerialTimer.Stop();
                     }
                 }
                 catch
