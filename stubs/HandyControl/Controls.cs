@@ -16,15 +16,13 @@ namespace HandyControl.Controls
             return System.Windows.MessageBox.Show(info.Message ?? "", info.Caption ?? "", info.Button);
         }
 
-        public static MessageBoxResult Error(string messageBoxText, string caption = null)
+        public static MessageBoxResult Error(string messageBoxText)
         {
-            return System.Windows.MessageBox.Show(messageBoxText, caption ?? "", MessageBoxButton.OK, MessageBoxImage.Error);
+            return System.Windows.MessageBox.Show(messageBoxText, "", MessageBoxButton.OK, MessageBoxImage.Error);
         }
     }
 
     public class Window : System.Windows.Window { }
-
-    public class TransitioningContentControl : System.Windows.Controls.ContentControl { }
 
     /// <summary>A stack panel that keeps Spacing between its children.</summary>
     public class UniformSpacingPanel : System.Windows.Controls.StackPanel
@@ -109,10 +107,3 @@ namespace HandyControl.Tools
         }
     }
 }
-
-// Namespaces the code imports without using any of their types; a namespace with no type is not emitted.
-namespace HandyControl.Tools.Extension { internal static class NamespaceMarker { } }
-namespace HandyControl.Themes { internal static class NamespaceMarker { } }
-namespace HandyControl.Properties.Langs { internal static class NamespaceMarker { } }
-namespace HandyControl.Expression.Shapes { internal static class NamespaceMarker { } }
-namespace HandyControl.Expression.Media { internal static class NamespaceMarker { } }
