@@ -1,4 +1,4 @@
-// Stand-in for the commercial Windows Bluetooth library (wclBluetooth / wclCommunication / wclCommon) that no
+// Stand-in for the commercial Windows Bluetooth library (wclBluetooth / wclCommunication) that no
 // registry serves: only the types and members this program calls. It behaves as a machine with no Bluetooth
 // adapter: the manager finds no radio, and every operation returns a non-zero error code (0 means success).
 using System;
@@ -74,7 +74,7 @@ namespace wclBluetooth
 
     public enum wclBluetoothDeviceType { dtClassic, dtBle, dtMixed, dtUnknown }
 
-    public enum wclBluetoothDiscoverKind { dkClassic, dkBle }
+    public enum wclBluetoothDiscoverKind { dkBle }
 
     /// <summary>GATT client: cannot connect without an adapter; stays disconnected.</summary>
     public class wclGattClient
@@ -169,8 +169,7 @@ namespace wclBluetooth
         dtClientCharacteristicConfiguration,
         dtServerCharacteristicConfiguration,
         dtCharacteristicFormat,
-        dtCharacteristicAggregateFormat,
-        dtCustomDescriptor
+        dtCharacteristicAggregateFormat
     }
 
     public enum wclGattOperationFlag { goNone, goReadFromDevice, goReadFromCache }
@@ -180,8 +179,5 @@ namespace wclBluetooth
 
 namespace wclCommunication
 {
-    public enum wclClientState { csDisconnected, csDisconnecting, csConnecting, csConnected }
+    public enum wclClientState { csDisconnected, csConnecting, csConnected }
 }
-
-// Imported by the searcher without using any of its types.
-namespace wclCommon { internal static class NamespaceMarker { } }
