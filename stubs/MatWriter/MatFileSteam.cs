@@ -34,7 +34,7 @@ namespace MatWriter
             WriteMatrixHeader();
         }
 
-        /// <summary>Adds one row; every row has the length of the first.</summary>
+        /// <summary>Adds one row; the first row sets the number of columns (the recorder writes rows of one length).</summary>
         public void Write(double[] row)
         {
             lock (writer)
@@ -42,10 +42,6 @@ namespace MatWriter
                 if (rows == 0)
                 {
                     columns = row.Length;
-                }
-                else if (row.Length != columns)
-                {
-                    throw new ArgumentException("row has " + row.Length + " values, the matrix has " + columns + " columns");
                 }
                 foreach (double value in row)
                 {

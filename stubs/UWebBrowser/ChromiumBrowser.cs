@@ -7,9 +7,6 @@ namespace UWebBrowser
 {
     public class ChromiumBrowser : UserControl
     {
-        /// <summary>The last address asked for.</summary>
-        public string Url { get; private set; }
-
         /// <summary>Starts the browser engine: there is none, so false.</summary>
         public bool Init(string renderDir, string cacheDir)
         {
@@ -18,7 +15,6 @@ namespace UWebBrowser
 
         public bool bolOpenURL(string url)
         {
-            Url = url;
             return false;
         }
 
