@@ -1,9 +1,7 @@
 // Stand-in for InteractiveDataDisplay.WPF (Chart, LineGraph), which no registry serves: only the types and members
-// this program calls. Nothing is drawn: Chart is a plain content control with its titles, and LineGraph keeps the
-// points and look it is given.
-using System;
+// this program calls. Nothing is drawn: Chart is a plain content control with its titles, and LineGraph a plain
+// element that takes the look and the points it is given.
 using System.Collections;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -36,19 +34,13 @@ namespace InteractiveDataDisplay.WPF
         }
     }
 
-    /// <summary>A line through points; keeps a copy of the last values plotted.</summary>
+    /// <summary>A line through points: nothing is drawn.</summary>
     public class LineGraph : FrameworkElement
     {
-        public double[] X { get; private set; } = new double[0];
-        public double[] Y { get; private set; } = new double[0];
         public Brush Stroke { get; set; }
         public double StrokeThickness { get; set; } = 1;
         public string Description { get; set; }
 
-        public void Plot(IEnumerable x, IEnumerable y)
-        {
-            X = x.Cast<object>().Select(Convert.ToDouble).ToArray();
-            Y = y.Cast<object>().Select(Convert.ToDouble).ToArray();
-        }
+        public void Plot(IEnumerable x, IEnumerable y) { }
     }
 }
