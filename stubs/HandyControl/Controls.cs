@@ -107,3 +107,8 @@ namespace HandyControl.Tools
         }
     }
 }
+
+// Namespaces the code imports without using any of their types; a namespace with no type is not emitted.
+namespace HandyControl.Tools.Extension { internal static class NamespaceMarker { } }
+namespace HandyControl.Themes { internal static class NamespaceMarker { } }
+namespace HandyControl.Expression.Media { internal static class NamespaceMarker { } }

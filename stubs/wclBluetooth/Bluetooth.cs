@@ -181,3 +181,6 @@ namespace wclCommunication
 {
     public enum wclClientState { csDisconnected, csConnecting, csConnected }
 }
+
+// Imported by the BLE searcher without using any of its types; a namespace with no type is not emitted.
+namespace wclCommon { internal static class NamespaceMarker { } }

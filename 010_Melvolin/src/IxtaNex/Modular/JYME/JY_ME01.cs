@@ -1,3 +1,4 @@
+using HandyControl.Themes;
 
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using HandyControl.Expression.Media;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using wclCommon;
 
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;

@@ -1,3 +1,4 @@
+using HandyControl.Tools.Extension;
 using System.Windows;
 using System.Windows.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
