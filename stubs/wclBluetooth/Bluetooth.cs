@@ -1,4 +1,4 @@
-// Stand-in for the commercial Windows Bluetooth library (wclBluetooth / wclCommunication) that no
+// Stand-in for the commercial Windows Bluetooth library (wclBluetooth / wclCommunication / wclCommon) that no
 // registry serves: only the types and members this program calls. It behaves as a machine with no Bluetooth
 // adapter: the manager finds no radio, and every operation returns a non-zero error code (0 means success).
 using System;
