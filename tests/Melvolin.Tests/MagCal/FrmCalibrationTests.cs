@@ -13,7 +13,8 @@ namespace Melvolin.Tests.MagCal
 {
     /// <summary>
     /// The configurators' magnetic-calibration window on a standard-protocol sensor: it shows the offsets the sensor
-    /// holds, and the ellipse-fitting page fits the field the sensor reports and writes offset and range back.
+    /// holds, and the ellipse-fitting page fits the field the sensor reports and writes offset and range back
+    /// (nothing when it got no samples).
     /// </summary>
     public class FrmCalibrationTests
     {
@@ -33,7 +34,7 @@ namespace Melvolin.Tests.MagCal
         }
 
         [Fact]
-        public void EllipseFittingWritesTheFittedOffsetAndRange()
+        public void EllipseFittingWritesTheFittedOffsetAndRangeAndNothingWithoutSamples()
         {
             using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
             {
@@ -58,8 +59,14 @@ namespace Melvolin.Tests.MagCal
 
                 tabs.SelectedIndex = 3;
                 var start = tabs.TabPages[3].Controls[0].Controls.OfType<Button>().Single();
+                // Ended without samples: nothing is written after the start's reset, and the page asks to try again.
                 start.PerformClick();
-                Assert.Equal(new[] { Unlock, Write(0x0B, 0), Write(0x0C, 0), Write(0x0D, 0), Write(0x1C, 500), Write(0x1D, 500), Write(0x1E, 500) }, rig.Writes());
+                start.PerformClick();
+                Assert.Equal(7, rig.Writes().Count);
+                Assert.Matches("请重试|try again", tabs.TabPages[3].Controls[0].Controls.OfType<Label>().Single().Text);
+
+                start.PerformClick();
+                Assert.Equal(new[] { Unlock, Write(0x0B, 0), Write(0x0C, 0), Write(0x0D, 0), Write(0x1C, 500), Write(0x1D, 500), Write(0x1E, 500) }, rig.Writes().Skip(7));
 
                 // The magnetic registers, as the processors' polling reads them.
                 while (samples.Count > 0)
@@ -70,26 +77,7 @@ namespace Melvolin.Tests.MagCal
                 Pump(() => false, 200);
                 start.PerformClick();
 
-                Assert.Equal(new[] { Unlock, Write(0x0B, 120), Write(0x0C, -80), Write(0x0D, 45), Write(0x1C, 400), Write(0x1D, 300), Write(0x1E, 350), Save }, rig.Writes().Skip(7));
-                form.Close();
-            }
-        }
-
-        [Fact]
-        public void EllipseFittingWithoutSamplesWritesNothing()
-        {
-            using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
-            {
-                var form = new FrmCalibration(rig.Device, ZalneTecProtocol.Normal);
-                form.Show();
-                var tabs = (TabControl)form.Controls[0];
-                tabs.SelectedIndex = 3;
-                var start = tabs.TabPages[3].Controls[0].Controls.OfType<Button>().Single();
-                start.PerformClick();
-                start.PerformClick();
-
-                Assert.Equal(7, rig.Writes().Count);
-                Assert.Matches("请重试|try again", tabs.TabPages[3].Controls[0].Controls.OfType<Label>().Single().Text);
+                Assert.Equal(new[] { Unlock, Write(0x0B, 120), Write(0x0C, -80), Write(0x0D, 45), Write(0x1C, 400), Write(0x1D, 300), Write(0x1E, 350), Save }, rig.Writes().Skip(14));
                 form.Close();
             }
         }

@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using Melvolin.Algorithm.RealMagCal.Entity;
 using Melvolin.Algorithm.RealMagCal.Utils;
-using Melvolin.Framework.MagCal.EllipseFittingCalibration.Controls;
 using Xunit;
 
 namespace Melvolin.Tests.MagCal
 {
-    /// <summary>The fits recover a known hard-iron offset and soft-iron scale from points on an ellipsoid.</summary>
+    /// <summary>The real-time fit recovers a known hard-iron offset and soft-iron scale from points on an ellipsoid.</summary>
     public class MagFitTests
     {
         public static readonly double[] Offset = { 120, -80, 45 };
@@ -88,33 +87,6 @@ namespace Melvolin.Tests.MagCal
             Assert.Equal(0, result.distance3[0]);
             Assert.Equal(350, result.distance3[299], 3);
             Assert.Equal(300, result.ftempOut[7]);
-        }
-
-        [Fact]
-        public void EllipseFittingRecoversOffsetAndRange()
-        {
-            var points = Ellipsoid();
-            // The midpoint and half-span of the extremes: the points where each axis peaks.
-            for (int k = 0; k < 3; k++)
-                foreach (int sign in new[] { 1, -1 })
-                {
-                    double[] h = (double[])Offset.Clone();
-                    h[k] += sign * Radius[k];
-                    points.Add(h);
-                }
-            var cali = new CMagCali();
-            cali.Calculate(points.ConvertAll(h => h[0]).ToArray(), points.ConvertAll(h => h[1]).ToArray(), points.ConvertAll(h => h[2]).ToArray(), 1000);
-            for (int k = 0; k < 3; k++)
-            {
-                Assert.Equal(Offset[k], cali.hOffset[k], 6);
-                Assert.Equal(Radius[k], cali.hRange[k], 6);
-            }
-        }
-
-        [Fact]
-        public void EllipseFittingWithoutSamplesThrows()
-        {
-            Assert.Throws<InvalidOperationException>(() => new CMagCali().Calculate(new double[0], new double[0], new double[0], 10));
         }
     }
 }
