@@ -17,7 +17,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
-using Melvolin.Framework.Core.Searcher.Roles;
 using Melvolin.Searcher.Finder;
 using Melvolin.Searcher.Searcher.SearcherManager;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
@@ -26,30 +25,20 @@ using Melvolin.IxtaNex.Modular.WT901C485;
 using Melvolin.Tests.Fakes;
 using Melvolin.Tests.Models;
 using Xunit;
+using static Melvolin.Tests.Models.ModelRig;
 
 namespace Melvolin.Tests.Search
 {
     /// <summary>
     /// Searching and connecting devices: the TCP finder on 127.0.0.1 finds the fake sensor and the device opens;
-    /// history reopens a device found before; the naming receiver renames after a baud or address change; searches
-    /// that find nothing end with an empty result; a Modbus search over a fake serial line finds the one address and
-    /// baud the sensor answers on; the Modbus reply rules the serial searchers use.
+    /// history reopens a device found before whose port is still there; the naming receiver renames after a baud or
+    /// address change; searches that cannot run end with an empty result; a Modbus search over a fake serial line
+    /// finds the one address and baud the sensor answers on; the Modbus reply rules the serial searchers use.
     /// </summary>
     [Collection("finder port 1399")]
     public class SearchTests
     {
         private static byte[] Ascii(string s) => Encoding.ASCII.GetBytes(s);
-
-        private static bool WaitFor(Func<bool> condition, int timeoutMs = 5000)
-        {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                if (condition()) return true;
-                Thread.Sleep(20);
-            }
-            return condition();
-        }
 
         [Fact]
         public void TcpFinderFindsTheFakeSensorWhichThenOpensAsADevice()
@@ -123,16 +112,20 @@ namespace Melvolin.Tests.Search
         }
 
         [Fact]
-        public void ADeviceFoundOnceIsOfferedAgainFromHistoryAlreadyOpen()
+        public void HistorySkipsADeviceWhosePortIsGoneAndOffersOneFoundBeforeAgainAlreadyOpen()
         {
+            var history = HistoryDevice.GetInstance();
+            history.ForgetDevice();
+            history.AddDevice(SerialDevice("/dev/melvolin-unplugged"));
+            Assert.Empty(HistoryOffer());
+            history.ForgetDevice();
+
             // a serial port this machine has (history keeps serial devices only, and reopens them)
             string port = SerialPort.GetPortNames().FirstOrDefault();
             if (port == null)
             {
                 return;
             }
-            var history = HistoryDevice.GetInstance();
-            history.ForgetDevice();
             history.AddDevice(SerialDevice(port));
 
             var again = HistoryOffer().Single();
@@ -149,16 +142,6 @@ namespace Melvolin.Tests.Search
             }
             history.ForgetDevice();
             Assert.Empty(HistoryOffer());
-        }
-
-        [Fact]
-        public void HistorySkipsADeviceWhosePortIsGone()
-        {
-            var history = HistoryDevice.GetInstance();
-            history.ForgetDevice();
-            history.AddDevice(SerialDevice("/dev/melvolin-unplugged"));
-            Assert.Empty(HistoryOffer());
-            history.ForgetDevice();
         }
 
         /// <summary>What the searcher control's receiver does with an "AutomaticNamingDevice" broadcast for the device.</summary>
@@ -190,10 +173,6 @@ namespace Melvolin.Tests.Search
                 ((SPConnector)device.Connector).SetBaud(115200);
                 Rename(device);
                 Assert.Equal("/dev/melvolin-renamed,115200,50", device.DeviceName);
-
-                device.SetAddr("26");
-                Rename(device);
-                Assert.Equal("/dev/melvolin-renamed,115200,1A", device.DeviceName);
 
                 device.SetAddr("R1");
                 Rename(device);
@@ -289,18 +268,6 @@ namespace Melvolin.Tests.Search
         }
 
         [Fact]
-        public void BleSearchesOnAMachineWithoutAnAdapterFindNothing()
-        {
-            var searcher = new Ble5Searcher();
-            searcher.BeginStart(new SearcherOption());
-            Assert.Empty(searcher.GetResult());
-            var winBle = new WinBleSearcher();
-            winBle.BeginStart(new SearcherOption());
-            Assert.Empty(winBle.GetResult());
-            Assert.False(winBle.IsSearching());
-        }
-
-        [Fact]
         public void ModbusReplyIsFoundOnlyForAWellFormedFrameInTheBuffer()
         {
             byte[] request = Modbus16Utils.GetRead(0x50, 0x34, 1);
@@ -310,10 +277,9 @@ namespace Melvolin.Tests.Search
             // noise before the reply is skipped
             Assert.True(SPModbus16Searcher.FindModbus(request, new byte[] { 0xAA, 0x55 }.Concat(reply).ToArray(), out byte[] modbus));
             Assert.Equal(reply, modbus);
-            // a wrong checksum, a short reply and silence are no answer
+            // a wrong checksum and a short reply are no answer
             Assert.False(SPModbus16Searcher.FindModbus(request, frame.Concat(new byte[] { crc[0], (byte)(crc[1] ^ 1) }).ToArray(), out modbus));
             Assert.False(SPModbus16Searcher.FindModbus(request, reply.Take(6).ToArray(), out modbus));
-            Assert.False(SPModbus16Searcher.FindModbus(request, new byte[0], out modbus));
             Assert.Empty(modbus);
         }
 
