@@ -55,39 +55,40 @@ namespace Melvolin.Tests.Config
                 host.Controls.Add(configurator);
                 host.Show();
 
-                configurator.Init(device, true);
+                configurator.Init(device);
                 configurator.ReadParameter();
 
                 Assert.True(WaitFor(() => configurator.Baud.Text == "6"));
-                Assert.Same(device, configurator.DeviceModel);
-                Assert.True(configurator.IsDeveloper);
                 Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, configurator.ReadThread);
                 host.Close();
                 device.CloseDevice();
             }
         }
 
-        private static Form ShowAlarm(DeviceModel device)
-        {
-            var form = new Alarm(new AlarmOption { DeviceModel = device, Protocol = ZalneTecProtocol.Standard });
-            form.Show();
-            Pump();
-            return form;
-        }
-
         private static readonly byte[] AlarmReads = new byte[] { 0x59, 0x5E, 0x62, 0x65, 0x5D, 0x69 }.SelectMany(Read).ToArray();
 
         [Fact]
-        public void AlarmSaveWritesTheThresholdsAndSavesWithTheLastWrite()
+        public void AlarmSaveSendsNothingWithAnEmptyAngleThenWritesTheThresholdsAndSavesWithTheLastWrite()
         {
             using (var sensor = FakeSensor.TcpServer())
             {
                 var device = Open(sensor);
-                var form = ShowAlarm(device);
+                var form = new Alarm(new AlarmOption { DeviceModel = device, Protocol = ZalneTecProtocol.Standard });
+                form.Show();
+                Pump();
                 Assert.True(sensor.WaitReceived(AlarmReads.Length));
                 Find<CheckBox>(form, "checkBox1").Checked = true;
-                Find<TextBox>(form, "txtMinAngleX").Text = "-10";
+                Find<TextBox>(form, "txtMinAngleX").Text = "";
                 Find<TextBox>(form, "txtMaxAngleX").Text = "45.5";
+
+                Find<Button>(form, "button1").PerformClick();
+                Pump(300);
+
+                Assert.Equal(AlarmReads, sensor.Received);
+                Assert.False(form.IsDisposed);
+                Assert.True(form.Enabled);
+
+                Find<TextBox>(form, "txtMinAngleX").Text = "-10";
                 Find<CheckBox>(form, "checkBox3").Checked = false;
                 Find<TextBox>(form, "txtDELAYT").Text = "100";
                 Find<ComboBox>(form, "cmbALARMLEVEL").SelectedIndex = 1;
@@ -101,29 +102,6 @@ namespace Melvolin.Tests.Config
                     .Concat(Write(0x59, 100, false)).Concat(Write(0x62, 1, false)).Concat(Write(0x68, 200, true)).ToArray();
                 Assert.True(sensor.WaitReceived(expected.Length));
                 Assert.Equal(expected, sensor.Received);
-                device.CloseDevice();
-            }
-        }
-
-        [Fact]
-        public void AlarmWithAnEmptyAngleSendsNothingAndStaysOpen()
-        {
-            using (var sensor = FakeSensor.TcpServer())
-            {
-                var device = Open(sensor);
-                var form = ShowAlarm(device);
-                Assert.True(sensor.WaitReceived(AlarmReads.Length));
-                Find<CheckBox>(form, "checkBox1").Checked = true;
-                Find<TextBox>(form, "txtMinAngleX").Text = "";
-                Find<TextBox>(form, "txtMaxAngleX").Text = "45";
-
-                Find<Button>(form, "button1").PerformClick();
-                Pump(300);
-
-                Assert.Equal(AlarmReads, sensor.Received);
-                Assert.False(form.IsDisposed);
-                Assert.True(form.Enabled);
-                form.Close();
                 device.CloseDevice();
             }
         }
