@@ -41,35 +41,12 @@ namespace Melvolin.Tests.Core
         }
     }
 
-    /// <summary>The 0x55 frame protocol of the JY901 family: streamed frames to values, bad frames dropped, commands out.</summary>
+    /// <summary>
+    /// The 0x55 frame protocol of the JY901 family: bad frames dropped, commands out, register reads in (the streamed
+    /// values go through ModelFamilyTests).
+    /// </summary>
     public class StandardProtocolTests
     {
-        [Fact]
-        public void StreamedFramesGiveValuesInTheirUnits()
-        {
-            using (var sensor = FakeSensor.TcpServer())
-            {
-                var device = ModelDevices.Open(sensor, ModelDevices.JY901);
-                var updated = new ManualResetEventSlim();
-                device.OnListenKeyUpdate += d => updated.Set();
-                try
-                {
-                    // Angular rate, angle, then the acceleration frame the device listens to (chip temperature in its 4th word).
-                    sensor.Send(Frames.Melvolin(0x52, 16384, -8192, 0, 0)
-                        .Concat(Frames.Melvolin(0x53, 16384, -8192, 4096, 0))
-                        .Concat(Frames.Melvolin(0x51, 16384, -2048, 2048, 2534)).ToArray());
-                    Assert.True(updated.Wait(3000));
-
-                    var keys = new[] { ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AsY, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.AngleZ, ZalneTecKey.T };
-                    Assert.Equal(new[] { "8.000", "-1.000", "1.000", "1000.000", "-500.000", "90.000", "-45.000", "22.500", "25.34" }, keys.Select(device.GetDeviceData));
-                }
-                finally
-                {
-                    device.CloseDevice();
-                }
-            }
-        }
-
         [Fact]
         public void BadAndCutFramesAreDroppedWhileASplitFrameDecodes()
         {

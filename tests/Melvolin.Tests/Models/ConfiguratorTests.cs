@@ -205,7 +205,7 @@ namespace Melvolin.Tests.Models
         }
 
         [Fact]
-        public void AtJYME01ReadsSetsTheIdAndRestarts()
+        public void AtJYME01RefusesAnAddressAbove0xFFThenReadsSetsTheIdAndRestarts()
         {
             Func<byte[], byte[]> answer = cmd =>
             {
@@ -218,6 +218,11 @@ namespace Melvolin.Tests.Models
             using (var rig = new Rig((IProtocolResolver)Activator.CreateInstance(ModelRig.ModelType(new JY_ME01(), "ProtocolResolverType")), new JYME01Configurator(), "80", answer))
             {
                 var addr = rig.Field<TextBox>("tbAddr");
+                addr.Text = "0x1FF";
+                Assert.Empty(rig.CommandsOf(() => rig.Field<Button>("btnChange").PerformClick(), 1));
+                Assert.Equal("80", rig.Device.GetDeviceData("ADDR"));
+                Assert.True(Pump(() => rig.Field<Label>("statusLabel").Text.Length > 0));
+
                 rig.Read(() => addr.Text == "0x50" && rig.Field<ComboBox>("cmbRate").Text == "10Hz"
                     && rig.Field<ComboBox>("cmbBaud").Text == "9600" && rig.Field<ComboBox>("cmbMode").SelectedIndex == 1);
 
@@ -228,20 +233,6 @@ namespace Melvolin.Tests.Models
 
                 sent = rig.CommandsOf(() => rig.Field<Button>("btnRestart").PerformClick(), 1).Select(ModelRig.Text);
                 Assert.Equal(new[] { "AT+RST\r\n" }, sent);
-            }
-        }
-
-        [Fact]
-        public void AtJYME01RefusesAnAddressAbove0xFF()
-        {
-            using (var rig = new Rig(new AsciiProtocolResolver(), new JYME01Configurator(), "80", null))
-            {
-                rig.Field<TextBox>("tbAddr").Text = "0x1FF";
-                var sent = rig.CommandsOf(() => rig.Field<Button>("btnChange").PerformClick(), 1);
-
-                Assert.Empty(sent);
-                Assert.Equal("80", rig.Device.GetDeviceData("ADDR"));
-                Assert.True(Pump(() => rig.Field<Label>("statusLabel").Text.Length > 0));
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
@@ -22,22 +23,29 @@ namespace Melvolin.Tests.Models
     public class ModelFamilyTests
     {
         [Fact]
-        public void FrameProtocolJY901StreamsAngles()
+        public void FrameProtocolJY901StreamsValuesInTheirUnits()
         {
             using (var sensor = FakeSensor.TcpServer())
             {
                 var device = Device(new JY901(), "51_0", sensor);
+                var updated = new ManualResetEventSlim();
+                device.OnListenKeyUpdate += d => updated.Set();
                 device.OpenDevice();
-                sensor.Send(Frames.Melvolin(0x53, 16384, -8192, 4096, 0));
-                sensor.Send(Frames.Melvolin(0x51, 8192, 0, -16384, 2500));
+                try
+                {
+                    // Angular rate, angle, then the acceleration frame the device listens to (chip temperature in its 4th word).
+                    sensor.Send(Frames.Melvolin(0x52, 16384, -8192, 0, 0)
+                        .Concat(Frames.Melvolin(0x53, 16384, -8192, 4096, 0))
+                        .Concat(Frames.Melvolin(0x51, 16384, -2048, 2048, 2534)).ToArray());
+                    Assert.True(updated.Wait(3000));
 
-                Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AccZ) != null));
-                Assert.Equal("90.000", device.GetDeviceData(ZalneTecKey.AngleX));
-                Assert.Equal("-45.000", device.GetDeviceData(ZalneTecKey.AngleY));
-                Assert.Equal("4.000", device.GetDeviceData(ZalneTecKey.AccX));
-                Assert.Equal("-8.000", device.GetDeviceData(ZalneTecKey.AccZ));
-                Assert.Equal("25.00", device.GetDeviceData(ZalneTecKey.T));
-                device.CloseDevice();
+                    var keys = new[] { ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AsY, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.AngleZ, ZalneTecKey.T };
+                    Assert.Equal(new[] { "8.000", "-1.000", "1.000", "1000.000", "-500.000", "90.000", "-45.000", "22.500", "25.34" }, keys.Select(device.GetDeviceData));
+                }
+                finally
+                {
+                    device.CloseDevice();
+                }
             }
         }
 
@@ -45,22 +53,31 @@ namespace Melvolin.Tests.Models
         public void ModbusWT901C485PollsTheModelsReadCommand()
         {
             var model = new WT901C_485();
-            var registers = new short[0x30];
-            registers[0x34 - 0x30] = 8192;
-            registers[0x3D - 0x30] = 16384;
+            // Chip time 2024-5-14 12:45:30.005, acceleration, rate, angle, temperature, pressure 100000, longitude 116.2345678.
+            var set = new Dictionary<int, short>
+            {
+                [0x30] = 0x0518, [0x31] = 0x0C0E, [0x32] = 0x1E2D, [0x33] = 5,
+                [0x34] = 16384, [0x35] = -2048, [0x36] = 2048, [0x37] = 16384, [0x3D] = 16384, [0x3E] = -8192,
+                [0x40] = 2534, [0x45] = unchecked((short)0x86A0), [0x46] = 1, [0x49] = unchecked((short)0xFCCE), [0x4A] = 0x4547,
+            };
+            short[] registers = Enumerable.Range(0x30, 0x30).Select(r => set.TryGetValue(r, out short v) ? v : (short)0).ToArray();
             using (var sensor = FakeSensor.TcpServer())
             {
                 sensor.Answer = cmd => cmd[0] == 0x50 && cmd[1] == 0x03 && cmd[3] == 0x30 ? Frames.ModbusReadReply(0x50, registers) : null;
                 // The host copies the model's ReadCmdList here (WT901C_485's command, as written in the model)
                 DataProcessorContext.ReadCmdList = new List<CmdBean> { new CmdBean { sendData = "${ADDR} 03 00 30 00 30 ${CRC16}", sendHex = true } };
                 var device = Device(model, model.ListenerKey, sensor, "80");
+                var updated = new ManualResetEventSlim();
+                device.OnListenKeyUpdate += d => updated.Set();
                 try
                 {
                     device.OpenDevice();
-                    Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AngleX) != null));
-                    Assert.Equal("90.000", device.GetDeviceData(ZalneTecKey.AngleX));
-                    Assert.Equal("4.000", device.GetDeviceData(ZalneTecKey.AccX));
-                    Assert.Equal(Frames.WithCrc(new byte[] { 0x50, 0x03, 0x00, 0x30, 0x00, 0x30 }), sensor.Commands.First());
+                    Assert.True(updated.Wait(5000));
+                    Assert.Equal(new byte[] { 0x50, 0x03, 0x00, 0x30, 0x00, 0x30, 0x48, 0x50 }, sensor.Commands.First());
+                    // The reply lands as registers, and the processor turns them into the model's values.
+                    Assert.Equal(new[] { "1304", "16384", "-8192", "2534" }, new[] { "30", "34", "3E", "40" }.Select(device.GetDeviceData));
+                    var keys = new[] { ZalneTecKey.ChipTime, ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.T, ZalneTecKey.P, ZalneTecKey.Lon, ZalneTecKey.LonDeg };
+                    Assert.Equal(new[] { "2024-5-14 12:45:30.005", "8.000", "-1.000", "1.000", "1000.000", "90.000", "-45.000", "25.34", "100000", "116° 23.45678", "116.234568" }, keys.Select(device.GetDeviceData));
                 }
                 finally
                 {
