@@ -102,16 +102,6 @@ namespace Melvolin.Tests.Fakes
             socket.Send(frame);
         }
 
-        /// <summary>Sends the frame count times, intervalMs apart.</summary>
-        public void Stream(byte[] frame, int count, int intervalMs = 20)
-        {
-            for (int i = 0; i < count && running; i++)
-            {
-                Send(frame);
-                Thread.Sleep(intervalMs);
-            }
-        }
-
         /// <summary>Waits until at least count bytes have come in.</summary>
         public bool WaitReceived(int count, int timeoutMs = 3000)
         {

@@ -78,11 +78,6 @@ namespace Melvolin.Tests.Fakes
             get { lock (input) return writes.ToList(); }
         }
 
-        public byte[] Written
-        {
-            get { lock (input) return writes.SelectMany(w => w).ToArray(); }
-        }
-
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;

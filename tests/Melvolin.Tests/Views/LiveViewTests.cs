@@ -66,17 +66,14 @@ namespace Melvolin.Tests.Views
         [Fact]
         public void RtkMapOffsetsFollowThePositionDifference()
         {
-            // 0.001° further north at the same height: about 111.3 m north, nothing east, heading 90°.
-            RTKResultBean north = RTKUtils.GPSCalculusOfdifferences(116.0, 40.0, 116.0, 40.001, 50, 50);
-            Assert.Equal(111.3, north.Y, 1);
-            Assert.Equal(0, north.X, 6);
-            Assert.Equal(Math.PI / 2, north.YawRadian, 6);
-
-            // East at latitude 60°: the east offset is halved by cos(latitude); the height difference counts in R.
-            RTKResultBean east = RTKUtils.GPSCalculusOfdifferences(10.0, 60.0, 10.001, 60.0, 0, 3);
-            Assert.Equal(55.66, east.X, 2);
-            Assert.Equal(3, east.Z, 6);
-            Assert.Equal(Math.Sqrt(east.X * east.X + 9), east.R, 6);
+            // 0.001° north and east at latitude 60°, 3 m higher: about 111.3 m north and, halved by cos(latitude),
+            // 55.66 m east, so the heading is atan(2); the height difference counts in R.
+            RTKResultBean offset = RTKUtils.GPSCalculusOfdifferences(10.0, 60.0, 10.001, 60.001, 0, 3);
+            Assert.Equal(111.3, offset.Y, 1);
+            Assert.Equal(55.66, offset.X, 2);
+            Assert.Equal(Math.Atan(2), offset.YawRadian, 6);
+            Assert.Equal(3, offset.Z, 6);
+            Assert.Equal(Math.Sqrt(offset.X * offset.X + offset.Y * offset.Y + 9), offset.R, 6);
         }
 
         [Fact]
