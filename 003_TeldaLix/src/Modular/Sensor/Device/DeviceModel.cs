@@ -6,7 +6,6 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
-using Melvolin.Framework.Core.Sensor.Device.Interfaces;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Device
 {
@@ -48,8 +47,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
         private static readonly Dictionary<object, int> TransportUsers = new Dictionary<object, int>();
 
         private readonly List<Dictionary<string, string>> history = new List<Dictionary<string, string>>();
-
-        private readonly List<IDeviceComponent> components = new List<IDeviceComponent>();
 
         private readonly object returnLock = new object();
 
@@ -122,7 +119,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
                 listenKeyUpdated = true;
             }
             OnKeyUpdate?.Invoke(this, key, value);
-            ForEachComponent(c => c.OnKeyUpdate(this, key, value));
         }
 
         public bool GetDeviceDataToByte(string attribute, out byte value)
@@ -166,7 +162,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
         private void OnDataUpdated()
         {
             DataProcessor?.OnUpdate(this);
-            ForEachComponent(c => c.OnUpdate(this));
             if (!listenKeyUpdated)
             {
                 return;
@@ -224,7 +219,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
             }
             IsOpen = true;
             DataProcessor?.OnOpen(this);
-            ForEachComponent(c => c.OnOpen(this));
             OnOpened?.Invoke(this);
         }
 
@@ -258,7 +252,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
                     TransportUsers[transport] = users - 1;
                 }
             }
-            ForEachComponent(c => c.OnClose(this));
             OnClosed?.Invoke(this);
         }
 
@@ -325,7 +318,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
             try
             {
                 OnRawDataReceived?.Invoke(this, data);
-                ForEachComponent(c => c.OnReceiveData(this, data));
                 ProtocolResolver?.PassiveReceiveData(data, this);
                 OnDataUpdated();
             }
@@ -356,14 +348,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
         }
 
         /// <summary>
-        /// 读取数据（同SendProtocolData）
-        /// </summary>
-        public void ReadData(byte[] data, int delay = -1)
-        {
-            SendProtocolData(data, delay);
-        }
-
-        /// <summary>
         /// 在连接上发送原始数据；isWaitReturn时收集waitTime毫秒内收到的数据作为回复，没收到就重发，最多repetition次
         /// </summary>
         public void SendData(byte[] data, out byte[] returnData, bool isWaitReturn, int waitTime, int repetition = 1)
@@ -382,7 +366,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
                             returnBuffer = buffer;
                         }
                     }
-                    ForEachComponent(c => c.OnSend(this, data));
                     if (Connector != null)
                     {
                         Connector.SendData(data);
@@ -406,44 +389,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
                         break;
                     }
                 }
-            }
-        }
-
-        #endregion
-
-        #region 组件
-
-        public void AddComponent(IDeviceComponent component)
-        {
-            lock (components)
-            {
-                components.Add(component);
-            }
-        }
-
-        public void RemoveComponent(IDeviceComponent component)
-        {
-            lock (components)
-            {
-                components.Remove(component);
-            }
-            component.OnRemove();
-        }
-
-        private void ForEachComponent(Action<IDeviceComponent> action)
-        {
-            IDeviceComponent[] list;
-            lock (components)
-            {
-                if (components.Count == 0)
-                {
-                    return;
-                }
-                list = components.ToArray();
-            }
-            foreach (var component in list)
-            {
-                action(component);
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 
 namespace Melvolin.Framework.Core.Modular.Sensor.Utils
 {
@@ -28,16 +29,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Utils
         /// </summary>
         public static byte[] GetCrc16(byte[] data)
         {
-            ushort crc = 0xFFFF;
-            foreach (byte b in data)
-            {
-                crc ^= b;
-                for (int i = 0; i < 8; i++)
-                {
-                    crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
-                }
-            }
-            return new byte[] { (byte)crc, (byte)(crc >> 8) };
+            return SPModbus16Searcher.GetCrc16(data);
         }
 
         /// <summary>

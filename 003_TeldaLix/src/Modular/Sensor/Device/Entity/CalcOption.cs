@@ -21,9 +21,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device.Entity
 
         public DataType DataType { get; set; }
 
-        // 说明的key
-        public string DescribeKey { get; set; }
-
         // 允许设置零点偏移
         public bool EnableOffset { get; set; }
     }

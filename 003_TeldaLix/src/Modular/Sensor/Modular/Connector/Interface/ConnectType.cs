@@ -6,7 +6,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface
     public enum ConnectType
     {
         SerialPort,
-        Serial,
         BLE,
         TCPClient,
         TCPServer,

@@ -7,8 +7,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interf
     /// </summary>
     public interface IProtocolResolver
     {
-        void SetConfig(object config);
-
         void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1);
 
         void PassiveReceiveData(byte[] data, DeviceModel deviceModel);

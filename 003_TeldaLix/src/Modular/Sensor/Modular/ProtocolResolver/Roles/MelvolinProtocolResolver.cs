@@ -23,10 +23,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
 
         private readonly List<byte> buffer = new List<byte>();
 
-        public void SetConfig(object config)
-        {
-        }
-
         /// <summary>
         /// 被动接收解析数据: bytes before a 0x55 header and frames with a bad checksum are dropped;
         /// a partial frame waits for the rest

@@ -148,10 +148,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
     /// </summary>
     public class PlayBackProtocolResolver : IProtocolResolver
     {
-        public void SetConfig(object config)
-        {
-        }
-
         /// <summary>
         /// 回放设备不发送命令
         /// </summary>
