@@ -17,12 +17,7 @@ namespace Melvolin.Framework.Core.Modular.MelvolinConfig
 
         public static int ReadToInt(ConfigOption<int> option)
         {
-            return ReadToInt(option.Area, option.Group, option.Key, option.DefaultValue);
-        }
-
-        public static int ReadToInt(string area, string group, string key, int def)
-        {
-            return int.TryParse(Read(area, group, key), out int value) ? value : def;
+            return int.TryParse(Read(option.Area, option.Group, option.Key), out int value) ? value : option.DefaultValue;
         }
 
         public static string ReadToString(ConfigOption<string> option)
@@ -37,12 +32,7 @@ namespace Melvolin.Framework.Core.Modular.MelvolinConfig
 
         public static void WriteInt(ConfigOption<int> option, int value)
         {
-            WriteInt(option.Area, option.Group, option.Key, value);
-        }
-
-        public static void WriteInt(string area, string group, string key, int value)
-        {
-            Write(area, group, key, value.ToString());
+            Write(option.Area, option.Group, option.Key, value.ToString());
         }
 
         public static void WriteString(ConfigOption<string> option, string value)

@@ -6,9 +6,5 @@ namespace Melvolin.Framework.Core.Sensor.Device.Constant
     public static class InnerKeys
     {
         public static string CanBaud { get; } = "CanBaud";
-
-        public static string DataSizeRate { get; } = "DataSizeRate";
-
-        public static string PacketRate { get; } = "PacketRate";
     }
 }

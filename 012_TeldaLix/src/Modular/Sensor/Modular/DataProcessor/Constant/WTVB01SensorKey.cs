@@ -14,15 +14,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant
         public static string ADX { get; } = "ADX";
         public static string ADY { get; } = "ADY";
         public static string ADZ { get; } = "ADZ";
-        public static string HADX { get; } = "HADX";
-        public static string HADY { get; } = "HADY";
-        public static string HADZ { get; } = "HADZ";
         public static string DX { get; } = "DX";
         public static string DY { get; } = "DY";
         public static string DZ { get; } = "DZ";
-        public static string HDX { get; } = "HDX";
-        public static string HDY { get; } = "HDY";
-        public static string HDZ { get; } = "HDZ";
         public static string HZX { get; } = "HZX";
         public static string HZY { get; } = "HZY";
         public static string HZZ { get; } = "HZZ";
