@@ -70,12 +70,5 @@ namespace Melvolin.Tests.Config
                 Thread.Sleep(10);
             }
         }
-
-        public static bool WaitFor(Func<bool> condition, int ms = 3000)
-        {
-            var until = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < until && !condition()) Pump(20);
-            return condition();
-        }
     }
 }

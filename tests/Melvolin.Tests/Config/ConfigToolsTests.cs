@@ -11,6 +11,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Tests.Fakes;
 using Xunit;
 using static Melvolin.Tests.Config.ConfigDevice;
+using static Melvolin.Tests.Fakes.Wait;
 using AccCalForm = Melvolin.Framework.Control.Modular.AccCal.Controls.AccCal;
 
 namespace Melvolin.Tests.Config
@@ -58,7 +59,7 @@ namespace Melvolin.Tests.Config
                 configurator.Init(device);
                 configurator.ReadParameter();
 
-                Assert.True(WaitFor(() => configurator.Baud.Text == "6"));
+                Assert.True(Pump(() => configurator.Baud.Text == "6"));
                 Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, configurator.ReadThread);
                 host.Close();
                 device.CloseDevice();
@@ -136,7 +137,7 @@ namespace Melvolin.Tests.Config
                 var expected = AccCalStart.Concat(Write(5, 100, true)).Concat(Write(6, -50, true)).Concat(Write(7, 12, true)).ToArray();
                 Assert.True(sensor.WaitReceived(expected.Length));
                 Assert.Equal(expected, sensor.Received);
-                Assert.True(WaitFor(() => form.IsDisposed));
+                Assert.True(Pump(() => form.IsDisposed));
                 device.CloseDevice();
             }
         }

@@ -10,6 +10,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Tests.Fakes;
+using static Melvolin.Tests.Fakes.Wait;
 using Xunit;
 
 namespace Melvolin.Tests.Core
@@ -55,17 +56,6 @@ namespace Melvolin.Tests.Core
         }
 
         private static byte[] Ascii(string s) => System.Text.Encoding.ASCII.GetBytes(s);
-
-        internal static bool WaitFor(Func<bool> condition, int timeoutMs = 3000)
-        {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                if (condition()) return true;
-                Thread.Sleep(10);
-            }
-            return condition();
-        }
 
         [Fact]
         public void StreamedFramesOverTcpClientReachResolverProcessorAndListenerKey()

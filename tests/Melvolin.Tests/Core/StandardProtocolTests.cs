@@ -11,7 +11,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.Tests.Fakes;
 using Xunit;
-using static Melvolin.Tests.Core.DeviceModelTransportTests;
+using static Melvolin.Tests.Fakes.Wait;
 
 namespace Melvolin.Tests.Core
 {

@@ -8,6 +8,7 @@ using Melvolin.Framework.MagCal.Utils;
 using Melvolin.Tests.Fakes;
 using Xunit;
 using static Melvolin.Tests.MagCal.MagCalRig;
+using static Melvolin.Tests.Fakes.Wait;
 
 namespace Melvolin.Tests.MagCal
 {

@@ -52,16 +52,5 @@ namespace Melvolin.Tests.MagCal
             (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
         /// <summary>Pumps the WinForms queue until the condition holds.</summary>
-        public static bool Pump(Func<bool> condition, int timeoutMs = 3000)
-        {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                Application.DoEvents();
-                if (condition()) return true;
-                Thread.Sleep(5);
-            }
-            return condition();
-        }
     }
 }

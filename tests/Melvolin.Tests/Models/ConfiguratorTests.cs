@@ -17,6 +17,7 @@ using Melvolin.IxtaNex.Modular.JYME.Controls;
 using Melvolin.IxtaNex.Modular.WT901C485.Controls;
 using Melvolin.IxtaNex.Modular.WT931.Controls;
 using Melvolin.Tests.Fakes;
+using static Melvolin.Tests.Fakes.Wait;
 using Xunit;
 
 namespace Melvolin.Tests.Models
@@ -69,7 +70,7 @@ namespace Melvolin.Tests.Models
             {
                 int before = Sensor.Commands.Count;
                 action();
-                Pump(() => Sensor.Commands.Count >= before + count);
+                Pump(() => Sensor.Commands.Count >= before + count, 5000);
                 Thread.Sleep(300);
                 return Sensor.Commands.Skip(before).ToList();
             }
@@ -81,18 +82,6 @@ namespace Melvolin.Tests.Models
                 Device.CloseDevice();
                 Sensor.Dispose();
             }
-        }
-
-        private static bool Pump(Func<bool> condition, int timeoutMs = 5000)
-        {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                Application.DoEvents();
-                if (condition()) return true;
-                Thread.Sleep(5);
-            }
-            return condition();
         }
 
         /// <summary>Runs the action and closes the message boxes it opens; returns how many it opened.</summary>
@@ -221,7 +210,7 @@ namespace Melvolin.Tests.Models
                 addr.Text = "0x1FF";
                 Assert.Empty(rig.CommandsOf(() => rig.Field<Button>("btnChange").PerformClick(), 1));
                 Assert.Equal("80", rig.Device.GetDeviceData("ADDR"));
-                Assert.True(Pump(() => rig.Field<Label>("statusLabel").Text.Length > 0));
+                Assert.True(Pump(() => rig.Field<Label>("statusLabel").Text.Length > 0, 5000));
 
                 rig.Read(() => addr.Text == "0x50" && rig.Field<ComboBox>("cmbRate").Text == "10Hz"
                     && rig.Field<ComboBox>("cmbBaud").Text == "9600" && rig.Field<ComboBox>("cmbMode").SelectedIndex == 1);

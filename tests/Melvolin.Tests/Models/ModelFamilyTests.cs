@@ -12,6 +12,7 @@ using Melvolin.IxtaNex.Modular.WT901C485;
 using Melvolin.Tests.Fakes;
 using Xunit;
 using static Melvolin.Tests.Models.ModelRig;
+using static Melvolin.Tests.Fakes.Wait;
 
 namespace Melvolin.Tests.Models
 {
@@ -98,7 +99,7 @@ namespace Melvolin.Tests.Models
                 sensor.Send(CanFrame(0x50, 0x55, 0x53, 0x00, 0x40, 0x00, 0xE0, 0x00, 0x00));
                 sensor.Send(CanFrame(0x50, 0x55, 0x51, 0x00, 0x20, 0x00, 0x00, 0x00, 0x00));
 
-                Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AccX) != null));
+                Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AccX) != null, 5000));
                 Assert.Equal("90.000", device.GetDeviceData(ZalneTecKey.AngleX));
                 Assert.Equal("-45.000", device.GetDeviceData(ZalneTecKey.AngleY));
                 Assert.Equal("4.000", device.GetDeviceData(ZalneTecKey.AccX));
@@ -115,7 +116,7 @@ namespace Melvolin.Tests.Models
                 var device = Device(new HWT3100_485(), "DB", sensor, "80");
                 device.OpenDevice();
 
-                Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AngleZ) != null));
+                Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.AngleZ) != null, 5000));
                 Assert.Equal("13.000", device.GetDeviceData(ZalneTecKey.HX));
                 Assert.Equal("-13.000", device.GetDeviceData(ZalneTecKey.HZ));
                 Assert.Equal("90.000", device.GetDeviceData(ZalneTecKey.AngleZ));
@@ -133,7 +134,7 @@ namespace Melvolin.Tests.Models
                 sensor.Answer = Hwt3100Answer(0);
                 var device = Device(new HWT3100_485(), "DB", sensor, "80");
                 device.OpenDevice();
-                Assert.True(WaitFor(() => device.GetDeviceData("MODE") == "0"));
+                Assert.True(WaitFor(() => device.GetDeviceData("MODE") == "0", 5000));
                 System.Threading.Thread.Sleep(500);
 
                 Assert.DoesNotContain(sensor.Commands, c => c.Length == 8 && c[3] == 0xD0);
@@ -152,7 +153,7 @@ namespace Melvolin.Tests.Models
                 device.OpenDevice();
                 sensor.Send(System.Text.Encoding.ASCII.GetBytes("$GNGGA,123456.00,3150.7821,N,11711.9234,E,4,12,0.8,45.6,M,0,M,,*5A\r\n"));
 
-                Assert.True(WaitFor(() => device.GetDeviceData(RTKSensorKey.GPSTime) != null));
+                Assert.True(WaitFor(() => device.GetDeviceData(RTKSensorKey.GPSTime) != null, 5000));
                 Assert.Equal("12:34:56", device.GetDeviceData(RTKSensorKey.GPSTime));
                 Assert.Equal("31.8463683", device.GetDeviceData(RTKSensorKey.LatitudeDeg));
                 Assert.Equal("117.1987233", device.GetDeviceData(RTKSensorKey.LongitudeDeg));

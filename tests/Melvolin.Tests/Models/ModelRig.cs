@@ -37,17 +37,6 @@ namespace Melvolin.Tests.Models
             return (Type)model.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(model);
         }
 
-        public static bool WaitFor(Func<bool> condition, int timeoutMs = 5000)
-        {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                if (condition()) return true;
-                Thread.Sleep(20);
-            }
-            return condition();
-        }
-
         public static string Text(byte[] data) => System.Text.Encoding.ASCII.GetString(data);
     }
 }

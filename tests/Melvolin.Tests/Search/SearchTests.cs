@@ -26,6 +26,7 @@ using Melvolin.Tests.Fakes;
 using Melvolin.Tests.Models;
 using Xunit;
 using static Melvolin.Tests.Models.ModelRig;
+using static Melvolin.Tests.Fakes.Wait;
 
 namespace Melvolin.Tests.Search
 {
@@ -53,7 +54,7 @@ namespace Melvolin.Tests.Search
             using (var sensor = FakeSensor.TcpClient(1399))
             {
                 sensor.Send(Ascii("WT5300000001,v1.0\r\n"));
-                Assert.True(WaitFor(() => { lock (found) return found.Count == 1; }));
+                Assert.True(WaitFor(() => { lock (found) return found.Count == 1; }, 5000));
                 sensor.Send(Ascii("WT5300000001,v1.0\r\n"));
                 Thread.Sleep(200);
             }
@@ -74,7 +75,7 @@ namespace Melvolin.Tests.Search
                 using (var sensor = FakeSensor.TcpClient(1399))
                 {
                     sensor.Send(Ascii("WT5300000001,data"));
-                    Assert.True(WaitFor(() => raw == 17));
+                    Assert.True(WaitFor(() => raw == 17, 5000));
                 }
                 Assert.True(device.IsOpen);
             }
@@ -94,7 +95,7 @@ namespace Melvolin.Tests.Search
             try
             {
                 history.FindDevice();
-                Assert.True(WaitFor(() => offered != null));
+                Assert.True(WaitFor(() => offered != null, 5000));
                 return offered;
             }
             finally
