@@ -12,7 +12,7 @@ namespace Melvolin.Framework.MagCal.Utils
             try
             {
                 byte[] readBytes;
-                // Any protocol other than SDMODBUS falls through to the device's own serial frame,
+                // Any protocol other than Modbus (SDMODBUS) falls through to the device's own serial frame,
                 // with the register address sent low byte first.
                 if (Protocol == ZalneTecProtocol.SDMODBUS)
                 {

@@ -7,8 +7,8 @@ using Xunit;
 namespace Melvolin.Tests.MagCal
 {
     /// <summary>
-    /// The register reads and writes the calibration pages send over Modbus (the standard protocol's go through the
-    /// pages' own tests).
+    /// The register reads and writes the calibration pages send over Modbus, opened as WT901C485Configurator opens them
+    /// (ZalneTecProtocol.Modbus); the standard protocol's go through the pages' own tests.
     /// </summary>
     public class ReadWriteRegTests
     {
@@ -18,13 +18,13 @@ namespace Melvolin.Tests.MagCal
             using (var rig = new MagCalRig(new Modbus16ProtocolResolver()))
             {
                 rig.Sensor.Answer = cmd => cmd;
-                Assert.Equal(-1, ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.SDMODBUS, 0x0B, ""));
-                Assert.True(ReadWriteRegUtils.WriteReg(rig.Device, ZalneTecProtocol.SDMODBUS, 0x0B, 1, true, "", true));
+                Assert.Equal(-1, ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.Modbus, 0x0B, ""));
+                Assert.True(ReadWriteRegUtils.WriteReg(rig.Device, ZalneTecProtocol.Modbus, 0x0B, 1, true, "", true));
                 Assert.Empty(rig.Sensor.Commands);
 
                 rig.Device.SetDeviceData("ADDR", "80");
-                Assert.True(ReadWriteRegUtils.WriteReg(rig.Device, ZalneTecProtocol.SDMODBUS, 0x0B, -80, true, "", true));
-                Assert.Equal(1, ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.SDMODBUS, 0x0B, ""));
+                Assert.True(ReadWriteRegUtils.WriteReg(rig.Device, ZalneTecProtocol.Modbus, 0x0B, -80, true, "", true));
+                Assert.Equal(1, ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.Modbus, 0x0B, ""));
 
                 Assert.Equal(new[]
                 {

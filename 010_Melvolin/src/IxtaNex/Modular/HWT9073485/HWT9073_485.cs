@@ -351,7 +351,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485
                         // used by the table and recorders.
                         TitMainViewOption = new TitMainViewOption
                         {
-                            Protocol = ZalneTecProtocol.IxtaNexProtocol,
+                            Protocol = ZalneTecProtocol.Modbus16,
                             Title = AppStrings.MainTips.ToString(),
                             Items = new List<CalcOption>()
                             {

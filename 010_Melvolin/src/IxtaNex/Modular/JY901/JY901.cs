@@ -274,11 +274,11 @@ namespace Melvolin.IxtaNex.Modular.JY901
                     // 首页
                     new TitMainView
                     {
-                        // Only this home view sets a protocol. It uses Modbus, the same protocol
-                        // the option returned by GetSensorOption declares.
+                        // Only this home view sets a protocol: the standard one JY901Configurator
+                        // passes, so the offset button sends FF AA frames.
                         TitMainViewOption = new TitMainViewOption()
                         {
-                            Protocol = ZalneTecProtocol.Modbus,
+                            Protocol = ZalneTecProtocol.MelvolinStandardProtocol,
                             Title = AppStrings.MainTips.ToString(),
                             Items = new List<CalcOption>()
                             {

@@ -280,7 +280,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
 
                 iStartCali = 0;
 
-                // Read requests are only polled for Protocol7Bit; other protocols are expected to
+                // Read requests are only polled for Modbus (Protocol7Bit); other protocols are expected to
                 // send the data on their own.
                 if (AccCalOption.Protocol == ZalneTecProtocol.Protocol7Bit)
                 {

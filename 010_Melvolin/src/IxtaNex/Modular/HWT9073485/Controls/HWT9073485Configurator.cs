@@ -801,7 +801,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             // disposed.
             if (frmCalibration == null || frmCalibration.IsDisposed)
             {
-                frmCalibration = new FrmCalibration(DeviceModel, ZalneTecProtocol.Normal);
+                frmCalibration = new FrmCalibration(DeviceModel, ZalneTecProtocol.Modbus);
             }
             frmCalibration.Show();
             frmCalibration.TopMost = true;

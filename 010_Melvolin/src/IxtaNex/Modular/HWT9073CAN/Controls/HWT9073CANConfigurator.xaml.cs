@@ -587,7 +587,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             }
             formAlarm = new Framework.Control.Modular.Alarm.Controls.Alarm((new Framework.Control.Modular.AccCal.Entity.AlarmOption()
             {
-                Protocol = ZalneTecProtocol.Modbus,
+                Protocol = ZalneTecProtocol.HexAAA55,
                 DeviceModel = this.DeviceModel
             }));
             formAlarm.Show();

@@ -198,9 +198,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
         }
 
         /// <summary>
-        /// Frame set depends on protocol: a Modbus unlock, register 1 write and save frame; a
-        /// single frame for plain Modbus; or three raw frames otherwise. If ADDR is missing under
-        /// the Modbus FOC protocol, nothing is sent.
+        /// Frame set depends on protocol: a Modbus unlock, register 1 write and save frame for every
+        /// Modbus spelling (MODBUS is the same value, so its single-frame branch is not reached); or
+        /// three raw frames otherwise. If ADDR is missing under Modbus, nothing is sent.
         /// </summary>
         private void ACCOffsetBtn_Click(object sender, RoutedEventArgs e)
         {
