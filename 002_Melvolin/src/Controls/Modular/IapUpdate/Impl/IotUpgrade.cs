@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using Melvolin.Controls.Modular.IapUpdate.Constant;
-using Melvolin.Controls.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Controls.Modular.IapUpdate.Interfaces;
 using Melvolin.Controls.Modular.IapUpdate.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;

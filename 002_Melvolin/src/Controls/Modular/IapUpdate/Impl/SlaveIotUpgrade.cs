@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using Melvolin.Controls.Modular.IapUpdate.Constant;
-using Melvolin.Controls.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Controls.Modular.IapUpdate.Interfaces;
 using Melvolin.Controls.Modular.IapUpdate.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;

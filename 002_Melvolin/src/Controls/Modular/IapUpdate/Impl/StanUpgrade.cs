@@ -1,9 +1,10 @@
 using System;
 using System.Diagnostics;
 using Melvolin.Controls.Modular.IapUpdate.Constant;
-using Melvolin.Controls.Modular.IapUpdate.Entity;
+using Melvolin.Framework.Control.Modular.IapUpdate.Entity;
 using Melvolin.Controls.Modular.IapUpdate.Interfaces;
 using Melvolin.Controls.Modular.IapUpdate.Utils;
+using Melvolin.Framework.Control.Modular.IapUpdate.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;

@@ -1,6 +1,5 @@
 using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using static Melvolin.Controls.Modular.IapUpdate.SensorUpgradeWindow;
 
 namespace Melvolin.Controls.Modular.IapUpdate.Interfaces
 {
