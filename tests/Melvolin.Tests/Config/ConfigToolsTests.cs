@@ -20,7 +20,6 @@ namespace Melvolin.Tests.Config
     /// The WinForms configurator base and the calibration/alarm tools (jobs 13, 15, 17, 20), shown under Xvfb, on a
     /// device fed by the fake sensor: each button sends the exact frames it stands for.
     /// </summary>
-    [Collection("WinForms")]
     public class ConfigToolsTests
     {
         /// <summary>A configurator as the models write them: Ready subscribes, ReadParameterTh asks, Invoke shows.</summary>

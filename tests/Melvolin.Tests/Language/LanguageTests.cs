@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Melvolin.Tests.Language
 {
-    [Collection("Language")]
     public class LanguageTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "lang-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;

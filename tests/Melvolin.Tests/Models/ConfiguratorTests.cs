@@ -26,7 +26,6 @@ namespace Melvolin.Tests.Models
     /// A WinForms configurator of each family, shown (under Xvfb) on a device on the fake sensor: it reads the
     /// parameters into its fields and sends the exact bytes its buttons stand for; an out-of-range address is refused.
     /// </summary>
-    [Collection("DataProcessorContext")]
     public class ConfiguratorTests
     {
         private sealed class Rig : IDisposable

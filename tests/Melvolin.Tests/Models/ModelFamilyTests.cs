@@ -20,7 +20,6 @@ namespace Melvolin.Tests.Models
     /// One model of each family: a device with the resolver and processor the model names, fed by the fake
     /// sensor, yields the model's values.
     /// </summary>
-    [Collection("DataProcessorContext")]
     public class ModelFamilyTests
     {
         [Fact]

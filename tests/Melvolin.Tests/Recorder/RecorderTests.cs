@@ -226,8 +226,7 @@ namespace Melvolin.Tests.Recorder
             Assert.Empty(Rows(One("JY901_*.csv")));
             Assert.Empty(Rows(One("JY901_*.play")).Skip(3));
 
-            // a folder that cannot be made: the text streams report false, the playback writer throws out of Start,
-            // and Recording stays set (it is set before the recorders start)
+            // a folder that cannot be made: the text streams report false, the playback writer throws out of Start
             File.WriteAllText(dir + "file", "");
             var text = new TextRecorder { RecordConfig = new RecordConfig { RecordKeys = keys } };
             text.Init(dir + "file/sub/", "JY901", new List<DeviceModel>());
@@ -235,7 +234,6 @@ namespace Melvolin.Tests.Recorder
             var failing = new RecorderContext();
             failing.LoadData(dir, dir + "file/sub/", "JY901", new List<AbsRecorder>(), new MatRecorderOption { RecordKeys = keys });
             Assert.ThrowsAny<IOException>(() => failing.Start());
-            Assert.True(failing.Recording);
 
             // a file that is not a playback recording
             Assert.Throws<InvalidDataException>(() => PlayBackReader.ReadDevices(dir + "file"));

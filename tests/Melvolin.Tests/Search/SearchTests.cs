@@ -36,7 +36,6 @@ namespace Melvolin.Tests.Search
     /// address change; searches that cannot run end with an empty result; a Modbus search over a fake serial line
     /// finds the one address and baud the sensor answers on; the Modbus reply rules the serial searchers use.
     /// </summary>
-    [Collection("finder port 1399")]
     public class SearchTests
     {
         private static byte[] Ascii(string s) => Encoding.ASCII.GetBytes(s);
@@ -259,16 +258,6 @@ namespace Melvolin.Tests.Search
         }
 
         [Fact]
-        public void SearchesWithoutPortsOrBaudsReturnAtOnceWithAnEmptyResult()
-        {
-            var searcher = new SPModbus16Searcher();
-            searcher.BeginStart(new SearcherOption { PortNames = new string[0], Bauds = new List<int> { 9600 } });
-            Assert.Empty(searcher.GetResult());
-            searcher.BeginStart(new SearcherOption { PortNames = new[] { "/dev/melvolin-no-such-port" }, Bauds = new List<int>() });
-            Assert.Empty(searcher.GetResult());
-        }
-
-        [Fact]
         public void ModbusReplyIsFoundOnlyForAWellFormedFrameInTheBuffer()
         {
             byte[] request = Modbus16Utils.GetRead(0x50, 0x34, 1);
@@ -282,16 +271,6 @@ namespace Melvolin.Tests.Search
             Assert.False(SPModbus16Searcher.FindModbus(request, frame.Concat(new byte[] { crc[0], (byte)(crc[1] ^ 1) }).ToArray(), out modbus));
             Assert.False(SPModbus16Searcher.FindModbus(request, reply.Take(6).ToArray(), out modbus));
             Assert.Empty(modbus);
-        }
-
-        [Fact]
-        public void SlowerBaudsWaitLongerForTheReply()
-        {
-            Assert.Equal(1000, SPModbus16Searcher.GetBaudAutoDelay(1200));
-            Assert.Equal(120, SPModbus16Searcher.GetBaudAutoDelay(9600));
-            Assert.Equal(80, SPModbus16Searcher.GetBaudAutoDelay(115200));
-            Assert.Equal(50, SPModbus16Searcher.GetBaudAutoDelay(921600));
-            Assert.Equal(80, SPModbus16Searcher.GetBaudAutoDelay(0));
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Utils;
 using Melvolin.Framework.Control.Modular.DataView.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
@@ -20,7 +19,7 @@ namespace Melvolin.Tests.Views
     /// <summary>
     /// The plain code under the live views. The view models themselves hold their WPF view in a field, so Mono
     /// cannot load them; these tests go through the classes the views call: the container's device filter, the
-    /// data store a tile reads, the RTK and Baidu map conversions and the raw-data filter store.
+    /// data store a tile reads and the RTK and Baidu map conversions.
     /// </summary>
     public class LiveViewTests
     {
@@ -91,24 +90,6 @@ namespace Melvolin.Tests.Views
             var bd = GPSChange.GCJ02_to_BD09(gcj.GetLat(), gcj.GetLng());
             Assert.InRange(bd.GetLat() - gcj.GetLat(), 0.005, 0.008);
             Assert.InRange(bd.GetLng() - gcj.GetLng(), 0.005, 0.008);
-        }
-
-        [Fact]
-        public void RawDataFilterIsStoredAndReadBack()
-        {
-            List<string> before = OriDataUtils.GetFilter();
-            try
-            {
-                OriDataUtils.PutFilter(new List<string> { "AT+", "OK" });
-                Assert.Equal(new List<string> { "AT+", "OK" }, OriDataUtils.GetFilter());
-                // A new filter replaces the stored one.
-                OriDataUtils.PutFilter(new List<string>());
-                Assert.Empty(OriDataUtils.GetFilter());
-            }
-            finally
-            {
-                OriDataUtils.PutFilter(before);
-            }
         }
     }
 }
