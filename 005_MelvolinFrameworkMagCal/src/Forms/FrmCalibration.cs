@@ -19,8 +19,9 @@ using Melvolin.MagCal.RealTimeCalibration.Controls;
 namespace Melvolin.Framework.MagCal.Forms
 {
     /// <summary>
-    /// 磁场校准窗口：每种校准方法一页，页面在第一次选中时创建。设备的寄存器更新（键为两位十六进制地址）
-    /// 转给当前页的 UpdateReg；切换页面或关闭窗口时中止当前页的校准。
+    /// 磁场校准窗口：每种校准方法一页，页面在第一次选中时创建。设备的寄存器更新（键为两位十六进制地址，
+    /// 标准协议数据帧的 51_0-2、52_0-2、54_0-2 按寄存器 34-36、37-39、3A-3C）转给当前页的 UpdateReg；
+    /// 切换页面或关闭窗口时中止当前页的校准。
     /// 椭球拟合页由本窗口自己完成：收集 HX/HY/HZ，结束时用 CMagCali 拟合并写入零偏和量程（写入时暂停自动读取）。
     /// </summary>
     public class FrmCalibration : Form
@@ -113,6 +114,9 @@ namespace Melvolin.Framework.MagCal.Forms
 
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
+            // 数据帧 0x51/0x52/0x54 的前三个值就是寄存器 34-36、37-39、3A-3C（加速度、角速度、磁场）
+            int frame = key.Length == 4 && key[3] >= '0' && key[3] <= '2' ? Array.IndexOf(new[] { "51_", "52_", "54_" }, key.Substring(0, 3)) : -1;
+            if (frame >= 0) key = (0x34 + 3 * frame + key[3] - '0').ToString("X2");
             if (short.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out short data)
                 && key.Length == 2 && byte.TryParse(key, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out byte reg)
                 && IsHandleCreated && !IsDisposed)

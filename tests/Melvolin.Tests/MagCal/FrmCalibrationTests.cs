@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.Framework.MagCal.Forms;
-using Melvolin.Framework.MagCal.Utils;
 using Melvolin.Tests.Fakes;
 using Xunit;
 using static Melvolin.Tests.MagCal.MagCalRig;
@@ -14,7 +13,7 @@ namespace Melvolin.Tests.MagCal
 {
     /// <summary>
     /// The configurators' magnetic-calibration window on a standard-protocol sensor: it shows the offsets the sensor
-    /// holds, and the ellipse-fitting page fits the field the sensor reports and writes offset and range back
+    /// holds, and the ellipse-fitting page fits the field the sensor streams and writes offset and range back
     /// (nothing when it got no samples).
     /// </summary>
     public class FrmCalibrationTests
@@ -43,13 +42,7 @@ namespace Melvolin.Tests.MagCal
                 rig.Sensor.Answer = cmd =>
                 {
                     if (cmd.Length != 5 || cmd[0] != 0xFF || cmd[2] != 0x27) return null;
-                    if (cmd[3] == 0x0B) return Reply(11, 22, 33, 0);
-                    if (cmd[3] == 0x3A)
-                    {
-                        double[] h = samples.Dequeue();
-                        return Reply((short)h[0], (short)h[1], (short)h[2], 0);
-                    }
-                    return null;
+                    return cmd[3] == 0x0B ? Reply(11, 22, 33, 0) : null;
                 };
                 var form = new FrmCalibration(rig.Device, ZalneTecProtocol.Normal);
                 form.Show();
@@ -69,11 +62,12 @@ namespace Melvolin.Tests.MagCal
                 start.PerformClick();
                 Assert.Equal(new[] { Unlock, Write(0x0B, 0), Write(0x0C, 0), Write(0x0D, 0), Write(0x1C, 500), Write(0x1D, 500), Write(0x1E, 500) }, rig.Writes().Skip(7));
 
-                // The magnetic registers, as the processors' polling reads them.
+                // The field as the sensor streams it: 0x54 frames (the fourth word is the temperature).
                 while (samples.Count > 0)
                 {
-                    ReadWriteRegUtils.ReadReg(rig.Device, ZalneTecProtocol.Normal, 0x3A, "");
-                    Application.DoEvents();
+                    double[] h = samples.Dequeue();
+                    rig.Sensor.Send(Frames.Melvolin(0x54, (short)h[0], (short)h[1], (short)h[2], 2534));
+                    Pump(() => false, 20);
                 }
                 Pump(() => false, 200);
                 start.PerformClick();
