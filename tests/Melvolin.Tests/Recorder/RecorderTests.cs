@@ -66,15 +66,11 @@ namespace Melvolin.Tests.Recorder
             return device;
         }
 
-        /// <summary>Streams frames 0x51 (100+i, -i, 7, 0) and waits until the last one has been decoded.</summary>
+        /// <summary>Streams frames 0x51 (100+i, -i, 7, 0) in one write, as a sensor's frames arrive together, and waits until the last one has been decoded.</summary>
         private static List<byte[]> Stream(FakeSensor sensor, DeviceModel device, int count)
         {
             var frames = Enumerable.Range(0, count).Select(i => Frames.Melvolin(0x51, (short)(100 + i), (short)-i, 7, 0)).ToList();
-            foreach (var frame in frames)
-            {
-                sensor.Send(frame);
-                Thread.Sleep(20);
-            }
+            sensor.Send(frames.SelectMany(f => f).ToArray());
             string last = (100 + count - 1).ToString();
             for (int i = 0; i < 300 && device.GetDeviceData("51_0") != last; i++) Thread.Sleep(10);
             Thread.Sleep(100);
@@ -120,7 +116,8 @@ namespace Melvolin.Tests.Recorder
                 Assert.Equal(new[] { true }, states);
                 var frames = Stream(sensor, device, 40);
                 StopRecorders(context);
-                Assert.NotEmpty(updates);
+                // every frame is one sample, though they came in one read
+                Assert.Equal(Enumerable.Range(0, 40).Select(i => (100 + i) + "," + -i), updates);
                 Assert.All(context.GetEnabledRecorderDict().Keys, r => Assert.False(r.IsRecording));
 
                 // txt and csv: a header, then one row per update: time, device, the keys in order

@@ -11,7 +11,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
 {
     /// <summary>
     /// 一个传感器：数据、连接、协议解析器、数据处理器和监听key。
-    /// 收到的数据 → 解析器.PassiveReceiveData → SetDeviceData(OnKeyUpdate) → 处理器.OnUpdate → 监听key更新了就触发 OnListenKeyUpdate；
+    /// 收到的数据 → 解析器.PassiveReceiveData → SetDeviceData(OnKeyUpdate) → 处理器.OnUpdate → 监听key更新了就触发 OnListenKeyUpdate
+    /// （按帧解析的解析器每解析完一帧就调用 OnDataUpdated，一次收到的多帧各触发一次）；
     /// 发送协议数据 → 解析器.SendData → SendData(在连接上发送并收集回复)。
     /// </summary>
     public class DeviceModel : DeviceDataSource, DataReceivedInterface
@@ -157,9 +158,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Device
         }
 
         /// <summary>
-        /// 一批数据处理完：处理器计算，监听key更新了就保存历史并通知
+        /// 一批（或一帧）数据处理完：处理器计算，监听key更新了就保存历史并通知
         /// </summary>
-        private void OnDataUpdated()
+        internal void OnDataUpdated()
         {
             DataProcessor?.OnUpdate(this);
             if (!listenKeyUpdated)

@@ -78,7 +78,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
         }
 
         /// <summary>
-        /// count little-endian values from offset as "TT_0".."TT_n" (TT = frame type in hex)
+        /// count little-endian values from offset as "TT_0".."TT_n" (TT = frame type in hex); then the
+        /// frame is processed, and a listen-key update raised, before the next frame of the same read
         /// </summary>
         protected static void SetFrameData(DeviceModel deviceModel, byte type, byte[] frame, int offset, int count)
         {
@@ -86,6 +87,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
             {
                 deviceModel.SetDeviceData($"{type:X2}_{i}", BitConverter.ToInt16(frame, offset + 2 * i).ToString());
             }
+            deviceModel.OnDataUpdated();
         }
 
         /// <summary>
