@@ -61,10 +61,14 @@ namespace Melvolin.Tests.Models
                 [0x34] = 16384, [0x35] = -2048, [0x36] = 2048, [0x37] = 16384, [0x3D] = 16384, [0x3E] = -8192,
                 [0x40] = 2534, [0x45] = unchecked((short)0x86A0), [0x46] = 1, [0x49] = unchecked((short)0xFCCE), [0x4A] = 0x4547,
             };
-            short[] registers = Enumerable.Range(0x30, 0x30).Select(r => set.TryGetValue(r, out short v) ? v : (short)0).ToArray();
+            // Serial number in 7F-84, two characters each, low byte first.
+            const string serial = "WT5312345678";
+            for (int i = 0; i < 6; i++) set[0x7F + i] = (short)(serial[2 * i] | serial[2 * i + 1] << 8);
             using (var sensor = FakeSensor.TcpServer())
             {
-                sensor.Answer = cmd => cmd[0] == 0x50 && cmd[1] == 0x03 && cmd[3] == 0x30 ? Frames.ModbusReadReply(0x50, registers) : null;
+                // Each read is answered with the registers it asks for.
+                sensor.Answer = cmd => cmd[0] == 0x50 && cmd[1] == 0x03
+                    ? Frames.ModbusReadReply(0x50, Enumerable.Range(cmd[3], cmd[5]).Select(r => set.TryGetValue(r, out short v) ? v : (short)0).ToArray()) : null;
                 // The host copies the model's ReadCmdList here (WT901C_485's command, as written in the model)
                 DataProcessorContext.ReadCmdList = new List<CmdBean> { new CmdBean { sendData = "${ADDR} 03 00 30 00 30 ${CRC16}", sendHex = true } };
                 var device = Device(model, model.ListenerKey, sensor, "80");
@@ -79,6 +83,9 @@ namespace Melvolin.Tests.Models
                     Assert.Equal(new[] { "1304", "16384", "-8192", "2534" }, new[] { "30", "34", "3E", "40" }.Select(device.GetDeviceData));
                     var keys = new[] { ZalneTecKey.ChipTime, ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.T, ZalneTecKey.P, ZalneTecKey.Lon, ZalneTecKey.LonDeg };
                     Assert.Equal(new[] { "2024-5-14 12:45:30.005", "8.000", "-1.000", "1.000", "1000.000", "90.000", "-45.000", "25.34", "100000", "116° 23.45678", "116.234568" }, keys.Select(device.GetDeviceData));
+                    // The registers read once per connection: the serial number takes the reads at 7F and 82.
+                    Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.SerialNumber) != null, 5000));
+                    Assert.Equal(serial, device.GetDeviceData(ZalneTecKey.SerialNumber));
                 }
                 finally
                 {

@@ -119,13 +119,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Utils
 
         /// <summary>
         /// Requests the registers read once per connection (magnetometer type 72, version 2E, serial
-        /// number 7F and 82) that have no value yet; read(reg) builds the request
+        /// number 7F and 82) that have no value yet; read(reg) builds the request. The read at 82 goes
+        /// out while 84, the serial number's last register, has none (a four-register read at 7F fills 82)
         /// </summary>
         public static void ReadStaticRegisters(DeviceModel deviceModel, Func<byte, byte[]> read)
         {
             foreach (byte reg in new byte[] { 0x72, 0x2E, 0x7F, 0x82 })
             {
-                if (deviceModel.GetDeviceData(reg.ToString("X2")) == null)
+                if (deviceModel.GetDeviceData((reg == 0x82 ? 0x84 : reg).ToString("X2")) == null)
                 {
                     deviceModel.SendProtocolData(read(reg));
                 }
