@@ -145,11 +145,11 @@ namespace Melvolin.Tests.Search
             Assert.Empty(HistoryOffer());
         }
 
-        /// <summary>What the searcher control's receiver does with an "AutomaticNamingDevice" broadcast for the device.</summary>
+        /// <summary>What the searcher control's receiver does with the "AutomaticNamingDevice" broadcast a configurator sends for the device (it sends the device's name).</summary>
         private static void Rename(DeviceModel device)
         {
             var parameter = new BroadcastParameter();
-            parameter.SetString("DeviceId", device.DeviceId);
+            parameter.SetString("DeviceId", device.DeviceName);
             // the receiver's last step redraws the searcher control's list through its view model, whose fields are
             // WPF types Mono cannot load: the receiver gets none, so that step ends in a NullReferenceException.
             // (Mono compiles the receiver only when this method also names the view model's type, after the call.)

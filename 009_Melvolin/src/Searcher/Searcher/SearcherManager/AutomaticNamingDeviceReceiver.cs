@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 using Melvolin.Framework.Core.Modular.Broadcast.Interface;
@@ -33,10 +34,11 @@ namespace Melvolin.Searcher.Searcher.SearcherManager
             }
             else
             {
-                DeviceModel Device = DeviceManager.GetInstance().FindDeviceById(DeviceId);
+                // The configurators send the device's name, which stops being its id after the first rename.
+                DeviceModel Device = DeviceManager.GetInstance().FindDeviceById(DeviceId) ?? DeviceManager.GetInstance().DeviceModels.FirstOrDefault(d => d.DeviceName == DeviceId);
                 if (Device == null)
                 {
-                    // An id that matches no known device leaves both the name and the list
+                    // An id or name that matches no known device leaves both the name and the list
                     // untouched.
                     return;
                 }

@@ -902,8 +902,8 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
                 {
                     SPConnector spSensorCore = (DeviceManager.DeviceModels[i].Connector as SPConnector);
                     // A match needs both the same port name and an ADDR text equal to the ID
-                    // written in uppercase hex. For example, ID 26 must have ADDR "1A" to match.
-                    if (portName.Equals(spSensorCore.SerialPortConfig.PortName) && mudbusid.ToString("X").Equals(DeviceManager.DeviceModels[i].GetDeviceData("ADDR")))
+                    // written in decimal, as the open buttons store it. For example, ID 26 must have ADDR "26" to match.
+                    if (portName.Equals(spSensorCore.SerialPortConfig.PortName) && mudbusid.ToString().Equals(DeviceManager.DeviceModels[i].GetDeviceData("ADDR")))
                     {
                         exist = true;
                         break;
