@@ -22,6 +22,7 @@ using Melvolin.Framework.Core.Modular.IxtaNex.Config.constant;
 using Melvolin.Framework.Core.Modular.IxtaNex.Utils;
 using Melvolin.Framework.Core.Modular.Language;
 using Melvolin.Framework.Core.Modular.Language.Emuns;
+using Melvolin.Framework.Core.Modular.Language.Entity;
 using Melvolin.Framework.Core.Modular.MelvolinConfig;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
@@ -66,6 +67,8 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
         private SearcherControl searcher;
 
         private bool rebuildQueued;
+
+        private Lang OpenDeviceFirstTips = new Lang { ZHCN = "请先打开设备", EN = "Please open the device first" };
 
         public MainWindow()
         {
@@ -233,7 +236,7 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
         {
             if (device == null || option?.ConfiguratorType == null)
             {
-                HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = "请先打开设备", Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
+                HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = OpenDeviceFirstTips.ToString(), Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
                 return;
             }
 
@@ -343,7 +346,17 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             }
 
             SearcherConfig.PlayFilePath = dialog.FileName;
-            List<DeviceModel> devices = PlayBackReader.ReadDevices(dialog.FileName);
+            List<DeviceModel> devices;
+            try
+            {
+                devices = PlayBackReader.ReadDevices(dialog.FileName);
+            }
+            catch (InvalidDataException ex)
+            {
+                // 不是回放文件：提示，程序继续运行
+                HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = ex.Message, Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
+                return;
+            }
             dm.AppendDevice(devices);
             devices.ForEach(dm.OpenDevice);
         }
