@@ -176,13 +176,18 @@ namespace Melvolin.Framework.MagCal.Forms
             CMagCali magCali = new CMagCali();
             magCali.Calculate(hx.ToArray(), hy.ToArray(), hz.ToArray(), 1000);
             DataProcessorContext.AutoReadPause = true;
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, (short)magCali.hOffset[0], false, "X磁场偏移", true);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, (short)magCali.hOffset[1], false, "Y磁场偏移", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, (short)magCali.hOffset[2], false, "Z磁场偏移", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, (short)magCali.hRange[0], false, "X磁场范围", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, (short)magCali.hRange[1], false, "Y磁场范围", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, (short)magCali.hRange[2], true, "Z磁场范围", false);
+            bool written = ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, (short)magCali.hOffset[0], false, "X磁场偏移", true)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, (short)magCali.hOffset[1], false, "Y磁场偏移", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, (short)magCali.hOffset[2], false, "Z磁场偏移", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, (short)magCali.hRange[0], false, "X磁场范围", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, (short)magCali.hRange[1], false, "Y磁场范围", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, (short)magCali.hRange[2], true, "Z磁场范围", false);
             DataProcessorContext.AutoReadPause = false;
+            if (!written)
+            {
+                lblEllipse.Text = MagneticFailureTips.ToString();
+                return;
+            }
             lblEllipse.Text = MagneticSuccessTips.ToString() + string.Format("\r\nOffset: {0:f0}, {1:f0}, {2:f0}  Range: {3:f0}, {4:f0}, {5:f0}",
                 magCali.hOffset[0], magCali.hOffset[1], magCali.hOffset[2], magCali.hRange[0], magCali.hRange[1], magCali.hRange[2]);
         }
