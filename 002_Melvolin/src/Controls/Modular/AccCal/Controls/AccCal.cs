@@ -410,6 +410,7 @@ namespace Melvolin.Controls.Modular.AccCal.Controls
 			{
 				btnNext.Visible = false;
 				timer1.Enabled = false;
+				curSixCalibrationStatu = 0;
 				cmbCalibrationType.Enabled = true;
 				btnStartCalibration.Text = StartCalibrationTips.ToString();
 				Status.Text = TerminationofTips.ToString();
