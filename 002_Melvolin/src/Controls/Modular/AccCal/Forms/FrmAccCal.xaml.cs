@@ -206,7 +206,7 @@ namespace Melvolin.Controls.Modular.AccCal.Forms
 			timer.Stop();
 			// Closing mid-calibration sends the same end write as the timeout; after a result (3)
 			// it has already been sent.
-			if (bStatu == 1)
+			if (bStatu == 1 || bStatu == 2)
 			{
 				WriteReg(0x00, 0x00, false, "保存");
 			}
