@@ -90,6 +90,10 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
                     }
 
                 }
+                else
+                {
+                    return false;
+                }
             }
             else
             {
@@ -305,6 +309,9 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
             this.Enabled = false;
             try
             {
+                short sDelayT = short.Parse(this.txtDELAYT.Text);
+                short sAlarmLevel = short.Parse(this.cmbALARMLEVEL.Text);
+                short sTrigTime = short.Parse(this.txtTRIGTIME.Text);
                 //x报警角度
                 if (this.checkBox1.Checked)
                 {
@@ -360,9 +367,9 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
                     Thread.Sleep(50);
                 }
 
-                WriteReg(0x59, short.Parse(this.txtDELAYT.Text), false, "保持时间");
-                WriteReg(0x62, short.Parse(this.cmbALARMLEVEL.Text), false, "警报电平");
-                WriteReg(0x68, short.Parse(this.txtTRIGTIME.Text), true, "确认时间");
+                WriteReg(0x59, sDelayT, false, "保持时间");
+                WriteReg(0x62, sAlarmLevel, false, "警报电平");
+                WriteReg(0x68, sTrigTime, true, "确认时间");
                 // Pause so the last frames can go out before the form closes.
                 Thread.Sleep(50);
                 Close();
@@ -370,6 +377,7 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
             catch (System.Exception ex)
             {
                 System.Diagnostics.Debug.Write(ex.ToString());
+                MessageBox.Show(ex.Message);
             }
             this.Enabled = true;
         }
