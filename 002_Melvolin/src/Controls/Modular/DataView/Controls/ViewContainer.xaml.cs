@@ -29,7 +29,7 @@ namespace Melvolin.Controls.Modular.DataView.Controls
         /// <summary>
         /// 容器状态
         /// </summary>
-        private ViewContainerState State { get; set; } = ViewContainerState.None;
+        private ViewContainerState State { get; set; } = default(ViewContainerState);
 
         /// <summary>
         /// Replaced wholesale by BuildControl; the list is kept by reference, not copied, so later
