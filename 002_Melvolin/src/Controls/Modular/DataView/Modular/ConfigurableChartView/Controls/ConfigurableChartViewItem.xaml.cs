@@ -37,8 +37,8 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
         private ConfigurableChartView ConfigurableChartView;
 
         /// <summary>
-        /// The default color for line j; a chart with more than nine lines runs past this list and
-        /// throws.
+        /// The default color for line j; a chart with more than nine lines starts again from the
+        /// top of this list.
         /// </summary>
         private List<System.Windows.Media.Color> LineColors = new List<System.Windows.Media.Color>() { Colors.Blue,Colors.YellowGreen,
             Colors.Red,Colors.Orange,Colors.Yellow,Colors.Green,Colors.Cyan,Colors.Pink,Colors.Violet};
@@ -199,7 +199,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
                 ybuffer.Add(new double[dotCount]);
                 xbuffer.Add(new double[dotCount]);
 
-                System.Drawing.Color color = ColorConversionUtils.MediaColorToDrawingColor(LineColors[j]);
+                System.Drawing.Color color = ColorConversionUtils.MediaColorToDrawingColor(LineColors[j % LineColors.Count]);
                 // A fully transparent color marks a line with no color set, and the palette color
                 // is used for it.
                 if (dataGraphChartItemConfig.Lines[j].Color.ToString() != "#00000000")
