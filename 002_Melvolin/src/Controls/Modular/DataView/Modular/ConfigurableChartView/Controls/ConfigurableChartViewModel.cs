@@ -328,6 +328,10 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
                         }
                         // Invariant culture, so "1.5" parses the same on any system locale.
                         bol = Double.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out datalist[i]);
+                        if (!bol)
+                        {
+                            break;
+                        }
                     }
                     if (bol)
                         itemModel.AppendDataInvoke(datalist);
