@@ -55,16 +55,16 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Entit
 
             items.Add(new ConfigurableChartItemViewOption()
             {
-                ChartName = new Lang() { ZHCN = "数据量", EN = "Packet number"}.ToString(),
+                ChartName = new Lang() { ZHCN = "数据量", EN = "Data size"}.ToString(),
                 DotCount = 500,
-                VerticalTitle = new Lang() { ZHCN = "数据量(byte/s)", EN = "Packet number(byte/s)" }.ToString(),
+                VerticalTitle = new Lang() { ZHCN = "数据量(byte/s)", EN = "Data size(byte/s)" }.ToString(),
                 HorizontalTitle = new Lang() { ZHCN = "时间", EN = "Time" }.ToString(),
                 Lines = new List<ConfigurableChartLine>()
                 {
                     new ConfigurableChartLine()
                     {
                         Key = InnerKeys.DataSizeRate,
-                        Name = new Lang() { ZHCN = "数据量", EN = "Packet number"}.ToString()
+                        Name = new Lang() { ZHCN = "数据量", EN = "Data size"}.ToString()
                     }
                 }
             });
