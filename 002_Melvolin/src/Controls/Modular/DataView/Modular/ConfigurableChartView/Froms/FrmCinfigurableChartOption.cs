@@ -55,8 +55,8 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
             if (configurableChartViewOption != null)
             {
                 this.ConfigurableChartViewOption = configurableChartViewOption;
-                // Keys stays null when there is no view option or DefinKeys is empty. Saving a row
-                // that has a name then throws inside the Keys loop.
+                // Keys stays null when there is no view option or DefinKeys is empty. Saving then
+                // skips the key lookup.
                 if (ConfigurableChartViewOption.DefinKeys.Count != 0)
                 {
                     this.Keys = ConfigurableChartViewOption.DefinKeys;
@@ -113,7 +113,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
             {
                 // The clicked cell must show the delete text, so clicks in the name or colour
                 // columns never delete.
-                if (dataGridView1.CurrentCell.Value.ToString() == deleteTips.ToString())
+                if (Convert.ToString(dataGridView1.CurrentCell.Value) == deleteTips.ToString())
                 {
                     dataGridView1.Rows.RemoveAt(rowIndex);
                 }
@@ -131,18 +131,19 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
             Option.ChartName = ChartNameTextBox.Text;
             Option.VerticalTitle = VerticalTitleTextBox.Text;
             Option.HorizontalTitle = HorizontalTitleTextBox.Text;
-            // The old lines are cleared before checking. If the check further down stops the save
-            // early, the option is left with no lines.
-            Option.Lines.Clear();
 
             // Each array has one slot per real row. The placeholder row is not counted.
             String[] KeyName = new String[dataGridView1.Rows.Count - 1];
             String[] KeyValue = new String[dataGridView1.Rows.Count - 1];
             String[] Collor = new String[dataGridView1.Rows.Count - 1];
-            // The default colours are indexed by row. Row 10 or later with a chosen colour would
-            // write past the 9 entries.
+            // The default colours are indexed by row. The list is extended to one entry per row
+            // by repeating the defaults.
             List<Color> getLineColors = new List<Color>() { Colors.Pink, Colors.YellowGreen, Colors.Red, Colors.Orange,
                     Colors.Yellow, Colors.Green, Colors.Turquoise, Colors.Blue, Colors.Indigo };
+            while (getLineColors.Count < dataGridView1.Rows.Count - 1)
+            {
+                getLineColors.Add(LineColors[getLineColors.Count % LineColors.Count]);
+            }
 
 
             // A count of 1 means only the placeholder row is left. Then there is a warning, but
@@ -158,7 +159,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
                 {
                     KeyName[i] = dataGridView1.Rows[i].Cells[0].Value.ToString();
 
-                    for (int j = 0; j < Keys.Count; j++)
+                    for (int j = 0; Keys != null && j < Keys.Count; j++)
                     {
                         if (Keys[j].Name == KeyName[i])
                         {
@@ -169,8 +170,8 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
                 }
                 else
                 {
-                    // A row with no name stops the save partway through, with the option's lines
-                    // already emptied.
+                    // A row with no name stops the save partway through, leaving the option's lines
+                    // as they were.
                     System.Windows.Forms.MessageBox.Show(NoteColorTips.ToString());
                     return;
                 }
@@ -188,6 +189,8 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Froms
                     }
                 }
             }
+            // The old lines are cleared only once every row has passed the check.
+            Option.Lines.Clear();
             // 添加颜色配置
             for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
             {
