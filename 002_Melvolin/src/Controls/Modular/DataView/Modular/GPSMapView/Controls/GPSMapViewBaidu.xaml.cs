@@ -242,7 +242,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
                             color = "green";
                         }
                         // Queue entry order is time, latitude, longitude, SVCount, colour.
-                        TempdataQueue.Enqueue(new string[] { updateTime, latitude.ToString(), longitude.ToString(), SVCount.ToString(), color });
+                        TempdataQueue.Enqueue(new string[] { updateTime, latitude.ToString(System.Globalization.CultureInfo.InvariantCulture), longitude.ToString(System.Globalization.CultureInfo.InvariantCulture), SVCount.ToString(), color });
                     }
                 }
 
