@@ -131,7 +131,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls
                 LineGraph lineGraph = new LineGraph();
                 this.lines.Children.Add(lineGraph);
 
-                lineGraph.Stroke = new SolidColorBrush(LineColors[i]);
+                lineGraph.Stroke = new SolidColorBrush(LineColors[i % LineColors.Count]);
                 lineGraph.Description = dataGraphChartItemConfig.Lines[i].Name;
                 lineGraph.StrokeThickness = 2;
 
