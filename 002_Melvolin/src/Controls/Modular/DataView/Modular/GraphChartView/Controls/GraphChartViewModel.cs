@@ -83,7 +83,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls
                 uGraphChartViewItem.InitChart(graphChartViewItemModel, dataGraphChartItemConfig);
 
                 UGraphChartViewItemGrid.Children.Add(uGraphChartViewItem);
-                System.Windows.Controls.Grid.SetRow(uGraphChartViewItem, rowNum);
+                System.Windows.Controls.Grid.SetRow(uGraphChartViewItem, URRowDefCollection.Count - 1);
 
                 // A device name seen twice reuses its list, so it collects the items of both
                 // entries.
