@@ -53,9 +53,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.MoreSensorDataGridView
 
         private void LoadColumns()
         {
-            // Any entry means columns were already built, so later GetTitle calls leave the grid
+            // Any table column means columns were already built, so later GetTitle calls leave the grid
             // and table untouched.
-            int count = KeyColumnsShow.Count;
+            int count = dataTable.Columns.Count;
             if (count > 0)
             {
                 return;
@@ -162,6 +162,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.MoreSensorDataGridView
             {
                 return;
             }
+            // Marshals the row updates and rebinding onto the grid's UI thread, since this update
+            // may be called from another thread.
+            this.MoreSensorDataView.Dispatcher.Invoke(()=> {
             foreach (var device in curDeviceModelList)
             {
                 var row = dataTable.Rows.Find(device.DeviceId);
@@ -177,9 +180,6 @@ namespace Melvolin.Controls.Modular.DataView.Modular.MoreSensorDataGridView
                     row[i] = device.GetDeviceData(this.dataTable.Columns[i].ColumnName);
                 }
             }
-            // Marshals the rebinding onto the grid's UI thread, since this update may be called
-            // from another thread.
-            this.MoreSensorDataView.Dispatcher.Invoke(()=> {
                 this.MoreSensorDataView.DataContext = this.dataTable;
             });
         }
