@@ -291,10 +291,14 @@ namespace Melvolin.Controls.Modular.DataView.Modular.OriginalDataView.Controls
                 for (int i = 0; i < MyDataReceivedClasseList.Count; i++)
                 {
                     MyDataReceivedClass myDataReceivedClass = MyDataReceivedClasseList[i];
-                    string content = myDataReceivedClass.RecvBuilder.ToString();
+                    string content;
+                    lock (myDataReceivedClass.RecvBuilder)
+                    {
+                        content = myDataReceivedClass.RecvBuilder.ToString();
 
-                    // The buffer is cleared right after it is read, so each chunk is shown once.
-                    myDataReceivedClass.UpdateRecvBuilder(true);
+                        // The buffer is cleared right after it is read, so each chunk is shown once.
+                        myDataReceivedClass.UpdateRecvBuilder(true);
+                    }
 
                     if (!string.IsNullOrEmpty(content) && myDataReceivedClass.deviceModel == deviceModel)
                     {
@@ -462,8 +466,11 @@ namespace Melvolin.Controls.Modular.DataView.Modular.OriginalDataView.Controls
                     {
                         if (strPrint.Contains(uOriginalDataViewModel.filter[i]))
                         {
-                            RecvBuilder.Append(strPrint);
-                            UpdateRecvBuilder(false);
+                            lock (RecvBuilder)
+                            {
+                                RecvBuilder.Append(strPrint);
+                                UpdateRecvBuilder(false);
+                            }
                             // Stops at the first match, so a line matching several filters is
                             // appended once.
                             break;
@@ -477,8 +484,11 @@ namespace Melvolin.Controls.Modular.DataView.Modular.OriginalDataView.Controls
             }
             else
             {
-                RecvBuilder.Append(data);
-                UpdateRecvBuilder(false);
+                lock (RecvBuilder)
+                {
+                    RecvBuilder.Append(data);
+                    UpdateRecvBuilder(false);
+                }
             }
         }
 
