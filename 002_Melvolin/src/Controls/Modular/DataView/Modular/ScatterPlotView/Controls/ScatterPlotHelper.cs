@@ -116,7 +116,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls
                     // Only the count seen at the start is drained, so items that arrive during the
                     // drain wait for the next pass.
                     int iCount = TempdataQueue.Count;
-                    if (iCount > 0)
+                    if (iCount > 0 || TempDataArrX.Any(l => l.Count > 0))
                     {
                         for (int i = 0; i < iCount; i++)
                         {
