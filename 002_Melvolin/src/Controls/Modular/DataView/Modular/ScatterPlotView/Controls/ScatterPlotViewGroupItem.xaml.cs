@@ -94,11 +94,11 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ScatterPlotView.Controls
 
         private void SetPointCountBtn_Click(object sender, RoutedEventArgs e)
         {
-            if (txtPointCount.Text != string.Empty)
+            if (int.TryParse(txtPointCount.Text, out int pointCount))
             {
-                // int.Parse throws on input such as "-" or "1.5", because the text filter still
-                // lets '.' and '-' through.
-                scatterPlotHelper.SetNumberOfPoints(int.Parse(txtPointCount.Text));
+                // Text that is not a whole number, such as "-" or "1.5", is ignored, because the
+                // text filter still lets '.' and '-' through.
+                scatterPlotHelper.SetNumberOfPoints(pointCount);
                 for (int i = 0; i < wpfPlots.Length; i++)
                 {
                     // A new crosshair is added to each plot, and the array now points at it, so
