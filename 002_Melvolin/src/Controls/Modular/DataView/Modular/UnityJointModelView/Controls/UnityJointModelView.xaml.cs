@@ -2,6 +2,7 @@ using HandyControl.Controls;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -159,14 +160,18 @@ namespace Melvolin.Controls.Modular.DataView.Modular.UnityJointModelView.Control
                 // "*" to keep the field count at four.
                 deviceName = deviceName.Replace(",", "*");
                 // Example: device "A,1" with angles 1.5, 2, 3 gives
-                // "AT+SetDeviceModelAngle=A*1,1.5,2,3" followed by CR LF; numbers use the current
+                // "AT+SetDeviceModelAngle=A*1,1.5,2,3" followed by CR LF; numbers use the invariant
                 // culture's format.
-                Byte[] cmdDate = Encoding.Default.GetBytes(String.Format("AT+SetDeviceModelAngle={0},{1},{2},{3}\r\n", deviceName, Roll, Pitch, Yaw));
+                Byte[] cmdDate = Encoding.Default.GetBytes(String.Format(CultureInfo.InvariantCulture, "AT+SetDeviceModelAngle={0},{1},{2},{3}\r\n", deviceName, Roll, Pitch, Yaw));
                 client.Send(cmdDate, cmdDate.Length);
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.ToString());
+            }
+            finally
+            {
+                client.Close();
             }
         }
 
