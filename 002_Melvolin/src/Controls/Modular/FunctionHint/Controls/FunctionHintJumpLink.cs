@@ -111,7 +111,8 @@ namespace Melvolin.Controls.Modular.FunctionHint.Controls
                 }
                 else
                 {
-                    LinkEN = "https://manuals.example/en";
+                    // With no English link set, the general English manual page opens.
+                    LinkEN = string.IsNullOrEmpty(_JumpLinkEN) ? "https://manuals.example/en" : _JumpLinkEN;
                     Process.Start(LinkEN);
                 }
             }
