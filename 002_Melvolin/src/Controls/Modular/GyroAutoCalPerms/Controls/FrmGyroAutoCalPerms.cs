@@ -367,7 +367,7 @@ namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Controls
             // dropped, not queued, so datas can change without being plotted.
             if (ChartUpdateTime[cIndex].AddMilliseconds(30) < DateTime.Now)
             {
-                ChartUpdateTime[cIndex] = DateTime.Now;
+                if (!chart2.InvokeRequired) ChartUpdateTime[cIndex] = DateTime.Now;
             }
             else
             {
@@ -429,10 +429,15 @@ namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Controls
                 return;
             }
 
+            if (!double.TryParse(txtZaxisStaticThreshold.Text, out double zThreshold) || !ushort.TryParse(txtZaxisStabilizationTime.Text, out ushort zTime))
+            {
+                return;
+            }
+
             btnZaxisSetup.Enabled = false;
             // The threshold is scaled by 1000 and truncated. For example, 0.05 gives 50 and 1.2345
             // gives 1234. The short cast is unchecked, so values beyond 32.767 wrap.
-            bool bolSave = WriteReg(0x6F, (short)(double.Parse(txtZaxisStaticThreshold.Text) * 1000), false, "Z轴静止阈值");
+            bool bolSave = WriteReg(0x6F, (short)(zThreshold * 1000), false, "Z轴静止阈值");
             if (!bolSave)
             {
                 btnZaxisSetup.Enabled = true;
@@ -443,7 +448,7 @@ namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Controls
             this.Enabled = false;
             Thread.Sleep(50);
             // Only this second write carries the save command, so both values are saved together.
-            bolSave = WriteReg(0x6E, short.Parse(txtZaxisStabilizationTime.Text), true, "Z轴稳定时间");
+            bolSave = WriteReg(0x6E, (short)zTime, true, "Z轴稳定时间");
             btnZaxisSetup.Enabled = true;
             this.Enabled = true;
         }
@@ -482,13 +487,17 @@ namespace Melvolin.Controls.Modular.GyroAutoCalPerms.Controls
                 MessageBox.Show(GyroTimeTips.ToString());
                 return;
             }
+            if (!double.TryParse(txtGyroStaticThreshold.Text, out double gyroThreshold))
+            {
+                return;
+            }
             this.Enabled = false;
             btnGyroSetup.Enabled = false;
             // Same order as the Z-axis setup: threshold unsaved first, then the time together with
             // the save.
-            bool bolOK = WriteReg(0x61, (short)(double.Parse(txtGyroStaticThreshold.Text) * 1000), false, "陀螺静止阈值");
+            bool bolOK = WriteReg(0x61, (short)(gyroThreshold * 1000), false, "陀螺静止阈值");
             Thread.Sleep(50);
-            bolOK = WriteReg(0x63, short.Parse(txtGyroStabilizationTime.Text), true, "陀螺稳定时间");
+            bolOK = WriteReg(0x63, (short)ushort.Parse(txtGyroStabilizationTime.Text), true, "陀螺稳定时间");
             btnGyroSetup.Enabled = true;
             this.Enabled = true;
         }
