@@ -12,6 +12,7 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
     public partial class SensorUpgradeWindow : Window
     {
         private SensorUpgradeViewModel ViewModel = new SensorUpgradeViewModel();
+        private Thread upgradeThread;
         /// <summary>
         /// 
         /// </summary>
@@ -50,10 +51,15 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
         /// <param name="e"></param>
         private void StartUpgradeBtn_Click(object sender, RoutedEventArgs e)
         {
-            // Upgrading runs on a background thread so the UI stays responsive. Each click starts
-            // a new thread and replaces the current upgrade.
+            // Upgrading runs on a background thread so the UI stays responsive. A click while an
+            // upgrade is still running is ignored.
+            if (upgradeThread != null && upgradeThread.IsAlive)
+            {
+                return;
+            }
             Thread t = new Thread(ViewModel.StartUpgrade);
             t.IsBackground = true;
+            upgradeThread = t;
             t.Start();
         }
         /// <summary>
