@@ -50,7 +50,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
         /// <summary>
         /// Runs on the SerialPort event thread while the wait loops dequeue on the caller's thread.
-        /// The Queue is shared between the two without a lock.
+        /// The Queue is shared between the two under a lock on the Queue itself.
         /// </summary>
         private void SerialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -59,7 +59,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             {
                 byte[] datas = new byte[count];
                 serialPort.Read(datas, 0, count);
-                AcceptQueue.Enqueue(datas);
+                lock (AcceptQueue) AcceptQueue.Enqueue(datas);
             }
         }
 
@@ -123,13 +123,14 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
         {
             bool result = false;
             datas = new byte[0];
-            int count = AcceptQueue.Count;
+            int count;
+            lock (AcceptQueue) count = AcceptQueue.Count;
             if (count > 0)
             {
                 List<byte> datasList = new List<byte>();
                 for (int l = 0; l < count; l++)
                 {
-                    datasList.AddRange(AcceptQueue.Dequeue());
+                    lock (AcceptQueue) datasList.AddRange(AcceptQueue.Dequeue());
 
                 }
 
@@ -263,7 +264,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             List<byte> allData = new List<byte>();
             // The queue is cleared after the header has been written. Any reply that arrives
             // before this line is lost.
-            AcceptQueue.Clear();
+            lock (AcceptQueue) AcceptQueue.Clear();
             while (endTime > DateTime.Now)
             {
                 byte[] newByte;
@@ -316,7 +317,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
             // Clears any stray bytes that came in during the transfer, so only the verification
             // reply is searched.
-            AcceptQueue.Clear();
+            lock (AcceptQueue) AcceptQueue.Clear();
 
             byte[] errorTips = Encoding.Default.GetBytes("upgrade fail");
             tips = "upgrade receive complete";
