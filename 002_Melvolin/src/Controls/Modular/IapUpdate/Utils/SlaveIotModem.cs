@@ -51,7 +51,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             {
                 byte[] datas = new byte[count];
                 serialPort.Read(datas, 0, count);
-                AcceptQueue.Enqueue(datas);
+                lock (AcceptQueue) AcceptQueue.Enqueue(datas);
             }
         }
 
@@ -112,13 +112,14 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
         {
             bool result = false;
             datas = new byte[0];
-            int count = AcceptQueue.Count;
+            int count;
+            lock (AcceptQueue) count = AcceptQueue.Count;
             if (count > 0)
             {
                 List<byte> datasList = new List<byte>();
                 for (int l = 0; l < count; l++)
                 {
-                    datasList.AddRange(AcceptQueue.Dequeue());
+                    lock (AcceptQueue) datasList.AddRange(AcceptQueue.Dequeue());
 
                 }
 
@@ -309,7 +310,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             byte[] readyTips = Encoding.Default.GetBytes(tips);
             DateTime endTime = DateTime.Now.AddMilliseconds(timeOut);
             List<byte> allData = new List<byte>();
-            AcceptQueue.Clear();
+            lock (AcceptQueue) AcceptQueue.Clear();
             while (endTime > DateTime.Now)
             {
                 byte[] newByte;
@@ -358,7 +359,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
             }
 
-            AcceptQueue.Clear();
+            lock (AcceptQueue) AcceptQueue.Clear();
 
             byte[] errorTips = Encoding.Default.GetBytes("upgrade fail");
             tips = "upgrade receive complete";
