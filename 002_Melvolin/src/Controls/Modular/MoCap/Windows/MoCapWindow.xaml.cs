@@ -5,6 +5,7 @@ using Melvolin.Framework.Core.Utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -82,7 +83,7 @@ namespace Melvolin.Controls.Modular.MoCap.Windows
                                 )
                             {
                                 //正确组包
-                                string Msg = string.Format("AT+SetDeviceAngle={0},{1},{2},{3}\r\n", p.DeviceId, X, Y, Z);
+                                string Msg = string.Format(CultureInfo.InvariantCulture, "AT+SetDeviceAngle={0},{1},{2},{3}\r\n", p.DeviceId, X, Y, Z);
                                 // Encoding.Default is the system ANSI code page, so the viewer
                                 // must decode with the same code page.
                                 byte[] sendbuf = Encoding.Default.GetBytes(Msg);
