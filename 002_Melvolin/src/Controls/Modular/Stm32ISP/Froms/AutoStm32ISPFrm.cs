@@ -82,15 +82,24 @@ namespace Melvolin.Controls.Modular.Stm32ISP.Froms
             }
 
 
-            this.Invoke(new System.Windows.Forms.MethodInvoker(
-                () =>
-                {
-                    // Flashing and closing run on the UI thread because FishFirmware shows a
-                    // message box; the window closes whatever the result.
-                    FishFirmware();
-                    this.Close();
-                }
-                ));
+            try
+            {
+                this.Invoke(new System.Windows.Forms.MethodInvoker(
+                    () =>
+                    {
+                        // Flashing and closing run on the UI thread because FishFirmware shows a
+                        // message box; the window closes whatever the result.
+                        FishFirmware();
+                        this.Close();
+                    }
+                    ));
+            }
+            catch (System.ObjectDisposedException)
+            {
+            }
+            catch (System.InvalidOperationException) when (this.IsDisposed || !this.IsHandleCreated)
+            {
+            }
 
         }
 
