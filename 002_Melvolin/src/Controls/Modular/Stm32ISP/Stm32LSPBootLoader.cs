@@ -145,20 +145,17 @@ namespace Melvolin.Controls.Modular.Stm32ISP
         /// </summary>
         public bool SerialPortOpenAndReadData(String serialPort, int baudRate, bool dtr, bool rts)
         {
-            this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-            this.ReadData();
+            this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
 
 
             if (!this.Mystatu)
             {
-                this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-                this.ReadData();
+                this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
             }
 
             if (!this.Mystatu)
             {
-                this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-                this.ReadData();
+                this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
             }
 
             return this.Mystatu;
@@ -380,9 +377,9 @@ namespace Melvolin.Controls.Modular.Stm32ISP
                 {
                     // Sends 0xFF 0xFF with their XOR checksum, 0x00, as the special mass-erase
                     // code for extended erase.
-                    buff[2] ^= (buff[0] = 0xff);
-                    buff[2] ^= (buff[1] = 0xff);
-                    buff[2] ^= 0xff;
+                    buff[0] = 0xff;
+                    buff[1] = 0xff;
+                    buff[2] = (byte)(buff[0] ^ buff[1]);
                     SerialDataSend(buff, 0, 3);
                 }
             }
@@ -528,7 +525,8 @@ namespace Melvolin.Controls.Modular.Stm32ISP
                             StmWriteBuffer(HexHsbAdd, HexLsbAdd, buff[0], buff);
                             break;
                         case 1:
-                            CmdJumpAdd(HexJumpAdd);
+                            StmWriteBuffer(0, 0, 0, buff);
+                            if (SerialReadMask == true) CmdJumpAdd(HexJumpAdd);
                             break;
                         case 4:
                             // The extended record gives the upper 16 bits, e.g. 0x0800 becomes
@@ -571,6 +569,7 @@ namespace Melvolin.Controls.Modular.Stm32ISP
 
         public bool ReadData()
         {
+            Mystatu = false;
             if (this.CmdLink() == true)
             {
                 if (this.CmdGetComm() == true)
