@@ -544,6 +544,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
             }
             // 可能存在一个操作，需要发送多条指令出去，所以此处采用列表迭代
             List<CmdBean> sendDatas = controlConfig.sendData;
+            string rawValue = value;
             for (int i = 0; sendDatas != null && i < sendDatas.Count; i++)
             {
                 // 遍历列表处理所有配置
@@ -557,9 +558,18 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 int valueLength = cmdBean.valueLength;
 
                 /// 函数解析
+                value = rawValue;
                 if (!string.IsNullOrEmpty(sendParseValue))
                 {
-                    value = ParseValueSend(value, sendParseValue);
+                    try
+                    {
+                        value = ParseValueSend(rawValue, sendParseValue);
+                    }
+                    catch
+                    {
+                        MsgLabel.Content = string.Format(SendFailedTips.ToString(), sendData, sendHex, sendNewLine, rawValue);
+                        return;
+                    }
                 }
 
                 // 生成指令
@@ -625,8 +635,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         }
 
         /// <summary>
-        /// On failure the exception message itself becomes the value, so it is sent as data instead
-        /// of stopping the send.
+        /// On failure the exception is passed on to the caller, which stops the send.
         /// </summary>
         private string ParseValueSend(string value, string parseFunction)
         {
@@ -634,9 +643,9 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
             {
                 return CsScriptUtils.SimpleEval(value, parseFunction);
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                return e.Message;
+                throw;
             }
         }
         /// <summary>
