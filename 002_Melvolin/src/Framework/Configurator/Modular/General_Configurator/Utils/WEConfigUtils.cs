@@ -44,10 +44,13 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
             }
             catch
             {
-                // Any failure, including a missing or malformed file, writes default settings over
-                // the path and returns them.
+                // Any failure, including a missing or malformed file, returns default settings;
+                // they are written to the path only when no file exists there yet.
                 setEditConfig = new SetEditConfig();
-                SaveConfig(configPath, setEditConfig, true);
+                if (!File.Exists(configPath))
+                {
+                    SaveConfig(configPath, setEditConfig, true);
+                }
             }
             return setEditConfig;
         }
