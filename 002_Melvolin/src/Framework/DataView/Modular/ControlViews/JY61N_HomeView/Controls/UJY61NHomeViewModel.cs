@@ -6,6 +6,7 @@ using System;
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Controls.Modular.DataView.Entity;
 using System.Windows;
+using System.ComponentModel;
 
 namespace Melvolin.Framework.DataView.Modular.ControlViews.JY61N_HomeView.Controls
 {
@@ -13,19 +14,26 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.JY61N_HomeView.Contro
     /// Binding source for one UJY61NHomeViewDataItem. Both values start as "0" until the first
     /// update.
     /// </summary>
-    public class UJY61NHomeViewDataItemModel
+    public class UJY61NHomeViewDataItemModel : INotifyPropertyChanged
     {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
         private string _deviceName = "";
-        public string deviceName { get => _deviceName; set => _deviceName = value; }
+        public string deviceName { get => _deviceName; set { _deviceName = value; OnPropertyChanged(nameof(deviceName)); } }
 
         private Visibility _titleVisible = Visibility.Visible;
-        public Visibility titleVisible { get => _titleVisible; set => _titleVisible = value; }
+        public Visibility titleVisible { get => _titleVisible; set { _titleVisible = value; OnPropertyChanged(nameof(titleVisible)); } }
 
         private string _data1Value = "0";
-        public string data1Value { get => _data1Value; set => _data1Value = value; }
+        public string data1Value { get => _data1Value; set { _data1Value = value; OnPropertyChanged(nameof(data1Value)); } }
 
         private string _data2Value = "0";
-        public string data2Value { get => _data2Value; set => _data2Value = value; }
+        public string data2Value { get => _data2Value; set { _data2Value = value; OnPropertyChanged(nameof(data2Value)); } }
 
         private Melvolin.Controls.Modular.DataView.Modular.JY61N_HomeView.Entiry.UJY61NHomeViewConfig _JY61NHomeViewConfig = new Melvolin.Controls.Modular.DataView.Modular.JY61N_HomeView.Entiry.UJY61NHomeViewConfig();
         public Melvolin.Controls.Modular.DataView.Modular.JY61N_HomeView.Entiry.UJY61NHomeViewConfig JY61NHomeViewConfig
