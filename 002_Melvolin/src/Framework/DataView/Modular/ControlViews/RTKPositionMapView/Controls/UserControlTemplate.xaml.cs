@@ -127,7 +127,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
                 if (string.IsNullOrEmpty(fixedLat) || string.IsNullOrEmpty(fixedLon) || string.IsNullOrEmpty(fixedHeight))
                 {
                     // An empty base field ends the whole update, not only this device's pass.
-                    // Empty rover fields below do the same.
+                    // Empty rover fields below skip only that device.
                     return;
                 }
 
@@ -138,7 +138,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
                 // 消除空数据
                 if (string.IsNullOrEmpty(lat) || string.IsNullOrEmpty(lon) || string.IsNullOrEmpty(height))
                 {
-                    return;
+                    continue;
                 }
 
                 RTKPositionMapPanel test = Chart;
