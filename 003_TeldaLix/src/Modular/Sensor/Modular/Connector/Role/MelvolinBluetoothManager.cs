@@ -368,7 +368,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
                 {
                     if (DeviceKeyArr[macAddr].Client != null)
                     {
-                        while (DeviceKeyArr[macAddr].Client.State == wclClientState.csConnected || DeviceKeyArr[macAddr].Client.State == wclClientState.csConnecting)
+                        if (DeviceKeyArr[macAddr].Client.State == wclClientState.csConnected || DeviceKeyArr[macAddr].Client.State == wclClientState.csConnecting)
                         {
                             DeviceKeyArr[macAddr].Client.Disconnect();
                         }
@@ -735,6 +735,16 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
 
             try
             {
+                int iWriteIndex = DeviceKeyArr[macAddr].PropertiesWirteDataIndex;
+                if (iWriteIndex >= 0)
+                {
+                    wclGattCharacteristic writeCharacteristic = DeviceKeyArr[macAddr].serviceArr[DeviceKeyArr[macAddr].serviceDataIndex].propertiesArr[iWriteIndex].Characteristic;
+                    if (DeviceKeyArr[macAddr].Client.WriteCharacteristicValue(writeCharacteristic, datas, Protection(0)) == 0)
+                    {
+                        iSuccess = 0;
+                    }
+                }
+                else
                 foreach (wclGattCharacteristic fCharacteristic in DeviceKeyArr[macAddr].FCharacteristics)
                 {
                     if (DeviceKeyArr[macAddr].Client.WriteCharacteristicValue(fCharacteristic, datas, Protection(0)) == 0)
