@@ -79,6 +79,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
         private object DataReceiveLockObj { get; set; } = new object();
 
         /// <summary>
+        /// 数据接收队列
+        /// </summary>
+        private Queue<KeyValuePair<DataReceivedInterface, byte[]>> DataReceiveQueue { get; } = new Queue<KeyValuePair<DataReceivedInterface, byte[]>>();
+
+        /// <summary>
         /// Always returns true. Open, the background loop and SendData all switch on the current
         /// value, so it has to match the resources Open created.
         /// </summary>
@@ -220,6 +225,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
                     SerialPort.DataReceived += SerialDataReceive;
                     break;
                 case ConnectType.TCPClient:
+                    if (TcpClient != null && !TcpClient.Connected)
+                    {
+                        TcpClient.Close();
+                        TcpClient = null;
+                    }
                     if (TcpClient == null)
                     {
                         // Close sets TcpClient to null, so every Open connects with a new socket.
@@ -357,10 +367,23 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
                         {
                             // Blocks this loop until data arrives. Zero-length reads are not
                             // forwarded.
-                            var tcpClientLen = TcpClient.Receive(tcpClientBytes);
-                            if (tcpClientLen > 0)
+                            try
                             {
-                                AcceptData(tcpClientBytes.Take(tcpClientLen).ToArray());
+                                var tcpClientLen = TcpClient.Receive(tcpClientBytes);
+                                if (tcpClientLen > 0)
+                                {
+                                    AcceptData(tcpClientBytes.Take(tcpClientLen).ToArray());
+                                }
+                                else
+                                {
+                                    // A zero-length read means the peer closed the connection.
+                                    ConnectStatus = ConnectStatus.Closed;
+                                    TcpClient.Close();
+                                }
+                            }
+                            catch (SocketException)
+                            {
+                                ConnectStatus = ConnectStatus.Closed;
                             }
                         }
                         else
@@ -490,17 +513,26 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             // rest.
             for (int i = 0; dataReceivedList != null && i < dataReceivedList.Count; i++)
             {
-                // Copied into a local so the closure captures this listener and not the loop
-                // index, which has moved on by the time the item runs.
+                // Copied into a local and queued with the chunk; each pool item takes the oldest
+                // queued pair, so chunks reach listeners in arrival order.
                 var dataReceived = dataReceivedList[i];
+                lock (DataReceiveQueue)
+                {
+                    DataReceiveQueue.Enqueue(new KeyValuePair<DataReceivedInterface, byte[]>(dataReceived, data));
+                }
                 System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(
                     (p) =>
                     {
                         lock (DataReceiveLockObj)
                         {
+                            KeyValuePair<DataReceivedInterface, byte[]> next;
+                            lock (DataReceiveQueue)
+                            {
+                                next = DataReceiveQueue.Dequeue();
+                            }
                             // All listeners receive the same array instance, so a change made by
                             // one is visible to the others.
-                            dataReceived.OnDataReceived(data);
+                            next.Key.OnDataReceived(next.Value);
                         }
                         return;
                     }
