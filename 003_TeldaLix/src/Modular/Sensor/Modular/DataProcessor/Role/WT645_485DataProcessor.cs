@@ -394,9 +394,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 }, 0);
                 // Whole degrees, then the remainder divided by 1e5. Example: 1134567890 becomes
                 // "113° 45.67890", and the decimal-degree form becomes "113.456789".
-                deviceModel.SetDeviceData(WT645_SensorKey.Lon, Math.Floor(Lon / 1e7) + "° " + (((Lon % 1e7) / 1e5)).ToString("f5"));
+                deviceModel.SetDeviceData(WT645_SensorKey.Lon, (Lon < 0 ? "-" : "") + Math.Abs(Lon / 10000000) + "° " + ((Math.Abs(Lon % 1e7) / 1e5)).ToString("f5"));
                 deviceModel.SetDeviceData(WT645_SensorKey.LonDeg, (Lon / 1e7).ToString("f6"));
-                deviceModel.SetDeviceData(WT645_SensorKey.Lat, Math.Floor(Lat / 1e7) + "° " + (((Lat % 1e7) / 1e5)).ToString("f5"));
+                deviceModel.SetDeviceData(WT645_SensorKey.Lat, (Lat < 0 ? "-" : "") + Math.Abs(Lat / 10000000) + "° " + ((Math.Abs(Lat % 1e7) / 1e5)).ToString("f5"));
                 deviceModel.SetDeviceData(WT645_SensorKey.LatDeg, (Lat / 1e7).ToString("f6"));
             }
 
