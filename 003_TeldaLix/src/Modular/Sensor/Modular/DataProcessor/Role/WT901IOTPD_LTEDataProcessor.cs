@@ -299,11 +299,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
                 // Shows whole degrees and then the remainder in minutes. Example: 1134567890 gives
                 // "113° 45.67890".
-                deviceModel.SetDeviceData(IOTPDSensorKey.Lon, Math.Floor(lon / 10000000.0) + "° " + ((lon % 10000000) / 100000.0).ToString("f5"));
+                deviceModel.SetDeviceData(IOTPDSensorKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + (Math.Abs(lon % 10000000) / 100000.0).ToString("f5"));
                 // Decimal-degree form of the same value. Example: 1134567890 gives 113.456789.
                 deviceModel.SetDeviceData(IOTPDSensorKey.LonDeg, (lon / 10000000.0).ToString("f6"));
 
-                deviceModel.SetDeviceData(IOTPDSensorKey.Lat, Math.Floor(lat / 10000000.0) + "° " + ((lat % 10000000) / 100000.0).ToString("f5"));
+                deviceModel.SetDeviceData(IOTPDSensorKey.Lat, (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "° " + (Math.Abs(lat % 10000000) / 100000.0).ToString("f5"));
                 deviceModel.SetDeviceData(IOTPDSensorKey.LatDeg, (lat / 10000000.0).ToString("f6"));
             }
         }
