@@ -47,6 +47,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         private RecordKeySwitch RecordKeySwitch = new RecordKeySwitch();
 
+        private volatile Thread WakeUpThreadInstance;
+
 
         /// <summary>
         /// Register groups handed to RecordKeySwitch.Open when the device opens; each "5x_0" key is
@@ -62,8 +64,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             "55_0"
         };
         /// <summary>
-        /// Starts two background threads: one burst of ten reads at startup, and one endless
-        /// wake-up loop that keeps re-requesting any register still missing.
+        /// Starts two background threads: one burst of ten reads at startup, and one wake-up
+        /// loop, running until close or reopen, that keeps re-requesting any register still missing.
         /// </summary>
         public void OnOpen(DeviceModel deviceModel)
         {
@@ -75,6 +77,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
             Thread thread2 = new Thread(WakeUpThread);
             thread2.IsBackground = true;
+            WakeUpThreadInstance = thread2;
             thread2.Start();
         }
 
@@ -95,13 +98,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         /// <summary>
         /// Sends the wake command on every pass, then asks again only for registers that are still
-        /// null; the loop never exits, even after OnClose.
+        /// null; the loop exits after OnClose or when a newer open replaces this thread.
         /// </summary>
         private void WakeUpThread()
         {
         	// 每6秒发送一次唤醒指令
             byte[] wakeCmd = new byte[] {0xff, 0xaa, 0x27, 0x00, 0x00};
-            while (true)
+            while (WakeUpThreadInstance == Thread.CurrentThread)
             {
                 DeviceModel.SendProtocolData(wakeCmd, -1);
                 if (DeviceModel.GetDeviceData("72") == null)
@@ -129,6 +132,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         public void OnClose()
         {
+            WakeUpThreadInstance = null;
             RecordKeySwitch.Close();
         }
 
