@@ -41,7 +41,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             // Clearing the flag ends the read loop after its current pass; the thread is not
             // joined, so one more round of commands may still go out after close.
             ReadDataThreadRuning =false;
-            deviceModel.CoreConnect.LogoutReceivedObj(myRevice);
+            if (deviceModel.CoreConnect != null)
+            {
+                deviceModel.CoreConnect.LogoutReceivedObj(myRevice);
+            }
         }
 
         public void OnOpen(DeviceModel deviceModel)
