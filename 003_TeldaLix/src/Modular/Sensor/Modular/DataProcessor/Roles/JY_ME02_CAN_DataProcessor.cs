@@ -23,6 +23,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         RecordKeySwitch RecordKeySwitch = new RecordKeySwitch();
         public List<string> UpdateKeys = new List<string>() { "55_0", "56_0" };
         private bool BolFind = false;
+        private Thread FindCanBaudThread;
 
         public DeviceModel DeviceModel { get; private set; }
         public void OnOpen(DeviceModel deviceModel)
@@ -45,7 +46,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             DeviceModel = deviceModel;
             // FindCanBaudTh and RecordKeySwitch.Open use the DeviceModel property, so it has to be
             // set before they start.
-            new Thread(new ThreadStart(FindCanBaudTh)) { IsBackground = true }.Start();
+            FindCanBaudThread = new Thread(new ThreadStart(FindCanBaudTh)) { IsBackground = true };
+            FindCanBaudThread.Start();
             RecordKeySwitch.Open(deviceModel, UpdateKeys);
             new Thread(new ThreadStart(ReadDataThread)) { IsBackground = true }.Start();
         }
@@ -53,7 +55,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         private void ReadDataThread()
         {
             // Ten attempts at most; each stops requesting once register 2E has a value, and there
-            // is no wait between attempts when it already has one.
+            // is no wait between attempts when it already has one. The CAN speed search has to end
+            // first, since the adapter is in AT command mode while it runs.
+            FindCanBaudThread?.Join();
             for (int i = 0; i < 10; i++)
             {
                 ReadVersionNumberReg(DeviceModel);
