@@ -201,7 +201,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         /// </summary>
         private double? ParseLatlot(int regValue)
         {
-            double lol = regValue / 10000000.00;
+            double lol = regValue / 10000000;
             double loh = regValue % 10000000 / 100000.00;
             return lol * 100 + loh;
         }
