@@ -54,25 +54,25 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 ActiveByteDataBuffer.RemoveRange(0, 37);
                 if (Modbus16Utils.CheckModbusCrc16(ActiveByteTemp))
                 {
-                    // Registers are big-endian and not cast to short, so they read as unsigned
-                    // 0-65535. 0xFFFE is stored as "65534" here, while SendData would store "-2".
-                    deviceModel.SetDeviceData("A0", ((ActiveByteTemp[3] << 8) | ActiveByteTemp[4]).ToString());
-                    deviceModel.SetDeviceData("A1", ((ActiveByteTemp[5] << 8) | ActiveByteTemp[6]).ToString());
-                    deviceModel.SetDeviceData("A2", ((ActiveByteTemp[7] << 8) | ActiveByteTemp[8]).ToString());
-                    deviceModel.SetDeviceData("A3", ((ActiveByteTemp[9] << 8) | ActiveByteTemp[10]).ToString());
-                    deviceModel.SetDeviceData("A4", ((ActiveByteTemp[11] << 8) | ActiveByteTemp[12]).ToString());
-                    deviceModel.SetDeviceData("A5", ((ActiveByteTemp[13] << 8) | ActiveByteTemp[14]).ToString());
-                    deviceModel.SetDeviceData("A6", ((ActiveByteTemp[15] << 8) | ActiveByteTemp[16]).ToString());
-                    deviceModel.SetDeviceData("A7", ((ActiveByteTemp[17] << 8) | ActiveByteTemp[18]).ToString());
-                    deviceModel.SetDeviceData("A8", ((ActiveByteTemp[19] << 8) | ActiveByteTemp[20]).ToString());
-                    deviceModel.SetDeviceData("A9", ((ActiveByteTemp[21] << 8) | ActiveByteTemp[22]).ToString());
-                    deviceModel.SetDeviceData("AA", ((ActiveByteTemp[23] << 8) | ActiveByteTemp[24]).ToString());
-                    deviceModel.SetDeviceData("AB", ((ActiveByteTemp[25] << 8) | ActiveByteTemp[26]).ToString());
+                    // Registers are big-endian and cast to short, so they read as signed
+                    // 16-bit values, the same as in SendData.
+                    deviceModel.SetDeviceData("A0", ((short)((ActiveByteTemp[3] << 8) | ActiveByteTemp[4])).ToString());
+                    deviceModel.SetDeviceData("A1", ((short)((ActiveByteTemp[5] << 8) | ActiveByteTemp[6])).ToString());
+                    deviceModel.SetDeviceData("A2", ((short)((ActiveByteTemp[7] << 8) | ActiveByteTemp[8])).ToString());
+                    deviceModel.SetDeviceData("A3", ((short)((ActiveByteTemp[9] << 8) | ActiveByteTemp[10])).ToString());
+                    deviceModel.SetDeviceData("A4", ((short)((ActiveByteTemp[11] << 8) | ActiveByteTemp[12])).ToString());
+                    deviceModel.SetDeviceData("A5", ((short)((ActiveByteTemp[13] << 8) | ActiveByteTemp[14])).ToString());
+                    deviceModel.SetDeviceData("A6", ((short)((ActiveByteTemp[15] << 8) | ActiveByteTemp[16])).ToString());
+                    deviceModel.SetDeviceData("A7", ((short)((ActiveByteTemp[17] << 8) | ActiveByteTemp[18])).ToString());
+                    deviceModel.SetDeviceData("A8", ((short)((ActiveByteTemp[19] << 8) | ActiveByteTemp[20])).ToString());
+                    deviceModel.SetDeviceData("A9", ((short)((ActiveByteTemp[21] << 8) | ActiveByteTemp[22])).ToString());
+                    deviceModel.SetDeviceData("AA", ((short)((ActiveByteTemp[23] << 8) | ActiveByteTemp[24])).ToString());
+                    deviceModel.SetDeviceData("AB", ((short)((ActiveByteTemp[25] << 8) | ActiveByteTemp[26])).ToString());
                     // CX, CY and CZ sit between AB and AC in frame order.
-                    deviceModel.SetDeviceData("CX", ((ActiveByteTemp[27] << 8) | ActiveByteTemp[28]).ToString());
-                    deviceModel.SetDeviceData("CY", ((ActiveByteTemp[29] << 8) | ActiveByteTemp[30]).ToString());
-                    deviceModel.SetDeviceData("CZ", ((ActiveByteTemp[31] << 8) | ActiveByteTemp[32]).ToString());
-                    deviceModel.SetDeviceData("AC", ((ActiveByteTemp[33] << 8) | ActiveByteTemp[34]).ToString());
+                    deviceModel.SetDeviceData("CX", ((short)((ActiveByteTemp[27] << 8) | ActiveByteTemp[28])).ToString());
+                    deviceModel.SetDeviceData("CY", ((short)((ActiveByteTemp[29] << 8) | ActiveByteTemp[30])).ToString());
+                    deviceModel.SetDeviceData("CZ", ((short)((ActiveByteTemp[31] << 8) | ActiveByteTemp[32])).ToString());
+                    deviceModel.SetDeviceData("AC", ((short)((ActiveByteTemp[33] << 8) | ActiveByteTemp[34])).ToString());
                 }
             }
         }
