@@ -71,9 +71,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             // An empty speed field counts as 0.
                             double kn = Double.Parse(AnalysisArray[7].Trim() == string.Empty ? "0" : AnalysisArray[7].Trim());
                             deviceModel.SetDeviceData("GroundVelocity", Double.Parse(AnalysisArray[7].Trim() == string.Empty ? "0" : AnalysisArray[7].Trim()).ToString() ?? "");
-                            // Only $GNRMC is scaled. For example 10 gives 18.52, while $GPRMC
-                            // stores 10 unchanged.
-                            deviceModel.SetDeviceData("GroundVelocitykm", (kn * (AnalysisArray[0] == "$GPRMC" ? 1d : 1.852)).ToString() ?? "");    //1海里=1.852公里，节计算方式（1.852 km/h）
+                            // Both $GPRMC and $GNRMC are scaled. For example 10 gives 18.52.
+                            deviceModel.SetDeviceData("GroundVelocitykm", (kn * 1.852).ToString() ?? "");    //1海里=1.852公里，节计算方式（1.852 km/h）
                             deviceModel.SetDeviceData(RTKSensorKey.GPSYaw, Double.Parse(AnalysisArray[8].Trim() == string.Empty ? "0" : AnalysisArray[8].Trim()).ToString() ?? "");
                             break;
                         case "$GPATT":
