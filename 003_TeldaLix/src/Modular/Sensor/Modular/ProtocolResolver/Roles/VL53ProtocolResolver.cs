@@ -97,9 +97,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
             }
             else if (startIndex != -1 && endIndex != -1 && endIndex < startIndex)
             {
-                // Clearing the whole buffer also drops the text from startIndex on, which may be
-                // the start of the next frame.
-                dataBuffer = ""; // 不完整的数据
+                // Only the leftover text before startIndex is dropped; the start of the next
+                // frame is kept.
+                dataBuffer = dataBuffer.Substring(startIndex); // 不完整的数据
             }
         }
 
