@@ -193,11 +193,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
                     recordFileStream.WriteLineDataToBuffer(recordBuffer.ToString());
                 }
 
-                // Reached only on success; if an exception is thrown mid-row, the partial row
-                // stays in recordBuffer and is prefixed to the next row.
+                // Reached only on success; if an exception is thrown mid-row, the catch block
+                // discards the partial row.
                 recordBuffer.Clear();
             }
-            catch (Exception) { }
+            catch (Exception) { recordBuffer.Clear(); }
         }
 
         public override RecorderDescribe GetRecorderDescribe()
