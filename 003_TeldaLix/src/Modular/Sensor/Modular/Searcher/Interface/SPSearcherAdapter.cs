@@ -57,8 +57,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
                     try
                     {
 
-                        // Exceptions from the handler are swallowed, so a failing port leaves its
-                        // Overs slot false.
+                        // Exceptions from the handler are swallowed, and a failing port has its
+                        // Overs slot set to true so the wait can finish.
                         if (SearchDevice != null)
                         {
                             SearchDevice(coreConnect, this, overindex);
@@ -66,7 +66,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
                     }
                     catch (Exception)
                     {
-
+                        Overs[overindex] = true;
                     }
 
                 });
