@@ -71,8 +71,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             }
 
             SPSearcherAdapter.SetMelvolinCoreConnects(connects);
-            // Unlike the other searchers, these handlers are never detached, so each further Start
-            // adds one more subscription to this adapter.
+            // Any earlier subscription is detached first, so a further Start keeps a single
+            // subscription on this adapter.
+            SPSearcherAdapter.SearchDevice -= SearchDevice;
+            SPSearcherAdapter.SearchLog -= SearchLogEvent;
             SPSearcherAdapter.SearchDevice += SearchDevice;
             SPSearcherAdapter.SearchLog += SearchLogEvent;
             SPSearcherAdapter.StartSearchDevice();
@@ -135,6 +137,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     device.DeviceName = portName;
                     ResultList.Add(device);
                     InvokeSearchLog(DeviceFoundSuccessTips.ToString(), tips, portName, rXDObj.StringBuilder.ToString());
+                    rXDObj.Stopped = true;
                     rXDObj.StringBuilder.Clear();
                     // The first match stops the whole adapter search, so ports that have not yet
                     // finished may end without finding their device.
@@ -156,8 +159,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
         private class RXD : DataReceivedInterface
         {
             public StringBuilder StringBuilder = new StringBuilder();
+            public volatile bool Stopped;
             public void OnDataReceived(byte[] data)
             {
+                if (Stopped)
+                {
+                    return;
+                }
                 // Every byte received is kept as text, so unrelated traffic also counts toward the
                 // header search.
                 StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
