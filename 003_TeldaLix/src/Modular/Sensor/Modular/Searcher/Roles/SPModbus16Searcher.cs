@@ -93,6 +93,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             if (keyValuePairs.Count > 0)
             {
                 AloneSearch(connect, DataReceived, modbusAddrList, keyValuePairs);
+                searchDeviceService.Overs[overindex] = true;
                 return;
             }
 
@@ -334,6 +335,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     }
                 }
             }
+
+            connect.Close();
+            dataReceived.dataBuffer.Clear();
         }
 
         /// <summary>
