@@ -138,8 +138,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                         // model, so later traffic does not build up in this buffer.
                         connect.LogoutReceivedObj(rXDObj);
                         rXDObj.dataBuffer.Clear();
-                        // This leaves only the retry loop. The outer loop still opens the same
-                        // port at the remaining bauds, and each hit adds another device.
+                        // This leaves the retry loop, and moving the baud index past the end
+                        // ends the outer loop, so the port is not opened at later bauds.
+                        i = SearcherOption.Bauds.Count;
                         break;
                     }
                     else
