@@ -121,7 +121,7 @@ namespace Melvolin.Framework.Core.Modular.ZalneTecApi.Modular.HWT9073
             // Reads one register. The address comes from the ADDR device data and must parse as a
             // byte, otherwise this throws. GetModbusId falls back to 0 in that case.
             byte[] protocol = Modbus16Utils.GetRead(byte.Parse(DeviceModel.GetDeviceData("ADDR")), reg, 1);
-            DeviceModel.SendProtocolData(protocol, -1);
+            DeviceModel.SendProtocolData(protocol, waitTime);
         }
         /// <summary>
         /// 解锁寄存器
