@@ -19,11 +19,10 @@ namespace Melvolin.Framework.Core.Utils
         /// <param name="phrase"></param>
         public static void Speech(String phrase)
         {
-            // The phrase reaches the thread through this static field, and the thread copies it as
-            // soon as it starts.
+            // The field keeps the latest phrase; the thread receives its own phrase directly.
             s_phrase = phrase;
             // IsBackground is false, so the process stays alive until speaking finishes.
-            System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(SpeechTh))
+            System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(() => SpeechTh(phrase)))
             {
                 IsBackground = false
             };
@@ -34,7 +33,11 @@ namespace Melvolin.Framework.Core.Utils
         /// </summary>
         public static void SpeechTh()
         {
-            String phrase = s_phrase;
+            SpeechTh(s_phrase);
+        }
+
+        private static void SpeechTh(String phrase)
+        {
             var synthesizer = new System.Speech.Synthesis.SpeechSynthesizer();
             // The voice is chosen from the current input language's culture. The English fallback
             // messages below are spoken with the default voice.
