@@ -55,15 +55,19 @@ namespace Melvolin.Framework.Core.Modular.Broadcast.Context
         }
 
         /// <summary>
-        /// Runs without taking RegisterLock. An unknown action is ignored.
+        /// Takes RegisterLock only to copy the receivers. An unknown action is ignored.
         /// </summary>
         public void SendBroadcast(string action, BroadcastParameter parameter)
         {
-            if(!ReceiverDict.ContainsKey(action))
+            List<IReceiver> Receivers;
+            lock (RegisterLock)
             {
-                return;
+                if(!ReceiverDict.ContainsKey(action))
+                {
+                    return;
+                }
+                Receivers = new List<IReceiver>(ReceiverDict[action]);
             }
-            List<IReceiver> Receivers = ReceiverDict[action];
             for (int i = 0; i < Receivers.Count; i++)
 			{
                 // Copied into a local so each queued work item sends to its own receiver.
