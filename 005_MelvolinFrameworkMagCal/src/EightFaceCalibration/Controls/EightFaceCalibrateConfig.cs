@@ -261,14 +261,14 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             // Z offset uses only the four vertical faces (4-7).
             double N = (sersonStatus[4].GetZAverageValue() + sersonStatus[5].GetZAverageValue() + sersonStatus[6].GetZAverageValue() + sersonStatus[7].GetZAverageValue()) / 4;
 
-            // All extremes start at 0, so each result always spans zero. If every face's X minimum
-            // is above 0, C_xmax stays 0.
+            // Each extreme starts at the far end of its search direction, so the first face's value
+            // always replaces it.
             double X = 0;
-            double C_xmin = 0; 
-            double C_xmax = 0; 
-            double C_ymin = 0; 
-            double C_ymax = 0;
-            double C_zmin = 0; double C_zmax = 0;
+            double C_xmin = double.MinValue; 
+            double C_xmax = double.MaxValue; 
+            double C_ymin = double.MaxValue; 
+            double C_ymax = double.MinValue;
+            double C_zmin = double.MaxValue; double C_zmax = double.MinValue;
 
             double Y_R = 0, Z_R = 0;
 
