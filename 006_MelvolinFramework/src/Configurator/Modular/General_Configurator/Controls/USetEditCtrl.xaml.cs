@@ -574,7 +574,15 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 // commands each parse function gets the result of the one before it.
                 if (!string.IsNullOrEmpty(parseFunction))
                 {
-                    value = ParseValueSend(value, parseFunction);
+                    try
+                    {
+                        value = ParseValueSend(value, parseFunction);
+                    }
+                    catch
+                    {
+                        MsgLabel.Content = string.Format(SendFailedTips.ToString(), origin, typeCmd, crlfCmd, value);
+                        return;
+                    }
                 }
                 byte[] cmd = new byte[0];
                 try
@@ -634,15 +642,14 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         // 解析函数执行
         private string ParseValueSend(string value, string parseFunction)
         {
-            // A failing script returns its exception message, which is then sent as the value in
-            // place of the user's input.
+            // A failing script passes its exception on to the caller, which then stops the send.
             try
             {
                 return CsScriptUtils.SimpleEval(value, parseFunction);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                throw;
             }
         }
         // 解析函数执行
