@@ -63,15 +63,17 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
             }
             catch
             {
-                // Any failure, including a missing file or bad XML, replaces the file on disk with
-                // a default config and returns that config. An unreadable file is therefore
-                // overwritten.
+                // Any failure, including a missing file or bad XML, returns a default config. It is
+                // written to disk only when no file exists, so an unreadable file is kept.
                 if (stream != null)
                 {
                     stream.Close();
                 }
                 setEditConfig = new SetEditConfig();
-                SaveConfig(configPath, setEditConfig);
+                if (!System.IO.File.Exists(configPath))
+                {
+                    SaveConfig(configPath, setEditConfig);
+                }
             }
             return setEditConfig;
         }
