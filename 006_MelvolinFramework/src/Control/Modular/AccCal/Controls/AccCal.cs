@@ -352,8 +352,8 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
         DateTime sixBeginTime = DateTime.Now;
         private void sixCalibartion()
         {
-            // Only state 0 starts a run. The state is never set back to 0, so later clicks take
-            // the termination branch.
+            // Only state 0 starts a run. Other states take the termination branch, which sets
+            // the state back to 0.
             if (curSixCalibrationStatu == 0)//启动校准
             {
                 for (int i = 0; i < 6; i++)
@@ -380,6 +380,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                 this.cmbCalibrationType.Enabled = true;
                 this.btnStartCalibration.Text = StartCalibrationTips.ToString();// "开始校准";
                 this.Status.Text = TerminationofTips.ToString();// "终止校准！";
+                curSixCalibrationStatu = 0;
             }
 
         }
