@@ -204,13 +204,13 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Forms
         }
 
         /// <summary>
-        /// Closing during state 1 still sends the register 0 write so the device leaves
-        /// calibration. In state 2 the run is cut short without it.
+        /// Closing during state 1 or 2 still sends the register 0 write so the device leaves
+        /// calibration.
         /// </summary>
         private void Window_Closed(object sender, EventArgs e)
         {
             this.timer.Stop();
-            if (this.bStatu == 1)
+            if (this.bStatu == 1 || this.bStatu == 2)
             {
                 this.WriteReg(0, 0, false, "保存");
             }
