@@ -140,8 +140,8 @@ namespace Melvolin.Framework.Control.Modular.Configurator.Controls
         {
             if (OnSaveConfig != null)
             {
-                // The handler's own bool result is ignored and true is always returned.
-                this.OnSaveConfig(setEditConfig);
+                // The handler's own bool result is returned to the caller.
+                return this.OnSaveConfig(setEditConfig);
             }
             return true;
         }
