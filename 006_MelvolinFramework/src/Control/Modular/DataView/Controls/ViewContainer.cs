@@ -247,14 +247,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Controls
             // Every IDataView is assumed to be a WPF UserControl; any other type throws
             // InvalidCastException here.
             UserControl userControl = (UserControl)dataView;
-            if (userControl.IsVisible)
+            bool isVisible = (bool)userControl.Dispatcher.Invoke(new Func<bool>(() => userControl.IsVisible));
+            if (isVisible)
             {
                 return true;
             }
             else
             {
                 // A hidden view is still updated when it reports that it runs in the background.
-                if (!userControl.IsVisible && dataView.GetBackgrounder())
+                if (!isVisible && dataView.GetBackgrounder())
                 {
                     return true;
                 }
