@@ -121,10 +121,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// <param name="deviceModelList"></param>
         public void LoadData(List<DeviceModel> deviceModelList)
         {
-            // Seeds Items from the embedded defaults and writes them out before loading, so the
-            // file exists and LoadConfig then replaces the object with the saved one if it reads
-            // cleanly.
-            ResetConfig();
+            // When no file exists yet, seeds Items from the embedded defaults and writes them out
+            // before loading, so the file exists and LoadConfig then replaces the object with the
+            // saved one if it reads cleanly.
+            if (!File.Exists(ConfigFilePath))
+            {
+                ResetConfig();
+            }
             LoadConfig();
             // Must come after LoadConfig, because LoadConfig assigns a new config object and the
             // view model must receive that instance, not the reset one.
@@ -321,6 +324,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             // Works on a copy so user edits never change the embedded default list; replaces only
             // Items and keeps the current Sorted.
             CustomConfigurableChartConfig.Items = CopyObjectUtils.CopyOjbect<List<ConfigurableChartItemViewOption>>(ConfigurableChartViewOption.Items);
+            Directory.CreateDirectory(ConfigDirPath);
             SaveConfig();
         }
         #endregion
