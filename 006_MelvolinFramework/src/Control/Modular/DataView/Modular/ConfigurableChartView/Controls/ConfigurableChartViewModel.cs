@@ -332,6 +332,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                         // Invariant culture, so values must use "." as the decimal separator
                         // whatever the system locale.
                         isSuccess = double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out yelement[j]);
+                        if (!isSuccess)
+                        {
+                            break;
+                        }
                     }
                     if (isSuccess)
                     {
