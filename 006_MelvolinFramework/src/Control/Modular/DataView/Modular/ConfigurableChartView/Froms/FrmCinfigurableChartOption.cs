@@ -210,12 +210,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             Option.HorizontalTitle = HorizontalTitleTextBox.Text;
 
             //取出用户设置的行数据和颜色
-            Option.Lines.Clear();
             string[] key = new string[dataGridView1.Rows.Count - 1];
             string[] keyNum = new string[dataGridView1.Rows.Count - 1];
             string[] Chinese = new string[dataGridView1.Rows.Count - 1];
-            // Default colour for each row by position. More than 9 committed rows would index past
-            // this list.
+            // Default colour for each row by position. Beyond 9 committed rows the defaults repeat.
             List<Color> transformationColors = new List<Color>
             {
                 Colors.Pink,
@@ -228,10 +226,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                 Colors.Blue,
                 Colors.Indigo
             };
-            // A count of 1 means only the placeholder row is left, so no lines are saved after the
-            // Clear above.
+            while (transformationColors.Count < dataGridView1.Rows.Count - 1)
+            {
+                transformationColors.Add(LineColors[transformationColors.Count % LineColors.Count]);
+            }
+            // A count of 1 means only the placeholder row is left, so the lines are cleared and
+            // none are saved.
             if (dataGridView1.Rows.Count == 1)
             {
+                Option.Lines.Clear();
                 System.Windows.Forms.MessageBox.Show(NoteEffectTips.ToString());
             }
             else
@@ -253,7 +256,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                     else
                     {
                         // A row with no key stops saving partway: the names and titles are already
-                        // written and the line list stays empty.
+                        // written and the line list stays as it was.
                         System.Windows.Forms.MessageBox.Show(NoteColorTips.ToString());
                         return;
                     }
@@ -272,6 +275,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                         }
                     }
                 }
+                Option.Lines.Clear();
                 for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
                 {
                     ConfigurableChartLine configurableChartLine = new ConfigurableChartLine();
