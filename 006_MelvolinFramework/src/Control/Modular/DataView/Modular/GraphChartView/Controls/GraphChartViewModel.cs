@@ -33,9 +33,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
         public void Init(List<DeviceModel> baseDeviceModels)
         {
             Grid UGraphChartViewItemGrid = this.GraphChartView.UGraphChartViewItemGrid;
-            // Only the visual children are removed here. Row definitions and
-            // deviceChartViewItemDic keep whatever earlier calls added.
+            // Visual children, row definitions and deviceChartViewItemDic are all reset here.
             UGraphChartViewItemGrid.Children.Clear();
+            UGraphChartViewItemGrid.RowDefinitions.Clear();
+            deviceChartViewItemDic.Clear();
             RowDefinitionCollection URRowDefCollection = UGraphChartViewItemGrid.RowDefinitions;
 
             List<GraphChartViewItemOption> dataGraphChartItemConfigs = GraphChartViewOption.Items;
@@ -82,9 +83,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
                 UGraphChartViewItemGrid.Children.Add(uGChartView);
 
         
-                // The chart is placed by the device index rowNum, not by the row that was just
-                // added.
-                Grid.SetRow(uGChartView, rowNum);
+                // The chart is placed in the row that was just added.
+                Grid.SetRow(uGChartView, URRowDefCollection.Count - 1);
 
                 // Names that repeat share one list, so a repeated device name gets the charts of
                 // both entries.
