@@ -33,9 +33,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.MoreSensorDataGrid
         /// 加载列
         private void LoadColumns()
         {
-            // Columns are built once; a non-empty KeyColumnsShow means they exist, so later
+            // Columns are built once; a non-empty dataTable column set means they exist, so later
             // GetTitle calls leave the grid and table alone.
-            if (KeyColumnsShow.Count > 0) return;
+            if (dataTable.Columns.Count > 0) return;
 
             MoreSensorDataView.Columns.Clear();
             KeyColumnsShow.Clear();
