@@ -253,7 +253,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
                 };
                 // Encoding.Default is the system ANSI code page on .NET Framework, the same one
                 // the receivers use to decode.
-                buff = Encoding.Default.GetBytes(strSend);
+                buff = Encoding.Default.GetBytes(strSend ?? string.Empty);
             }
             byte[] inBuffer;
             deviceModelCurrent.SendData(buff, out inBuffer, false, 100, 1);
