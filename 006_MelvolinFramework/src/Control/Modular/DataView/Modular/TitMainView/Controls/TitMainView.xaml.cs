@@ -24,10 +24,11 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
         public List<DeviceModel> deviceModelList = new List<DeviceModel>();
         Dictionary<string, TitMainViewItem> TitMainKeyConn = new Dictionary<string, TitMainViewItem>();
         /// <summary>
-        /// One timestamp for the whole view, so the throttle is shared across all devices, not per
-        /// device.
+        /// Time of the last accepted update from any device; the throttle itself is kept per
+        /// device in LastUpdateTimes.
         /// </summary>
         DateTime LastUpdateTime = DateTime.Now;
+        System.Collections.Concurrent.ConcurrentDictionary<string, DateTime> LastUpdateTimes = new System.Collections.Concurrent.ConcurrentDictionary<string, DateTime>();
 
         Core.Modular.Language.Entity.Lang NoSensorsTips = new Core.Modular.Language.Entity.Lang() { ZHCN = "暂无传感器连接", EN = "No sensors connected" };
         public TitMainView()
@@ -105,16 +106,18 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
 
 
         /// <summary>
-        /// Updates arriving within 33 ms of the previous accepted one are dropped; with two devices
-        /// reporting together, the second is usually the one lost.
+        /// Updates from a device arriving within 33 ms of that device's previous accepted one are
+        /// dropped.
         /// </summary>
         public void OnRealUpdate(DeviceModel deviceModel)
         {
             if (TitMainKeyConn.ContainsKey(deviceModel.DeviceName))
             {
                 DateTime now = DateTime.Now;
-                if ((now - LastUpdateTime).TotalMilliseconds < 33) // 每33ms发送一次讯号 (30fps)
+                DateTime last;
+                if (LastUpdateTimes.TryGetValue(deviceModel.DeviceName, out last) && (now - last).TotalMilliseconds < 33) // 每33ms发送一次讯号 (30fps)
                     return;
+                LastUpdateTimes[deviceModel.DeviceName] = now;
                 LastUpdateTime = now;
 
 
