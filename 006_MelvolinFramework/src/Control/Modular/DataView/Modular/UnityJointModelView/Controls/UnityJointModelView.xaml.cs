@@ -134,7 +134,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.UnityJointModelVie
                 sender.Connect("127.0.0.1", 7402);
                 // Commas separate the fields, so commas in the name are replaced with '*'.
                 deviceName = deviceName.Replace(",", "*");
-                byte[] data = Encoding.Default.GetBytes(string.Format("AT+SetDeviceModelAngle={0},{1},{2},{3}\r\n", deviceName, Roll, Pitch, Yaw));
+                byte[] data = Encoding.Default.GetBytes(string.Format(System.Globalization.CultureInfo.InvariantCulture, "AT+SetDeviceModelAngle={0},{1},{2},{3}\r\n", deviceName, Roll, Pitch, Yaw));
                 sender.Send(data, data.Length);
             }
             catch (Exception ex)
