@@ -19,6 +19,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Utils
             {
                 File.Delete(savePath);
             }
+            else if (File.Exists(savePath))
+            {
+                return false;
+            }
             // Ensures the file exists and is empty before the serializer writes to it.
             File.CreateText(savePath).Close();
             XmlSerializer serializer_save = new XmlSerializer(config.GetType());
