@@ -71,7 +71,8 @@ namespace Melvolin.Framework.Control.Modular.FunctionHint.Controls
                 }
                 else
                 {
-                    LinkEN = "https://drive.google.com/drive/folders/FOLDER_ID?usp=sharing";
+                    if (string.IsNullOrEmpty(LinkEN))
+                        LinkEN = "https://drive.google.com/drive/folders/FOLDER_ID?usp=sharing";
                     System.Diagnostics.Process.Start(LinkEN);
                 }
                  
