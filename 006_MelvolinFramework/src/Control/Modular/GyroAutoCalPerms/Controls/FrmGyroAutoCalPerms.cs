@@ -356,6 +356,17 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
         /// <param name="sData">寄存器值</param>
         public void UpdateReg(byte Addr, Int16 sData)
         {
+            if (this.InvokeRequired)
+            {
+                try
+                {
+                    this.BeginInvoke(new Action<byte, Int16>(UpdateReg), Addr, sData);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                return;
+            }
             // Every register update is also forwarded to the calibration window while that window
             // is open.
             if (frmGyroCail != null && !frmGyroCail.IsDisposed)
@@ -423,10 +434,6 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
         {
             // Each chart redraws at most once every 30 ms. Updates arriving sooner are dropped, so
             // the chart shows only the latest value at that time.
-            if (ChartUpdateTime[cIndex].AddMilliseconds(30) < DateTime.Now)
-                ChartUpdateTime[cIndex] = DateTime.Now;
-            else
-                return;
             bool isMoved = false;
             // Updates come from the device thread, so the call is marshalled to the UI thread
             // through Invoke. A failure there is ignored, and this update is lost.
@@ -434,13 +441,17 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             {
                 try
                 {
-                    this.Invoke(new RefreshDataHandler(RefreshChart));
+                    this.Invoke(new RefreshDataHandler(RefreshChart), cIndex);
                 }
                 catch (Exception ex)
                 {
                 }
                 return;
             }
+            if (ChartUpdateTime[cIndex].AddMilliseconds(30) < DateTime.Now)
+                ChartUpdateTime[cIndex] = DateTime.Now;
+            else
+                return;
 
             for (int i = 0; i < mChart[cIndex].Series.Count; i++)
             {
@@ -485,7 +496,8 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             btnZaxisSetup.Enabled = false;
             // The threshold is sent in thousandths. For example, "0.050" becomes 50. It is written
             // without saving, and the save comes with the time write below.
-            if (!WriteReg((byte)0x6f, (Int16)(double.Parse(txtZaxisStaticThreshold.Text) * 1000.0), false, "Z轴静止阈值"))
+            double zThreshold;
+            if (!double.TryParse(txtZaxisStaticThreshold.Text, out zThreshold) || !WriteReg((byte)0x6f, (Int16)(zThreshold * 1000.0), false, "Z轴静止阈值"))
             {
                 btnZaxisSetup.Enabled = true;
                 return;
@@ -534,7 +546,7 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             // then the time with a save.
             WriteReg(0x61, (Int16)(double.Parse(txtGyroStaticThreshold.Text) * 1000.0), false, "陀螺静止阈值");
             Thread.Sleep(50);
-            WriteReg(0x63, Int16.Parse(txtGyroStabilizationTime.Text), true, "陀螺稳定时间");
+            WriteReg(0x63, unchecked((Int16)UInt16.Parse(txtGyroStabilizationTime.Text)), true, "陀螺稳定时间");
             btnGyroSetup.Enabled = true;
             this.Enabled = true;
         }
