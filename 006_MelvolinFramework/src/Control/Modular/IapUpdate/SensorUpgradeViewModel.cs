@@ -157,10 +157,18 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
             string nFileNameLen;
             nFileNameLen = UpgradeFilePath;
           
-            // The comparison is case-sensitive, so a ".HEX" file is not converted.
-            if (Path.GetExtension(UpgradeFilePath) == ".hex")
+            // The comparison ignores case, so a ".HEX" file is also converted.
+            if (string.Equals(Path.GetExtension(UpgradeFilePath), ".hex", StringComparison.OrdinalIgnoreCase))
             {
-                HexToBin(nFileNameLen);
+                try
+                {
+                    HexToBin(nFileNameLen);
+                }
+                catch (Exception)
+                {
+                    clsYmodem.serialPort.Close();
+                    return;
+                }
             }
             
             // Applied to every path. A .bin pick stays as is, a .hex pick points at the converted
@@ -384,9 +392,10 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
             }
             catch (Exception e)
             {
-                // Conversion errors are only shown here; the caller keeps going and sends whatever
-                // .bin exists at that path.
+                // Conversion errors are shown here and then passed on, so the caller stops the
+                // upgrade.
                 MessageBox.Show("文件转换出错：" + e.Message);
+                throw;
             }
 
         }
