@@ -85,10 +85,18 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
             Thread.Sleep(100);
             // The port open and chip handshake run on the UI thread through Invoke, so the window
             // is blocked until they finish.
-            this.Invoke(new MethodInvoker(() =>
+            try
             {
-                OpenPort();
-            }));
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    OpenPort();
+                }));
+            }
+            catch (InvalidOperationException) when (IsDisposed || Disposing || !IsHandleCreated)
+            {
+                //窗体已关闭
+                return;
+            }
 
             //固件地址设置
             StmBoot.HexFileName = Option.UpgradeFilePath;
@@ -103,11 +111,18 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
 
             // Flashing also runs on the UI thread, and the window closes once its result box is
             // dismissed, whatever the outcome.
-            this.Invoke(new MethodInvoker(() =>
+            try
             {
-                FishFirmware();
-                Close();
-            }));
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    FishFirmware();
+                    Close();
+                }));
+            }
+            catch (InvalidOperationException) when (IsDisposed || Disposing || !IsHandleCreated)
+            {
+                //窗体已关闭
+            }
         }
 
         /// <summary>  
