@@ -443,27 +443,32 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
 
                 //解锁
                 ushort unlockValue =0xB588;
+                bool ok = true;
                 // Each range's block is unlocked first and then saved with a write of 0 to
                 // register 0.
                 this.WriteReg((byte)0x69, (short)unlockValue);
                 //系数k x、y、z 低位和高位
-                this.WriteMakeReg((byte)(regIndex + 0), (short)xkl);
-                this.WriteMakeReg((byte)(regIndex + 1), (short)xkh);
+                ok &= this.WriteMakeReg((byte)(regIndex + 0), (short)xkl);
+                ok &= this.WriteMakeReg((byte)(regIndex + 1), (short)xkh);
 
-                this.WriteMakeReg((byte)(regIndex + 2), (short)ykl);
-                this.WriteMakeReg((byte)(regIndex + 3), (short)ykh);
+                ok &= this.WriteMakeReg((byte)(regIndex + 2), (short)ykl);
+                ok &= this.WriteMakeReg((byte)(regIndex + 3), (short)ykh);
 
-                this.WriteMakeReg((byte)(regIndex + 4), (short)zkl);
-                this.WriteMakeReg((byte)(regIndex + 5), (short)zkh);
+                ok &= this.WriteMakeReg((byte)(regIndex + 4), (short)zkl);
+                ok &= this.WriteMakeReg((byte)(regIndex + 5), (short)zkh);
                 //偏置b x、y、z 低位和高位
-                this.WriteMakeReg((byte)(biasRegIndex + 0), (short)xbl);
-                this.WriteMakeReg((byte)(biasRegIndex + 1), (short)xbh);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 0), (short)xbl);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 1), (short)xbh);
 
-                this.WriteMakeReg((byte)(biasRegIndex + 2), (short)ybl);
-                this.WriteMakeReg((byte)(biasRegIndex + 3), (short)ybh);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 2), (short)ybl);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 3), (short)ybh);
 
-                this.WriteMakeReg((byte)(biasRegIndex + 4), (short)zbl);
-                this.WriteMakeReg((byte)(biasRegIndex + 5), (short)zbh);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 4), (short)zbl);
+                ok &= this.WriteMakeReg((byte)(biasRegIndex + 5), (short)zbh);
+                if (!ok)
+                {
+                    throw new InvalidOperationException("写寄存器失败");
+                }
                 //保存
                 this.WriteReg((byte)0x00, 0);
 
@@ -713,6 +718,8 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             {
                 result = false;
             }
+            this.Invoke(new Action(() =>
+            {
             if (!result)
             {
                 bolCheckAngle = false;
@@ -728,6 +735,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             // shows 10, until 设置参数 is pressed.
             if (Math.Abs(initialT - t) >= checkAngleAbsoluteValue)
             {
+                bolCheckAngle = false;
                 statusLabel.BackColor = System.Drawing.Color.Green;
                 statusLabel.ForeColor = System.Drawing.Color.Blue;
                 statusLabel.Text = "测试已经结束,测试通过";
@@ -741,6 +749,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                 statusLabel.ForeColor = System.Drawing.Color.White;
                 statusLabel.Text = $"测试中,正在检测角度,已经持续{Math.Round((DateTime.Now - checkAngleStartTime).TotalMinutes, 2)}分钟";
             }
+            }));
 
         }
 
@@ -960,10 +969,18 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                 System.Threading.Thread.Sleep(3000);
                 this.Invoke(new Action(() =>
                 {
-                    this.initialAngleX = double.Parse(angleXTextBox.Text);
-                    this.initialAngleY = double.Parse(this.angleYTextBox.Text);
-                    this.initialAngleZ = double.Parse(this.angleZTextBox.Text);
-                    this.initialT = double.Parse(this.tTextBox.Text);
+                    try
+                    {
+                        this.initialAngleX = double.Parse(angleXTextBox.Text);
+                        this.initialAngleY = double.Parse(this.angleYTextBox.Text);
+                        this.initialAngleZ = double.Parse(this.angleZTextBox.Text);
+                        this.initialT = double.Parse(this.tTextBox.Text);
+                    }
+                    catch (Exception)
+                    {
+                        this.startCheckAngleButton.Enabled = true;
+                        return;
+                    }
                     this.checkAngleStartTime = DateTime.Now;
 
                     System.Text.StringBuilder checkAngleInfoLabelText = new System.Text.StringBuilder();
