@@ -99,14 +99,14 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
 
         /// <summary>
         /// Sends one ASCII line "AT+INVOKE_SCRIPT=addPoint,lng,lat,color" ending in CRLF. The
-        /// doubles are formatted with the current culture, so a comma decimal separator would add
-        /// extra fields. Send failures are only written to the console.
+        /// doubles are formatted with the invariant culture, so the decimal separator is always a
+        /// dot. Send failures are only written to the console.
         /// </summary>
         public void addPoint(double lont, double lat, string color)
         {
             try
             {
-                string s = "AT+INVOKE_SCRIPT=addPoint," + lont + "," + lat + "," + color + "\r\n";
+                string s = "AT+INVOKE_SCRIPT=addPoint," + lont.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + color + "\r\n";
                 ASCIIEncoding asciiEncoding = new ASCIIEncoding();
 
                 var sendbytes = asciiEncoding.GetBytes(s);
