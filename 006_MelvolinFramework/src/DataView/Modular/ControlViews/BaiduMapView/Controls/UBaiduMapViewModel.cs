@@ -37,7 +37,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
 
         /// <summary>
         /// Only the first device in the list is plotted, whatever device raised the update. A
-        /// missing or non-numeric Latitude, Longitude or SV makes Parse throw out of this method.
+        /// missing or non-numeric Latitude, Longitude or SV makes this method return without plotting.
         /// </summary>
         public void OnUpdate(DeviceModel e)
         {
@@ -48,9 +48,12 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
                 string gpsLon = deviceModel.GetDeviceData("Longitude");
                 string sv = deviceModel.GetDeviceData("SV");
               
-                double lat = GpsUtils.DmsToD(double.Parse(gpsLat));
-                double lon = GpsUtils.DmsToD(double.Parse(gpsLon));
-                int Sv = int.Parse(sv);
+                double latDms, lonDms;
+                int Sv;
+                if (!double.TryParse(gpsLat, out latDms) || !double.TryParse(gpsLon, out lonDms) || !int.TryParse(sv, out Sv))
+                    return;
+                double lat = GpsUtils.DmsToD(latDms);
+                double lon = GpsUtils.DmsToD(lonDms);
                 Entity.GPSPoint gPSPoint = GPSChange.WGS84_to_GCJ02(lat, lon);
                 gPSPoint = GPSChange.GCJ02_to_BD09(gPSPoint.GetLat(), gPSPoint.GetLng());
                 
