@@ -116,7 +116,10 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.FOGView.Controls
             }
             WindowsFormsHost.Dispose();
 
-            ViewModel.Dispose();
+            if (ViewModel != null)
+            {
+                ViewModel.Dispose();
+            }
         }
 
         public void LoadData(List<DeviceModel> deviceModelList)
