@@ -60,17 +60,13 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.ShiNeiDingWeiDingZhi.
             if (!rows.Contains(value))
             {
                 rows.Add(value);
-                ThreadPool.QueueUserWorkItem((a) =>
+                new System.Windows.Threading.DispatcherSynchronizationContext(System.Windows.Application.Current.Dispatcher).Post((p1) =>
                 {
-                    SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext(System.Windows.Application.Current.Dispatcher));
-                    SynchronizationContext.Current.Post((p1) =>
-                    {
-                        DataRow dr = uShiNeiDingWeiDingZhiViewDt.NewRow();
-                        dr[0] = value;
-                        uShiNeiDingWeiDingZhiViewDt.Rows.Add(dr);
+                    DataRow dr = uShiNeiDingWeiDingZhiViewDt.NewRow();
+                    dr[0] = value;
+                    uShiNeiDingWeiDingZhiViewDt.Rows.Add(dr);
 
-                    }, null);
-                });
+                }, null);
             }
         }
 
