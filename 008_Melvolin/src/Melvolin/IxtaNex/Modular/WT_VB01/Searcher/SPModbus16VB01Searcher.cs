@@ -122,6 +122,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                 {
                     Debug.WriteLine(ex.Message);
                     InvokeSearchLog(string.Format("{0} 打开失败", logTxt));
+                    connect.LogoutReceivedObj(spModbus16SearcherDataReceived);
                     return;
                 }
 
@@ -217,6 +218,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                     break;
                 }
             }
+            connect.LogoutReceivedObj(spModbus16SearcherDataReceived);
         }
 
         /// <summary>
