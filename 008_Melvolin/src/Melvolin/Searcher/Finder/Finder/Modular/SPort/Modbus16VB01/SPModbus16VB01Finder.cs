@@ -73,6 +73,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Modbus16VB01
                 {
                     Debug.WriteLine(ex.Message);
                     InvokeSearchLog("{0} 打开失败", log);
+                    connect.LogoutReceivedObj(dataReceived);
                     return;
                 }
                 #endregion
@@ -190,10 +191,12 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Modbus16VB01
                 InvokeSearchLog("{0} 搜索结束", log);
                 if (bolSearchThisBaud)
                 {
+                    connect.LogoutReceivedObj(dataReceived);
                     return;
                 }
             }
             #endregion
+            connect.LogoutReceivedObj(dataReceived);
         }
 
         /// <summary>
