@@ -73,7 +73,12 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort._901Wifi
                         #endregion
 
                         #region --- 读取数据 ---
-                        string rs = rxd.StringBuilder.ToString();
+                        string rs;
+                        lock (rxd.StringBuilder)
+                        {
+                            rs = rxd.StringBuilder.ToString();
+                            rxd.StringBuilder.Clear();
+                        }
                         #endregion
 
                         #region --- 检查数据,如果检查数据符合第一条搜索到则设备成功,否则加载下一个波特率搜索 ---
@@ -89,13 +94,15 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort._901Wifi
                             InvokeOnFoundDevice(deviceModel);
                             // 保存数据并且跳出所有循环
                             PutBaud(baud);
-                            InvokeSearchLog(DeviceFoundSuccessTips.ToString(), log, portName, rxd.StringBuilder.ToString());
-                            rxd.StringBuilder.Clear();
+                            InvokeSearchLog(DeviceFoundSuccessTips.ToString(), log, portName, rs);
+                            lock (rxd.StringBuilder)
+                            {
+                                rxd.StringBuilder.Clear();
+                            }
                             return;
                         }
                         else
                         {
-                            rxd.StringBuilder.Clear();
                             continue;
                         }
                         #endregion
@@ -120,7 +127,10 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort._901Wifi
             public StringBuilder StringBuilder = new StringBuilder();
             void DataReceivedInterface.OnDataReceived(byte[] data)
             {
-                StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
+                lock (StringBuilder)
+                {
+                    StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
+                }
             }
         }
         #endregion
