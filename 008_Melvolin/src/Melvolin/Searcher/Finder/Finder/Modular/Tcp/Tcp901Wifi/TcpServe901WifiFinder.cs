@@ -36,6 +36,8 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi
 
         int port = 1399;
 
+        private TcpServerProxy lingeringServer;
+
         public override bool IsOpen()
         {
             return Searching;
@@ -63,6 +65,8 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi
             Stoping = false;
             findDeviceList.Clear();
 
+            Interlocked.Exchange(ref lingeringServer, null)?.Close();
+
             IPEndPoint localIpPoint = new IPEndPoint(IPAddress.Any, port);
             var tcpServer = new TcpServerProxy(localIpPoint);
             try
@@ -88,10 +92,14 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi
             }
 
             // The server stays open for another 5 s on a background thread, so late replies can
-            // still arrive after IsOpen already reports false.
+            // still arrive after IsOpen already reports false, unless a new search closes it first.
+            lingeringServer = tcpServer;
             new Thread(() => {
                 Thread.Sleep(5000);
-                tcpServer.Close();
+                if (Interlocked.CompareExchange(ref lingeringServer, null, tcpServer) == tcpServer)
+                {
+                    tcpServer.Close();
+                }
             })
             { IsBackground = true }.Start();
             Searching = false;
