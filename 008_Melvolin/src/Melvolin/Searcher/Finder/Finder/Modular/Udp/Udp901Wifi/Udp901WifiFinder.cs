@@ -40,6 +40,11 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
         int port = 1399;
         int clientPort = 9250;
 
+        /// <summary>
+        /// Server from the previous search that is still waiting for late replies.
+        /// </summary>
+        private UdpServerProxy lingeringServer;
+
         public override bool IsOpen()
         {
             return Searching;
@@ -65,6 +70,9 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
             Searching = true;
             Stoping = false;
             findDeviceList.Clear();
+
+            var previousServer = Interlocked.Exchange(ref lingeringServer, null);
+            previousServer?.Close();
 
             IPEndPoint localIpPoint = new IPEndPoint(IPAddress.Any, port);
             var udpServer = new UdpServerProxy(localIpPoint);
@@ -123,9 +131,13 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
 
             // The server closes 5 s after probing ends, so replies still in flight can register
             // devices.
+            lingeringServer = udpServer;
             new Thread(()=>{
                 Thread.Sleep(5000);
-                udpServer.Close();
+                if (Interlocked.CompareExchange(ref lingeringServer, null, udpServer) == udpServer)
+                {
+                    udpServer.Close();
+                }
             })
             { IsBackground = true }.Start();
             Searching = false;
