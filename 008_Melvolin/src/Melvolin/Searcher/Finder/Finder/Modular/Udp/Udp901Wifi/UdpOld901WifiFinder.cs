@@ -91,24 +91,29 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
 
             udpClient.OnReceive += UdpClient_OnReceive;
 
-            // Broadcasts about 30 times, once every 100 ms, for about 3 s in total.
-            for (int i = 0; i < 30 && !Stoping; i++)
+            try
             {
-                Thread.Sleep(100);
-
-                string[] localIps = GetLocalIpList();
-                foreach (var localIp in localIps)
+                // Broadcasts about 30 times, once every 100 ms, for about 3 s in total.
+                for (int i = 0; i < 30 && !Stoping; i++)
                 {
-                    // Each local IPv4 address is sent in the probe text, framed by a fixed prefix
-                    // and CRLF.
-                    var data = Encoding.Default.GetBytes("MELVOLIN" + localIp + "\r\n");
-                    udpClient.Send(data, new IPEndPoint(IPAddress.Broadcast, 9250));
+                    Thread.Sleep(100);
+
+                    string[] localIps = GetLocalIpList();
+                    foreach (var localIp in localIps)
+                    {
+                        // Each local IPv4 address is sent in the probe text, framed by a fixed prefix
+                        // and CRLF.
+                        var data = Encoding.Default.GetBytes("MELVOLIN" + localIp + "\r\n");
+                        udpClient.Send(data, new IPEndPoint(IPAddress.Broadcast, 9250));
+                    }
                 }
             }
-
-            // The socket closes at once, so replies that arrive after the last broadcast are lost.
-            udpClient.Close();
-            Searching = false;
+            finally
+            {
+                // The socket closes at once, so replies that arrive after the last broadcast are lost.
+                udpClient.Close();
+                Searching = false;
+            }
         }
 
         private void UdpClient_OnReceive(IPEndPoint remoteEP, byte[] data)
