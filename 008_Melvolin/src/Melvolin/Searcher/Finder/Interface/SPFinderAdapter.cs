@@ -53,7 +53,7 @@ namespace Melvolin.Searcher.Finder.Interface
             Overs.Clear();
             for (int i = 0; i < Connectors.Count; i++)
             {
-                // A worker that throws never sets its flag, so the wait only ends through Stop.
+                // A worker that throws still sets its flag, so the wait ends without Stop.
                 Overs.Add(false);
                 SPConnector connector = Connectors[i];
                 // Per-iteration copy so each closure writes its own flag.
@@ -69,6 +69,7 @@ namespace Melvolin.Searcher.Finder.Interface
                     {
                         Debug.WriteLine(e.Message);
                         Debug.WriteLine(e.StackTrace);
+                        Overs[overindex] = true;
                     }
                 }));
                 thread.IsBackground = true;
