@@ -63,6 +63,7 @@ namespace Melvolin.Searcher.Finder.Roles
                         InvokeSearchLog(OpenFailedTips.ToString(), search);
                         // A port that fails to open ends the whole search rather than trying the
                         // next baud.
+                        connect.LogoutReceivedObj(dataReceived);
                         return;
                     }
 
@@ -127,6 +128,7 @@ namespace Melvolin.Searcher.Finder.Roles
                     if (foundDevice) break;
                 }
             }
+            connect.LogoutReceivedObj(dataReceived);
         }
 
         /// <summary>
@@ -259,6 +261,7 @@ namespace Melvolin.Searcher.Finder.Roles
                 }
                 catch (Exception)
                 {
+                    connect.Close();
                     return;
                 }
                 Thread.Sleep(delay);
@@ -287,6 +290,7 @@ namespace Melvolin.Searcher.Finder.Roles
                     InvokeSearchLog(SendTips.ToString(), search, rDeviceRegister11ReadValue.ByteArrayToHexString());
                 }
             }
+            connect.Close();
         }
 
         #region 静态方法
