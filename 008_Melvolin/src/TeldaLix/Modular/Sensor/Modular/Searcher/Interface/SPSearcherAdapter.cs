@@ -56,7 +56,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
             for (int i = 0; i < Connectors.Count; i++)
             {
                 // Overs holds one done flag per connector, set by index; a worker that throws
-                // never sets its flag, so only Stop ends the wait then.
+                // still sets its flag, so the wait ends then too.
                 Overs.Add(false);
                 SPConnector connector = Connectors[i];
                 // Copying i keeps each thread's flag index fixed rather than sharing the loop
@@ -73,6 +73,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Interface
                     {
                         Debug.WriteLine(e.Message);
                         Debug.WriteLine(e.StackTrace);
+                        Overs[overindex] = true;
                     }
                 }));
                 thread.IsBackground = true;
