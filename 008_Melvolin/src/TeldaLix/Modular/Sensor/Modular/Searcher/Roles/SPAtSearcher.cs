@@ -151,7 +151,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     DeviceModel deviceModel = CreateDeviceUtils.CreateDeviceModel(SearcherOption);
                     deviceModel.Connector = connect;
                     deviceModel.DeviceName = currentPortName;
-                    ResultList.Add(deviceModel);
+                    lock (ResultList) { ResultList.Add(deviceModel); }
                     // AT命令测试成功
                     this.InvokeSearchLog(DeviceFoundSuccessTips.ToString(), logTxt, currentPortName, rxd.StringBuilder.ToString());
                     // After the first success, the remaining baud rates on this port are not
