@@ -113,10 +113,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                 {
                     if (rxd.dataBuffer.Count > 0)
                     {
-                        buffers.AddRange(rxd.dataBuffer);
-                        // Bytes are moved out of the receive buffer before parsing so later
-                        // arrivals are not parsed twice.
-                        rxd.dataBuffer.Clear();
+                        lock (rxd.dataBuffer)
+                        {
+                            buffers.AddRange(rxd.dataBuffer);
+                            // Bytes are moved out of the receive buffer before parsing so later
+                            // arrivals are not parsed twice.
+                            rxd.dataBuffer.Clear();
+                        }
 
                         if (this.IsSearchForNewDevices(buffers.ToArray(), out List<Ble5SerialPortConfig> ble5SerialPortConfigs))
                         {
@@ -134,9 +137,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                                 ResultList.Add(device);
                                 InvokeSearchLog(DeviceFoundSuccessTips.ToString(), ble5SerialPortConfig.MacAddr + ":" + ble5SerialPortConfig.DeviceName);
                             }
-                            // Buffered bytes are dropped once any device line parses; a partial
-                            // line after it in the same chunk is lost with them.
-                            buffers.Clear();
+                            // Buffered bytes up to the last CRLF are dropped once any device line
+                            // parses; a partial line after it is kept for the next chunk.
+                            int end = buffers.Count - 1;
+                            while (end > 0 && !(buffers[end - 1] == '\r' && buffers[end] == '\n')) end--;
+                            buffers.RemoveRange(0, end + 1);
                         }
                         // Caps the pending buffer at 200 bytes so unparsable noise cannot grow it
                         // without bound.
@@ -272,7 +277,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             {
                 // BolWaitReturn is never cleared here, so every received chunk is buffered.
                 if (BolWaitReturn)
-                    dataBuffer.AddRange(data);
+                    lock (dataBuffer)
+                        dataBuffer.AddRange(data);
             }
         }
     }
