@@ -95,6 +95,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 
                     // A failed open abandons this port for all remaining baud rates, not only the
                     // current one.
+                    rxd.Enabled = false;
                     return;
                 }
 
@@ -123,6 +124,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     InvokeSearchLog(DeviceFoundSuccessTips.ToString(), _SerialPortInfo, PortName, rxd.StringBuilder.ToString());
 
                     rxd.StringBuilder.Clear();
+                    rxd.Enabled = false;
                     return;
                 }
 
@@ -135,13 +137,16 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                 // A short pause between closing and reopening the port at the next rate.
                 Thread.Sleep(10);
             }
+            rxd.Enabled = false;
         }
 
         class RXD : DataReceivedInterface
         {
             public StringBuilder StringBuilder = new StringBuilder();
+            public volatile bool Enabled = true;
             void DataReceivedInterface.OnDataReceived(byte[] data)
             {
+                if (!Enabled) { return; }
                 StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
             }
         }
