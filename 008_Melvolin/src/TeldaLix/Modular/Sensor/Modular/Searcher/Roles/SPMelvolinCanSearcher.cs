@@ -212,6 +212,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles {
                     InvokeSearchLog(OpenFailedTips.ToString(), signature);
                     // An open failure ends the whole sweep for this port; the remaining serial
                     // speeds are not tried.
+                    connect.LogoutReceivedObj(DataReceived);
                     return;
                 }
 
@@ -255,9 +256,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles {
                 InvokeSearchLog(EndSearchTips.ToString(), signature);
                 // The first serial speed that yields a device ends the sweep; later speeds are not
                 // tried.
-                if (findDeviceNameList.Count > 0) return;
+                if (findDeviceNameList.Count > 0) break;
 
             }
+            connect.LogoutReceivedObj(DataReceived);
 
         }
 
@@ -360,17 +362,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles {
 
             int drvId;
             if (is_16bit) {
-                // The ID is the sum of the shifted fields, not a concatenation of them.
-                drvId = (key >> 27 & 0x1F)
-                  + (key >> 19 & 0xFF)
-                  + (key >> 11 & 0xFF)
-                  + (key >> 3 & 0xFF);
+                // The ID is the concatenation of the shifted fields.
+                drvId = (key >> 27 & 0x1F) << 24
+                  | (key >> 19 & 0xFF) << 16
+                  | (key >> 11 & 0xFF) << 8
+                  | (key >> 3 & 0xFF);
             }
             else {
                 // For example, a key of 0x0A000000 gives (0x0A000000 >> 21 & 0xFF) = 0x50 and (>>
                 // 29 & 7) = 0, so the ID is 80.
-                drvId = (key >> 29 & 0x7)
-                  + (key >> 21 & 0xFF);
+                drvId = (key >> 29 & 0x7) << 8
+                  | (key >> 21 & 0xFF);
             }
             return drvId;
         }
