@@ -80,15 +80,18 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
         private static Language.Entity.Lang SendCommandTips = new Language.Entity.Lang { ZHCN = "{0} 发送AT+RTK=1,{1} 未响应OK", EN = "{0} sends AT+RTK=1, {1} does not respond OK" };
 
         /// <summary>
-        /// Appends every received chunk as text. Unlike the byte-buffer receivers, it never pauses
-        /// collection.
+        /// Appends every received chunk as text until Collecting is cleared once a device is found
+        /// on its connector.
         /// </summary>
         private class RXD : DataReceivedInterface
         {
             public StringBuilder StringBuilder = new StringBuilder();
+            public bool Collecting = true;
 
             void DataReceivedInterface.OnDataReceived(byte[] data)
             {
+                if (!Collecting)
+                    return;
                 StringBuilder.Append(ByteArrayConvert.ByteArrayToString(data));
             }
 
@@ -150,6 +153,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     ResultList.Add(device);
                     // Logs the full text received so far before the builder is cleared.
                     InvokeSearchLog(DeviceFoundSuccessTips.ToString(), Prerogative, portName, RXD.StringBuilder.ToString());
+                    RXD.Collecting = false;
                     RXD.StringBuilder.Clear();
                     return;
                 }
