@@ -277,6 +277,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 				catch (Exception)
 				{
 					//连接断开可能导致发送失败，直接退出
+					connect.Close();
 					return;
 				}
 				System.Threading.Thread.Sleep(autoDelay);
@@ -304,6 +305,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 						ByteArrayConvert.ByteArrayToHexString(sendBytes));
 				}
 			}
+			connect.Close();
 		}
 
 		//返回添加默认Modbus地址后的所有 Modbus地址 默认地址优先
