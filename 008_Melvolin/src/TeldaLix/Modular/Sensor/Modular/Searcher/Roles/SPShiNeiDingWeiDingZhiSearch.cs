@@ -95,7 +95,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 					// Receiving is paused while the buffer is copied so no bytes are added to it
 					// mid-copy.
 					dataReceived.en = false;
-					if (dataReceived.dataBuffer.Count > 0) bytes.AddRange(dataReceived.dataBuffer);
+					lock (dataReceived.dataBuffer)
+					{
+						if (dataReceived.dataBuffer.Count > 0) bytes.AddRange(dataReceived.dataBuffer);
+					}
 					dataReceived.en = true;
 					if (Utils.Modbus16Utils.CheckModbusCrc16(bytes.ToArray()))
 					{
@@ -107,9 +110,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 						InvokeSearchLog(DeviceFoundSuccessTips.ToString(), baudTips);
 						connect.LogoutReceivedObj(dataReceived);
 						dataReceived.dataBuffer.Clear();
-						// Stops the retries for this baud only; the outer loop still tries the
-						// remaining baud rates.
-						break;
+						// Stops the search on this port once the device is found; no further baud
+						// rates are tried.
+						return;
 					}
 					else
 					{
@@ -132,8 +135,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 			public List<byte> dataBuffer = new List<byte>();
 			void DataReceivedInterface.OnDataReceived(byte[] data)
 			{
-				if (en)
-					dataBuffer.AddRange(data);
+				lock (dataBuffer)
+				{
+					if (en)
+						dataBuffer.AddRange(data);
+				}
 			}
 		}
 	}
