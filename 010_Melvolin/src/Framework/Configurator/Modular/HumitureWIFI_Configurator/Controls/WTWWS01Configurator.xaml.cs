@@ -471,9 +471,9 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Cont
             {
                 return;
             }
-            // The index is checked against the dictionary size; -1 when nothing is selected still
-            // passes, and ElementAt then throws.
-            if (RateComboBox.SelectedIndex < ViewModel.rateDic.Count)
+            // The index is checked against the dictionary size; -1 when nothing is selected is
+            // ignored.
+            if (RateComboBox.SelectedIndex >= 0 && RateComboBox.SelectedIndex < ViewModel.rateDic.Count)
             {
                 var rateKeyVale = ViewModel.rateDic.ElementAt(RateComboBox.SelectedIndex);
                 // The device takes the dictionary key, not the displayed value, so the ComboBox
