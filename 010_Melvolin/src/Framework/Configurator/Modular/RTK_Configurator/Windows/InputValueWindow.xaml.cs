@@ -23,8 +23,8 @@ namespace Melvolin.Framework.Configurator.Modular.RTK_Configurator.Windows
         public byte[] result = new byte[] { };
         /// <summary>
         /// Fixed byte frame in hex text; the four placeholders take 4 bytes each from the Trans*
-        /// helpers, and every other byte, including the trailing two, stays constant whatever
-        /// values are entered.
+        /// helpers, and every other byte stays constant whatever values are entered, except the
+        /// trailing two checksum bytes, which are recomputed after formatting.
         /// </summary>
         public string template = "B5 62 06 71 28 00 00 00 02 01 {0} {1} {2} 00 00 00 00 {3} 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 46 22 ";
 
@@ -34,6 +34,18 @@ namespace Melvolin.Framework.Configurator.Modular.RTK_Configurator.Windows
             InitializeComponent();
             ReadValueToBox();
         }
+        private static void SetChecksum(byte[] frame)
+        {
+            byte ckA = 0, ckB = 0;
+            for (int i = 2; i < frame.Length - 2; i++)
+            {
+                ckA += frame[i];
+                ckB += ckA;
+            }
+            frame[frame.Length - 2] = ckA;
+            frame[frame.Length - 1] = ckB;
+        }
+
         /// <summary>
         /// Degrees scaled by 1e7 and truncated toward zero, e.g. 116.3974 becomes 1163974000 (float
         /// precision may shift the last digits). BitConverter gives the bytes in machine order,
@@ -171,14 +183,15 @@ namespace Melvolin.Framework.Configurator.Modular.RTK_Configurator.Windows
             string latitudeStr = ByteArrayConvert.ByteArrayToHexString(TransLongAnLat(latitudeFloat));
             string heightStr = ByteArrayConvert.ByteArrayToHexString(TransAlt(heightFloat));
             string accuracyStr = ByteArrayConvert.ByteArrayToHexString(TransAccuracy(accuracyFloat));
-            // Placeholder order is longitude, latitude, height, accuracy; changing it changes the
+            // Placeholder order is latitude, longitude, height, accuracy; changing it changes the
             // frame layout.
-            string hex = string.Format(template,longitudeStr, latitudeStr, heightStr, accuracyStr);
+            string hex = string.Format(template,latitudeStr, longitudeStr, heightStr, accuracyStr);
             try
             {
                 // result is set and the window closed only after the hex converts, so on failure
                 // result keeps its earlier value and the dialog stays open.
                 result = ByteArrayConvert.HexStringToByteArray(hex);
+                SetChecksum(result);
                 Close();
             }
             catch
