@@ -106,8 +106,8 @@ public class AppStrings
     /// BaseStation/BaseStation_TEXT. Both members of a pair must exist and be edited together.
     /// </summary>
     public static Lang StatusText { get; } = new Lang { ZHCN = "状态", EN = "Status" };
-    public static Lang Noise { get; } = new Lang { ZHCN = "置信度", EN = "Degree of confidence" };
-    public static Lang Reliability { get; } = new Lang { ZHCN = "噪声", EN = "Noise" };
+    public static Lang Noise { get; } = new Lang { ZHCN = "噪声", EN = "Noise" };
+    public static Lang Reliability { get; } = new Lang { ZHCN = "置信度", EN = "Degree of confidence" };
     public static Lang PCTime { get; } = new Lang { ZHCN = "系统时间", EN = "System time" };
     public static Lang LongitudeDeg { get; } = new Lang { ZHCN = "经度", EN = "Longitude" };
     public static Lang LatitudeDeg { get; } = new Lang { ZHCN = "纬度", EN = "Latitude" };
