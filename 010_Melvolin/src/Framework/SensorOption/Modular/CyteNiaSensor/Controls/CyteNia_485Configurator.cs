@@ -301,7 +301,7 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            else if (System.Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            else if (ParseHexAddr(tbAddr.Text) > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -331,6 +331,18 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                 ChangeStatuWithTranslate(SetFailedTips.ToString());
             }
             btnChange.Enabled = true;
+        }
+
+        private static int ParseHexAddr(string text)
+        {
+            try
+            {
+                return System.Convert.ToInt32(text, 16);
+            }
+            catch (Exception)
+            {
+                return int.MaxValue;
+            }
         }
 
         /// <summary>
@@ -411,8 +423,11 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                ReadParameterTh();
+                this.Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            });
         }
 
         private void label6_Click(object sender, EventArgs e)
