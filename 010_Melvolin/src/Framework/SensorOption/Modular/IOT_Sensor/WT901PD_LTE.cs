@@ -274,7 +274,7 @@ public class WT901PD_LTE : ISensor
         {
             SerialPortOption = new SerialPortOption
             {
-                DefaultBaud = 9600,
+                DefaultBaud = 115200,
                 SupportBauds = Bauds
             },
         },
