@@ -176,10 +176,9 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows
                 MessageBox.Show(pleaseCorrectDataTips.ToString());
                 return;
             }
-            // Parsed as float and then widened, so coordinates carry only about 7 significant
-            // digits, roughly 1e-5 degrees at three-digit longitudes.
-            double longitude_ = float.Parse(longitude.Text);
-            double latitude_ = float.Parse(latitude.Text);
+            // Coordinates are parsed as double so that all entered digits are kept.
+            double longitude_ = double.Parse(longitude.Text);
+            double latitude_ = double.Parse(latitude.Text);
             float height_ = float.Parse(height.Text);
 
             try
@@ -218,9 +217,9 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows
                 if (deviceModel == null) return;
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    if (!string.IsNullOrEmpty(deviceModel.GetDeviceData(RTKSensorKey.GPSHeight)))
+                    if (!string.IsNullOrEmpty(deviceModel.GetDeviceData(RTKSensorKey.GPSHeight))
+                        && Double.TryParse(deviceModel.GetDeviceData(RTKSensorKey.GPSHeight), out dHeight))
                     {
-                        dHeight = Double.Parse(deviceModel.GetDeviceData(RTKSensorKey.GPSHeight));
                         heightAuto.Text = dHeight.ToString();
                         GPSHeightVals.Add(dHeight);
                         // One sample has no spread to show, so the average and variance are shown
@@ -233,7 +232,7 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows
                         }
                     }
                     // A failed parse skips this round's longitude or latitude sample without
-                    // ending the loop. A failed height parse is not caught here.
+                    // ending the loop. A height that does not parse is skipped for this round.
                     try
                     {
                         if (!string.IsNullOrEmpty(deviceModel.GetDeviceData(RTKSensorKey.LongitudeDeg)))
