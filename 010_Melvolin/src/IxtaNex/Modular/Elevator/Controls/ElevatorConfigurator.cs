@@ -398,9 +398,14 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
             if (this.txtFilterValue.Text.Trim() != string.Empty)
             {
                 this.btnFilterSet.Enabled = false;
-                // short.Parse throws on non-numeric or out-of-range text; only blank text is
-                // filtered out.
-                int Statu = WriteReg(0x2F, short.Parse(this.txtFilterValue.Text), true, VelocityFilteringTips.ToString());
+                // Non-numeric or out-of-range text is not sent; the button is re-enabled and
+                // nothing is written.
+                if (!short.TryParse(this.txtFilterValue.Text, out short filterValue))
+                {
+                    this.btnFilterSet.Enabled = true;
+                    return;
+                }
+                int Statu = WriteReg(0x2F, filterValue, true, VelocityFilteringTips.ToString());
                 this.btnFilterSet.Enabled = true;
                 if (Statu == 8)
                 {
@@ -663,6 +668,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
                 ((CheckBox)sender).Enabled = true;
                 if (Statu == 8)
                 {
+                    gb4.Enabled = true;
                     return;
                 }
 
@@ -764,9 +770,12 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
                 });
                 return;
             }
-            // The text is parsed as hex, so "7F" and "0x7F" are both accepted; non-hex text throws
-            // here before the range check.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is parsed as hex, so "7F" and "0x7F" are both accepted; non-hex text gets
+            // the range message.
+            int addrValue;
+            try { addrValue = Convert.ToInt32(tbAddr.Text, 16); }
+            catch (Exception) { addrValue = int.MaxValue; }
+            if (addrValue > 0x7F)
             {
                 HandyControl.Controls.MessageBox.Show(new HandyControl.Data.MessageBoxInfo()
                 {
