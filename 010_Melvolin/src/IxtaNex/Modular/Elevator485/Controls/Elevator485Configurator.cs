@@ -307,7 +307,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
                 
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
-                this.ReadParameterTh();
+                new System.Threading.Thread(this.ReadParameterTh) { IsBackground = true }.Start();
             }
             else
             {
@@ -340,11 +340,16 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
 
         private void btnFilterSet_Click(object sender, EventArgs e)
         {
-            // Only empty text is rejected. Text that is not an Int16 makes Convert.ToInt16 throw.
+            // Empty text is ignored. Text that is not an Int16 is reported as a failed setting.
             if (txtFilterValue.Text.Trim() != string.Empty)
             {
+                if (!Int16.TryParse(txtFilterValue.Text, out short filterValue))
+                {
+                    ChangeStatuWithTranslate(SetFailedTips.ToString());
+                    return;
+                }
                 btnFilterSet.Enabled = false;
-                int t = WriteReg(0x2f, (Int16)(Convert.ToInt16(txtFilterValue.Text)), true, VelocityFilteringTips.ToString());
+                int t = WriteReg(0x2f, filterValue, true, VelocityFilteringTips.ToString());
                 btnFilterSet.Enabled = true;
                 if (t == 8)
                 {
@@ -518,14 +523,24 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
         private void btnChange_Click(object sender, EventArgs e)
         {
             // The text is read as hex, with or without a "0x" prefix, up to 0x7F. Text that is not
-            // hex makes Convert throw.
+            // hex is reported as out of range.
             if (tbAddr.Text == string.Empty)
             {
                 HandyControl.Controls.MessageBox.Show(new HandyControl.Data.MessageBoxInfo { Message = IsNotNullTips.ToString(), Button = System.Windows.MessageBoxButton.OK, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
                 return;
             }
 
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            int addrValue;
+            try
+            {
+                addrValue = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is ArgumentException)
+            {
+                addrValue = -1;
+            }
+
+            if (addrValue < 0 || addrValue > 127)
             {
                 HandyControl.Controls.MessageBox.Show(new HandyControl.Data.MessageBoxInfo { Message = ValueRangeTips.ToString(), Button = System.Windows.MessageBoxButton.OK, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
                 return;
