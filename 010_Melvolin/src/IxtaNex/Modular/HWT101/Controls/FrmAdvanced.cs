@@ -349,6 +349,18 @@ public class FrmAdvanced : Form
 	/// </summary>
 	public void RefreshChart(int cIndex)
 	{
+		if (chart2.InvokeRequired)
+		{
+			try
+			{
+				Invoke(new RefreshDataHandler(RefreshChart), cIndex);
+				return;
+			}
+			catch (Exception)
+			{
+				return;
+			}
+		}
 		if (ChartUpdateTime[cIndex].AddMilliseconds(30.0) < DateTime.Now)
 		{
 			ChartUpdateTime[cIndex] = DateTime.Now;
@@ -358,18 +370,6 @@ public class FrmAdvanced : Form
 			return;
 		}
 		bool flag = false;
-		if (chart2.InvokeRequired)
-		{
-			try
-			{
-				Invoke(new RefreshDataHandler(RefreshChart));
-				return;
-			}
-			catch (Exception)
-			{
-				return;
-			}
-		}
 		try
 		{
 			// Index 0 keeps the sample with the largest magnitude, sign included. Index 1 keeps
@@ -384,9 +384,8 @@ public class FrmAdvanced : Form
 				if (maxStartTime[i].AddMilliseconds((double)maxTimes[i]) < DateTime.Now)
 				{
 					maxStartTime[i] = DateTime.Now;
-					// The label is chosen by cIndex, not i, so both periods write to the label of
-					// the chart being refreshed.
-					if (cIndex == 0)
+					// The label is chosen by i, so each period writes to its own label.
+					if (i == 0)
 					{
 						lblZMax.Text = "Max:" + maxValue[i].ToString("f3");
 					}
@@ -524,21 +523,27 @@ public class FrmAdvanced : Form
 		// The form is disabled for the whole write sequence so input can't interleave with it. The
 		// 50 ms sleeps space the frames but block the UI thread.
 		Enabled = false;
-		// Thresholds are sent in thousandths, e.g. "0.05" becomes 50. After scaling, a value must
-		// fit a short, so entries need to stay within ±32.767.
-		WriteReg(74, (short)(GetStringToDouble(txtGyroStaticThreshold.Text) * 1000.0), isSave: false, "角速度静止峰峰值");
-		Thread.Sleep(50);
-		// These boxes must hold integers that fit a short. short.Parse throws on empty or
-		// out-of-range text.
-		WriteReg(75, short.Parse(txtGyroStabilizationTime.Text), isSave: false, "峰峰值时间");
-		Thread.Sleep(50);
-		WriteReg(76, (short)(GetStringToDouble(txtZeroValue.Text) * 1000.0), isSave: false, "零偏值");
-		Thread.Sleep(50);
-		WriteReg(77, short.Parse(txtZeroTime.Text), isSave: true, "零偏值时间");
-		GyroStaticThreshold = GetStringToDouble(txtGyroStaticThreshold.Text);
-		// Stored in seconds on the device and tracked here in milliseconds.
-		maxTimes[1] = int.Parse(txtGyroStabilizationTime.Text) * 1000;
-		Enabled = true;
+		try
+		{
+			// Thresholds are sent in thousandths, e.g. "0.05" becomes 50. After scaling, a value must
+			// fit a short, so entries need to stay within ±32.767.
+			WriteReg(74, (short)(GetStringToDouble(txtGyroStaticThreshold.Text) * 1000.0), isSave: false, "角速度静止峰峰值");
+			Thread.Sleep(50);
+			// These boxes must hold integers that fit a short. short.Parse throws on empty or
+			// out-of-range text.
+			WriteReg(75, short.Parse(txtGyroStabilizationTime.Text), isSave: false, "峰峰值时间");
+			Thread.Sleep(50);
+			WriteReg(76, (short)(GetStringToDouble(txtZeroValue.Text) * 1000.0), isSave: false, "零偏值");
+			Thread.Sleep(50);
+			WriteReg(77, short.Parse(txtZeroTime.Text), isSave: true, "零偏值时间");
+			GyroStaticThreshold = GetStringToDouble(txtGyroStaticThreshold.Text);
+			// Stored in seconds on the device and tracked here in milliseconds.
+			maxTimes[1] = int.Parse(txtGyroStabilizationTime.Text) * 1000;
+		}
+		finally
+		{
+			Enabled = true;
+		}
 	}
 
 	private void FrmAdvanced_Resize(object sender, EventArgs e)
