@@ -215,9 +215,15 @@ namespace Melvolin.IxtaNex.Modular.HWT101.Controls
                 // status message check.
                 if (reg == 0x48 && readStatu == -2 && data == 0)
                     readStatu = data;
+                // The waiting-time limits are stored here as well, because btnAutoZero_Click reads
+                // them while the UI thread is still inside its handler.
+                if (reg == (byte)Reg.GY_Limit)
+                    ErrDelayTimes[0] = data;
+                else if (reg == (byte)Reg.GZ_Limit)
+                    ErrDelayTimes[1] = data;
                 // Every register reply is applied on the UI thread, because UpdateReg changes
                 // controls.
-                this.Invoke(new Action<int>((input) => { UpdateReg(reg, data); }), 1);
+                this.BeginInvoke(new Action<int>((input) => { UpdateReg(reg, data); }), 1);
             }
             else if (key == "AsZ")
             {
