@@ -824,8 +824,18 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 return;
             }
             // Addresses are entered in hex, with or without "0x", and must be 0x7F or less. Text
-            // that is not hex throws here.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            // that is not hex is shown the value range message.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr > 127 || iAddr < 0)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
