@@ -352,7 +352,9 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
             if (txtThreshold.Text != "")
             {
                 btnThresholdSet.Enabled = false;
-                WriteReg(0x71, short.Parse(txtThreshold.Text), true, GyroscopeStaticTips.ToString());
+                short threshold;
+                if (short.TryParse(txtThreshold.Text, out threshold))
+                    WriteReg(0x71, threshold, true, GyroscopeStaticTips.ToString());
                 btnThresholdSet.Enabled = true;
             }
         }
@@ -360,14 +362,16 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         private void btnParmSetUp_Click(object sender, EventArgs e)
         {
             // Nothing is sent unless both boxes have text.
-            if (txtTriggerTimes.Text != "" && txtStaticTh.Text != "")
+            short triggerTimes, staticTh;
+            if (txtTriggerTimes.Text != "" && txtStaticTh.Text != ""
+                && short.TryParse(txtTriggerTimes.Text, out triggerTimes) && short.TryParse(txtStaticTh.Text, out staticTh))
             {
                 btnParmSetUp.Enabled = false;
                 // The trigger time is written without saving. The save comes with the threshold
                 // write 200 ms later, so both values are stored together.
-                WriteReg(0x6E, short.Parse(txtTriggerTimes.Text), false, TriggeringTips.ToString());
+                WriteReg(0x6E, triggerTimes, false, TriggeringTips.ToString());
                 Thread.Sleep(200);
-                WriteReg(0x6F, short.Parse(txtStaticTh.Text), true, thresholdTips.ToString());
+                WriteReg(0x6F, staticTh, true, thresholdTips.ToString());
                 btnParmSetUp.Enabled = true;
             }
         }
