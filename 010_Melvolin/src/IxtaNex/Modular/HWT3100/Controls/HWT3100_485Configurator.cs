@@ -142,11 +142,11 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
 
                             try
                             {
-                                // The reply is parsed in base 8 and written back as decimal
-                                // digits, so "12" becomes 10 and shows as "0x10". A value that
+                                // The reply is parsed in decimal and written back as hex
+                                // digits, so "80" shows as "0x50". A value that
                                 // does not parse leaves the address box unchanged, but the status
                                 // still turns online.
-                                value = Convert.ToByte(value, 8).ToString();
+                                value = Convert.ToByte(value, 10).ToString("X2");
                                 tbAddr.Text = "0x" + value;
                             }
                             catch (Exception)
