@@ -149,10 +149,10 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
                         {
                             try
                             {
-                                // The reply is read as base 8 and shown in decimal after "0x". For
-                                // example, "17" becomes 15 and shows as "0x15". A parse failure
+                                // The reply is read in decimal and shown in hex after "0x". For
+                                // example, "26" shows as "0x1A". A parse failure
                                 // leaves the old text as it is.
-                                value = Convert.ToByte(value, 8).ToString();
+                                value = Convert.ToByte(value, 10).ToString("X2");
                                 this.tbAddr.Text = "0x" + value;
                             }
                             catch (Exception)
@@ -263,6 +263,10 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
         /// <param name="e"></param>
         private void cmbWorkMode_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (bStatu == 1)
+            {
+                return;
+            }
             WriteATto("AT+MODE=" + cmbWorkMode.SelectedIndex.ToString());
             Thread.Sleep(100);
             if (DeviceModel.IsOpen)
