@@ -643,7 +643,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 System.Windows.Forms.MessageBox.Show(RestoreSetSuccessTips.ToString());
                 //更新配置信息
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
@@ -754,7 +754,10 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
                 checkBox5.Checked = true;
                 lstLog.Add("5");
             }
-            GetOutput();
+            if (lstLog.Count > 0)
+            {
+                WriteReg((byte)Reg.RSW, GetOutput(), true, SetReturnContentTips.ToString());
+            }
         }
 
         /// <summary>
@@ -1060,9 +1063,18 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The address is hex text in the range 0 to 0x7F. Non-hex text makes Convert throw
-            // here.
-            int bTemp = Convert.ToInt32(tbAddr.Text, 16);
+            // The address is hex text in the range 0 to 0x7F. Non-hex text is rejected with the
+            // range message.
+            int bTemp;
+            try
+            {
+                bTemp = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
             if (bTemp > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
