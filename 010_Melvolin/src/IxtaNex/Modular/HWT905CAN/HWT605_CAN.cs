@@ -106,15 +106,15 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
             };
 
             // IsMulti lets more than one sensor sit on the connection, and DefaultId "0x50" is the
-            // address used when none is given. DefaultBaud 9600 is not in Bauds, which holds only
-            // 230400. The searcher is given only Bauds, so a search tries 230400 and never 9600.
+            // address used when none is given. DefaultBaud 230400 is the one rate held in Bauds.
+            // The searcher is given only Bauds, so a search tries 230400 as well.
             var connectionOption = new ConnectionOption
             {
                 IsMulti = true,
                 DefaultId = "0x50",
                 SerialPortOption = new SerialPortOption
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = 230400,
                     SupportBauds =this.Bauds
                 }
             };
