@@ -130,7 +130,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
                 DefaultId = "0x50",
                 SerialPortOption = new()
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = 230400,
                     SupportBauds = Bauds
                 }
             };
