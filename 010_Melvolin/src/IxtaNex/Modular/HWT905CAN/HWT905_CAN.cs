@@ -107,15 +107,15 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
             };
 
             // IsMulti allows more than one sensor on the connection, with "0x50" as the default
-            // address. DefaultBaud 9600 is not in Bauds, which holds only 230400, so a search
-            // never tries 9600.
+            // address. DefaultBaud 230400 is the only rate in Bauds, so a direct connection and a
+            // search use the same rate.
             var connectionOption = new ConnectionOption
             {
                 IsMulti = true,
                 DefaultId = "0x50",
                 SerialPortOption = new SerialPortOption
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = 230400,
                     SupportBauds =this.Bauds
                 }
             };
