@@ -268,7 +268,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             if (Addr == 0x39)
             {
                 //角度数据
-                datas[0] = GetStringToDouble((sData * GyroScale).ToString("f3"));
+                datas[0] = Math.Round(sData * GyroScale, 3, MidpointRounding.AwayFromZero);
                 RefreshChart(0);
 
                 // The second tracked curve is fed the same sample as the Z curve.
@@ -294,7 +294,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 {
                     // Re-enters RefreshChart on the UI thread, because the chart may only be
                     // touched there. Exceptions from the call are swallowed.
-                    this.Invoke(new RefreshDataHandler(RefreshChart));
+                    ChartUpdateTime[cIndex] = DateTime.MinValue;
+                    this.Invoke(new RefreshDataHandler(RefreshChart), cIndex);
                 }
                 catch (Exception ex2)
                 { }
@@ -313,8 +314,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                         if (this.maxStartTime[i].AddMilliseconds((double)this.maxTimes[i]) < System.DateTime.Now)
                         {
                             maxStartTime[i] = System.DateTime.Now;
-                            // The label is chosen by cIndex, not by the loop index i.
-                            if (cIndex == 0)
+                            // The label is chosen by the loop index i.
+                            if (i == 0)
                                 lblZMax.Text = "Max:" + (maxValue[i]).ToString("f3");
                             else
                                 lblGyroMax.Text = "Max:" + (maxValue[i] - minValue[i]).ToString("f3");
@@ -471,6 +472,13 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 return;
             }
 
+            short zeroTime;
+            if (!short.TryParse(this.txtZeroTime.Text, out zeroTime))
+            {
+                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                return;
+            }
+
             // The form stays disabled while the four writes and the 50 ms pauses block the UI
             // thread, about 150 ms in all.
             this.Enabled = false;
@@ -490,7 +498,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Only this last write carries the save flag, so the earlier three are saved together
             // with it.
-            WriteReg(0x13, short.Parse(this.txtZeroTime.Text), true, "零偏值时间");
+            WriteReg(0x13, zeroTime, true, "零偏值时间");
 
             GyroStaticThreshold = GetStringToDouble(txtGyroStaticThreshold.Text);
 
@@ -524,12 +532,19 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 return;
             }
 
+            short zTime;
+            if (!short.TryParse(this.txtZaxisStabilizationTime.Text, out zTime))
+            {
+                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                return;
+            }
+
             WriteReg(0x14, (short)(GetStringToDouble(txtZaxisStaticThreshold.Text) * 1000.0), false, "Z轴静止阈值");
 
             this.Enabled = false;
 
             System.Threading.Thread.Sleep(50);
-            WriteReg(0x15, short.Parse(this.txtZaxisStabilizationTime.Text), true, "Z轴稳定时间");
+            WriteReg(0x15, zTime, true, "Z轴稳定时间");
             System.Threading.Thread.Sleep(50);
             // Kept in milliseconds as typed, the same as at load.
             maxTimes[0] = (int.Parse(this.txtZaxisStabilizationTime.Text));
