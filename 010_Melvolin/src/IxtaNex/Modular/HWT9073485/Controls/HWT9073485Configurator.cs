@@ -1040,7 +1040,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         /// <summary>
         /// The value box and track bar drive each other: a track bar scroll sets Value, which
         /// raises this handler and writes the register. Any exception is swallowed: the track bar
-        /// rejects values above its Maximum, Int16.Parse fails above 32767, and in both cases no
+        /// rejects values above its Maximum, the Int16 conversion fails above 32767, and in both cases no
         /// write is sent.
         /// </summary>
         private void numPWMH0_ValueChanged(object sender, EventArgs e)
@@ -1051,7 +1051,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 // The track bar's Maximum is the period set in numPWMT0, so a width larger than
                 // the period throws here before anything is written.
                 trackBar1.Value = (int)numPWMH0.Value;
-                bool bRes = WriteReg(0x12, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width0Tips}");
+                bool bRes = WriteReg(0x12, (Int16)((NumericUpDown)sender).Value, true, $"{Width0Tips}");
                 numPWMH0.Enabled = true;
                 if (!bRes)
                     return;
@@ -1062,7 +1062,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH0.Enabled = true;
             }
         }
 
@@ -1072,7 +1072,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH1.Enabled = false;
                 trackBar2.Value = (int)numPWMH1.Value;
-                bool bRes = WriteReg(0x13, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width1Tips}");
+                bool bRes = WriteReg(0x13, (Int16)((NumericUpDown)sender).Value, true, $"{Width1Tips}");
                 numPWMH1.Enabled = true;
                 if (!bRes)
                     return;
@@ -1093,7 +1093,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH2.Enabled = false;
                 trackBar3.Value = (int)numPWMH2.Value;
-                bool bRes = WriteReg(0x14, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width2Tips}");
+                bool bRes = WriteReg(0x14, (Int16)((NumericUpDown)sender).Value, true, $"{Width2Tips}");
                 numPWMH2.Enabled = true;
                 if (!bRes)
                     return;
@@ -1114,7 +1114,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH3.Enabled = false;
                 trackBar4.Value = (int)numPWMH3.Value;
-                bool bRes = WriteReg(0x15, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width3Tips}");
+                bool bRes = WriteReg(0x15, (Int16)((NumericUpDown)sender).Value, true, $"{Width3Tips}");
                 numPWMH3.Enabled = true;
                 if (!bRes)
                     return;
@@ -1138,7 +1138,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT0.Enabled = false;
                 trackBar1.Maximum = (int)numPWMT0.Value;
-                bool bRes = WriteReg(0x16, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle0Tips}");
+                bool bRes = WriteReg(0x16, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle0Tips}");
                 numPWMT0.Enabled = true;
                 if (!bRes)
                     return;
@@ -1159,7 +1159,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT1.Enabled = false;
                 trackBar2.Maximum = (int)numPWMT1.Value;
-                bool bRes = WriteReg(0x17, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle1Tips}");
+                bool bRes = WriteReg(0x17, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle1Tips}");
                 numPWMT1.Enabled = true;
                 if (!bRes)
                     return;
@@ -1180,7 +1180,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT2.Enabled = false;
                 trackBar3.Maximum = (int)numPWMT2.Value;
-                bool bRes = WriteReg(0x18, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle2Tips}");
+                bool bRes = WriteReg(0x18, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle2Tips}");
                 numPWMT2.Enabled = true;
                 if (!bRes)
                     return;
@@ -1201,7 +1201,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT3.Enabled = false;
                 trackBar4.Maximum = (int)numPWMT3.Value;
-                bool bRes = WriteReg(0x19, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle3Tips}");
+                bool bRes = WriteReg(0x19, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle3Tips}");
                 numPWMT3.Enabled = true;
                 if (!bRes)
                     return;
@@ -1685,7 +1685,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Capping the factor at 2 keeps the scaled value within Int16: 2 × 10000 = 20000,
             // which is below 32767.
-            if (GetStringToDouble(txtCFactors.Text) > 2)
+            double factor;
+            if (GetStringToDouble(txtCFactors.Text) > 2 || !double.TryParse(txtCFactors.Text, out factor) || factor > 2 || factor * 10000 < short.MinValue)
             {
                 System.Windows.MessageBox.Show($"{SoftNameTips}");
                 return;
@@ -1693,7 +1694,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Scale by 10000 for the register, so 1.5 becomes 15000. The cast truncates toward
             // zero.
-            short v = (short)(double.Parse(txtCFactors.Text) * 10000);
+            short v = (short)(factor * 10000);
 
             if (MessageBox.Show($"{LostWarningTips}", $"{SystemPromptTips}", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
