@@ -2,6 +2,7 @@ using HandyControl.Expression.Media;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -235,7 +236,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 // Raw register count times GyroScale, rounded to three decimals through a string;
                 // for example, a count of 1000 gives 61.035.
-                datas[0] = GetStringToDouble((sData * GyroScale).ToString("f3"));
+                datas[0] = double.Parse((sData * GyroScale).ToString("f3", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                 RefreshChart(0);
                 // datas[1] mirrors datas[0] so the second peak tracker in RefreshChart sees the
                 // same sample.
@@ -245,17 +246,12 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
 
         public void RefreshChart(int cIndex)
         {
-            // Throttles redraws to at most one every 30 ms per chart; samples arriving sooner are
-            // dropped from both the plot and the peak tracking.
-            if (ChartUpdateTime[cIndex].AddMilliseconds(30) < System.DateTime.Now) ChartUpdateTime[cIndex] = System.DateTime.Now;
-            else return;
             bool isRemoveData = false;
             if (chart2.InvokeRequired)
             {
                 try
                 {
-                    // Re-enters on the UI thread; the throttle timestamp is already updated, so
-                    // the re-entered call passes only if 30 ms have elapsed since that update.
+                    // Re-enters on the UI thread, where the throttle check below runs.
                     this.Invoke(new RefreshDataHandler(RefreshChart), cIndex);
                 }
                 catch (Exception e)
@@ -263,6 +259,10 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 }
                 return;
             }
+            // Throttles redraws to at most one every 30 ms per chart; samples arriving sooner are
+            // dropped from both the plot and the peak tracking.
+            if (ChartUpdateTime[cIndex].AddMilliseconds(30) < System.DateTime.Now) ChartUpdateTime[cIndex] = System.DateTime.Now;
+            else return;
             for (int i = 0; i < 2; i++)
             {
                 if (maxTimes[i] > 0)
@@ -273,7 +273,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                     if (maxStartTime[i].AddMilliseconds(maxTimes[i]) < System.DateTime.Now)
                     {
                         maxStartTime[i] = System.DateTime.Now;
-                        if (cIndex == 0) lblZMax.Text = "Max:" + maxValue[i].ToString("f3");
+                        if (i == 0) lblZMax.Text = "Max:" + maxValue[i].ToString("f3");
                         else lblGyroMax.Text = "Max:" + (maxValue[i] - minValue[i]).ToString("f3");
                         maxValue[i] = 0.0;
                         minValue[i] = 0.0;
@@ -403,21 +403,27 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 MessageBox.Show(this.NotRmptyTips.ToString());
                 return;
             }
+            short gyroStabilizationTime, zeroTime;
+            if (!short.TryParse(this.txtGyroStabilizationTime.Text, out gyroStabilizationTime) || !short.TryParse(this.txtZeroTime.Text, out zeroTime))
+            {
+                MessageBox.Show(this.NotRmptyTips.ToString());
+                return;
+            }
             this.Enabled = false;
 
             // Threshold and zero value are sent in thousandths: 0.25 becomes 250. Values past
             // ±32.767 overflow the short cast.
             WriteReg(0x10, (short)(GetStringToDouble(this.txtGyroStaticThreshold.Text) * 1000), false, "角速度静止峰峰值");
             Thread.Sleep(50);//延时 否则写2个寄存器时 有一个不成功
-            // short.Parse throws on empty or non-numeric text; only the threshold and time boxes
-            // are checked for empty, not txtZeroValue or txtZeroTime.
-            WriteReg(0x11, short.Parse(this.txtGyroStabilizationTime.Text), false, "峰峰值时间");
+            // Both time values are parsed before any write; txtZeroValue is not checked for
+            // empty.
+            WriteReg(0x11, gyroStabilizationTime, false, "峰峰值时间");
             Thread.Sleep(50);//延时 否则写2个寄存器时 有一个不成功
             WriteReg(0x12, (short)(GetStringToDouble(this.txtZeroValue.Text) * 1000), false, "零偏值");
             Thread.Sleep(50);//延时 否则写2个寄存器时 有一个不成功
             // Only the last register of the four is written with the trailing frame, so it follows
             // the whole group.
-            WriteReg(0x13, short.Parse(this.txtZeroTime.Text), true, "零偏值时间");
+            WriteReg(0x13, zeroTime, true, "零偏值时间");
 
             GyroStaticThreshold = GetStringToDouble(this.txtGyroStaticThreshold.Text);
             // Keeps the live gyro window in step with the value just written, in milliseconds.
