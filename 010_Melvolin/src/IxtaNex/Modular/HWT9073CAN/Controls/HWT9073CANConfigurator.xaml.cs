@@ -994,10 +994,10 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH0.Enabled = false;
-                 // The slider position follows the pulse width. The Text is parsed rather than
-                 // Value, and any parse or range failure is swallowed, so the register is left
-                 // unchanged.
-                 trackBar1.Value = (int)numPWMH0.Value;
+                 // The slider position follows the pulse width, held at the slider's maximum (the
+                 // period). The Text is parsed rather than Value, and a parse failure is
+                 // swallowed, so the register is left unchanged.
+                 trackBar1.Value = (int)Math.Min(numPWMH0.Value, trackBar1.Maximum);
                 var iStatu = WriteReg(0x12, short.Parse((sender as NumericUpDown).Text), true, Width0Tips.ToString());
                 numPWMH0.Enabled = true;
                 if (!iStatu) { return; }
@@ -1019,7 +1019,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH1.Enabled = false;
-                 trackBar2.Value = (int)numPWMH1.Value;
+                 trackBar2.Value = (int)Math.Min(numPWMH1.Value, trackBar2.Maximum);
                 var iStatu = WriteReg(0x13, short.Parse((sender as NumericUpDown).Text), true, Width1Tips.ToString());
                 numPWMH1.Enabled = true;
                 if (!iStatu) { return; }
@@ -1041,7 +1041,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH2.Enabled = false;
-                 trackBar3.Value = (int)numPWMH2.Value;
+                 trackBar3.Value = (int)Math.Min(numPWMH2.Value, trackBar3.Maximum);
                 var iStatu = WriteReg(0x14, short.Parse((sender as NumericUpDown).Text), true, Width2Tips.ToString());
                 numPWMH2.Enabled = true;
                 if (!iStatu) { return; }
@@ -1063,7 +1063,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH3.Enabled = false;
-                 trackBar4.Value = (int)numPWMH3.Value;
+                 trackBar4.Value = (int)Math.Min(numPWMH3.Value, trackBar4.Maximum);
                 var iStatu = WriteReg(0x15, short.Parse((sender as NumericUpDown).Text), true, Width3Tips.ToString());
                 numPWMH3.Enabled = true;
                 if (!iStatu) { return; }
@@ -1355,14 +1355,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 return;
             }
-            // The factor is limited to 2, so 2 × 10000 = 20000 still fits in Int16.
-            if (GetStringToDouble(txtCFactors.Text) > 2)
+            // The factor is limited to 2, so 2 × 10000 = 20000 still fits in Int16, and below
+            // by the Int16 range.
+            double factor = double.Parse(txtCFactors.Text);
+            if (factor > 2 || factor * 10000 < short.MinValue)
             {
                 System.Windows.MessageBox.Show(SoftNameTips.ToString());
                 return;
             }
             // Scaled by 10000, e.g. 1.2345 becomes 12345, which is the inverse of UpdateReg.
-            Int16 nData = (Int16)(double.Parse(txtCFactors.Text) * 10000);
+            Int16 nData = (Int16)(factor * 10000);
             if (System.Windows.Forms.MessageBox.Show(LostWarningTips.ToString(), SystemPromptTips.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
             {
                 return;
@@ -1374,6 +1376,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             if (iStatu) { ChangeStatu(SetFactorSuccessTips.ToString()); } else { ChangeStatu(SetFactorFaildTips.ToString()); }
         }
 
+        private void SleepWithEvents(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         private void btnAutoZero_Click(object sender, EventArgs e)
         {
             btnAutoZero.Enabled = false;
@@ -1383,9 +1395,9 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             readStatu = -1;
             WriteReg(0x0e, 0x01, false, ObtainZeroTips.ToString());
             ReadReg(0x11, WaitingTimeTips.ToString());
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             ReadReg(0x13, WaitingTimeTips.ToString());
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             // If neither wait time has arrived, the capture is not waited on.
             if (ErrDelayTimes[0] + ErrDelayTimes[1] == 0)
             {
