@@ -36,7 +36,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
         public string Model = "HWT9073-CAN";
         /// <summary>
         /// The searcher and the serial-port options share this list, so adding a baud here makes it
-        /// both searchable and selectable. The default baud of 9600 set below is not in the list.
+        /// both searchable and selectable. The default baud set below is the first entry of the list.
         /// </summary>
         private List<int> Bauds = new List<int> { 230400 };
         private Type ProtocolResolverType = typeof(MelvolinCanProtocolResolver);
@@ -104,7 +104,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
                 DefaultId = "0x50",
                 SerialPortOption = new SerialPortOption
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = Bauds[0],
                     SupportBauds = Bauds
                 },
             };
