@@ -698,13 +698,13 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             // accepted.
             if (!IsNewVersion)
             {
-                if (!IPAddress.TryParse(ip, out var add))
+                if (!IPAddress.TryParse(ip, out var add) || ip.Split('.').Length != 4 || ip.Split('.').Any(s => !byte.TryParse(s, out _)))
                 {
                     MessageBox.Show(IPAddressErrorTips + "");
                     return;
                 }
             }
-            bool isSuccess = WriteReg(0x70, Int16.Parse(port), true, SetServerPortTips + "");
+            bool isSuccess = WriteReg(0x70, (short)UInt16.Parse(port), true, SetServerPortTips + "");
             if (!isSuccess)
             {
                 ChangeStatuWithTranslate(parameterFailedTips + "");
@@ -792,10 +792,16 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     var tmpCCID = "AA|" + deviceID + "|" + lblCCID.Text.Substring(lblCCID.Text.IndexOf(":") + 1);
                     new Thread(new ParameterizedThreadStart(delegate (object objParms)
                     {
-                        WebClient wbClient = new WebClient();
-                        wbClient.DownloadString(
-                            "http://vendor.example/client/api/BLL/CommonParms?datas=" + objParms +
-                            "&wKey=" + DateTime.Now.ToString("yyMMddHHmmss"));
+                        try
+                        {
+                            WebClient wbClient = new WebClient();
+                            wbClient.DownloadString(
+                                "http://vendor.example/client/api/BLL/CommonParms?datas=" + objParms +
+                                "&wKey=" + DateTime.Now.ToString("yyMMddHHmmss"));
+                        }
+                        catch (Exception)
+                        {
+                        }
                     })).Start(tmpCCID);
                 }
                 if (isSuccess)
@@ -1062,7 +1068,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 WriteReg((byte)RegEnum.YANGLEMAX, checkBox3.Checked ? (short)(Double.Parse(txtMaxAngleY.Text) * 32768 / 180) : (Int16)0, false, SetAlarmTips + "");
                 System.Threading.Thread.Sleep(100);
                 
-                WriteReg((byte)RegEnum.DetectionInterval, Int16.Parse(txtDetectionInterval.Text), false, SetAlarmTips + "");
+                WriteReg((byte)RegEnum.DetectionInterval, (short)UInt16.Parse(txtDetectionInterval.Text), false, SetAlarmTips + "");
                 System.Threading.Thread.Sleep(100);
                 // The last write saves the whole alarm set.
                 WriteReg((byte)RegEnum.TRIGTIME, Int16.Parse(txtTRIGTIME.Text), true, SetAlarmTips + "");
