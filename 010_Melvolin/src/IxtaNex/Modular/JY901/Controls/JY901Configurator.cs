@@ -614,7 +614,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 // The host port is switched to 9600 before the re-read, so the replies are
                 // received at that rate.
                 DeviceModel.SetSerialPortBaud(9600); // 设置成默认波特率
-                ReadParameterTh();
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName); // 自动发送设备命名广播
             }
             else
@@ -1032,8 +1032,17 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The text is read as hex. Addresses above 0x7F are refused.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is read as hex. Text that does not parse, or an address outside 0 to 0x7F, is refused.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                iAddr = -1;
+            }
+            if (iAddr < 0 || iAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
