@@ -93,8 +93,8 @@ namespace Melvolin.IxtaNex.Modular.JY901
             new CalcOption(){Key = ZalneTecKey.GPSHeight,Name="GPS高度",Suffix = "m"},
             new CalcOption(){Key = ZalneTecKey.SN,Name="卫星数"},
             new CalcOption(){Key = ZalneTecKey.PDOP,Name="定位精度"},
-            new CalcOption(){Key = ZalneTecKey.HDOP,Name="垂直定位精度"},
-            new CalcOption(){Key = ZalneTecKey.VDOP,Name="水平定位精度"}
+            new CalcOption(){Key = ZalneTecKey.HDOP,Name="水平定位精度"},
+            new CalcOption(){Key = ZalneTecKey.VDOP,Name="垂直定位精度"}
         };
 
         /// <summary>
