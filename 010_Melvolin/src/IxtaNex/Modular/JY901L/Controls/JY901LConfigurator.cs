@@ -426,7 +426,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 this.ChangeStatuWithTranslate(this.RestoreSetSuccessTips.ToString());
                 this.DeviceModel.SetSerialPortBaud(9600);
-                this.ReadParameterTh();
+                this.ReadParameter();
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
             }
             else
@@ -825,7 +825,17 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
                 return;
             }
             // The text is read as hex and must be at most 0x7F.
-            if (Convert.ToInt32(this.tbAddr.Text, 16) > 127)
+            int addrValue;
+            try
+            {
+                addrValue = Convert.ToInt32(this.tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(this.ValueRangeTips.ToString());
+                return;
+            }
+            if (addrValue > 127 || addrValue < 0)
             {
                 MessageBox.Show(this.ValueRangeTips.ToString());
                 return;
