@@ -145,13 +145,13 @@ namespace Melvolin.IxtaNex.Modular.JYME
                     }
                     //发送读取数据命令
                     deviceModel.SendProtocolData(Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0xD5, 0x02), DataProcessorContext.AutoReadInterval);
-                        // This runs each poll, but only sends while neither serial register has
-                        // been read.
+                        // This runs each poll, but only sends while either serial register has
+                        // not been read.
                         ReadSerialNumberReg(deviceModel);
                 }
                 catch (Exception)
                 {
-
+                    Thread.Sleep(1000);
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace Melvolin.IxtaNex.Modular.JYME
         private void ReadSerialNumberReg(DeviceModel deviceModel)
         {
             // The serial number is asked for in two three-register reads, 7F-81 and 82-84.
-            if (null == deviceModel.GetDeviceData("7F") && null == deviceModel.GetDeviceData("82"))
+            if (null == deviceModel.GetDeviceData("7F") || null == deviceModel.GetDeviceData("82"))
             {
                 deviceModel.SendProtocolData(Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0x7F, 0x03));
                 deviceModel.SendProtocolData(Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0x82, 0x03));
