@@ -312,7 +312,17 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
             }
             // Input is read as hex, and Convert accepts an optional "0x" prefix, so the "0x" text
             // written by UpdateReg can be submitted unchanged. The allowed range is 0 to 0x7F.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            int parsedAddr;
+            try
+            {
+                parsedAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (parsedAddr < 0 || parsedAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -425,8 +435,13 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            Thread readThread = new Thread(() =>
+            {
+                ReadParameterTh();
+                Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            });
+            readThread.IsBackground = true;
+            readThread.Start();
         }
 
         private void label6_Click(object sender, EventArgs e)
