@@ -349,7 +349,20 @@ namespace Melvolin.IxtaNex.Modular.JYME02CAN.Controls
             }), 1);
             // The 500 ms wait lets late replies arrive while writes are still blocked. Only after
             // that is bStatu cleared.
-            System.Threading.Thread.Sleep(500);
+            if (this.InvokeRequired)
+            {
+                System.Threading.Thread.Sleep(500);
+            }
+            else
+            {
+                // On the UI thread, queued reply updates must run during the wait.
+                var waitUntil = DateTime.Now.AddMilliseconds(500);
+                while (DateTime.Now < waitUntil)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
             bStatu = 0;
         }
 
