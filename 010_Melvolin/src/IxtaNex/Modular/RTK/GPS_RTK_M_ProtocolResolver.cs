@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
@@ -47,21 +48,21 @@ namespace Melvolin.IxtaNex.Modular.RTK
                     {
                         case "$GPGGA" or "$GNGGA":
                             // The time field is read as hhmmss.fff, for example "123519.25" gives
-                            // hour 12, minute 35, second 19 and millisecond field 25.
+                            // hour 12, minute 35, second 19 and millisecond 250.
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Hour, short.Parse(strArrayTemp[1].Substring(0, 2)) + "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Minute, short.Parse(strArrayTemp[1].Substring(2, 2)) + "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Second, short.Parse(strArrayTemp[1].Substring(4, 2)) + "");
-                            // The text after the dot is parsed as a whole number, so ".25" and
-                            // ".250" give 25 and 250.
-                            deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, short.Parse(strArrayTemp[1].Substring(7).Trim()) + "");
+                            // The text after the dot is read as a fraction of a second, so ".25" and
+                            // ".250" both give 250.
+                            deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, short.Parse(strArrayTemp[1].Substring(7).Trim().PadRight(3, '0').Substring(0, 3)) + "");
                             deviceModel.SetDeviceData(RTKSensorKey.Lat, strArrayTemp[2].Trim());
                             deviceModel.SetDeviceData(RTKSensorKey.Lon, strArrayTemp[4].Trim());
                             // Degrees are only derived when both latitude and longitude parse;
                             // otherwise both are cleared together so a stale pair is never shown.
-                            if (double.TryParse(strArrayTemp[2].Trim(), out double Ladd) && double.TryParse(strArrayTemp[4].Trim(), out double Lodd))
+                            if (double.TryParse(strArrayTemp[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double Ladd) && double.TryParse(strArrayTemp[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double Lodd))
                             {
-                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, GpsUtils.DmsToD(Ladd) + "");
-                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, GpsUtils.DmsToD(Lodd) + "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, (strArrayTemp[3].Trim() == "S" ? -1 : 1) * GpsUtils.DmsToD(Ladd) + "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, (strArrayTemp[5].Trim() == "W" ? -1 : 1) * GpsUtils.DmsToD(Lodd) + "");
                             }
                             else
                             {
@@ -72,8 +73,8 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             // processor turns into its "no data" text.
                             deviceModel.SetDeviceData(RTKSensorKey.STATUS, !string.IsNullOrEmpty(strArrayTemp[6]) ? long.Parse(strArrayTemp[6]) + "" : "");
                             deviceModel.SetDeviceData(RTKSensorKey.SN, long.Parse(strArrayTemp[7]) + "");
-                            deviceModel.SetDeviceData(RTKSensorKey.PDOP, double.Parse(strArrayTemp[8]) + "");
-                            deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, double.Parse(strArrayTemp[9]) + "");
+                            deviceModel.SetDeviceData(RTKSensorKey.PDOP, double.Parse(strArrayTemp[8], CultureInfo.InvariantCulture) + "");
+                            deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, double.Parse(strArrayTemp[9], CultureInfo.InvariantCulture) + "");
                             break;
                         case "$GPRMC" or "$GNRMC":
                             // An empty speed field counts as 0 rather than failing the sentence.
