@@ -604,7 +604,17 @@ namespace Melvolin.IxtaNex.Modular.SINDT01.Controls
                 return;
             }
             // Addresses are typed in hex and must be at most 0x7F, which is 127.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr < 0 || iAddr > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
