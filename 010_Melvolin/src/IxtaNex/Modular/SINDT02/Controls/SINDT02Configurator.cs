@@ -687,8 +687,18 @@ namespace Melvolin.IxtaNex.Modular.SINDT02.Controls
             }
 
             // Range check in hex: "7F" passes and "80" is rejected. Text that is not valid hex
-            // throws here.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // is rejected the same way.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr < 0 || iAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
