@@ -240,9 +240,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 this.ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // Runs on the UI thread, so the panel stays frozen for the whole read, including
-                // the 500 ms wait.
-                this.ReadParameterTh();
+                // Runs on a background thread so replies can reach the UI during the 500 ms wait.
+                new Thread(ReadParameterTh) { IsBackground = true }.Start();
             }
             else
                 this.ChangeStatuWithTranslate(RestoreSetFailedTips.ToString());
@@ -321,12 +320,15 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
 
         /// <summary>
         /// Parses the text as hex, so "7F" and "0x7F" both give 127. The 127 limit is checked
-        /// before the byte conversion; text that is not hex throws from Convert.
+        /// before the byte conversion; text that is not hex gets the range message.
         /// </summary>
         private void btnChange_Click(object sender, EventArgs e)
         {
             if (this.tbAddr.Text == string.Empty) { MessageBox.Show(IsNotNullTips.ToString()); return; }
-            if (Convert.ToInt32(this.tbAddr.Text, 16) > 127) { MessageBox.Show(ValueRangeTips.ToString()); return; }
+            int nAddr;
+            try { nAddr = Convert.ToInt32(this.tbAddr.Text, 16); }
+            catch (Exception) { MessageBox.Show(ValueRangeTips.ToString()); return; }
+            if (nAddr > 127) { MessageBox.Show(ValueRangeTips.ToString()); return; }
             byte bVal = 0;
             this.btnChange.Enabled = false;
             bVal = Convert.ToByte(this.tbAddr.Text, 16);
@@ -448,8 +450,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new Thread(() =>
+            {
+                ReadParameterTh();
+                Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary> 
