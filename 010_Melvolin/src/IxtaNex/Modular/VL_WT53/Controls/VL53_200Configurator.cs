@@ -250,9 +250,9 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // After the restore, the host side is set to address "80" and 115200 baud before
                 // the save frame is sent, so that frame goes out with those settings.
                 this.DeviceModel.SetAddr("80");
+                this.DeviceModel.SetSerialPortBaud(115200);
                 WriteReg((byte)Reg.SAVE, (short)0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
-                this.DeviceModel.SetSerialPortBaud(115200);
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The panel is re-read so it shows the restored values.
@@ -330,14 +330,29 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             }
         }
 
+        private static bool TryParseHexAddr(string text, out int value)
+        {
+            try
+            {
+                value = Convert.ToInt32(text, 16);
+                return true;
+            }
+            catch (FormatException)
+            {
+                value = 0;
+                return false;
+            }
+        }
+
         private void btnChange_Click(object sender, EventArgs e)
         {
+            int parsedAddr;
             if (tbAddr.Text == "")
             {
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            else if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            else if (!TryParseHexAddr(tbAddr.Text, out parsedAddr) || parsedAddr > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
