@@ -408,7 +408,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 System.Windows.Forms.MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The settings are read back so the controls show the values after the restore.
-                this.ReadParameterTh();
+                new System.Threading.Thread(this.ReadParameterTh) { IsBackground = true }.Start();
             }
             else
             {
@@ -508,7 +508,16 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             }
             // The text is read as hex. Convert with base 16 also accepts a leading "0x", which is
             // the form UpdateReg writes into this box. The limit 0x7F allows 0 to 127.
-            if (Convert.ToInt32((this.tbAddr.Text), 16) > 0x7F)
+            int addrInput;
+            try
+            {
+                addrInput = Convert.ToInt32((this.tbAddr.Text), 16);
+            }
+            catch (Exception)
+            {
+                addrInput = -1;
+            }
+            if (addrInput < 0 || addrInput > 0x7F)
             {
                 System.Windows.Forms.MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -655,10 +664,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             this.toolStripMenuItem2.Enabled = false;
-            // This runs on the UI thread. Its Invoke calls therefore run inline, and the menu item
-            // stays disabled until the whole read, including the 500 ms wait, is finished.
-            ReadParameterTh();
-            this.toolStripMenuItem2.Enabled = true;
+            // The read runs on a background thread, and the menu item stays disabled until the
+            // whole read, including the 500 ms wait, is finished.
+            new System.Threading.Thread(() =>
+            {
+                ReadParameterTh();
+                this.Invoke(new Action(() => this.toolStripMenuItem2.Enabled = true));
+            }) { IsBackground = true }.Start();
         }
     }
 }
