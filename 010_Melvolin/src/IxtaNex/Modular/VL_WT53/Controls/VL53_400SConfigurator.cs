@@ -154,13 +154,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
 
 
         /// <summary>
-        /// Only acts while a read is in progress (bStatu == 1). The key is parsed as a hex register
+        /// Only acts while a read is in progress (bStatu is not 0). The key is parsed as a hex register
         /// number and the value as a decimal short. Keys that fail either parse are ignored.
         /// </summary>
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
 
-            if (bStatu != 0x01)
+            if (bStatu == 0x00)
             {
                 return;
             }
@@ -300,8 +300,18 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             }
             // Convert.ToInt32 with base 16 accepts an optional "0x" prefix, so the "0x.." text
             // that UpdateReg shows parses back. For example, 7F gives 127, the highest accepted
-            // value. Text that is not hex throws here.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            // value. Text that is not hex gets the range message.
+            int addrValue;
+            try
+            {
+                addrValue = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (addrValue > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -378,8 +388,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 if (Addr == 0x38) cmbWorkMode.SelectedIndex = sData;
                 if (bStatu == 0x01)
                 {
-                    // After the first update, bStatu becomes 2. OnKeyUpdate then ignores further
-                    // keys until ReadParameterTh sets it back.
+                    // After the first update, bStatu becomes 2. OnKeyUpdate still accepts further
+                    // keys until ReadParameterTh sets it back to 0.
                     bStatu = 0x02;
                 }
             }
@@ -415,8 +425,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new Thread(() =>
+            {
+                ReadParameterTh();
+                Invoke(new Action(() => toolStripMenuItem2.Enabled = true));
+            }) { IsBackground = true }.Start();
         }
 
         private void cmbRate_SelectedIndexChanged(object sender, EventArgs e)
