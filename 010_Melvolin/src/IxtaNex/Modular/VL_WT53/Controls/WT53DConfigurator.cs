@@ -337,7 +337,17 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 return;
             }
             // The address is entered in hex and limited to 0x7F (127), matching ValueRangeTips.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            int addrValue;
+            try
+            {
+                addrValue = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (addrValue > 127 || addrValue < 0)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -359,7 +369,6 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                     // The host follows the new address before saving, so the save frame reaches
                     // the device under its new id.
                     DeviceModel.SetAddr(newaddr.ToString());
-                    DeviceModel.SetSerialPortBaud(115200);
                     WriteReg(0x00, (short)0, false, SaveTips.ToString());
                     ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                     SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
@@ -477,10 +486,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            // ReadParameterTh runs on the UI thread here, so the menu item stays disabled for the
+            // ReadParameterTh runs on a background thread, so the menu item stays disabled for the
             // whole read, including the 500 ms wait.
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new Thread(() =>
+            {
+                ReadParameterTh();
+                Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
 
         #region - designer -
