@@ -5,6 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Melvolin.Framework.Control.Modular.AccCal.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
@@ -390,7 +391,10 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 MessageBox.Show(this.IsNotNullTips.ToString());
                 return;
             }
-            else if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            int addrValue;
+            try { addrValue = Convert.ToInt32(tbAddr.Text, 16); }
+            catch (Exception) { addrValue = -1; }
+            if (addrValue > 0x7F || addrValue < 0)
             {
                 MessageBox.Show(this.ValueRangeTips.ToString());
                 return;
@@ -568,10 +572,15 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
 
             if (txtAlarmValue.Text.Trim() != string.Empty)
             {
+                // Text must be a decimal integer from -32768 to 32767, or nothing is written.
+                Int16 alarmValue;
+                if (!Int16.TryParse(txtAlarmValue.Text, out alarmValue))
+                {
+                    ChangeStatuWithTranslate(this.SetFailedTips.ToString());
+                    return;
+                }
                 btnAlarm.Enabled = false;
-                // Text must be a decimal integer from -32768 to 32767, or Int16.Parse throws
-                // before any write.
-                int ret = WriteReg(0x02, Int16.Parse(txtAlarmValue.Text), true, this.alarmThresholdTips.ToString());
+                int ret = WriteReg(0x02, alarmValue, true, this.alarmThresholdTips.ToString());
                 btnAlarm.Enabled = true;
                 if (ret == 8)
                     return;
@@ -594,9 +603,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             this.toolStripMenuItem2.Enabled = false;
-            // Runs the read pass inline on the UI thread. Its Invoke calls execute directly there.
-            this.ReadParameterTh();
-            this.toolStripMenuItem2.Enabled = true;
+            // Runs the read pass on a worker thread, so replies reach the controls while writes are blocked.
+            Task.Run(() => this.ReadParameterTh()).ContinueWith(t =>
+            {
+                this.toolStripMenuItem2.Enabled = true;
+            }, TaskScheduler.FromCurrentSynchronizationContext());
 
         }
 
