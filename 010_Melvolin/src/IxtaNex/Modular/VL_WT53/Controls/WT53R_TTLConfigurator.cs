@@ -322,9 +322,18 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 MessageBox.Show(IsNotNullTips.ToString());//"不可为空！"
                 return;
             }
-            // The text is parsed as hex. Above 0x7F it is rejected. Text that is not hex throws
-            // here, because nothing catches it.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is parsed as hex. Text that is not hex, or a value above 0x7F, is rejected.
+            int addrValue;
+            try
+            {
+                addrValue = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());//"取值范围：0~7F"
+                return;
+            }
+            if (addrValue > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());//"取值范围：0~7F"
                 return;
@@ -494,10 +503,15 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         {
             if (txtAlarmValue.Text.Trim() != string.Empty)
             {
+                // Text that is not a number or that falls outside -32768 to 32767 is not sent.
+                short alarmValue;
+                if (!short.TryParse(txtAlarmValue.Text, out alarmValue))
+                {
+                    ChangeStatuWithTranslate(SetFailedTips.ToString());//"设置失败！"
+                    return;
+                }
                 btnAlarm.Enabled = false;
-                // short.Parse throws on text that is not a number or that falls outside -32768 to
-                // 32767; only empty or whitespace input is checked first.
-                var result = WriteReg((byte)Reg.ALARM_Z_AXIS_STATIC_THRESHOLD, short.Parse(txtAlarmValue.Text), true, alarmThresholdTips.ToString());//"报警阈值"
+                var result = WriteReg((byte)Reg.ALARM_Z_AXIS_STATIC_THRESHOLD, alarmValue, true, alarmThresholdTips.ToString());//"报警阈值"
                 btnAlarm.Enabled = true;
                 if (result == 8)
                 {
@@ -542,8 +556,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         {
             toolStripMenuItem2.Enabled = false;
             //读取寄存器
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new System.Threading.Thread(() =>
+            {
+                ReadParameterTh();
+                this.BeginInvoke(new Action(() => toolStripMenuItem2.Enabled = true));
+            }) { IsBackground = true }.Start();
         }
 
         private System.ComponentModel.IContainer components = null;
