@@ -78,7 +78,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_485
             new CalcOption(){Key=WT645_SensorKey.EncoderB,Name=AppStrings.EncoderB.ToString(),Suffix=""},
             new CalcOption(){Key=WT645_SensorKey.XComponent,Name=AppStrings.XComponent.ToString(),Suffix=""},
             new CalcOption(){Key=WT645_SensorKey.YComponent,Name=AppStrings.YComponent.ToString(),Suffix=""},
-            new CalcOption(){Key=WT645_SensorKey.ZComponent,Name=AppStrings.YComponent.ToString(),Suffix=""},
+            new CalcOption(){Key=WT645_SensorKey.ZComponent,Name=AppStrings.ZComponent.ToString(),Suffix=""},
             new CalcOption(){Key=WT645_SensorKey.T,Name=AppStrings.T.ToString(),Suffix="℃"},
             new CalcOption(){Key=WT645_SensorKey.Lon,Name=AppStrings.Lon.ToString(), },
             new CalcOption(){Key=WT645_SensorKey.Lat,Name=AppStrings.Lat.ToString(), },
