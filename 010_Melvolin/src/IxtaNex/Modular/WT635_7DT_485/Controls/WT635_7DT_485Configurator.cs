@@ -474,7 +474,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 WriteReg(0, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                ReadParameterTh();
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 return;
             }
@@ -580,7 +580,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 list.Add("5");
             }
 
-            GetOutput();
+            if (list.Count > 0)
+            {
+                WriteReg(2, GetOutput(), true, SetReturnContentTips.ToString());
+            }
         }
 
         private void btnMagnitude_Click(object sender, EventArgs e)
@@ -868,7 +871,18 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 return;
             }
 
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+
+            if (iAddr > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -878,7 +892,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
             bAddr = Convert.ToByte(tbAddr.Text, 16);
             // The new address is written without a save. The connection then switches to it so the
             // save reaches the device under the new address. The earlier checks limit input to hex
-            // 0..7F; non-hex text throws from Convert.
+            // 0..7F and refuse non-hex text.
             if (WriteReg(0x1A, bAddr, false, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);
@@ -1097,6 +1111,15 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
         /// <param name="e"></param>
         private void btnCoefficientSet_Click(object sender, EventArgs e)
         {
+            foreach (var txt in new Control[] { txtTepm, txtAccFactorX, txtAccFactorY, txtAccFactorZ, txtAngularX, txtAngularY, txtAngularZ })
+            {
+                if (txt.Text != String.Empty && !int.TryParse(txt.Text, out _))
+                {
+                    MessageBox.Show(ValueRangeTips.ToString());
+                    return;
+                }
+            }
+
             if (txtTepm.Text == String.Empty)
             {
                 MessageBox.Show(CoefficientEmptyTips.ToString());
