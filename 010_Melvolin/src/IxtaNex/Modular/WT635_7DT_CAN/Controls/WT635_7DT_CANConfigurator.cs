@@ -500,7 +500,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 WriteReg(0, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                this.ReadParameterTh();
+                this.ReadParameter();
             }
             else
             {
@@ -1183,6 +1183,14 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
 
         private void btnCoefficientSet_Click(object sender, EventArgs e)
         {
+            foreach (Control txt in new Control[] { txtTepm, txtAccFactorX, txtAccFactorY, txtAccFactorZ, txtAngularX, txtAngularY, txtAngularZ })
+            {
+                if (txt.Text != string.Empty && !int.TryParse(txt.Text, out _))
+                {
+                    MessageBox.Show(ValueRangeTips.ToString());
+                    return;
+                }
+            }
             if (txtTepm.Text==string.Empty)
             {
                 MessageBox.Show(CoefficientEmptyTips.ToString());
