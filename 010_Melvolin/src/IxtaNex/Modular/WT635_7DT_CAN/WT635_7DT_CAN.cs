@@ -37,8 +37,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN
         public string Model = "WT635-7DT-CAN";//传感器型号
         /// <summary>
         /// The only baud offered, to both the port settings and the searcher. DefaultBaud below is
-        /// 9600, which is not in this list, so the default and the offered bauds disagree unless
-        /// the list is widened.
+        /// the same value, so the default and the offered bauds agree.
         /// </summary>
         private List<int> Bauds = new List<int> { 230400 };//支持的波特率
         private Type ProtocolResolverType = typeof(MelvolinCanProtocolResolver); //使用的数据解析器
@@ -119,7 +118,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN
                 DefaultId = "0x50",//默认modbus-id
                 SerialPortOption = new SerialPortOption
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = 230400,
                     SupportBauds = Bauds//波特率
                 }
             };
