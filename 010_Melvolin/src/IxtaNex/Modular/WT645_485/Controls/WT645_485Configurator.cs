@@ -698,7 +698,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 regList.Add("5");
             }
 
-            GetOutput();
+            if (regList.Count > 0)
+            {
+                checkBox1_Click(null, null);
+            }
         }
 
         /// <summary>
@@ -838,7 +841,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 }
                 var bo = WriteReg(2, sRetun, true, SetReturnContentTips.ToString(), true);
                 //光纤输出
-                if (IsDeveloper && !checkBox4.Checked)
+                if (IsDeveloper)
                 {
                     if (checkBox4.Checked)
                     {
@@ -1034,7 +1037,16 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 return;
             }
             // Base-16 parsing accepts "0x" prefixes. Addresses above 0x7F are rejected.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                iAddr = -1;
+            }
+            if (iAddr < 0 || iAddr > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -1306,7 +1318,15 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
             // little-endian machine. For example, 70000 (0x00011170) is sent as 4464, then 1.
             byte[] bytePolar;
 
-            // Non-numeric text makes int.Parse throw here.
+            // Non-numeric text in any filled box stops the sequence before anything is written.
+            foreach (Control box in new Control[] { txtTepm, txtAccFactorX, txtAccFactorY, txtAccFactorZ, txtAngularX, txtAngularY, txtAngularZ })
+            {
+                if (box.Text != string.Empty && !int.TryParse(box.Text, out _))
+                {
+                    ChangeStatuWithTranslate(SetFailedTips.ToString());
+                    return;
+                }
+            }
             bytePolar = BitConverter.GetBytes(int.Parse(txtTepm.Text));
             // Only this first write unlocks. The following writes rely on it, so the order of the
             // steps matters.
