@@ -379,9 +379,9 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
                 // After the reset the host port is switched to 9600 before re-reading, so the read
                 // happens at that speed.
                 this.DeviceModel.SetSerialPortBaud(9600);
-                // This runs on the UI thread, so its Invoke calls and the half-second sleep block
-                // the panel until it finishes.
-                ReadParameterTh();
+                // The read is started through ReadParameter so replies are handled while writes
+                // are still blocked.
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
             }
             else
@@ -489,8 +489,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
         {
             List<string> listStr = new List<string>();
             // Acceleration, velocity and magnetism outputs are forced on before magnetic
-            // calibration opens. Only the checkboxes change here; GetOutput's result is not
-            // written.
+            // calibration opens. The mask from GetOutput is then written to the device.
             if (!checkBox2.Checked)
             {
                 checkBox2.Checked = true;
@@ -506,7 +505,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
                 checkBox5.Checked = true;
                 listStr.Add("5");
             }
-            GetOutput();
+            WriteReg(0X02, GetOutput(), true, SetReturnContentTips.ToString());
         }
 
         private void btnMagnitude_Click(object sender, EventArgs e)
