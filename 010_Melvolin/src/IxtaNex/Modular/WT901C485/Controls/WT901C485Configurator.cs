@@ -935,7 +935,7 @@ public class WT901C485Configurator : WinformConfigurator
             WriteReg(0, 0, isSave: false, SaveTips.ToString());
             ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
             MessageBox.Show(RestoreSetSuccessTips.ToString());
-            ReadParameterTh();
+            ReadParameter();
             SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
         }
         else
@@ -1314,13 +1314,21 @@ public class WT901C485Configurator : WinformConfigurator
             return;
         }
         // Input is parsed as hex, and anything above 0x7F is rejected.
-        if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+        byte b = 0;
+        try
+        {
+            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            b = Convert.ToByte(tbAddr.Text, 16);
+        }
+        catch (Exception)
         {
             MessageBox.Show(ValueRangeTips.ToString());
             return;
         }
-        byte b = 0;
-        b = Convert.ToByte(tbAddr.Text, 16);
         // The new address is written without save. The host switches to it before sending the
         // save, so the save goes to the new address.
         if (WriteReg(26, b, isSave: false, DeviceAddressTips.ToString()))
