@@ -538,7 +538,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 // After the restore the host port is set to 9600 before the parameters are read
                 // again.
                 DeviceModel.SetSerialPortBaud(9600);
-                ReadParameterTh();
+                ReadParameter();
                 //发送广播
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
@@ -624,7 +624,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
 
         private void ChechMagnetism()
         {
-            // Checks acceleration, velocity and magnetism output if any is off, then rebuilds the
+            // Checks acceleration, velocity and magnetism output if any is off, then writes the
             // output mask. The list is filled but not read.
             List<string> list = new List<string>();
             if (!checkBox2.Checked)
@@ -642,7 +642,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 checkBox5.Checked = true;
                 list.Add("5");
             }
-            GetOutput();
+            WriteReg(0x02, GetOutput(), true, SetReturnContentTips.ToString());
         }
         /// <summary>
         /// 磁场校准按钮的单击事件
@@ -753,7 +753,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 bool bStatue = WriteReg(0x02, sValue, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
-                    if (checkBox4.Checked == false)
+                    if (sender == checkBox4)
                     {
                         if (checkBox4.Checked) //角度
                         {
@@ -908,7 +908,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             {
                 MessageBox.Show(IsNotNullTips.ToString());
             }
-            else if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            else if (ParseAddr(tbAddr.Text) > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
             }
@@ -928,6 +928,18 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 {
                     ChangeStatuWithTranslate(DeviceAddressFailedTips.ToString());
                 }
+            }
+        }
+
+        private static int ParseAddr(string text)
+        {
+            try
+            {
+                return Convert.ToInt32(text, 16);
+            }
+            catch (Exception)
+            {
+                return int.MaxValue;
             }
         }
 
