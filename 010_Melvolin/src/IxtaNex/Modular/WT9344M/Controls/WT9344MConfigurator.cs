@@ -326,7 +326,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 DeviceModel.SetSerialPortBaud(921600);
                 WriteReg(0x00, 0x0000, false, SaveTips.ToString());
                 //重新读取参数
-                ReadParameterTh();
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString()); //设置恢复出厂值成功！
@@ -404,7 +404,10 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             // Base-16 conversion accepts the "0x" prefix that UpdateReg writes, so a value that
             // was read back can be resubmitted. Addresses above 0x7F are rejected before the byte
             // conversion.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127) //取值范围：0~7F
+            int addrInput;
+            try { addrInput = Convert.ToInt32(tbAddr.Text, 16); }
+            catch (FormatException) { addrInput = int.MaxValue; }
+            if (addrInput > 127) //取值范围：0~7F
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
