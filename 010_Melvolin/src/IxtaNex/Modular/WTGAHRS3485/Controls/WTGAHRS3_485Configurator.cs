@@ -508,14 +508,22 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
 
             // The text is parsed as hex, with or without "0x", as UpdateReg writes it. Values
             // above 0x7F are rejected before anything is sent.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            byte value = 0;
+            try
+            {
+                if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+                {
+                    MessageBox.Show(ValueRangeTips.ToString());
+                    return;
+                }
+
+                value = Convert.ToByte(tbAddr.Text, 16);
+            }
+            catch (Exception)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-
-            byte value = 0;
-            value = Convert.ToByte(tbAddr.Text, 16);
             if (WriteReg(0x05, value, false, DeviceAddressTips.ToString()))
             {
                 // The new address is written at the old address. The host then switches to the new
