@@ -568,10 +568,10 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                 return;
             }
 
-            // Only the count of four parts is checked here. Each part must still fit a byte for
-            // the packing below.
+            // The address must have four parts, and each part must fit a byte for the packing
+            // below.
             string[] serverip = server.Split('.');
-            if (serverip.Length != 4)
+            if (serverip.Length != 4 || !Array.TrueForAll(serverip, p => byte.TryParse(p, out byte b)))
             {
                 MessageBox.Show(serverErrorTips.ToString());
                 return;
