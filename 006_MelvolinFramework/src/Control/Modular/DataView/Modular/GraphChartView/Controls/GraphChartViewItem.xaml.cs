@@ -107,8 +107,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
 
                 LineGraph lineGraph = new LineGraph();
                 lines.Children.Add(lineGraph);
-                // LineColors has 9 entries; a tenth line would index past the end.
-                lineGraph.Stroke = new SolidColorBrush(LineColors[i]);
+                // LineColors has 9 entries; a tenth line starts again from the first.
+                lineGraph.Stroke = new SolidColorBrush(LineColors[i % LineColors.Count]);
                 lineGraph.Description = dataGraphChartItemConfig.Lines[i].Name;
                 lineGraph.StrokeThickness = 2;
                 yDot.Add(new List<double>());
