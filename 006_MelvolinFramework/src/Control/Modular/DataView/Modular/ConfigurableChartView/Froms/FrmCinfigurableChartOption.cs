@@ -244,7 +244,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                     if (dataGridView1.Rows[i].Cells[0].Value != null)
                     {
                         key[i] = dataGridView1.Rows[i].Cells[0].Value.ToString();
-                        for (int b = 0; b < Keys.Count; b++)
+                        for (int b = 0; Keys != null && b < Keys.Count; b++)
                         {
                             //通过选择的行对应的key的数值将对应的通道和key改为选择的值
                             if (Keys[b].Name == key[i])
