@@ -127,6 +127,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.MoreSensorDataGrid
         {
             // Refreshing is skipped while the control is hidden; EnableRefersh follows IsVisible.
             if (!this.EnableRefersh) return;
+            // The rows are filled and the DataContext reassigned on the grid's dispatcher, since
+            // this update runs on the refresh thread.
+            MoreSensorDataView.Dispatcher.Invoke(() =>
+            {
             foreach (var item in this.curDeviceModelList)
             {
                 // A device may appear here before LoadData added it, so a missing row is created
@@ -146,10 +150,6 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.MoreSensorDataGrid
                     dr[index] = item.GetDeviceData(dataTable.Columns[index].ColumnName);
                 }
             }
-            // The DataContext is reassigned on the grid's dispatcher so the update reaches the UI
-            // thread.
-            MoreSensorDataView.Dispatcher.Invoke(() =>
-            {
 
                 MoreSensorDataView.DataContext = dataTable;
             });
