@@ -115,10 +115,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
         /// </summary>
         private void AppendLine(string data)
         {
-            RecvDataBuffer.Append(data);
-            if (RecvDataBuffer.Length > BufferSize)
+            lock (RecvDataBuffer)
             {
-                RecvDataBuffer.Remove(0, RecvDataBuffer.Length - BufferSize);
+                RecvDataBuffer.Append(data);
+                if (RecvDataBuffer.Length > BufferSize)
+                {
+                    RecvDataBuffer.Remove(0, RecvDataBuffer.Length - BufferSize);
+                }
             }
         }
     }

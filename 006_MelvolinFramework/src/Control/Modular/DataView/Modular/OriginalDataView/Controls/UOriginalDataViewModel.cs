@@ -286,8 +286,12 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
                     MyDataReceivedClass myDataReceivedClass = this.MyDataReceivedClasseList[i];
                     // Every buffer is read and cleared on each pass, so text from devices that are
                     // not selected is dropped rather than kept for later.
-                    string txt = myDataReceivedClass.RecvDataBuffer.ToString();
-                    myDataReceivedClass.RecvDataBuffer.Clear();
+                    string txt;
+                    lock (myDataReceivedClass.RecvDataBuffer)
+                    {
+                        txt = myDataReceivedClass.RecvDataBuffer.ToString();
+                        myDataReceivedClass.RecvDataBuffer.Clear();
+                    }
 
                     if (string.IsNullOrEmpty(txt))
                     {
