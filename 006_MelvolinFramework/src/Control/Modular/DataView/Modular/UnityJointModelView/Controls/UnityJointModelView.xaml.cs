@@ -141,6 +141,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.UnityJointModelVie
             {
                 Console.WriteLine(ex.ToString());
             }
+            finally
+            {
+                sender.Close();
+            }
         }
 
         /// <summary>
