@@ -492,6 +492,11 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
                 MessageBox.Show(isEmptyTips.ToString());
                 return;
             }
+            ushort zTime;
+            if (!ushort.TryParse(txtZaxisStabilizationTime.Text, out zTime))
+            {
+                return;
+            }
 
             btnZaxisSetup.Enabled = false;
             // The threshold is sent in thousandths. For example, "0.050" becomes 50. It is written
@@ -506,7 +511,7 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             // through. The 50 ms pause separates the two command groups.
             this.Enabled = false;
             Thread.Sleep(50);
-            WriteReg((byte)0x6e, Int16.Parse(txtZaxisStabilizationTime.Text), true, "Z轴稳定时间");
+            WriteReg((byte)0x6e, unchecked((Int16)zTime), true, "Z轴稳定时间");
             btnZaxisSetup.Enabled = true;
             this.Enabled = true;
         }
@@ -540,11 +545,16 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
                 MessageBox.Show(GyroTimeTips.ToString());
                 return;
             }
+            double gyroThreshold;
+            if (!double.TryParse(txtGyroStaticThreshold.Text, out gyroThreshold))
+            {
+                return;
+            }
             this.Enabled = false;
             btnGyroSetup.Enabled = false;
             // This follows the same order as the Z-axis setup: the threshold unsaved, a pause,
             // then the time with a save.
-            WriteReg(0x61, (Int16)(double.Parse(txtGyroStaticThreshold.Text) * 1000.0), false, "陀螺静止阈值");
+            WriteReg(0x61, (Int16)(gyroThreshold * 1000.0), false, "陀螺静止阈值");
             Thread.Sleep(50);
             WriteReg(0x63, unchecked((Int16)UInt16.Parse(txtGyroStabilizationTime.Text)), true, "陀螺稳定时间");
             btnGyroSetup.Enabled = true;
