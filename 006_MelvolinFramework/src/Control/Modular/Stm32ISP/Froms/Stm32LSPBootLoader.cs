@@ -172,19 +172,16 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         public bool SerialPortOpenAndReadData(string serialPort, int baudRate, bool dtr, bool rts)
         {
             // Up to three open and handshake attempts; each reopen closes the port first.
-            this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-            this.ReadData();
+            this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
             //端口连接出错，重新打开后再自动连接
             if (this.Mystatu == false)
             {
-                this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-                this.ReadData();
+                this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
             }
             //端口连接出错，重新打开后再自动连接
             if (this.Mystatu == false)
             {
-                this.SerialPortOpen(serialPort, baudRate, dtr, rts);
-                this.ReadData();
+                this.Mystatu = this.SerialPortOpen(serialPort, baudRate, dtr, rts) && this.ReadData();
             }
             return Mystatu;
         }
@@ -632,7 +629,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
                     }
 
                     // Record types: 00 data, 01 end of file, 04 upper 16 address bits, 05 start
-                    // address, which also flushes the buffer.
+                    // address; 01 and 05 also flush the buffer.
                     switch (hexByte[3])
                     {
                         case 0x00:
@@ -641,7 +638,11 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
                             break;
 
                         case 0x01:
-                            CmdJumpAdd(HexJumpAdd);
+                            StmWriteBuffer(0, 0, 0, hexByte);
+                            if (SerialReadMask == true)
+                            {
+                                CmdJumpAdd(HexJumpAdd);
+                            }
                             break;
 
                         case 0x04:
@@ -692,8 +693,9 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         /// <returns>操作是否成功</returns> 
         public bool ReadData()
         {
-            // Each step runs only after the previous one is acknowledged; failing before the flash
-            // size read leaves Mystatu at its old value.
+            // Each step runs only after the previous one is acknowledged; any failed step leaves
+            // Mystatu false.
+            Mystatu = false;
             if (CmdLink() == true)
             {
                 if (CmdGetComm() == true)
