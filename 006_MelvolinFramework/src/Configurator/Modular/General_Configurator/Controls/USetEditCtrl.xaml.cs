@@ -560,6 +560,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
             }
 
             List<CmdBean> sendCmds = controlConfig.sendData;
+            string rawValue = value;
             for (int i = 0; sendCmds != null && i < sendCmds.Count; i++)
             {
                 CmdBean bean = sendCmds[i];
@@ -570,8 +571,9 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 string parseFunction = bean.sendParseValue;
                 string endCmd = bean.sendEndCmd;
                 int sendValueLength = bean.valueLength;
-                // The parsed value replaces value for the later commands too, so with several
-                // commands each parse function gets the result of the one before it.
+                // Each command's parse function gets the value as entered, not the result of the
+                // command before it.
+                value = rawValue;
                 if (!string.IsNullOrEmpty(parseFunction))
                 {
                     try
