@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -12,14 +13,19 @@ using Melvolin.Framework.Control.Modular.DataView.Entity;
 namespace Melvolin.Framework.DataView.Modular.ControlViews.JY61N_HomeView.Controls
 {
     /// <summary>
-    /// Bound to one list row. deviceName is used as the key that OnAutoUpdate looks up.
+    /// Bound to one list row. deviceName is used as the key that OnAutoUpdate looks up. Each
+    /// change is announced, so the bound row shows the new value.
     /// </summary>
-    public class UJY61NHomeViewDataItemModel
+    public class UJY61NHomeViewDataItemModel : INotifyPropertyChanged
     {
-        public string deviceName { get; set; } = "";
-        public Visibility titleVisible { get; set; }
-        public string data1Value { get; set; } = "0";
-        public string data2Value { get; set; } = "0";
+        public event PropertyChangedEventHandler PropertyChanged;
+        private string _deviceName = "", _data1Value = "0", _data2Value = "0";
+        private Visibility _titleVisible;
+        public string deviceName { get => _deviceName; set { _deviceName = value; OnPropertyChanged(nameof(deviceName)); } }
+        public Visibility titleVisible { get => _titleVisible; set { _titleVisible = value; OnPropertyChanged(nameof(titleVisible)); } }
+        public string data1Value { get => _data1Value; set { _data1Value = value; OnPropertyChanged(nameof(data1Value)); } }
+        public string data2Value { get => _data2Value; set { _data2Value = value; OnPropertyChanged(nameof(data2Value)); } }
+        private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         public UJY61NHomeViewConfig JY61NHomeViewConfig { get; set; } = new UJY61NHomeViewConfig();
 
     }
