@@ -114,11 +114,10 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
                 string mobile_Lat = deviceModel.GetHistoryDeviceData(mobileStationIndex, RTKSensorKey.Lat);
                 string mobile_Lon = deviceModel.GetHistoryDeviceData(mobileStationIndex, RTKSensorKey.Lon);
                 string mobile_GPSHeight = deviceModel.GetHistoryDeviceData(mobileStationIndex, RTKSensorKey.GPSHeight);
-                // A device with a missing field also ends the update, so devices after it are not
-                // plotted this round.
+                // A device with a missing field is skipped; devices after it are still plotted.
                 if (string.IsNullOrEmpty(mobile_Lat) || string.IsNullOrEmpty(mobile_Lon) || string.IsNullOrEmpty(mobile_GPSHeight))
                 {
-                    return;
+                    continue;
                 }
                 RTKPositionMapPanel chart = this.Chart;
                 if (!string.IsNullOrEmpty(mobile_Lon) && !string.IsNullOrEmpty(mobile_Lon))
