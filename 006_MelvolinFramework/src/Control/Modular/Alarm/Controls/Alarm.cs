@@ -25,8 +25,7 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
         /// <summary>
         /// Every write first sends the unlock command and then the register value. The plain
         /// protocol frame is FF AA, then the register, then the value low byte first. With Modbus,
-        /// nothing is sent when the device address cannot be read, yet the method still returns
-        /// true.
+        /// nothing is sent and false is returned when the device address cannot be read.
         /// </summary>
         private bool WriteReg(byte reg, short value, bool isSave, string strDescribe)
         {
@@ -38,6 +37,10 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
                     bList.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));
                     bList.Add(Modbus16Utils.GetWrite(addr, (int)reg, value));
                     if (isSave) bList.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));
+                }
+                else
+                {
+                    return false;
                 }
             }
             else
@@ -208,6 +211,9 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
             this.Enabled = false;
             try
             {
+                short delayT = short.Parse(this.txtDELAYT.Text);
+                short alarmLevel = short.Parse(this.cmbALARMLEVEL.Text);
+                short trigTime = short.Parse(this.txtTRIGTIME.Text);
                 if (this.checkBox1.Checked)
                 {
                     // This is the inverse of the read scaling, truncated toward zero by the cast
@@ -262,11 +268,11 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
                     WriteReg(0x5D, alarmPortValue, false, "端口");
                     System.Threading.Thread.Sleep(50);
                 }
-                WriteReg(0x59, short.Parse(this.txtDELAYT.Text), false, "保持时间");
-                WriteReg(0x62, short.Parse(this.cmbALARMLEVEL.Text), false, "警报电平");
+                WriteReg(0x59, delayT, false, "保持时间");
+                WriteReg(0x62, alarmLevel, false, "警报电平");
                 // Only this final write carries the save command, so every register written before
                 // it is stored together. That makes it the last write on purpose.
-                WriteReg(0x68, short.Parse(this.txtTRIGTIME.Text), true, "确认时间");
+                WriteReg(0x68, trigTime, true, "确认时间");
                 System.Threading.Thread.Sleep(50);
                 this.Close();
             }
