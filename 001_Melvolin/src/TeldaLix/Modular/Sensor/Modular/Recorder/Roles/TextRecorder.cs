@@ -190,12 +190,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
                     recordFileStream.WriteLineDataToBuffer(recordBuffer.ToString());
                 }
 
-                // The buffer is cleared only on success; if an exception is thrown, the partial
-                // row is carried into the next line.
+                // The buffer is cleared after each row; if an exception is thrown, the partial
+                // row is discarded as well.
                 recordBuffer.Clear();
             }
             catch (Exception)
             {
+                recordBuffer.Clear();
                 Debug.WriteLine("一包数据记录失败,当前已忽略");
             }
         }
