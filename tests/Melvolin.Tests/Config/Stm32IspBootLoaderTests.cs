@@ -161,6 +161,23 @@ namespace Melvolin.Tests.Config
         }
 
         [Fact]
+        public void AHexFileWithoutAStartAddressStillWritesItsLastBlock()
+        {
+            var chip = new FakeStm32();
+            var loader = Loader(chip, out var line);
+            Assert.True(loader.ReadData());
+            byte[] image = Enumerable.Range(0, 16).Select(i => (byte)(0xB0 + i)).ToArray();
+            loader.HexFileName = Path.Combine(Path.GetTempPath(), "isp-nostart.hex");
+            File.WriteAllLines(loader.HexFileName, new[] { HexLine(0x04, 0, 0x08, 0x00), HexLine(0x00, 0x0000, image), HexLine(0x01, 0) });
+
+            Assert.True(loader.StmHexLoader());
+
+            var flash = Assert.Single(chip.Flash);
+            Assert.Equal(0x08000000u, flash.Item1);
+            Assert.Equal(image, flash.Item2);
+        }
+
+        [Fact]
         public void ARefusedWriteStopsTheFlashBeforeTheJump()
         {
             var chip = new FakeStm32 { RefuseWrites = true };
