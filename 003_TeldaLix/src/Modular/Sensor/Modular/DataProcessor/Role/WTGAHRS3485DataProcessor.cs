@@ -350,7 +350,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                         // result follows the platform's byte order. For example, 1134567890 is
                         // stored as "113° 45.67890" in Lon and as 113.456789 in LonDeg.
                         Int32 valueLon = BitConverter.ToInt32(new string[] { LonStrlow, LonStrHigh }.Select(short.Parse).SelectMany(BitConverter.GetBytes).ToArray(), 0);
-                        deviceModel.SetDeviceData(ZalneTecKey.Lon, Math.Floor(valueLon / 10000000.0) + "° " + ((valueLon % 10000000) / 100000.0).ToString("f5"));
+                        deviceModel.SetDeviceData(ZalneTecKey.Lon, (valueLon < 0 ? "-" : "") + Math.Abs(valueLon / 10000000) + "° " + (Math.Abs(valueLon % 10000000) / 100000.0).ToString("f5"));
                         deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (valueLon / 10000000.0).ToString("f6"));
                     }
                 }
@@ -363,7 +363,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                         // (high), with the same split into a whole-degree part and a remainder
                         // divided by 100000.
                         Int32 value = BitConverter.ToInt32(new string[] { LatStrlow, LatStrHigh }.Select(short.Parse).SelectMany(BitConverter.GetBytes).ToArray(), 0);
-                        deviceModel.SetDeviceData(ZalneTecKey.Lat, Math.Floor(value / 10000000.0) + "° " + ((value % 10000000) / 100000.0).ToString("f5"));
+                        deviceModel.SetDeviceData(ZalneTecKey.Lat, (value < 0 ? "-" : "") + Math.Abs(value / 10000000) + "° " + (Math.Abs(value % 10000000) / 100000.0).ToString("f5"));
                         deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (value / 10000000.0).ToString("f6"));
                     }
                 }
