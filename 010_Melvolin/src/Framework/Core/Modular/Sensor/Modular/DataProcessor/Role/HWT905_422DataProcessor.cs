@@ -242,9 +242,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 int lat = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lon2)).Concat(BitConverter.GetBytes(short.Parse(lon3))).ToArray(), 0);
                 // Whole degrees, then the remainder over 100000 as the fractional part. For
                 // example, 1162345678 gives "116° 23.45678", and LonDeg gives 116.234568.
-                deviceModel.SetDeviceData(ZalneTecKey.Lon, (Math.Floor(lon / 10000000.0)) + "° " + ((lon % 10000000 / 100000.0).ToString("f5")));
+                deviceModel.SetDeviceData(ZalneTecKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + ((Math.Abs(lon % 10000000) / 100000.0).ToString("f5")));
                 deviceModel.SetDeviceData(ZalneTecKey.LonDeg, ((lon / 10000000.0).ToString("f6")));
-                deviceModel.SetDeviceData(ZalneTecKey.Lat, (Math.Floor(lat / 10000000.0)) + "° " + ((lat % 10000000 / 100000.0).ToString("f5")));
+                deviceModel.SetDeviceData(ZalneTecKey.Lat, (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "° " + ((Math.Abs(lat % 10000000) / 100000.0).ToString("f5")));
                 deviceModel.SetDeviceData(ZalneTecKey.LatDeg, ((lat / 10000000.0).ToString("f6")));
             }
 
