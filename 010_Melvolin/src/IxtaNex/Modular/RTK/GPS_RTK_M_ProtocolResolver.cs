@@ -80,10 +80,9 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             // An empty speed field counts as 0 rather than failing the sentence.
                             double V = double.Parse(strArrayTemp[7].Trim() == string.Empty ? "0" : strArrayTemp[7].Trim());
                             deviceModel.SetDeviceData("GroundVelocity", double.Parse(strArrayTemp[7].Trim() == string.Empty ? "0" : strArrayTemp[7].Trim()) + "");
-                            // The km figure scales only the GN sentence by 1.852; a GP sentence
-                            // stores the raw value unchanged, for example 10 stays 10 for GP and
-                            // becomes 18.52 for GN.
-                            deviceModel.SetDeviceData("GroundVelocitykm", (V * (strArrayTemp[0] == "$GPRMC" ? 1 : 1.852)) + "");
+                            // The km figure scales both sentences by 1.852, for example 10 becomes
+                            // 18.52.
+                            deviceModel.SetDeviceData("GroundVelocitykm", (V * 1.852) + "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPSYaw, double.Parse(strArrayTemp[8].Trim() == string.Empty ? "0" : strArrayTemp[8].Trim()) + "");
                             break;
                         case "$GPATT":
