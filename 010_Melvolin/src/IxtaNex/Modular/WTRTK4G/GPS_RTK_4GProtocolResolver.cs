@@ -113,9 +113,8 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
                                 // A blank speed field counts as 0 rather than throwing.
                                 var speed = double.Parse(dataArr[7].Trim() == string.Empty ? "0" : dataArr[7].Trim());
                                 deviceModel.SetDeviceData("GroundVelocity", double.Parse(dataArr[7].Trim() == string.Empty ? "0" : dataArr[7].Trim()).ToString() ?? "");
-                                // For $GNRMC the speed is multiplied by 1.852 (e.g. 10 becomes
-                                // 18.52); for $GPRMC it is stored unchanged.
-                                deviceModel.SetDeviceData("GroundVelocitykm", (speed * (dataArr[0] == "$GPRMC" ? 1.0 : 1.852)).ToString() ?? "");
+                                // The speed is multiplied by 1.852 (e.g. 10 becomes 18.52).
+                                deviceModel.SetDeviceData("GroundVelocitykm", (speed * 1.852).ToString() ?? "");
                                 deviceModel.SetDeviceData(RTKSensorKey.GPSYaw, double.Parse(dataArr[8].Trim() == string.Empty ? "0" : dataArr[8].Trim()).ToString() ?? "");
                                 break;
                             case "$GPATT":
