@@ -130,6 +130,30 @@ namespace Melvolin.Tests.Core
         }
 
         [Fact]
+        public void TcpClientClosesWhenTheSensorHangsUpAndOpensAgain()
+        {
+            var connect = new MelvolinCoreConnect();
+            connect.SetConnectType(ConnectType.TCPClient);
+            using (var sensor = FakeSensor.TcpServer())
+            {
+                connect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                connect.Open();
+                connect.SendData(Ascii("hi"));
+                Assert.True(sensor.WaitReceived(2));
+            }
+            Assert.True(WaitFor(() => !connect.IsOpen()));
+
+            using (var sensor = FakeSensor.TcpServer())
+            {
+                connect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                connect.Open();
+                connect.SendData(Ascii("again"));
+                Assert.True(sensor.WaitReceived(5));
+                connect.Close();
+            }
+        }
+
+        [Fact]
         public void OpeningWithoutAPortNameFailsAndLeavesTheDeviceClosed()
         {
             var device = new DeviceModel("sp", new TextResolver(), new DoublingProcessor(), "A");
