@@ -54,10 +54,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Utils
             }
             catch
             {
-                // Any read or parse failure, including a missing file, replaces the file on disk
-                // with a default config and returns that default.
+                // Any read or parse failure, including a missing file, returns a default config. It
+                // is written to disk only when no file exists, so an unreadable file is kept.
                 viewContainerOption = new ViewContainerOption();
-                SaveConfig(configPath, viewContainerOption);
+                SaveConfig(configPath, viewContainerOption, false);
             }
             return viewContainerOption;
         }
