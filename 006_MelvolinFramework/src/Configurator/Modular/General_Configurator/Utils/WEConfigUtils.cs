@@ -19,11 +19,14 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
         public static  bool SaveConfig(String savePath, SetEditConfig config, bool overlay = true)
         {
 
-            // With overlay false an existing file is not deleted. StreamWriter then overwrites it
-            // anyway.
+            // With overlay false an existing file is kept and false is returned.
             if (System.IO.File.Exists(savePath) & overlay)
             {
                 System.IO.File.Delete(savePath);
+            }
+            else if (System.IO.File.Exists(savePath))
+            {
+                return false;
             }
             //绑定类型
             XmlSerializer serializer = new XmlSerializer(config.GetType());
