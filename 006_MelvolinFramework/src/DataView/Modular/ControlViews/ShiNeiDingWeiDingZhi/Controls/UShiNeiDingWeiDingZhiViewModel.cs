@@ -38,16 +38,12 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.ShiNeiDingWeiDingZhi.
             if (!heads.Contains(value))
             {
                 heads.Add(value);
-                ThreadPool.QueueUserWorkItem((a) =>
+                new System.Windows.Threading.DispatcherSynchronizationContext(System.Windows.Application.Current.Dispatcher).Post((p1) =>
                 {
-                    SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext(System.Windows.Application.Current.Dispatcher));
-                    SynchronizationContext.Current.Post((p1) =>
-                    {
-                        uShiNeiDingWeiDingZhiViewDt.Columns.Add(new DataColumn(value));
-                        uShiNeiDingWeiDingZhiView.dataGrid.ItemsSource = null;
-                        uShiNeiDingWeiDingZhiView.dataGrid.ItemsSource = uShiNeiDingWeiDingZhiViewDt.DefaultView;
-                    }, null);
-                });
+                    uShiNeiDingWeiDingZhiViewDt.Columns.Add(new DataColumn(value));
+                    uShiNeiDingWeiDingZhiView.dataGrid.ItemsSource = null;
+                    uShiNeiDingWeiDingZhiView.dataGrid.ItemsSource = uShiNeiDingWeiDingZhiViewDt.DefaultView;
+                }, null);
             }
         }
 
