@@ -160,6 +160,32 @@ namespace Melvolin.Tests.Config
         }
 
         [Fact]
+        public void SixFaceCalibrationStartsAgainAfterItWasStopped()
+        {
+            using (var sensor = FakeSensor.TcpServer())
+            {
+                var device = Open(sensor);
+                var form = new AccCalForm(new AccCalOption { DeviceModel = device, Protocol = ZalneTecProtocol.Standard });
+                form.Show();
+                Pump();
+                Assert.True(sensor.WaitReceived(5));
+                Find<ComboBox>(form, "cmbCalibrationType").SelectedIndex = 1;
+                var start = Find<Button>(form, "btnStartCalibration");
+
+                start.PerformClick();
+                start.PerformClick();
+                start.PerformClick();
+
+                var run = Write(105, unchecked((short)0xB588), false).Concat(Write(1, 0x12, false));
+                var expected = Read(0x05).Concat(run).Concat(run).ToArray();
+                Assert.True(sensor.WaitReceived(expected.Length));
+                Assert.Equal(expected, sensor.Received);
+                form.Close();
+                device.CloseDevice();
+            }
+        }
+
+        [Fact]
         public void GyroCalibrationStartsAndEndsWithTheCalibrationRegister()
         {
             using (var sensor = FakeSensor.TcpServer())
