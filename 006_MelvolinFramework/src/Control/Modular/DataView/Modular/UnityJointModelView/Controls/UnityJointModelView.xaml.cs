@@ -52,7 +52,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.UnityJointModelVie
                 Instance = null;
             }
         }
-        private System.DateTime updateTime = System.DateTime.Now;
+        private System.Collections.Concurrent.ConcurrentDictionary<string, DateTime> updateTimes = new System.Collections.Concurrent.ConcurrentDictionary<string, DateTime>();
         private UnityJointModelView()
         {
             Instance = this;
@@ -120,13 +120,14 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.UnityJointModelVie
         /// </summary>
         public void SendAngle(string deviceName,double Roll,double Pitch,double Yaw)
         {
-            // One 50 ms throttle is shared by all devices, so within a window only the first
-            // device's angle is sent.
-            if (updateTime.AddMilliseconds(50)> DateTime.Now)
+            // Each device has its own 50 ms throttle, so one device's angles do not hold back
+            // another's.
+            DateTime updateTime;
+            if (updateTimes.TryGetValue(deviceName, out updateTime) && updateTime.AddMilliseconds(50)> DateTime.Now)
             {
                 return;
             }
-            updateTime = DateTime.Now;
+            updateTimes[deviceName] = DateTime.Now;
             UdpClient sender = new UdpClient();
             try
             {
