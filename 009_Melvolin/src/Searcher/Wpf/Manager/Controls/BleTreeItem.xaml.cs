@@ -127,7 +127,7 @@ namespace Melvolin.Searcher.Wpf.Manager.Controls
     }
     public void ClearDevices()
     {
-      for (int i = 0; i < this.RootContent.Items.Count; i++)
+      for (int i = this.RootContent.Items.Count - 1; i >= 0; i--)
       {
         object item = this.RootContent.Items[i];
         if (item is DeviceItem)
