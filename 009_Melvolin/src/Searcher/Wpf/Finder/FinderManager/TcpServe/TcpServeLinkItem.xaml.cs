@@ -154,7 +154,7 @@ namespace Melvolin.Searcher.Wpf.Finder.FinderManager.TcpServe
         /// </summary>
         public void ClearDevices()
         {
-            for (int i = 0; i < RootContent.Items.Count; i++)
+            for (int i = RootContent.Items.Count - 1; i >= 0; i--)
             {
                 object obj = RootContent.Items[i];
                 if (obj is DeviceItem)
