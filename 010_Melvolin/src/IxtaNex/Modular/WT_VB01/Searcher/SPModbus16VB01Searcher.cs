@@ -193,6 +193,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                 }
             }
 
+            connect.LogoutReceivedObj(moduleSearcherDataReceived);
             searchDeviceService.Overs[overindex] = true;
         }
 
