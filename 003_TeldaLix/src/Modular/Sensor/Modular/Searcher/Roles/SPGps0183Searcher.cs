@@ -155,6 +155,7 @@ public class SPGps0183Searcher : AbsSearcher
                                        portName);
             System.Threading.Thread.Sleep(10);
         }
+        connect.LogoutReceivedObj(rxd);
         // This port's slot in Overs is set on every loop exit: device found, open failure, or all
         // bauds tried.
         searchDeviceService.Overs[overindex] = true;
