@@ -128,7 +128,7 @@ public class SPAtSearcher : AbsSearcher
                   = DeviceModelFactory.CreateDeviceModel(SearcherOption);
                 resultModel.CoreConnect = connect;
                 resultModel.DeviceName = portName;
-                ResultList.Add(resultModel);
+                lock (ResultList) { ResultList.Add(resultModel); }
                 InvokeSearchLog(DeviceFoundSuccessTips.ToString(),
                                            prefix,
                                            portName, rxd.StringBuilder.ToString());
