@@ -232,6 +232,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
 
                 InvokeSearchLog(EndSearchTips.ToString(), SearchBandMsg);
             }
+            connect.LogoutReceivedObj(DataReceived);
             searchDeviceService.Overs[overindex] = true;
         }
 
@@ -308,9 +309,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
         }
 
         /// <summary>
-        /// Bytes 2..5 are packed big-endian into one int, and bit 2 picks one of two sums of bit
-        /// fields. Example: bytes 00 20 00 00 give 0x00200000. Bit 2 is clear, so the ID is
-        /// (0x00200000&gt;&gt;29 &amp; 7) + (0x00200000&gt;&gt;21 &amp; 255) = 0 + 1 = 1.
+        /// Bytes 2..5 are packed big-endian into one int, and bit 2 picks one of two layouts of bit
+        /// fields, joined into the ID. Example: bytes 00 20 00 00 give 0x00200000. Bit 2 is clear,
+        /// so the ID is (0x00200000&gt;&gt;29 &amp; 7) &lt;&lt; 8 | (0x00200000&gt;&gt;21 &amp; 255) = 0 | 1 = 1.
         /// </summary>
         private int GetDeviceId(byte[] data)
         {
@@ -319,11 +320,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             int DeviceId;
             if ((devIce & 4) == 4)
             {
-                DeviceId = ((devIce >> 27) & 31) + ((devIce >> 19) & 255) + ((devIce >> 11) & 255) + ((devIce >> 3) & 255);
+                DeviceId = ((devIce >> 27) & 31) << 24 | ((devIce >> 19) & 255) << 16 | ((devIce >> 11) & 255) << 8 | ((devIce >> 3) & 255);
             }
             else
             {
-                DeviceId = ((devIce >> 29) & 7) + ((devIce >> 21) & 255);
+                DeviceId = ((devIce >> 29) & 7) << 8 | ((devIce >> 21) & 255);
             }
             return DeviceId;
         }
