@@ -254,8 +254,7 @@ namespace Melvolin.Searcher.Finder.Roles
 
         /// <summary>
         /// Bytes 2 to 5 form a big-endian 32-bit word. Bit 2 selects the 29-bit branch and the id
-        /// is the sum of four shifted, masked fields; otherwise it is the sum of the fields at bits
-        /// 29 and 21.
+        /// joins four shifted, masked fields; otherwise it joins the fields at bits 29 and 21.
         /// </summary>
         int GetDeviceId(byte[] data)
         {
@@ -269,12 +268,12 @@ namespace Melvolin.Searcher.Finder.Roles
             if (is29bit == true)
             {
                 //本软件，以上是29位帧，才有，0x02读取的参数数据。
-                id = ((chipId >> 27) & 0x1f) + ((chipId >> 19) & 0xff) + ((chipId >> 11) & 0xff) + ((chipId >> 03) & 0xff);
+                id = ((chipId >> 27) & 0x1f) << 24 | ((chipId >> 19) & 0xff) << 16 | ((chipId >> 11) & 0xff) << 8 | ((chipId >> 03) & 0xff);
             }
             else
             {
                 //以下是11位帧
-                id = ((chipId >> 29) & 0x7) + ((chipId >> 21) & 0xff);
+                id = ((chipId >> 29) & 0x7) << 8 | ((chipId >> 21) & 0xff);
             }
 
             return id;
