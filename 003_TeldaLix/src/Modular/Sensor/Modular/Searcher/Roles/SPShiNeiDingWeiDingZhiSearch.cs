@@ -115,9 +115,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     // Reception is paused while the buffer is copied, so bytes arriving now are
                     // dropped instead of changing the list during AddRange.
                     rXDObj.en = false;
-                    if (rXDObj.dataBuffer.Count > 0)
+                    lock (rXDObj.dataBuffer)
                     {
-                        buffer.AddRange(rXDObj.dataBuffer);
+                        if (rXDObj.dataBuffer.Count > 0)
+                        {
+                            buffer.AddRange(rXDObj.dataBuffer);
+                        }
                     }
                     rXDObj.en = true;
 
@@ -162,9 +165,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             public List<byte> dataBuffer = new List<byte>();
             public void OnDataReceived(byte[] data)
             {
-                if (en)
+                lock (dataBuffer)
                 {
-                    dataBuffer.AddRange(data);
+                    if (en)
+                    {
+                        dataBuffer.AddRange(data);
+                    }
                 }
             }
         }
