@@ -272,5 +272,20 @@ namespace Melvolin.Tests.Search
             Assert.False(SPModbus16Searcher.FindModbus(request, reply.Take(6).ToArray(), out modbus));
             Assert.Empty(modbus);
         }
+
+        [Fact]
+        public void CanSearcherReadsTheWholeIdOfADeviceAtCanId0x100OrMore()
+        {
+            // the USB-CAN adapter's reply: "AT", the frame id big-endian (laid out as the program's commands lay it out),
+            // the length 8, the data; the id found becomes the address the device's commands go to
+            var getDeviceId = typeof(SPMelvolinCanSearcher).GetMethod("GetDeviceId", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int frameFormat in new[] { 0, 1 })
+            {
+                int id = MelvolinCanProtocolUtils.GetFrameId(0x150, frameFormat, 0);
+                byte[] frame = Ascii("AT").Concat(new[] { (byte)(id >> 24), (byte)(id >> 16), (byte)(id >> 8), (byte)id, (byte)8 })
+                    .Concat(new byte[] { 0x55, 0x51, 0, 0, 0, 0, 0, 0 }).ToArray();
+                Assert.Equal(0x150, (int)getDeviceId.Invoke(new SPMelvolinCanSearcher(), new object[] { frame }));
+            }
+        }
     }
 }
