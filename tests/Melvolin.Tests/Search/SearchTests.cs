@@ -18,6 +18,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 using Melvolin.Searcher.Finder;
+using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Searcher.SearcherManager;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
@@ -255,6 +256,21 @@ namespace Melvolin.Tests.Search
             // the broadcast pass and the address pass each stop at the first baud that cannot open
             Assert.Equal(2, logs.Count(a => a.Length == 1 && (string)a[0] == "/dev/melvolin-no-such-port,9600:"));
             Assert.DoesNotContain(logs, a => a.Contains(115200));
+        }
+
+        [Fact]
+        public void SerialFinderSearchEndsWhenTheSearchOfAPortFails()
+        {
+            // the serial finders' adapter searches each port on its own thread and waits for all of them
+            var adapter = new SPFinderAdapter();
+            adapter.SetConnectors(new List<SPConnector> { new SPConnector(new SerialPortConfig { PortName = "/dev/melvolin-unplugged" }) });
+            adapter.SearchDevice += connect => throw new System.IO.IOException("the port is gone");
+            var search = new Thread(adapter.Start) { IsBackground = true };
+            search.Start();
+            bool ended = search.Join(5000);
+            adapter.Stop();
+            Assert.True(ended);
+            Assert.False(adapter.GetRuning());
         }
 
         [Fact]
