@@ -995,10 +995,10 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMH0.Enabled = false;
                  // The slider position follows the pulse width, held at the slider's maximum (the
-                 // period). The Text is parsed rather than Value, and a parse failure is
-                 // swallowed, so the register is left unchanged.
+                 // period). Value is written, not Text, which still holds the previous number when
+                 // Value is set in code.
                  trackBar1.Value = (int)Math.Min(numPWMH0.Value, trackBar1.Maximum);
-                var iStatu = WriteReg(0x12, short.Parse((sender as NumericUpDown).Text), true, Width0Tips.ToString());
+                var iStatu = WriteReg(0x12, (short)(sender as NumericUpDown).Value, true, Width0Tips.ToString());
                 numPWMH0.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D0 Pulse Wide Set OK!"); } else { ChangeStatu("D0 Pulse Wide Set Error!"); }
@@ -1020,7 +1020,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMH1.Enabled = false;
                  trackBar2.Value = (int)Math.Min(numPWMH1.Value, trackBar2.Maximum);
-                var iStatu = WriteReg(0x13, short.Parse((sender as NumericUpDown).Text), true, Width1Tips.ToString());
+                var iStatu = WriteReg(0x13, (short)(sender as NumericUpDown).Value, true, Width1Tips.ToString());
                 numPWMH1.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D1 Pulse Wide Set OK!"); } else { ChangeStatu("D1 Pulse Wide Set Error!"); }
@@ -1042,7 +1042,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMH2.Enabled = false;
                  trackBar3.Value = (int)Math.Min(numPWMH2.Value, trackBar3.Maximum);
-                var iStatu = WriteReg(0x14, short.Parse((sender as NumericUpDown).Text), true, Width2Tips.ToString());
+                var iStatu = WriteReg(0x14, (short)(sender as NumericUpDown).Value, true, Width2Tips.ToString());
                 numPWMH2.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D2 Pulse Wide Set OK!"); } else { ChangeStatu("D2 Pulse Wide Set Error!"); }
@@ -1064,7 +1064,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMH3.Enabled = false;
                  trackBar4.Value = (int)Math.Min(numPWMH3.Value, trackBar4.Maximum);
-                var iStatu = WriteReg(0x15, short.Parse((sender as NumericUpDown).Text), true, Width3Tips.ToString());
+                var iStatu = WriteReg(0x15, (short)(sender as NumericUpDown).Value, true, Width3Tips.ToString());
                 numPWMH3.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D3 Pulse Wide Set OK!"); } else { ChangeStatu("D3 Pulse Wide Set Error!"); }
@@ -1088,7 +1088,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 // The slider maximum follows the period, so the pulse width slider cannot go
                 // beyond one period.
                 trackBar1.Maximum = (int)numPWMT0.Value;
-                var iStatu = WriteReg(0x16, short.Parse((sender as NumericUpDown).Text), true, Cycle0Tips.ToString());
+                var iStatu = WriteReg(0x16, (short)(sender as NumericUpDown).Value, true, Cycle0Tips.ToString());
                 numPWMT0.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D0 Period Set OK!"); } else { ChangeStatu("D0 Period Set Error!"); }
@@ -1110,7 +1110,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT1.Enabled = false;
                 trackBar2.Maximum = (int)numPWMT1.Value;
-                var iStatu = WriteReg(0x17, short.Parse((sender as NumericUpDown).Text), true, Cycle1Tips.ToString());
+                var iStatu = WriteReg(0x17, (short)(sender as NumericUpDown).Value, true, Cycle1Tips.ToString());
                 numPWMT1.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D1 Period Set OK!"); } else { ChangeStatu("D1 Period Set Error!"); }
@@ -1132,7 +1132,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT2.Enabled = false;
                 trackBar3.Maximum = (int)numPWMT2.Value;
-                var iStatu = WriteReg(0x18, short.Parse((sender as NumericUpDown).Text), true, Cycle2Tips.ToString());
+                var iStatu = WriteReg(0x18, (short)(sender as NumericUpDown).Value, true, Cycle2Tips.ToString());
                 numPWMT2.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D2  Period Set OK!"); } else { ChangeStatu("D2  Period Set Error!"); }
@@ -1154,7 +1154,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT3.Enabled = false;
                 trackBar4.Maximum = (int)numPWMT3.Value;
-                var iStatu = WriteReg(0x19, short.Parse((sender as NumericUpDown).Text), true, Cycle3Tips.ToString());
+                var iStatu = WriteReg(0x19, (short)(sender as NumericUpDown).Value, true, Cycle3Tips.ToString());
                 numPWMT3.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D3  Period Set OK!"); } else { ChangeStatu("D3  Period Set Error!"); }
