@@ -1083,7 +1083,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH1.Enabled = true;
             }
         }
 
@@ -1104,7 +1104,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH2.Enabled = true;
             }
         }
 
@@ -1125,7 +1125,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH3.Enabled = true;
             }
         }
 
