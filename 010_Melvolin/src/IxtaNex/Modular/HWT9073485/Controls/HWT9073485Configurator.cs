@@ -1712,6 +1712,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 ChangeStatu($"{SetFactorFaildTips}");
         }
 
+        private void SleepWithEvents(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         private void btnAutoZero_Click(object sender, EventArgs e)
         {
             btnAutoZero.Enabled = false;
@@ -1723,9 +1733,9 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // These reads refill ErrDelayTimes through UpdateReg.
             ReadReg(0x11, $"{WaitingTimeTips}");
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             ReadReg(0x13, $"{WaitingTimeTips}");
-            Thread.Sleep(100);
+            SleepWithEvents(100);
 
             // If both waiting times are 0, no duration can be shown, so the run is abandoned.
             if (ErrDelayTimes[0] + ErrDelayTimes[1] == 0)
