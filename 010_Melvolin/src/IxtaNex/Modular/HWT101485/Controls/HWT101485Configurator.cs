@@ -237,9 +237,14 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 // writes made by the user do not change the combo boxes back.
                 if (bStatu != 1)
                     return;
-
+                // The waiting-time limits are stored here as well, because btnAutoZero_Click reads
+                // them while the UI thread is still inside its handler.
+                if (change_addr == 0x4B)
+                    ErrDelayTimes[0] = sResult;
+                else if (change_addr == 0x4D)
+                    ErrDelayTimes[1] = sResult;
              
-                    this.Invoke(new Action<int>((input) =>
+                    this.BeginInvoke(new Action<int>((input) =>
                     {
                         UpdateReg(change_addr, sResult);
                     }), 1);
