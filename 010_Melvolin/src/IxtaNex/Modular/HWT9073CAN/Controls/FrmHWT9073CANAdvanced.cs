@@ -455,11 +455,17 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 MessageBox.Show(this.NotRmptyTips.ToString());
                 return;
             }
+            short zTime;
+            if (!short.TryParse(this.txtZaxisStabilizationTime.Text, out zTime))
+            {
+                MessageBox.Show(this.NotRmptyTips.ToString());
+                return;
+            }
             WriteReg(0x14, (short)(GetStringToDouble(this.txtZaxisStaticThreshold.Text) * 1000), false, "Z轴静止阈值");
             this.Enabled = false;
             Thread.Sleep(50);//延时 否则写2个寄存器时 有一个不成功
             // The trailing frame goes only after the second of the two registers.
-            WriteReg(0x15, short.Parse(this.txtZaxisStabilizationTime.Text), true, "Z轴稳定时间");
+            WriteReg(0x15, zTime, true, "Z轴稳定时间");
             Thread.Sleep(50);//延时 否则写2个寄存器时 有一个不成功
             maxTimes[0] = int.Parse(this.txtZaxisStabilizationTime.Text);
 
