@@ -585,12 +585,18 @@ public class FrmAdvanced : Form
 				return;
 			}
 			Enabled = false;
-			Thread.Sleep(50);
-			WriteReg(79, short.Parse(txtZaxisStabilizationTime.Text), isSave: true, "Z轴稳定时间");
-			Thread.Sleep(50);
-			// Unlike the gyro period, this value is used as milliseconds without scaling.
-			maxTimes[0] = int.Parse(txtZaxisStabilizationTime.Text);
-			Enabled = true;
+			try
+			{
+				Thread.Sleep(50);
+				WriteReg(79, short.Parse(txtZaxisStabilizationTime.Text), isSave: true, "Z轴稳定时间");
+				Thread.Sleep(50);
+				// Unlike the gyro period, this value is used as milliseconds without scaling.
+				maxTimes[0] = int.Parse(txtZaxisStabilizationTime.Text);
+			}
+			finally
+			{
+				Enabled = true;
+			}
 		}
 	}
 
