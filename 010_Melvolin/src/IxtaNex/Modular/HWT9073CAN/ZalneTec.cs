@@ -118,7 +118,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
                 DefaultId = "0x50",
                 SerialPortOption = new SerialPortOption()
                 {
-                    DefaultBaud = 9600,
+                    DefaultBaud = Bauds[0],
                     SupportBauds = Bauds
                 }
             };
