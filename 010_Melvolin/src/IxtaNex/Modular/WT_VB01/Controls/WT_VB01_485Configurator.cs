@@ -427,9 +427,9 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Controls
                 this.WriteReg(0x00, 0x0000, false, SaveTips.ToString());
                 this.ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // ReadParameterTh blocks the UI thread with its sleeps while it reads everything
-                // back.
-                this.ReadParameterTh();
+                // Everything is read back on a background thread, so the replies reach the
+                // controls while writes are still refused.
+                this.ReadParameter();
 
                 //发送一次广播命名方法
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
