@@ -316,7 +316,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 ((DeviceDataSource)this.DeviceModel).SetAddr(0x50.ToString());
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
