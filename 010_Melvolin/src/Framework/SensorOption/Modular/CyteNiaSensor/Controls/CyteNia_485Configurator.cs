@@ -253,7 +253,7 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // This reads everything back so the form shows the restored values.
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
