@@ -572,7 +572,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             if (WriteReg(reg, (short)value, isSave, strDescribe))
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips + "");
-                ReadParameterTh();
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
             else
