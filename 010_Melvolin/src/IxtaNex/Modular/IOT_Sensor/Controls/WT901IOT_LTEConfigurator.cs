@@ -516,7 +516,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 if (WriteReg(0x00, 0x0001, true, RestoreSettingTips.ToString()))
                 {
                     ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
-                    ReadParameterTh();
+                    ReadParameter();
                     SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 }
                 else
