@@ -11,6 +11,8 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.IxtaNex.Modular.HWT3100;
+using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
 using Melvolin.IxtaNex.Modular.JYME;
 using Melvolin.IxtaNex.Modular.JYME.Controls;
@@ -189,6 +191,18 @@ namespace Melvolin.Tests.Models
                     CanCommand(0x51, Unlock), CanCommand(0x51, 0xFF, 0xAA, 0x00, 0x00, 0x00)
                 }, sent);
                 Assert.Equal("81", rig.Device.GetDeviceData("ADDR"));
+            }
+        }
+
+        [Fact]
+        public void AsciiHWT3100ShowsTheDecimalIdAsItsHexAddress()
+        {
+            Func<byte[], byte[]> answer = cmd => ModelRig.Text(cmd) == "AT+ID=?\r\n" ? Encoding.ASCII.GetBytes("+ID=80\r\n") : null;
+            var resolver = (IProtocolResolver)Activator.CreateInstance(ModelRig.ModelType(new HWT3100_485(), "ProtocolResolverType"));
+            using (var rig = new Rig(resolver, new HWT3100_485Configurator(), "80", answer))
+            {
+                var addr = rig.Field<TextBox>("tbAddr");
+                rig.Read(() => addr.Text == "0x50");
             }
         }
 
