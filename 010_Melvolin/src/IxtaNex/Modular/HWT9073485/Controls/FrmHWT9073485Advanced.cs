@@ -472,8 +472,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 return;
             }
 
-            short zeroTime;
-            if (!short.TryParse(this.txtZeroTime.Text, out zeroTime))
+            short gyroStabilizationTime, zeroTime;
+            if (!short.TryParse(this.txtGyroStabilizationTime.Text, out gyroStabilizationTime) || !short.TryParse(this.txtZeroTime.Text, out zeroTime))
             {
                 System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
                 return;
@@ -489,7 +489,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Leaves 50 ms between successive register writes.
             System.Threading.Thread.Sleep(50);
-            WriteReg(0x11, short.Parse(this.txtGyroStabilizationTime.Text), false, "峰峰值时间");
+            WriteReg(0x11, gyroStabilizationTime, false, "峰峰值时间");
 
             System.Threading.Thread.Sleep(50);
 
