@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
@@ -60,19 +61,19 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
                                     deviceModel.SetDeviceData(RTKSensorKey.GPS_Hour, short.Parse(dataArr[1].Substring(0, 2)).ToString() ?? "");
                                     deviceModel.SetDeviceData(RTKSensorKey.GPS_Minute, short.Parse(dataArr[1].Substring(2, 2)).ToString() ?? "");
                                     deviceModel.SetDeviceData(RTKSensorKey.GPS_Second, short.Parse(dataArr[1].Substring(4, 2)).ToString() ?? "");
-                                    // The fraction goes through short.Parse, so "123519.50" stores
-                                    // 50 and "123519.05" stores 5; leading zeros are lost.
-                                    deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, short.Parse(dataArr[1].Substring(7).Trim()).ToString() ?? "");
+                                    // The fraction is read as a fraction of a second, so "123519.50"
+                                    // stores 500 and "123519.05" stores 50.
+                                    deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, short.Parse(dataArr[1].Substring(7).Trim().PadRight(3, '0').Substring(0, 3)).ToString() ?? "");
                                 }
                                 deviceModel.SetDeviceData(RTKSensorKey.Lat, dataArr[2].Trim());
                                 deviceModel.SetDeviceData(RTKSensorKey.Lon, dataArr[4].Trim());
                                 // Decimal degrees are set only when both fields parse; otherwise
                                 // both are cleared together so a stale pair never mixes with a new
                                 // one.
-                                if (double.TryParse(dataArr[2].Trim(), out var lat) && double.TryParse(dataArr[4].Trim(), out var lon))
+                                if (double.TryParse(dataArr[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lat) && double.TryParse(dataArr[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var lon))
                                 {
-                                    deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, GpsUtils.DmsToD(lat).ToString() ?? "");
-                                    deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, GpsUtils.DmsToD(lon).ToString() ?? "");
+                                    deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, ((dataArr[3].Trim() == "S" ? -1 : 1) * GpsUtils.DmsToD(lat)).ToString() ?? "");
+                                    deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, ((dataArr[5].Trim() == "W" ? -1 : 1) * GpsUtils.DmsToD(lon)).ToString() ?? "");
                                 }
                                 else
                                 {
@@ -93,7 +94,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
                                 }
                                 if (StringUtils.isNotBlank(dataArr[8]))
                                 {
-                                    deviceModel.SetDeviceData(RTKSensorKey.PDOP, double.Parse(dataArr[8]).ToString() ?? "");
+                                    deviceModel.SetDeviceData(RTKSensorKey.PDOP, double.Parse(dataArr[8], CultureInfo.InvariantCulture).ToString() ?? "");
                                 }
                                 else
                                 {
@@ -101,7 +102,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
                                 }
                                 if (StringUtils.isNotBlank(dataArr[9]))
                                 {
-                                    deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, double.Parse(dataArr[9]).ToString() ?? "");
+                                    deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, double.Parse(dataArr[9], CultureInfo.InvariantCulture).ToString() ?? "");
                                 }
                                 else
                                 {
