@@ -1037,7 +1037,7 @@ public class WT901C485Configurator : WinformConfigurator
             checkBox5.Checked = true;
             list.Add("5");
         }
-        GetOutput();
+        WriteReg(2, GetOutput(), isSave: true, SetReturnContentTips.ToString());
     }
 
     private void btnMagnitude_Click(object sender, EventArgs e)
