@@ -1161,9 +1161,9 @@ public class WT901C485Configurator : WinformConfigurator
                 UpdateRSW(@out);
             }
             bool num = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
-            // In developer mode with angle output off, the three axis boxes are cleared and
-            // disabled and register 117 is written to 0.
-            if (IsDeveloper && !checkBox4.Checked)
+            // In developer mode the three axis boxes are enabled with angle output; with it off
+            // they are cleared and disabled and register 117 is written to 0.
+            if (IsDeveloper)
             {
                 if (checkBox4.Checked)
                 {
