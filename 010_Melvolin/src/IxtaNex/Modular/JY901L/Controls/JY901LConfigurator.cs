@@ -536,7 +536,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
                 parmStatus.Add("5");
             }
 
-            this.GetOutput();
+            this.WriteReg(0x02, this.GetOutput(), true, this.SetReturnContentTips.ToString());
         }
 
         /// <summary>
@@ -643,7 +643,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
                 bool isSucceed = WriteReg(0x02, isTrue, true, this.SetReturnContentTips.ToString());
                 if (this.IsDeveloper)
                 {
-                    if (!checkBox4.Checked)
+                    if (sender == this.checkBox4)
                     {
                         if (this.checkBox4.Checked)
                         {
