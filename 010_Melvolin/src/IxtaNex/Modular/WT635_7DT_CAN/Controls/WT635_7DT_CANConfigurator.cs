@@ -592,8 +592,8 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
         private void ChechMagnetism()
         {
             List<String> MagnetismParms = new List<string>();
-            // These three checks force acceleration, velocity and magnetism output on. GetOutput
-            // then recomputes the word without writing it.
+            // These three checks force acceleration, velocity and magnetism output on. The new
+            // word is then written when one of them changed.
             if (!checkBox2.Checked)
             {
                 checkBox2.Checked = true;
@@ -609,7 +609,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 checkBox5.Checked = true;
                 MagnetismParms.Add("5");
             }
-            GetOutput();
+            if (MagnetismParms.Count > 0)
+            {
+                WriteReg((byte)Reg.RSW, GetOutput(), true, SetReturnContentTips.ToString());
+            }
 
         }
 
@@ -931,9 +934,20 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The text is parsed as hex and must not exceed 0x7F. Text that is not hex throws from
-            // this call.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is parsed as hex and must not exceed 0x7F. Text that is not hex gets the
+            // range message.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+
+            if (iAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
