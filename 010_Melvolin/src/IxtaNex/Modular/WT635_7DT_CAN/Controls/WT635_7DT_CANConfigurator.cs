@@ -754,9 +754,9 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 bool rst = WriteReg((byte)Reg.RSW, combined, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
-                    // This applies only when angle output is off. The three axis boxes are then
-                    // cleared and disabled, and the axis register is written as 0.
-                    if (!checkBox4.Checked)
+                    // This applies when box 4 (angle output) is clicked: on, the three axis boxes are
+                    // enabled; off, they are cleared and disabled and the axis register is written as 0.
+                    if (sender == checkBox4)
                     {
                         if (checkBox4.Checked)
                         {
