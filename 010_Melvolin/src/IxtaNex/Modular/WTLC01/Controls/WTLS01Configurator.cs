@@ -449,7 +449,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             {
                 checkBox5.Checked = true;
             }
-            this.GetOutput();
+            this.WriteReg(0x02, this.GetOutput(), true, this.SetReturnContentTips.ToString());
         }
 
         private void btnMagnitude_Click(object sender, EventArgs e)
