@@ -258,7 +258,7 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // Reread every register so the panel reflects the restored values.
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
