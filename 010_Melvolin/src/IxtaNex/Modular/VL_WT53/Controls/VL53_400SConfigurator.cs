@@ -251,7 +251,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);//发送自动命名指令，重置DeviceModle名类（避免之前用过而串用）
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
