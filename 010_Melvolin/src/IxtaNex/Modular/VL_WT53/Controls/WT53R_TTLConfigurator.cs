@@ -238,7 +238,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The panel is read again so the controls show the values that were restored.
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
