@@ -424,7 +424,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The values are read back at the new settings, which refreshes the controls.
-                ReadParameterTh();
+                ReadParameter();
                 
                 //自动命名设备
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
