@@ -422,7 +422,7 @@ namespace Melvolin.IxtaNex.Modular.SINDT01.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The panel is read again at once so it shows the restored values.
-                ReadParameterTh();
+                ReadParameter();
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
             else
