@@ -399,7 +399,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                 // 115200 baud before reading back, so the read runs with those settings.
                 this.DeviceModel.SetAddr("80");
                 this.DeviceModel.SetSerialPortBaud(115200);
-                this.ReadParameterTh();
+                this.ReadParameter();
             }
             else
             {
