@@ -577,8 +577,8 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 WriteReg(0, 0, false, SaveTips.ToString(), true);
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // The read runs on the UI thread here, so its Invoke calls run inline.
-                ReadParameterTh();
+                // The read runs on a background thread, so its replies arrive while writes are blocked.
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
             else
