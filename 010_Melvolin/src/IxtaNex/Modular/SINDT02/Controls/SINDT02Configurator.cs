@@ -552,9 +552,8 @@ namespace Melvolin.IxtaNex.Modular.SINDT02.Controls
                 WriteReg(0x00, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // The read runs on the UI thread here, so the panel is refreshed before the naming
-                // broadcast is sent.
-                ReadParameterTh();
+                // The read runs on a background thread, so its replies arrive while writes are blocked.
+                ReadParameter();
                 base.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
             else
