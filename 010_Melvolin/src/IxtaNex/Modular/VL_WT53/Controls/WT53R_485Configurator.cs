@@ -270,9 +270,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 MessageBox.Show(this.RestoreSetSuccessTips.ToString());
 
-                // Re-reads everything so the controls show the restored values. This call blocks
-                // the click handler until the pass ends.
-                ReadParameterTh();
+                // Re-reads everything on a background thread so the controls show the restored values.
+                ReadParameter();
             }
             else
             {
