@@ -252,9 +252,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // Rereading refreshes the controls with the restored values. The controls stay
-                // disabled until it returns.
-                ReadParameterTh();
+                // Rereading on a background thread refreshes the controls with the restored values.
+                ReadParameter();
             }
             else
             {
