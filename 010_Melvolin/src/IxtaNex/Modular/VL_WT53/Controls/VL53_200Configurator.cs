@@ -255,8 +255,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // The panel is re-read so it shows the restored values.
-                this.ReadParameterTh();//回读
+                // The panel is re-read on a background thread so it shows the restored values.
+                this.ReadParameter();//回读
             }
             else
             {
@@ -500,11 +500,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            // Here the read-back runs on the UI thread. Its Invoke calls then run synchronously,
-            // and the menu item stays disabled until the read-back finishes, including the 500 ms
-            // wait.
-            this.ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            // The read-back runs on a background thread, and the menu item stays disabled until it
+            // finishes, including the 500 ms wait.
+            new Thread(() =>
+            {
+                this.ReadParameterTh();
+                this.Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
 
         private void cmbRate_SelectedIndexChanged(object sender, EventArgs e)
