@@ -375,7 +375,6 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // SetAddr is given the decimal form of the address; for example, 0x50 becomes
                 // "80".
                 this.DeviceModel.SetAddr(DeviceAddr.ToString());
-                this.DeviceModel.SetSerialPortBaud(115200);
                 WriteReg((byte)Reg.SAVE, (short)0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
