@@ -331,7 +331,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 // After a restore the settings are read back so the form shows the device values.
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
@@ -490,8 +490,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new System.Threading.Thread(() =>
+            {
+                ReadParameterTh();
+                this.Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
         /// <summary>
         /// 设置 远程LORA网络
