@@ -427,8 +427,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Controls
                 this.WriteReg(0x00, 0x0000, false, SaveTips.ToString());
                 this.ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // Everything is read back on a background thread, so the replies reach the
-                // controls while writes are still refused.
+                // Everything is read back on a background thread.
                 this.ReadParameter();
 
                 //发送一次广播命名方法
@@ -478,8 +477,18 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // Input that is not hex makes Convert throw here. Accepted addresses are 0x00 to 0x7F.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0X7F)
+            // Input that is not hex gets the range message. Accepted addresses are 0x00 to 0x7F.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr > 0X7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
