@@ -16,6 +16,8 @@ using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
 using Melvolin.IxtaNex.Modular.JYME;
 using Melvolin.IxtaNex.Modular.JYME.Controls;
+using Melvolin.IxtaNex.Modular.VL_WT53;
+using Melvolin.IxtaNex.Modular.VL_WT53.Controls;
 using Melvolin.IxtaNex.Modular.WT901C485.Controls;
 using Melvolin.IxtaNex.Modular.WT931.Controls;
 using Melvolin.Tests.Fakes;
@@ -203,6 +205,21 @@ namespace Melvolin.Tests.Models
             {
                 var addr = rig.Field<TextBox>("tbAddr");
                 rig.Read(() => addr.Text == "0x50");
+            }
+        }
+
+        [Fact]
+        public void ModbusWT53DMovesTheAddressAndKeepsTheHostAtTheDeviceBaud()
+        {
+            var resolver = (IProtocolResolver)Activator.CreateInstance(ModelRig.ModelType(new WT53D(), "ProtocolResolverType"));
+            using (var rig = new Rig(resolver, new WT53DConfigurator(), "80", cmd => null))
+            {
+                rig.Device.SetSerialPortBaud(9600);
+                rig.Field<TextBox>("tbAddr").Text = "0x51";
+                var sent = rig.CommandsOf(() => rig.Click("btnChange_Click"), 3);
+
+                Assert.Equal(ModbusWrite(0x51, 0x00, 0), sent.Last());
+                Assert.Equal(9600, rig.Device.CoreConnect.Config.SerialPortConfig.BaudRate);
             }
         }
 
