@@ -37,8 +37,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
 
 
         /// <summary>
-        /// Rebuilds from scratch: old children are cleared, but RowDefinitions are not, so repeated
-        /// calls keep adding rows.
+        /// Rebuilds from scratch: old children and RowDefinitions are cleared.
         /// </summary>
         public void Init(List<DeviceModel> deviceModels)
         {
@@ -47,6 +46,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
             System.Windows.Controls.Grid UListViewItemGrid = scatterPlotView.UListViewItemGrid;
             UListViewItemGrid.Children.Clear();
             RowDefinitionCollection RowDefinitionCollection = UListViewItemGrid.RowDefinitions;
+            RowDefinitionCollection.Clear();
             int rows = 0;
             for (int i = 0; i < deviceModels.Count; i++)
             {
