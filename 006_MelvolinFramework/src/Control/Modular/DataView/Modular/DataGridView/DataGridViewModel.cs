@@ -81,13 +81,14 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView
         /// <param name="deviceModels"></param>
         public void Init(List<DeviceModel> deviceModels)
         {
-            // Clears the old tiles and group models before rebuilding them, so calling this again
-            // does not leave stale rows.
+            // Clears the old tiles, rows and group models before rebuilding them, so calling this
+            // again does not leave stale rows.
             this.DeviceModelList = deviceModels;
             DataGridViewGroupItemModelDict.Clear();
             var URRowDefinitionGrid = DataGridView.UListViewItemGrid;
             URRowDefinitionGrid.Children.Clear();
             var URRowDefCollection = URRowDefinitionGrid.RowDefinitions;
+            URRowDefCollection.Clear();
             int rowNum = 0;
             for (int v = 0; v < deviceModels.Count; v++)
             {
