@@ -719,7 +719,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         /// </summary>
         private void ChechMagnetism()
         {
-            // This only ticks the boxes for bits 1, 2 and 4. Nothing here writes them to the
+            // This ticks the boxes for bits 1, 2 and 4 and writes the output mask to the
             // device.
             List<string> sChangeItems = new List<string>();
             if (!checkBox2.Checked)
@@ -737,7 +737,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 checkBox5.Checked = true;
                 sChangeItems.Add("5");
             }
-            GetOutput();
+            WriteReg(0x02, GetOutput(), true, SetReturnContentTips.ToString());
         }
 
         /// <summary>
@@ -856,7 +856,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 var bolSave= WriteReg(0x02, sChangeItem, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
-                    if (!checkBox4.Checked)
+                    if (sender == checkBox4)
                     {
                         if (checkBox4.Checked)
                         {
