@@ -899,8 +899,19 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 System.Windows.MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The text is read as hexadecimal. Anything above 0x7F is refused before writing.
-            if (System.Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is read as hexadecimal. Text that does not parse, or anything above 0x7F, is
+            // refused before writing.
+            int iAddr;
+            try
+            {
+                iAddr = System.Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr > 0x7F)
             {
                 System.Windows.MessageBox.Show(ValueRangeTips.ToString());
                 return;
