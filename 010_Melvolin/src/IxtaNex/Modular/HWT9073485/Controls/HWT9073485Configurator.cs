@@ -953,13 +953,24 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         private void btnChange_Click(object sender, EventArgs e)
         {
             // tbAddr_KeyPress lets only hex digits through, so this Convert.ToInt32 call parses
-            // base 16. The range check keeps the address at 0x7F or below.
+            // base 16. Text that does not parse gets the range message, and the range check keeps
+            // the address at 0x7F or below.
             if (tbAddr.Text == string.Empty)
             {
                 System.Windows.MessageBox.Show($"{IsNotNullTips}");
                 return;
             }
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show($"{ValueRangeTips}");
+                return;
+            }
+            if (iAddr > 0x7F)
             {
                 System.Windows.MessageBox.Show($"{ValueRangeTips}");
                 return;
