@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
@@ -38,20 +39,20 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                         case "$GPGGA":
                         case "$GNGGA":
                             // The time field is hhmmss.xx. For example "123456.78" gives 12, 34,
-                            // 56 and 78, with the fraction taken from index 7.
+                            // 56 and 780 ms, with the fraction taken from index 7.
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Hour, Int16.Parse(AnalysisArray[1].Substring(0, 2)).ToString() ?? "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Minute, Int16.Parse((AnalysisArray[1].Substring(2, 2))).ToString() ?? "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPS_Second, Int16.Parse((AnalysisArray[1].Substring(4, 2))).ToString() ?? "");
-                            deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, Int16.Parse((AnalysisArray[1].Substring(7).Trim())).ToString() ?? "");
+                            deviceModel.SetDeviceData(RTKSensorKey.GPS_Millisecond, Int16.Parse((AnalysisArray[1].Substring(7).Trim().PadRight(3, '0').Substring(0, 3))).ToString() ?? "");
                             // The raw text is stored first. Degrees are set only when both values
                             // parse; otherwise both are cleared together.
                             deviceModel.SetDeviceData(RTKSensorKey.Lat, AnalysisArray[2].Trim());
                             deviceModel.SetDeviceData(RTKSensorKey.Lon, AnalysisArray[4].Trim());
                             double lat, lon;
-                            if (double.TryParse(AnalysisArray[2].Trim(), out lat) && double.TryParse(AnalysisArray[4].Trim(), out lon))
+                            if (double.TryParse(AnalysisArray[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out lat) && double.TryParse(AnalysisArray[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out lon))
                             {
-                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, GpsUtils.DmsToD(lat).ToString() ?? "");
-                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, GpsUtils.DmsToD(lon).ToString() ?? "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, ((AnalysisArray[3].Trim() == "S" ? -1 : 1) * GpsUtils.DmsToD(lat)).ToString() ?? "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, ((AnalysisArray[5].Trim() == "W" ? -1 : 1) * GpsUtils.DmsToD(lon)).ToString() ?? "");
                             }
                             else
                             {
@@ -63,8 +64,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             // throws, so the keys after it keep their old values.
                             deviceModel.SetDeviceData(RTKSensorKey.STATUS, !string.IsNullOrEmpty(AnalysisArray[6]) ? Int64.Parse((AnalysisArray[6])).ToString() ?? "" : "");
                             deviceModel.SetDeviceData(RTKSensorKey.SN, Int64.Parse((AnalysisArray[7])).ToString() ?? "");
-                            deviceModel.SetDeviceData(RTKSensorKey.PDOP, Double.Parse(AnalysisArray[8]).ToString() ?? "");
-                            deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, Double.Parse(AnalysisArray[9]).ToString() ?? "");
+                            deviceModel.SetDeviceData(RTKSensorKey.PDOP, Double.Parse(AnalysisArray[8], CultureInfo.InvariantCulture).ToString() ?? "");
+                            deviceModel.SetDeviceData(RTKSensorKey.GPSHeight, Double.Parse(AnalysisArray[9], CultureInfo.InvariantCulture).ToString() ?? "");
                             break;
                         case "$GPRMC":
                         case "$GNRMC":
