@@ -162,13 +162,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                     }
 
                     // byte.Parse throws if ADDR is outside 0..255. Any exception in this loop is
-                    // swallowed and the loop simply runs again.
+                    // swallowed and the loop runs again after one second.
                     deviceModel.SendProtocolData(Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0xD5, 2), DataProcessorContext.AutoReadInterval);
 
                     ReadSerialNumberReg(deviceModel);
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(1000);
                 }
             }
         }
@@ -184,11 +185,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         {
             //这些寄存器仅读取一次
             if (deviceModel.GetDeviceData("7F") == null
-                && deviceModel.GetDeviceData("82") == null
+                || deviceModel.GetDeviceData("82") == null
                 )
             {
                 // Reads 0x7F..0x81 and 130 (0x82)..0x84, the six registers OnUpdate joins into the
-                // serial number. Requests stop once either 7F or 82 holds a value.
+                // serial number. Requests stop once both 7F and 82 hold a value.
                 deviceModel.SendProtocolData(
                     Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0x7F, 3), -1);
 
