@@ -11,9 +11,13 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.IxtaNex.Modular.HWT3100;
+using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
 using Melvolin.IxtaNex.Modular.JYME;
 using Melvolin.IxtaNex.Modular.JYME.Controls;
+using Melvolin.IxtaNex.Modular.VL_WT53;
+using Melvolin.IxtaNex.Modular.VL_WT53.Controls;
 using Melvolin.IxtaNex.Modular.WT901C485.Controls;
 using Melvolin.IxtaNex.Modular.WT931.Controls;
 using Melvolin.Tests.Fakes;
@@ -189,6 +193,33 @@ namespace Melvolin.Tests.Models
                     CanCommand(0x51, Unlock), CanCommand(0x51, 0xFF, 0xAA, 0x00, 0x00, 0x00)
                 }, sent);
                 Assert.Equal("81", rig.Device.GetDeviceData("ADDR"));
+            }
+        }
+
+        [Fact]
+        public void AsciiHWT3100ShowsTheDecimalIdAsItsHexAddress()
+        {
+            Func<byte[], byte[]> answer = cmd => ModelRig.Text(cmd) == "AT+ID=?\r\n" ? Encoding.ASCII.GetBytes("+ID=80\r\n") : null;
+            var resolver = (IProtocolResolver)Activator.CreateInstance(ModelRig.ModelType(new HWT3100_485(), "ProtocolResolverType"));
+            using (var rig = new Rig(resolver, new HWT3100_485Configurator(), "80", answer))
+            {
+                var addr = rig.Field<TextBox>("tbAddr");
+                rig.Read(() => addr.Text == "0x50");
+            }
+        }
+
+        [Fact]
+        public void ModbusWT53DMovesTheAddressAndKeepsTheHostAtTheDeviceBaud()
+        {
+            var resolver = (IProtocolResolver)Activator.CreateInstance(ModelRig.ModelType(new WT53D(), "ProtocolResolverType"));
+            using (var rig = new Rig(resolver, new WT53DConfigurator(), "80", cmd => null))
+            {
+                rig.Device.SetSerialPortBaud(9600);
+                rig.Field<TextBox>("tbAddr").Text = "0x51";
+                var sent = rig.CommandsOf(() => rig.Click("btnChange_Click"), 3);
+
+                Assert.Equal(ModbusWrite(0x51, 0x00, 0), sent.Last());
+                Assert.Equal(9600, rig.Device.CoreConnect.Config.SerialPortConfig.BaudRate);
             }
         }
 

@@ -18,6 +18,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Utils;
 using Melvolin.Framework.Core.Modular.Broadcast.Entity;
 using Melvolin.Searcher.Finder;
+using Melvolin.Searcher.Finder.Interface;
 using Melvolin.Searcher.Searcher.SearcherManager;
 using Melvolin.Searcher.Wpf.Searcher.SearcherManager;
 using Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi.Entity;
@@ -258,6 +259,21 @@ namespace Melvolin.Tests.Search
         }
 
         [Fact]
+        public void SerialFinderSearchEndsWhenTheSearchOfAPortFails()
+        {
+            // the serial finders' adapter searches each port on its own thread and waits for all of them
+            var adapter = new SPFinderAdapter();
+            adapter.SetConnectors(new List<SPConnector> { new SPConnector(new SerialPortConfig { PortName = "/dev/melvolin-unplugged" }) });
+            adapter.SearchDevice += connect => throw new System.IO.IOException("the port is gone");
+            var search = new Thread(adapter.Start) { IsBackground = true };
+            search.Start();
+            bool ended = search.Join(5000);
+            adapter.Stop();
+            Assert.True(ended);
+            Assert.False(adapter.GetRuning());
+        }
+
+        [Fact]
         public void ModbusReplyIsFoundOnlyForAWellFormedFrameInTheBuffer()
         {
             byte[] request = Modbus16Utils.GetRead(0x50, 0x34, 1);
@@ -271,6 +287,21 @@ namespace Melvolin.Tests.Search
             Assert.False(SPModbus16Searcher.FindModbus(request, frame.Concat(new byte[] { crc[0], (byte)(crc[1] ^ 1) }).ToArray(), out modbus));
             Assert.False(SPModbus16Searcher.FindModbus(request, reply.Take(6).ToArray(), out modbus));
             Assert.Empty(modbus);
+        }
+
+        [Fact]
+        public void CanSearcherReadsTheWholeIdOfADeviceAtCanId0x100OrMore()
+        {
+            // the USB-CAN adapter's reply: "AT", the frame id big-endian (laid out as the program's commands lay it out),
+            // the length 8, the data; the id found becomes the address the device's commands go to
+            var getDeviceId = typeof(SPMelvolinCanSearcher).GetMethod("GetDeviceId", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (int frameFormat in new[] { 0, 1 })
+            {
+                int id = MelvolinCanProtocolUtils.GetFrameId(0x150, frameFormat, 0);
+                byte[] frame = Ascii("AT").Concat(new[] { (byte)(id >> 24), (byte)(id >> 16), (byte)(id >> 8), (byte)id, (byte)8 })
+                    .Concat(new byte[] { 0x55, 0x51, 0, 0, 0, 0, 0, 0 }).ToArray();
+                Assert.Equal(0x150, (int)getDeviceId.Invoke(new SPMelvolinCanSearcher(), new object[] { frame }));
+            }
         }
     }
 }

@@ -560,6 +560,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
             }
 
             List<CmdBean> sendCmds = controlConfig.sendData;
+            string rawValue = value;
             for (int i = 0; sendCmds != null && i < sendCmds.Count; i++)
             {
                 CmdBean bean = sendCmds[i];
@@ -570,11 +571,20 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 string parseFunction = bean.sendParseValue;
                 string endCmd = bean.sendEndCmd;
                 int sendValueLength = bean.valueLength;
-                // The parsed value replaces value for the later commands too, so with several
-                // commands each parse function gets the result of the one before it.
+                // Each command's parse function gets the value as entered, not the result of the
+                // command before it.
+                value = rawValue;
                 if (!string.IsNullOrEmpty(parseFunction))
                 {
-                    value = ParseValueSend(value, parseFunction);
+                    try
+                    {
+                        value = ParseValueSend(value, parseFunction);
+                    }
+                    catch
+                    {
+                        MsgLabel.Content = string.Format(SendFailedTips.ToString(), origin, typeCmd, crlfCmd, value);
+                        return;
+                    }
                 }
                 byte[] cmd = new byte[0];
                 try
@@ -634,15 +644,14 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         // 解析函数执行
         private string ParseValueSend(string value, string parseFunction)
         {
-            // A failing script returns its exception message, which is then sent as the value in
-            // place of the user's input.
+            // A failing script passes its exception on to the caller, which then stops the send.
             try
             {
                 return CsScriptUtils.SimpleEval(value, parseFunction);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                throw;
             }
         }
         // 解析函数执行

@@ -19,11 +19,14 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
         public static  bool SaveConfig(String savePath, SetEditConfig config, bool overlay = true)
         {
 
-            // With overlay false an existing file is not deleted. StreamWriter then overwrites it
-            // anyway.
+            // With overlay false an existing file is kept and false is returned.
             if (System.IO.File.Exists(savePath) & overlay)
             {
                 System.IO.File.Delete(savePath);
+            }
+            else if (System.IO.File.Exists(savePath))
+            {
+                return false;
             }
             //绑定类型
             XmlSerializer serializer = new XmlSerializer(config.GetType());
@@ -63,15 +66,17 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
             }
             catch
             {
-                // Any failure, including a missing file or bad XML, replaces the file on disk with
-                // a default config and returns that config. An unreadable file is therefore
-                // overwritten.
+                // Any failure, including a missing file or bad XML, returns a default config. It is
+                // written to disk only when no file exists, so an unreadable file is kept.
                 if (stream != null)
                 {
                     stream.Close();
                 }
                 setEditConfig = new SetEditConfig();
-                SaveConfig(configPath, setEditConfig);
+                if (!System.IO.File.Exists(configPath))
+                {
+                    SaveConfig(configPath, setEditConfig);
+                }
             }
             return setEditConfig;
         }

@@ -237,9 +237,14 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 // writes made by the user do not change the combo boxes back.
                 if (bStatu != 1)
                     return;
-
+                // The waiting-time limits are stored here as well, because btnAutoZero_Click reads
+                // them while the UI thread is still inside its handler.
+                if (change_addr == 0x4B)
+                    ErrDelayTimes[0] = sResult;
+                else if (change_addr == 0x4D)
+                    ErrDelayTimes[1] = sResult;
              
-                    this.Invoke(new Action<int>((input) =>
+                    this.BeginInvoke(new Action<int>((input) =>
                     {
                         UpdateReg(change_addr, sResult);
                     }), 1);
@@ -824,8 +829,18 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 return;
             }
             // Addresses are entered in hex, with or without "0x", and must be 0x7F or less. Text
-            // that is not hex throws here.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            // that is not hex is shown the value range message.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr > 127 || iAddr < 0)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;

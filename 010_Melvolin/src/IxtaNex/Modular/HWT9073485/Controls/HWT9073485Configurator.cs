@@ -953,13 +953,24 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         private void btnChange_Click(object sender, EventArgs e)
         {
             // tbAddr_KeyPress lets only hex digits through, so this Convert.ToInt32 call parses
-            // base 16. The range check keeps the address at 0x7F or below.
+            // base 16. Text that does not parse gets the range message, and the range check keeps
+            // the address at 0x7F or below.
             if (tbAddr.Text == string.Empty)
             {
                 System.Windows.MessageBox.Show($"{IsNotNullTips}");
                 return;
             }
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show($"{ValueRangeTips}");
+                return;
+            }
+            if (iAddr > 0x7F)
             {
                 System.Windows.MessageBox.Show($"{ValueRangeTips}");
                 return;
@@ -1040,7 +1051,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         /// <summary>
         /// The value box and track bar drive each other: a track bar scroll sets Value, which
         /// raises this handler and writes the register. Any exception is swallowed: the track bar
-        /// rejects values above its Maximum, Int16.Parse fails above 32767, and in both cases no
+        /// rejects values above its Maximum, the Int16 conversion fails above 32767, and in both cases no
         /// write is sent.
         /// </summary>
         private void numPWMH0_ValueChanged(object sender, EventArgs e)
@@ -1051,7 +1062,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 // The track bar's Maximum is the period set in numPWMT0, so a width larger than
                 // the period throws here before anything is written.
                 trackBar1.Value = (int)numPWMH0.Value;
-                bool bRes = WriteReg(0x12, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width0Tips}");
+                bool bRes = WriteReg(0x12, (Int16)((NumericUpDown)sender).Value, true, $"{Width0Tips}");
                 numPWMH0.Enabled = true;
                 if (!bRes)
                     return;
@@ -1062,7 +1073,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH0.Enabled = true;
             }
         }
 
@@ -1072,7 +1083,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH1.Enabled = false;
                 trackBar2.Value = (int)numPWMH1.Value;
-                bool bRes = WriteReg(0x13, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width1Tips}");
+                bool bRes = WriteReg(0x13, (Int16)((NumericUpDown)sender).Value, true, $"{Width1Tips}");
                 numPWMH1.Enabled = true;
                 if (!bRes)
                     return;
@@ -1083,7 +1094,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH1.Enabled = true;
             }
         }
 
@@ -1093,7 +1104,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH2.Enabled = false;
                 trackBar3.Value = (int)numPWMH2.Value;
-                bool bRes = WriteReg(0x14, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width2Tips}");
+                bool bRes = WriteReg(0x14, (Int16)((NumericUpDown)sender).Value, true, $"{Width2Tips}");
                 numPWMH2.Enabled = true;
                 if (!bRes)
                     return;
@@ -1104,7 +1115,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH2.Enabled = true;
             }
         }
 
@@ -1114,7 +1125,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMH3.Enabled = false;
                 trackBar4.Value = (int)numPWMH3.Value;
-                bool bRes = WriteReg(0x15, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Width3Tips}");
+                bool bRes = WriteReg(0x15, (Int16)((NumericUpDown)sender).Value, true, $"{Width3Tips}");
                 numPWMH3.Enabled = true;
                 if (!bRes)
                     return;
@@ -1125,7 +1136,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             }
             catch (Exception)
             {
-
+                numPWMH3.Enabled = true;
             }
         }
 
@@ -1138,7 +1149,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT0.Enabled = false;
                 trackBar1.Maximum = (int)numPWMT0.Value;
-                bool bRes = WriteReg(0x16, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle0Tips}");
+                bool bRes = WriteReg(0x16, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle0Tips}");
                 numPWMT0.Enabled = true;
                 if (!bRes)
                     return;
@@ -1159,7 +1170,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT1.Enabled = false;
                 trackBar2.Maximum = (int)numPWMT1.Value;
-                bool bRes = WriteReg(0x17, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle1Tips}");
+                bool bRes = WriteReg(0x17, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle1Tips}");
                 numPWMT1.Enabled = true;
                 if (!bRes)
                     return;
@@ -1180,7 +1191,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT2.Enabled = false;
                 trackBar3.Maximum = (int)numPWMT2.Value;
-                bool bRes = WriteReg(0x18, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle2Tips}");
+                bool bRes = WriteReg(0x18, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle2Tips}");
                 numPWMT2.Enabled = true;
                 if (!bRes)
                     return;
@@ -1201,7 +1212,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             {
                 numPWMT3.Enabled = false;
                 trackBar4.Maximum = (int)numPWMT3.Value;
-                bool bRes = WriteReg(0x19, Int16.Parse(((NumericUpDown)sender).Text), true, $"{Cycle3Tips}");
+                bool bRes = WriteReg(0x19, (Int16)((NumericUpDown)sender).Value, true, $"{Cycle3Tips}");
                 numPWMT3.Enabled = true;
                 if (!bRes)
                     return;
@@ -1685,7 +1696,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Capping the factor at 2 keeps the scaled value within Int16: 2 × 10000 = 20000,
             // which is below 32767.
-            if (GetStringToDouble(txtCFactors.Text) > 2)
+            double factor;
+            if (GetStringToDouble(txtCFactors.Text) > 2 || !double.TryParse(txtCFactors.Text, out factor) || factor > 2 || factor * 10000 < short.MinValue)
             {
                 System.Windows.MessageBox.Show($"{SoftNameTips}");
                 return;
@@ -1693,7 +1705,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // Scale by 10000 for the register, so 1.5 becomes 15000. The cast truncates toward
             // zero.
-            short v = (short)(double.Parse(txtCFactors.Text) * 10000);
+            short v = (short)(factor * 10000);
 
             if (MessageBox.Show($"{LostWarningTips}", $"{SystemPromptTips}", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
@@ -1711,6 +1723,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                 ChangeStatu($"{SetFactorFaildTips}");
         }
 
+        private void SleepWithEvents(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         private void btnAutoZero_Click(object sender, EventArgs e)
         {
             btnAutoZero.Enabled = false;
@@ -1722,9 +1744,9 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
             // These reads refill ErrDelayTimes through UpdateReg.
             ReadReg(0x11, $"{WaitingTimeTips}");
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             ReadReg(0x13, $"{WaitingTimeTips}");
-            Thread.Sleep(100);
+            SleepWithEvents(100);
 
             // If both waiting times are 0, no duration can be shown, so the run is abandoned.
             if (ErrDelayTimes[0] + ErrDelayTimes[1] == 0)

@@ -899,8 +899,19 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 System.Windows.MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The text is read as hexadecimal. Anything above 0x7F is refused before writing.
-            if (System.Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is read as hexadecimal. Text that does not parse, or anything above 0x7F, is
+            // refused before writing.
+            int iAddr;
+            try
+            {
+                iAddr = System.Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                System.Windows.MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr > 0x7F)
             {
                 System.Windows.MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -994,11 +1005,11 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH0.Enabled = false;
-                 // The slider position follows the pulse width. The Text is parsed rather than
-                 // Value, and any parse or range failure is swallowed, so the register is left
-                 // unchanged.
-                 trackBar1.Value = (int)numPWMH0.Value;
-                var iStatu = WriteReg(0x12, short.Parse((sender as NumericUpDown).Text), true, Width0Tips.ToString());
+                 // The slider position follows the pulse width, held at the slider's maximum (the
+                 // period). Value is written, not Text, which still holds the previous number when
+                 // Value is set in code.
+                 trackBar1.Value = (int)Math.Min(numPWMH0.Value, trackBar1.Maximum);
+                var iStatu = WriteReg(0x12, (short)(sender as NumericUpDown).Value, true, Width0Tips.ToString());
                 numPWMH0.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D0 Pulse Wide Set OK!"); } else { ChangeStatu("D0 Pulse Wide Set Error!"); }
@@ -1019,8 +1030,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH1.Enabled = false;
-                 trackBar2.Value = (int)numPWMH1.Value;
-                var iStatu = WriteReg(0x13, short.Parse((sender as NumericUpDown).Text), true, Width1Tips.ToString());
+                 trackBar2.Value = (int)Math.Min(numPWMH1.Value, trackBar2.Maximum);
+                var iStatu = WriteReg(0x13, (short)(sender as NumericUpDown).Value, true, Width1Tips.ToString());
                 numPWMH1.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D1 Pulse Wide Set OK!"); } else { ChangeStatu("D1 Pulse Wide Set Error!"); }
@@ -1041,8 +1052,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH2.Enabled = false;
-                 trackBar3.Value = (int)numPWMH2.Value;
-                var iStatu = WriteReg(0x14, short.Parse((sender as NumericUpDown).Text), true, Width2Tips.ToString());
+                 trackBar3.Value = (int)Math.Min(numPWMH2.Value, trackBar3.Maximum);
+                var iStatu = WriteReg(0x14, (short)(sender as NumericUpDown).Value, true, Width2Tips.ToString());
                 numPWMH2.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D2 Pulse Wide Set OK!"); } else { ChangeStatu("D2 Pulse Wide Set Error!"); }
@@ -1063,8 +1074,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             try
             {
                 numPWMH3.Enabled = false;
-                 trackBar4.Value = (int)numPWMH3.Value;
-                var iStatu = WriteReg(0x15, short.Parse((sender as NumericUpDown).Text), true, Width3Tips.ToString());
+                 trackBar4.Value = (int)Math.Min(numPWMH3.Value, trackBar4.Maximum);
+                var iStatu = WriteReg(0x15, (short)(sender as NumericUpDown).Value, true, Width3Tips.ToString());
                 numPWMH3.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D3 Pulse Wide Set OK!"); } else { ChangeStatu("D3 Pulse Wide Set Error!"); }
@@ -1088,7 +1099,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 // The slider maximum follows the period, so the pulse width slider cannot go
                 // beyond one period.
                 trackBar1.Maximum = (int)numPWMT0.Value;
-                var iStatu = WriteReg(0x16, short.Parse((sender as NumericUpDown).Text), true, Cycle0Tips.ToString());
+                var iStatu = WriteReg(0x16, (short)(sender as NumericUpDown).Value, true, Cycle0Tips.ToString());
                 numPWMT0.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D0 Period Set OK!"); } else { ChangeStatu("D0 Period Set Error!"); }
@@ -1110,7 +1121,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT1.Enabled = false;
                 trackBar2.Maximum = (int)numPWMT1.Value;
-                var iStatu = WriteReg(0x17, short.Parse((sender as NumericUpDown).Text), true, Cycle1Tips.ToString());
+                var iStatu = WriteReg(0x17, (short)(sender as NumericUpDown).Value, true, Cycle1Tips.ToString());
                 numPWMT1.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D1 Period Set OK!"); } else { ChangeStatu("D1 Period Set Error!"); }
@@ -1132,7 +1143,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT2.Enabled = false;
                 trackBar3.Maximum = (int)numPWMT2.Value;
-                var iStatu = WriteReg(0x18, short.Parse((sender as NumericUpDown).Text), true, Cycle2Tips.ToString());
+                var iStatu = WriteReg(0x18, (short)(sender as NumericUpDown).Value, true, Cycle2Tips.ToString());
                 numPWMT2.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D2  Period Set OK!"); } else { ChangeStatu("D2  Period Set Error!"); }
@@ -1154,7 +1165,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 numPWMT3.Enabled = false;
                 trackBar4.Maximum = (int)numPWMT3.Value;
-                var iStatu = WriteReg(0x19, short.Parse((sender as NumericUpDown).Text), true, Cycle3Tips.ToString());
+                var iStatu = WriteReg(0x19, (short)(sender as NumericUpDown).Value, true, Cycle3Tips.ToString());
                 numPWMT3.Enabled = true;
                 if (!iStatu) { return; }
                 if (iStatu) { ChangeStatu("D3  Period Set OK!"); } else { ChangeStatu("D3  Period Set Error!"); }
@@ -1355,14 +1366,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 return;
             }
-            // The factor is limited to 2, so 2 × 10000 = 20000 still fits in Int16.
-            if (GetStringToDouble(txtCFactors.Text) > 2)
+            // The factor is limited to 2, so 2 × 10000 = 20000 still fits in Int16, and below
+            // by the Int16 range.
+            double factor = double.Parse(txtCFactors.Text);
+            if (factor > 2 || factor * 10000 < short.MinValue)
             {
                 System.Windows.MessageBox.Show(SoftNameTips.ToString());
                 return;
             }
             // Scaled by 10000, e.g. 1.2345 becomes 12345, which is the inverse of UpdateReg.
-            Int16 nData = (Int16)(double.Parse(txtCFactors.Text) * 10000);
+            Int16 nData = (Int16)(factor * 10000);
             if (System.Windows.Forms.MessageBox.Show(LostWarningTips.ToString(), SystemPromptTips.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
             {
                 return;
@@ -1374,6 +1387,16 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             if (iStatu) { ChangeStatu(SetFactorSuccessTips.ToString()); } else { ChangeStatu(SetFactorFaildTips.ToString()); }
         }
 
+        private void SleepWithEvents(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         private void btnAutoZero_Click(object sender, EventArgs e)
         {
             btnAutoZero.Enabled = false;
@@ -1383,9 +1406,9 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             readStatu = -1;
             WriteReg(0x0e, 0x01, false, ObtainZeroTips.ToString());
             ReadReg(0x11, WaitingTimeTips.ToString());
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             ReadReg(0x13, WaitingTimeTips.ToString());
-            Thread.Sleep(100);
+            SleepWithEvents(100);
             // If neither wait time has arrived, the capture is not waited on.
             if (ErrDelayTimes[0] + ErrDelayTimes[1] == 0)
             {

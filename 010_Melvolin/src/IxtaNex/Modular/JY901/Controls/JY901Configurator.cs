@@ -614,7 +614,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 // The host port is switched to 9600 before the re-read, so the replies are
                 // received at that rate.
                 DeviceModel.SetSerialPortBaud(9600); // 设置成默认波特率
-                ReadParameterTh();
+                ReadParameter();
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName); // 自动发送设备命名广播
             }
             else
@@ -719,7 +719,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         /// </summary>
         private void ChechMagnetism()
         {
-            // This only ticks the boxes for bits 1, 2 and 4. Nothing here writes them to the
+            // This ticks the boxes for bits 1, 2 and 4 and writes the output mask to the
             // device.
             List<string> sChangeItems = new List<string>();
             if (!checkBox2.Checked)
@@ -737,7 +737,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 checkBox5.Checked = true;
                 sChangeItems.Add("5");
             }
-            GetOutput();
+            WriteReg(0x02, GetOutput(), true, SetReturnContentTips.ToString());
         }
 
         /// <summary>
@@ -856,7 +856,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 var bolSave= WriteReg(0x02, sChangeItem, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
-                    if (!checkBox4.Checked)
+                    if (sender == checkBox4)
                     {
                         if (checkBox4.Checked)
                         {
@@ -1032,8 +1032,17 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            // The text is read as hex. Addresses above 0x7F are refused.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // The text is read as hex. Text that does not parse, or an address outside 0 to 0x7F, is refused.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                iAddr = -1;
+            }
+            if (iAddr < 0 || iAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;

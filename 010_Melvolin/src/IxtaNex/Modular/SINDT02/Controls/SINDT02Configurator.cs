@@ -552,9 +552,8 @@ namespace Melvolin.IxtaNex.Modular.SINDT02.Controls
                 WriteReg(0x00, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // The read runs on the UI thread here, so the panel is refreshed before the naming
-                // broadcast is sent.
-                ReadParameterTh();
+                // The read runs on a background thread, so its replies arrive while writes are blocked.
+                ReadParameter();
                 base.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
             else
@@ -687,8 +686,18 @@ namespace Melvolin.IxtaNex.Modular.SINDT02.Controls
             }
 
             // Range check in hex: "7F" passes and "80" is rejected. Text that is not valid hex
-            // throws here.
-            if (Convert.ToInt32(tbAddr.Text, 16) > 0x7F)
+            // is rejected the same way.
+            int iAddr;
+            try
+            {
+                iAddr = Convert.ToInt32(tbAddr.Text, 16);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            if (iAddr < 0 || iAddr > 0x7F)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;

@@ -250,13 +250,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // After the restore, the host side is set to address "80" and 115200 baud before
                 // the save frame is sent, so that frame goes out with those settings.
                 this.DeviceModel.SetAddr("80");
+                this.DeviceModel.SetSerialPortBaud(115200);
                 WriteReg((byte)Reg.SAVE, (short)0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
-                this.DeviceModel.SetSerialPortBaud(115200);
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
-                // The panel is re-read so it shows the restored values.
-                this.ReadParameterTh();//回读
+                // The panel is re-read on a background thread so it shows the restored values.
+                this.ReadParameter();//回读
             }
             else
             {
@@ -330,14 +330,29 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             }
         }
 
+        private static bool TryParseHexAddr(string text, out int value)
+        {
+            try
+            {
+                value = Convert.ToInt32(text, 16);
+                return true;
+            }
+            catch (FormatException)
+            {
+                value = 0;
+                return false;
+            }
+        }
+
         private void btnChange_Click(object sender, EventArgs e)
         {
+            int parsedAddr;
             if (tbAddr.Text == "")
             {
                 MessageBox.Show(IsNotNullTips.ToString());
                 return;
             }
-            else if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            else if (!TryParseHexAddr(tbAddr.Text, out parsedAddr) || parsedAddr > 127)
             {
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
@@ -360,7 +375,6 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // SetAddr is given the decimal form of the address; for example, 0x50 becomes
                 // "80".
                 this.DeviceModel.SetAddr(DeviceAddr.ToString());
-                this.DeviceModel.SetSerialPortBaud(115200);
                 WriteReg((byte)Reg.SAVE, (short)0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 this.SendAutomaticNamingDeviceBroadcast(this.DeviceModel.DeviceName);
@@ -485,11 +499,13 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            // Here the read-back runs on the UI thread. Its Invoke calls then run synchronously,
-            // and the menu item stays disabled until the read-back finishes, including the 500 ms
-            // wait.
-            this.ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            // The read-back runs on a background thread, and the menu item stays disabled until it
+            // finishes, including the 500 ms wait.
+            new Thread(() =>
+            {
+                this.ReadParameterTh();
+                this.Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
 
         private void cmbRate_SelectedIndexChanged(object sender, EventArgs e)

@@ -935,7 +935,7 @@ public class WT901C485Configurator : WinformConfigurator
             WriteReg(0, 0, isSave: false, SaveTips.ToString());
             ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
             MessageBox.Show(RestoreSetSuccessTips.ToString());
-            ReadParameterTh();
+            ReadParameter();
             SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
         }
         else
@@ -1037,7 +1037,7 @@ public class WT901C485Configurator : WinformConfigurator
             checkBox5.Checked = true;
             list.Add("5");
         }
-        GetOutput();
+        WriteReg(2, GetOutput(), isSave: true, SetReturnContentTips.ToString());
     }
 
     private void btnMagnitude_Click(object sender, EventArgs e)
@@ -1161,9 +1161,9 @@ public class WT901C485Configurator : WinformConfigurator
                 UpdateRSW(@out);
             }
             bool num = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
-            // In developer mode with angle output off, the three axis boxes are cleared and
-            // disabled and register 117 is written to 0.
-            if (IsDeveloper && !checkBox4.Checked)
+            // In developer mode the three axis boxes are enabled with angle output; with it off
+            // they are cleared and disabled and register 117 is written to 0.
+            if (IsDeveloper)
             {
                 if (checkBox4.Checked)
                 {
@@ -1314,13 +1314,21 @@ public class WT901C485Configurator : WinformConfigurator
             return;
         }
         // Input is parsed as hex, and anything above 0x7F is rejected.
-        if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+        byte b = 0;
+        try
+        {
+            if (Convert.ToInt32(tbAddr.Text, 16) > 127)
+            {
+                MessageBox.Show(ValueRangeTips.ToString());
+                return;
+            }
+            b = Convert.ToByte(tbAddr.Text, 16);
+        }
+        catch (Exception)
         {
             MessageBox.Show(ValueRangeTips.ToString());
             return;
         }
-        byte b = 0;
-        b = Convert.ToByte(tbAddr.Text, 16);
         // The new address is written without save. The host switches to it before sending the
         // save, so the save goes to the new address.
         if (WriteReg(26, b, isSave: false, DeviceAddressTips.ToString()))

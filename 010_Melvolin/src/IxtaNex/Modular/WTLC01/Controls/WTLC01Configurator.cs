@@ -331,7 +331,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 // After a restore the settings are read back so the form shows the device values.
-                ReadParameterTh();
+                ReadParameter();
             }
             else
             {
@@ -490,8 +490,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             toolStripMenuItem2.Enabled = false;
-            ReadParameterTh();
-            toolStripMenuItem2.Enabled = true;
+            new System.Threading.Thread(() =>
+            {
+                ReadParameterTh();
+                this.Invoke(new Action(() => { toolStripMenuItem2.Enabled = true; }));
+            }) { IsBackground = true }.Start();
         }
         /// <summary>
         /// 设置 远程LORA网络
@@ -568,10 +571,10 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                 return;
             }
 
-            // Only the count of four parts is checked here. Each part must still fit a byte for
-            // the packing below.
+            // The address must have four parts, and each part must fit a byte for the packing
+            // below.
             string[] serverip = server.Split('.');
-            if (serverip.Length != 4)
+            if (serverip.Length != 4 || !Array.TrueForAll(serverip, p => byte.TryParse(p, out byte b)))
             {
                 MessageBox.Show(serverErrorTips.ToString());
                 return;

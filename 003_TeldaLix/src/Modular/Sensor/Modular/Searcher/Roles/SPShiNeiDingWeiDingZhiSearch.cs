@@ -115,9 +115,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                     // Reception is paused while the buffer is copied, so bytes arriving now are
                     // dropped instead of changing the list during AddRange.
                     rXDObj.en = false;
-                    if (rXDObj.dataBuffer.Count > 0)
+                    lock (rXDObj.dataBuffer)
                     {
-                        buffer.AddRange(rXDObj.dataBuffer);
+                        if (rXDObj.dataBuffer.Count > 0)
+                        {
+                            buffer.AddRange(rXDObj.dataBuffer);
+                        }
                     }
                     rXDObj.en = true;
 
@@ -138,8 +141,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                         // model, so later traffic does not build up in this buffer.
                         connect.LogoutReceivedObj(rXDObj);
                         rXDObj.dataBuffer.Clear();
-                        // This leaves only the retry loop. The outer loop still opens the same
-                        // port at the remaining bauds, and each hit adds another device.
+                        // This leaves the retry loop, and moving the baud index past the end
+                        // ends the outer loop, so the port is not opened at later bauds.
+                        i = SearcherOption.Bauds.Count;
                         break;
                     }
                     else
@@ -161,9 +165,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             public List<byte> dataBuffer = new List<byte>();
             public void OnDataReceived(byte[] data)
             {
-                if (en)
+                lock (dataBuffer)
                 {
-                    dataBuffer.AddRange(data);
+                    if (en)
+                    {
+                        dataBuffer.AddRange(data);
+                    }
                 }
             }
         }

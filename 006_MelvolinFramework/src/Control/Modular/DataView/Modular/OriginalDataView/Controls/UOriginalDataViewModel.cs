@@ -253,7 +253,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
                 };
                 // Encoding.Default is the system ANSI code page on .NET Framework, the same one
                 // the receivers use to decode.
-                buff = Encoding.Default.GetBytes(strSend);
+                buff = Encoding.Default.GetBytes(strSend ?? string.Empty);
             }
             byte[] inBuffer;
             deviceModelCurrent.SendData(buff, out inBuffer, false, 100, 1);
@@ -286,8 +286,12 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.C
                     MyDataReceivedClass myDataReceivedClass = this.MyDataReceivedClasseList[i];
                     // Every buffer is read and cleared on each pass, so text from devices that are
                     // not selected is dropped rather than kept for later.
-                    string txt = myDataReceivedClass.RecvDataBuffer.ToString();
-                    myDataReceivedClass.RecvDataBuffer.Clear();
+                    string txt;
+                    lock (myDataReceivedClass.RecvDataBuffer)
+                    {
+                        txt = myDataReceivedClass.RecvDataBuffer.ToString();
+                        myDataReceivedClass.RecvDataBuffer.Clear();
+                    }
 
                     if (string.IsNullOrEmpty(txt))
                     {
