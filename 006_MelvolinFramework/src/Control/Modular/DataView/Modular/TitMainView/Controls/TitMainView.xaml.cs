@@ -24,10 +24,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
         public List<DeviceModel> deviceModelList = new List<DeviceModel>();
         Dictionary<string, TitMainViewItem> TitMainKeyConn = new Dictionary<string, TitMainViewItem>();
         /// <summary>
-        /// Time of the last accepted update from any device; the throttle itself is kept per
-        /// device in LastUpdateTimes.
+        /// Time of each device's last accepted update, for the per-device throttle.
         /// </summary>
-        DateTime LastUpdateTime = DateTime.Now;
         System.Collections.Concurrent.ConcurrentDictionary<string, DateTime> LastUpdateTimes = new System.Collections.Concurrent.ConcurrentDictionary<string, DateTime>();
 
         Core.Modular.Language.Entity.Lang NoSensorsTips = new Core.Modular.Language.Entity.Lang() { ZHCN = "暂无传感器连接", EN = "No sensors connected" };
@@ -118,7 +116,6 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
                 if (LastUpdateTimes.TryGetValue(deviceModel.DeviceName, out last) && (now - last).TotalMilliseconds < 33) // 每33ms发送一次讯号 (30fps)
                     return;
                 LastUpdateTimes[deviceModel.DeviceName] = now;
-                LastUpdateTime = now;
 
 
                 Dictionary<string, string> DeviceData = deviceModel.DeviceData;
