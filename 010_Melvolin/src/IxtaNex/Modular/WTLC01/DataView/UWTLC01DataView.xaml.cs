@@ -116,6 +116,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.DataView
             // thread.
             Application.Current.Dispatcher.Invoke(() =>
             {
+                // No row can be added before Loaded has added the columns, so such updates are skipped.
+                if (dataView.ColumnCount == 0)
+                {
+                    return;
+                }
                 int rowid = -1;
                 if (DataRowKeyConn.ContainsKey(key) == false)
                 {
@@ -139,8 +144,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.DataView
                 for (int i = 0; i < arr.Length; i++)
                 {
                     // Fields beyond the column count are dropped. If there are fewer fields, the
-                    // remaining cells keep their earlier values. Before Loaded has added columns,
-                    // the count is 0, so a row is still created but stays empty.
+                    // remaining cells keep their earlier values.
                     if (dataView.ColumnCount > i)
                     {
                         dataView.Rows[rowid].Cells[i].Value = arr[i];
