@@ -4,6 +4,7 @@ using System.Windows;
 using System.Text;
 using System.IO.Ports;
 using System.Threading;
+using System.Globalization;
 
 using Melvolin.Framework.Core.Utils;
 using Melvolin.Framework.Core.Modular.Language.Entity;
@@ -394,31 +395,27 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
             if (!string.IsNullOrEmpty(result))
             {
                 result = result.Replace("+MODE=", "");
-                // The per-mode readers are called inside this Invoke, so their serial queries run
-                // on the UI thread. Their own Dispatcher.Invoke calls then execute inline instead
-                // of being queued.
-                Dispatcher.Invoke(() =>
+                // The per-mode readers run on this background thread, so their serial queries do
+                // not block the UI. They update controls through their own Dispatcher.Invoke calls.
+                if (result.Equals("4GB"))
                 {
-                    if (result.Equals("4GB"))
-                    {
-                        this.Mode_4GB.IsChecked = true;
-                        Read_4GB();
-                    }
-                    if (result.Equals("4GA"))
-                    {
-                        this.Mode_4GA.IsChecked = true;
-                        Read_4GA();
-                        Read_4GRAnd4GA();
+                    Dispatcher.Invoke(() => { this.Mode_4GB.IsChecked = true; });
+                    Read_4GB();
+                }
+                if (result.Equals("4GA"))
+                {
+                    Dispatcher.Invoke(() => { this.Mode_4GA.IsChecked = true; });
+                    Read_4GA();
+                    Read_4GRAnd4GA();
 
-                    }
+                }
 
-                    if (result.Equals("4GR"))
-                    {
-                        this.Mode_4GR.IsChecked = true;
-                        Read_4GR();
-                        Read_4GRAnd4GA();
-                    }
-                });
+                if (result.Equals("4GR"))
+                {
+                    Dispatcher.Invoke(() => { this.Mode_4GR.IsChecked = true; });
+                    Read_4GR();
+                    Read_4GRAnd4GA();
+                }
             }
 
             result = SendReadCommandAndFindLine("AT+VERSION?\r\n", "+VERSION=", 2);
@@ -1004,14 +1001,14 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
                             // is marked, because a blank ID is excluded.
                             if (StringUtils.isNotBlank(station[0]) && station[0].Equals(bindId))
                             {
-                                // The distance field must parse as a double in the current
+                                // The distance field must parse as a double in the invariant
                                 // culture. It is rounded to two places, so "12.3456" shows as
                                 // 12.35.
-                                jl = Math.Round(double.Parse(station[3]), 2).ToString() + GetLanguageResult("(当前绑定)");
+                                jl = Math.Round(double.Parse(station[3], CultureInfo.InvariantCulture), 2).ToString() + GetLanguageResult("(当前绑定)");
                             }
                             else
                             {
-                                jl = Math.Round(double.Parse(station[3]), 2).ToString() ?? "";
+                                jl = Math.Round(double.Parse(station[3], CultureInfo.InvariantCulture), 2).ToString() ?? "";
                             }
                             // Rows are anonymous objects. That is why the bind handler reads "ID"
                             // through reflection rather than through a typed cast.
