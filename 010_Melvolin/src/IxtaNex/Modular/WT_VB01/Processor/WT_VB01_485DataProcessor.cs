@@ -106,6 +106,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Processor
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(sleep);
                 }
             }
         }
