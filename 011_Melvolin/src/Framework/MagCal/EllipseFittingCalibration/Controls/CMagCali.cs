@@ -26,13 +26,13 @@ namespace Melvolin.Framework.MagCal.EllipseFittingCalibration.Controls
         {
             hOffset = new double[3];
             hRange = new double[3] { 500, 500, 500 };
-            hMax = new double[6];
+            hMax = new double[6] { double.NegativeInfinity, double.PositiveInfinity, double.NegativeInfinity, double.PositiveInfinity, double.NegativeInfinity, double.PositiveInfinity };
         }
         public CMagCali(bool bFit)
         {
             hOffset = new double[3];
             hRange = new double[3] { 500, 500, 500 };
-            hMax = new double[6];
+            hMax = new double[6] { double.NegativeInfinity, double.PositiveInfinity, double.NegativeInfinity, double.PositiveInfinity, double.NegativeInfinity, double.PositiveInfinity };
             bEclipseFit = bFit;
         }
 
@@ -76,8 +76,8 @@ namespace Melvolin.Framework.MagCal.EllipseFittingCalibration.Controls
             hOffset[0] = (hx.Max() + hx.Min()) / 2;
             hOffset[1] = (hy.Max() + hy.Min()) / 2;
             hOffset[2] = (hz.Max() + hz.Min()) / 2;
-            // hMax keeps extremes across calls and starts at zero, so maxima never fall below 0
-            // and minima never rise above 0.
+            // hMax keeps extremes across calls; it starts unset, so the first batch
+            // supplies the initial maxima and minima.
             if (hx.Max() > hMax[0]) hMax[0] = hx.Max();
             if (hx.Min() < hMax[1]) hMax[1] = hx.Min();
             if (hy.Max() > hMax[2]) hMax[2] = hy.Max();
@@ -96,8 +96,8 @@ namespace Melvolin.Framework.MagCal.EllipseFittingCalibration.Controls
             eMin = GetErrorSum(hOffset, hRange);
 
             Random r = new Random();
-            double[] htmp = new double[3];
-            double[] hRtmp = new double[3];
+            double[] htmp = (double[])hOffset.Clone();
+            double[] hRtmp = (double[])hRange.Clone();
             // Random walk: each axis moves by up to ±2.5 per step, and a candidate replaces the
             // result only when its summed error is lower.
             for (int i = 0; i < iCount; i++)
