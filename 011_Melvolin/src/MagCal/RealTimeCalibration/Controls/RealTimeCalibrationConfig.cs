@@ -224,11 +224,17 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
         /// </summary>
         public void AbortCalibrate()
         {
-            // Only the buttons and plot are reset here. IsCalibrate and the sensor settings are
-            // left unchanged.
+            // The buttons and plot are reset here. A running calibration is also ended and the
+            // original sensor settings are put back.
             btnStart.Enabled = true;
             btnStop.Enabled = false;
             scottPlotWPF.AbortCalibrate();
+            if (IsCalibrate)
+            {
+                IsCalibrate = false;
+                ResetSensorConfig();
+                MagCalibrate(false);
+            }
         }
         /// <summary>
         /// 读取配置里的各个参数
