@@ -128,7 +128,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
                                 deviceModel.SetDeviceData("Mileage", double.Parse(dataArr[27]).ToString() ?? "");
                                 // The last field carries the "*" checksum suffix, so only the part
                                 // before "*" is parsed; the checksum itself is not checked.
-                                var tails = dataArr[30].Split('*');//$GPATT,0.0591166539,0.0,-0.1151117086,0.0,-5.000845646,0.0,2,28,0,4,0,1,-1,-1,-1,-1,-1,-1,-2,-2,-1,-2,-1,0.000,0.000,0.000,8.000,8.000,8.000,0.067,5,0*2F
+                                var tails = dataArr[dataArr.Length - 1].Split('*');//$GPATT,0.0591166539,0.0,-0.1151117086,0.0,-5.000845646,0.0,2,28,0,4,0,1,-1,-1,-1,-1,-1,-1,-2,-2,-1,-2,-1,0.000,0.000,0.000,8.000,8.000,8.000,0.067,5,0*2F
                                 deviceModel.SetDeviceData("Run_Inetial_Flag", int.Parse(tails[0].Trim()).ToString() ?? "");
                                 break;
                             case "$WTRTK":
