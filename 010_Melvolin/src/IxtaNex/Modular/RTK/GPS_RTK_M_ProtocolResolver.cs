@@ -96,7 +96,7 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             deviceModel.SetDeviceData("Mileage",double.Parse(strArrayTemp[27]) + "");
                             // The last field carries the checksum after '*', which is cut off
                             // before parsing the flag.
-                            var f= strArrayTemp[30].Split('*')[0];
+                            var f= strArrayTemp[strArrayTemp.Length - 1].Split('*')[0];
 
                             deviceModel.SetDeviceData("Run_Inetial_Flag", int.Parse(f.Trim()) + "");
                             break;
