@@ -86,7 +86,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             deviceModel.SetDeviceData("Mileage", Double.Parse(AnalysisArray[27]).ToString() ?? "");
                             // The last field carries "*" and the checksum. Only the part before
                             // "*" is parsed, and the checksum is not compared.
-                            String[] endArray = AnalysisArray[30].Split('*');
+                            String[] endArray = AnalysisArray[AnalysisArray.Length - 1].Split('*');
                             deviceModel.SetDeviceData("Run_Inetial_Flag", Int32.Parse(endArray[0].Trim()).ToString() ?? "");
                             break;
                         case "$DEBUG":
