@@ -588,7 +588,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Controls
         {
             if (this.txtCUTOFFFREQ.Text != string.Empty)
             {
-                if (Double.Parse(this.txtCUTOFFFREQ.Text) >= 0 && Double.Parse(this.txtCUTOFFFREQ.Text) <= 100)
+                if (Double.TryParse(this.txtCUTOFFFREQ.Text, out double cutoffValue) && cutoffValue >= 0 && cutoffValue <= 100)
                 {
                     // Appending ".0" guarantees a second element after Split. "12" becomes "12.0",
                     // giving fraction "0", which is padded to "00". "12.5" becomes "12.5.0",
@@ -600,11 +600,16 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Controls
                         strs[1] = strs[1].Substring(0, 2);
                     }
                     strs[1] = strs[1].PadRight(2, '0');
+                    if (!short.TryParse(strs[0].Length == 0 ? "0" : strs[0], out short intPart) || !short.TryParse(strs[1], out short fracPart))
+                    {
+                        this.ChangeStatuWithTranslate(NotInValueRangeTips.ToString());
+                        return;
+                    }
                     // The fraction is written only when the integer write succeeds. Only the
                     // second write carries the save flag.
-                    if (this.WriteReg(0x63, short.Parse(strs[0]), false, SetCutoffFrequencyTips.ToString()))
+                    if (this.WriteReg(0x63, intPart, false, SetCutoffFrequencyTips.ToString()))
                     {
-                        this.WriteReg(0x64, short.Parse(strs[1]), true, SetCutoffFrequencyTips.ToString());
+                        this.WriteReg(0x64, fracPart, true, SetCutoffFrequencyTips.ToString());
 
                         try
                         {
