@@ -110,8 +110,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                     if (DeviceModel.GetDeviceData("65") != null)
                     {
                         // int.Parse throws on a non-numeric cycle and a cycle of zero divides by
-                        // zero at 230400 baud; either exception lands in the empty catch, so that
-                        // pass keeps the previous interval.
+                        // zero at 230400 baud; either exception lands in the catch, so that pass
+                        // keeps the previous interval and waits it out.
                         frequencyTimesInterval = GetMaxFrequencyTimes(DeviceModel.CoreConnect.SerialPort.BaudRate, int.Parse(DeviceModel.GetDeviceData("65")));
                         // The larger of the two intervals wins, so a fast cycle never polls
                         // quicker than the baud rate allows. Example: 9600 baud with cycle 10
@@ -132,6 +132,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(readInterval);
                 }
             }
         }
