@@ -81,6 +81,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 }
                 catch (Exception e)
                 {
+                    Thread.Sleep(DataProcessorContext.AutoReadInterval);
                 }
             }
         }
