@@ -77,6 +77,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 }
                 catch (Exception)
                 {
+                    System.Threading.Thread.Sleep(DataProcessorContext.AutoReadInterval);
                 }
             }
         }
