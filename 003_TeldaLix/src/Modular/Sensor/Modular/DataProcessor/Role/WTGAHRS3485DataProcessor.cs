@@ -101,6 +101,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(DataProcessorContext.AutoReadInterval);
                 }
             }
         }
