@@ -75,7 +75,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                     ReadVersionNumberReg(DeviceModel);
                 }
                 catch (Exception)
-                { }
+                { Thread.Sleep(DataProcessorContext.AutoReadInterval); }
             }
         }
         private void ReadVersionNumberReg(DeviceModel deviceModel)
