@@ -174,12 +174,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                     }
                     ReadVersionNumberReg(deviceModel);
                     // Any exception, including a missing or non-numeric "ADDR", is swallowed, and
-                    // the loop simply tries again on its next pass.
+                    // the loop tries again after one read interval.
                     ReadSerialNumberReg(deviceModel);//410 modbus
 
                 }
                 catch (Exception)
                 {
+                    Thread.Sleep(DataProcessorContext.AutoReadInterval);
                 }
             }
         }
