@@ -133,7 +133,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 }
                 catch (Exception)
                 {
-
+                    Thread.Sleep(DataProcessorContext.AutoReadInterval);
                 }
             }
 
