@@ -9,6 +9,8 @@ using Melvolin.IxtaNex.Modular.JY901;
 using Melvolin.IxtaNex.Modular.HWT3100;
 using Melvolin.IxtaNex.Modular.RTK;
 using Melvolin.IxtaNex.Modular.WT901C485;
+using Melvolin.IxtaNex.Modular.WT_VB01.Processor;
+using Melvolin.IxtaNex.Modular.WT_VB01.Resolver;
 using Melvolin.Tests.Fakes;
 using Xunit;
 using static Melvolin.Tests.Models.ModelRig;
@@ -91,6 +93,28 @@ namespace Melvolin.Tests.Models
                     device.CloseDevice();
                     DataProcessorContext.ReadCmdList = new List<CmdBean>();
                 }
+            }
+        }
+
+        [Fact]
+        public void ModbusWTVB01WithNoAddressWaitsBetweenFailedPolls()
+        {
+            // Mono's count of exceptions thrown in this process; each failed poll throws one.
+            int pid = System.Diagnostics.Process.GetCurrentProcess().Id;
+            string instance = new System.Diagnostics.PerformanceCounterCategory(".NET CLR Exceptions").GetInstanceNames().First(n => n.StartsWith(pid + "/"));
+            var thrown = new System.Diagnostics.PerformanceCounter(".NET CLR Exceptions", "# of Exceps Thrown", instance, true);
+            using (var sensor = FakeSensor.TcpServer())
+            {
+                // No ADDR: every poll throws while building its request.
+                var device = Device(typeof(Modbus16WTVB01ProtocolResolver), typeof(WT_VB01_485DataProcessor), "34", sensor);
+                long before = thrown.RawValue;
+                device.OpenDevice();
+                Thread.Sleep(500);
+                long failed = thrown.RawValue - before;
+                device.CloseDevice();
+
+                // One failed poll per read interval (100 ms), not a loop spinning thousands of times.
+                Assert.InRange(failed, 1, 200);
             }
         }
 
