@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Melvolin.Algorithm.RealMagCal.Entity;
 using Melvolin.Algorithm.RealMagCal.Utils;
+using Melvolin.Framework.MagCal.EllipseFittingCalibration.Controls;
 using Xunit;
 
 namespace Melvolin.Tests.MagCal
@@ -57,6 +59,29 @@ namespace Melvolin.Tests.MagCal
             }
             Assert.Equal(new double[3], result.flagOut);
             Assert.Equal(new double[] { 0, 0, 0, 0, 0, 0, 0, 5 }, result.states);
+        }
+
+        [Fact]
+        public void EllipseFitOfAxesThatReadOneSignGivesTheirOwnRange()
+        {
+            // Hard-iron offsets of 620 on X and -580 on Y: every X reading is positive, every Y reading negative.
+            var points = Ellipsoid(20);
+            for (int k = 0; k < 3; k++)
+                foreach (int sign in new[] { 1, -1 })
+                {
+                    double[] h = (double[])Offset.Clone();
+                    h[k] += sign * Radius[k];
+                    points.Add(h);
+                }
+            var cali = new CMagCali();
+            cali.Calculate(points.Select(p => p[0] + 500).ToArray(), points.Select(p => p[1] - 500).ToArray(), points.Select(p => p[2]).ToArray(), 1000);
+
+            double[] offset = { 620, -580, 45 };
+            for (int k = 0; k < 3; k++)
+            {
+                Assert.Equal(offset[k], cali.hOffset[k], 6);
+                Assert.Equal(Radius[k], cali.hRange[k], 6);
+            }
         }
 
         [Fact]
