@@ -1,14 +1,12 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
 namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
 {
     /// <summary>
     /// TCP监听（WiFi传感器搜索用）：接受连进来的设备，收到的数据连同来源端点通过OnReceive送出
+    /// （监听、接受和接收由TcpServer完成）
     /// </summary>
     public class TcpServerProxy
     {
@@ -18,75 +16,23 @@ namespace Melvolin.Framework.Core.Sensor.Connector.Modular.Tcp
 
         private readonly IPEndPoint localIpPoint;
 
-        private TcpListener listener;
-
-        private readonly List<Socket> clients = new List<Socket>();
+        private readonly TcpServer server = new TcpServer();
 
         public TcpServerProxy(IPEndPoint localIpPoint)
         {
             this.localIpPoint = localIpPoint;
+            server.ClientDataReceivedFrom += (remoteEP, data) => OnReceive?.Invoke(remoteEP, data);
         }
 
         public void Open()
         {
-            listener = new TcpListener(localIpPoint);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            listener.Start();
-            var server = listener;
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        Socket client = server.AcceptSocket();
-                        lock (clients)
-                        {
-                            clients.Add(client);
-                        }
-                        new Thread(() => Receive(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (Exception)
-                {
-                    // 已关闭
-                }
-            })
-            { IsBackground = true }.Start();
-        }
-
-        private void Receive(Socket client)
-        {
-            var buffer = new byte[1024];
-            try
-            {
-                EndPoint remoteEP = client.RemoteEndPoint;
-                int len;
-                while ((len = client.Receive(buffer)) > 0)
-                {
-                    OnReceive?.Invoke(remoteEP, buffer.Take(len).ToArray());
-                }
-            }
-            catch (Exception)
-            {
-                // 断开
-            }
-            lock (clients)
-            {
-                clients.Remove(client);
-            }
-            client.Close();
+            // 等待接受的连接数不设限（与 TcpListener.Start() 相同）
+            server.Open(localIpPoint, (int)SocketOptionName.MaxConnections);
         }
 
         public void Close()
         {
-            listener?.Stop();
-            listener = null;
-            lock (clients)
-            {
-                clients.ForEach(o => o.Close());
-                clients.Clear();
-            }
+            server.CloseServer();
         }
     }
 }

@@ -8,30 +8,38 @@ using System.Threading;
 namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
 {
     /// <summary>
-    /// TCP服务端：监听一个端点，接受多个客户端（每个一个ClientSession），收到的数据通过ClientDataReceived送出，发送时发给所有客户端
+    /// TCP服务端：监听一个端点，接受多个客户端（每个一个ClientSession），收到的数据通过ClientDataReceived
+    /// （连同来源端点：ClientDataReceivedFrom）送出，发送时发给所有客户端
     /// </summary>
     public class TcpServer
     {
         public delegate void ClientDataReceivedHandler(byte[] data);
+
+        public delegate void ClientDataReceivedFromHandler(EndPoint remoteEP, byte[] data);
 
         /// <summary>
         /// 任一客户端发来数据
         /// </summary>
         public event ClientDataReceivedHandler ClientDataReceived;
 
+        /// <summary>
+        /// 任一客户端发来数据，连同这个客户端的端点
+        /// </summary>
+        public event ClientDataReceivedFromHandler ClientDataReceivedFrom;
+
         private Socket listener;
 
         private readonly List<ClientSession> sessions = new List<ClientSession>();
 
         /// <summary>
-        /// 开始监听
+        /// 开始监听（backlog: 等待接受的连接数）
         /// </summary>
-        public void Open(IPEndPoint endPoint)
+        public void Open(IPEndPoint endPoint, int backlog = 10)
         {
             listener = new Socket(endPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
             listener.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Bind(endPoint);
-            listener.Listen(10);
+            listener.Listen(backlog);
             var socket = listener;
             new Thread(() => AcceptLoop(socket)) { IsBackground = true }.Start();
         }
@@ -61,6 +69,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             var buffer = new byte[1024];
             try
             {
+                EndPoint remoteEP = session.TcpSocket.RemoteEndPoint;
                 while (true)
                 {
                     int len = session.TcpSocket.Receive(buffer);
@@ -68,7 +77,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
                     {
                         break;
                     }
-                    ClientDataReceived?.Invoke(buffer.Take(len).ToArray());
+                    byte[] data = buffer.Take(len).ToArray();
+                    ClientDataReceived?.Invoke(data);
+                    ClientDataReceivedFrom?.Invoke(remoteEP, data);
                 }
             }
             catch (Exception)
