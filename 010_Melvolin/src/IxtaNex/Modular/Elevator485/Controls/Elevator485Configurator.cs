@@ -307,7 +307,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
                 
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
-                new System.Threading.Thread(this.ReadParameterTh) { IsBackground = true }.Start();
+                this.ReadParameter();
             }
             else
             {

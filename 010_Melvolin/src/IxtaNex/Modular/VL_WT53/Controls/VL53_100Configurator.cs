@@ -241,7 +241,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // Runs on a background thread so replies can reach the UI during the 500 ms wait.
-                new Thread(ReadParameterTh) { IsBackground = true }.Start();
+                this.ReadParameter();
             }
             else
                 this.ChangeStatuWithTranslate(RestoreSetFailedTips.ToString());

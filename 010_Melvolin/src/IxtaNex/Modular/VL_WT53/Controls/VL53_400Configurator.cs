@@ -408,7 +408,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 this.SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 System.Windows.Forms.MessageBox.Show(RestoreSetSuccessTips.ToString());
                 // The settings are read back so the controls show the values after the restore.
-                new System.Threading.Thread(this.ReadParameterTh) { IsBackground = true }.Start();
+                this.ReadParameter();
             }
             else
             {
