@@ -25,8 +25,6 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
         {
             ChangeStatu("Welcome!");
         }
-        public override void Ready() { }
-        public override void OnCloseing() { }
         public override void ReadParameterTh() { ReadConfig(); }
 
 
