@@ -232,11 +232,19 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             return dm.DeviceModels.FirstOrDefault(d => d.IsOpen);
         }
 
+        /// <summary>
+        /// 提示框，标题为窗口标题
+        /// </summary>
+        private void ShowTips(string message)
+        {
+            HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = message, Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
+        }
+
         private void OpenConfigurator(DeviceModel device)
         {
             if (device == null || option?.ConfiguratorType == null)
             {
-                HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = OpenDeviceFirstTips.ToString(), Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
+                ShowTips(OpenDeviceFirstTips.ToString());
                 return;
             }
 
@@ -273,7 +281,7 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             DeviceModel device = CurrentDevice();
             if (device == null)
             {
-                OpenConfigurator(null);
+                ShowTips(OpenDeviceFirstTips.ToString());
                 return;
             }
 
@@ -301,7 +309,7 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
         {
             if (device?.CoreConnect?.Config?.SerialPortConfig == null)
             {
-                OpenConfigurator(null);
+                ShowTips(OpenDeviceFirstTips.ToString());
                 return;
             }
 
@@ -354,7 +362,7 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Windows
             catch (InvalidDataException ex)
             {
                 // 不是回放文件：提示，程序继续运行
-                HandyControl.Controls.MessageBox.Show(new MessageBoxInfo { Message = ex.Message, Caption = Title, IconBrushKey = "AccentBrush", IconKey = "AskGeometry" });
+                ShowTips(ex.Message);
                 return;
             }
             dm.AppendDevice(devices);
