@@ -73,10 +73,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
                     stream.Close();
                 }
                 setEditConfig = new SetEditConfig();
-                if (!System.IO.File.Exists(configPath))
-                {
-                    SaveConfig(configPath, setEditConfig);
-                }
+                SaveConfig(configPath, setEditConfig, false);
             }
             return setEditConfig;
         }
