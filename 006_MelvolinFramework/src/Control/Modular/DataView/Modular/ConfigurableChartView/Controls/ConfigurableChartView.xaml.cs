@@ -121,13 +121,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// <param name="deviceModelList"></param>
         public void LoadData(List<DeviceModel> deviceModelList)
         {
-            // When no file exists yet, seeds Items from the embedded defaults and writes them out
-            // before loading, so the file exists and LoadConfig then replaces the object with the
-            // saved one if it reads cleanly.
-            if (!File.Exists(ConfigFilePath))
-            {
-                ResetConfig();
-            }
+            // LoadConfig seeds the file from the embedded defaults when none exists yet, then
+            // replaces the object with the saved one if it reads cleanly.
             LoadConfig();
             // Must come after LoadConfig, because LoadConfig assigns a new config object and the
             // view model must receive that instance, not the reset one.
