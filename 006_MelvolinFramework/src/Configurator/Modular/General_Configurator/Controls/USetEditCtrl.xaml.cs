@@ -574,21 +574,13 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 // Each command's parse function gets the value as entered, not the result of the
                 // command before it.
                 value = rawValue;
-                if (!string.IsNullOrEmpty(parseFunction))
-                {
-                    try
-                    {
-                        value = ParseValueSend(value, parseFunction);
-                    }
-                    catch
-                    {
-                        MsgLabel.Content = string.Format(SendFailedTips.ToString(), origin, typeCmd, crlfCmd, value);
-                        return;
-                    }
-                }
                 byte[] cmd = new byte[0];
                 try
                 {
+                    if (!string.IsNullOrEmpty(parseFunction))
+                    {
+                        value = ParseValueSend(value, parseFunction);
+                    }
                     // 生成命令
                     cmd = CommandUtils.GenerationCmd(origin, typeCmd, crlfCmd, resourceData, value, null, null, sendValueLength);
                 }
@@ -645,14 +637,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
         private string ParseValueSend(string value, string parseFunction)
         {
             // A failing script passes its exception on to the caller, which then stops the send.
-            try
-            {
-                return CsScriptUtils.SimpleEval(value, parseFunction);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            return CsScriptUtils.SimpleEval(value, parseFunction);
         }
         // 解析函数执行
         private string ParseValueRevive(string value, string parseFunction)
