@@ -134,8 +134,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                         // The value holds degrees times 10^7 plus minutes times 10^5. E.g.
                         // 1134567890 -> "113°45.67890'".
                         baseDeviceModel.SetDeviceData("LongitudeDegMin",
-                            (lon / 10000000) + "°" +
-                            (lon % 10000000 / 100000.00).ToString("f5") + "'");
+                            (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "°" +
+                            (Math.Abs(lon % 10000000) / 100000.00).ToString("f5") + "'");
                     }
 
                 if (!string.IsNullOrEmpty(latitudeL = baseDeviceModel.GetDeviceData("16")))
@@ -150,8 +150,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 
                         baseDeviceModel.SetDeviceData("Latitude", ParseLatlot(lat)?.ToString() ?? "");
                         baseDeviceModel.SetDeviceData("LatitudeDegMin",
-                            (lat / 10000000) + "°" +
-                            (lat % 10000000 / 100000.00).ToString("f5") + "'");
+                            (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "°" +
+                            (Math.Abs(lat % 10000000) / 100000.00).ToString("f5") + "'");
                     }
 
                 if (!string.IsNullOrEmpty(baseDeviceModel.GetDeviceData("1C")))
