@@ -3,8 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Tests.Fakes;
 
@@ -43,8 +41,7 @@ namespace Melvolin.Tests.Config
         public static DeviceModel Open(FakeSensor sensor)
         {
             var device = new DeviceModel("dev", "dev", new RegisterResolver(), null, "50");
-            device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-            device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+            sensor.Connect(device.CoreConnect);
             device.OpenDevice();
             return device;
         }

@@ -5,7 +5,6 @@ using System.Net;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
@@ -64,8 +63,7 @@ namespace Melvolin.Tests.Core
             {
                 var processor = new DoublingProcessor();
                 var device = new DeviceModel("dev", "dev", new TextResolver(), processor, "A");
-                device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-                device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                sensor.Connect(device.CoreConnect);
                 var listened = new List<string>();
                 var raw = 0;
                 device.OnListenKeyUpdate += d => { lock (listened) listened.Add(d.GetDeviceData("A2")); };
@@ -133,10 +131,9 @@ namespace Melvolin.Tests.Core
         public void TcpClientClosesWhenTheSensorHangsUpAndOpensAgain()
         {
             var connect = new MelvolinCoreConnect();
-            connect.SetConnectType(ConnectType.TCPClient);
             using (var sensor = FakeSensor.TcpServer())
             {
-                connect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                sensor.Connect(connect);
                 connect.Open();
                 connect.SendData(Ascii("hi"));
                 Assert.True(sensor.WaitReceived(2));
@@ -145,7 +142,7 @@ namespace Melvolin.Tests.Core
 
             using (var sensor = FakeSensor.TcpServer())
             {
-                connect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                sensor.Connect(connect);
                 connect.Open();
                 connect.SendData(Ascii("again"));
                 Assert.True(sensor.WaitReceived(5));

@@ -4,8 +4,6 @@ using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
@@ -34,8 +32,7 @@ namespace Melvolin.Tests.Core
         public static DeviceModel Open(FakeSensor sensor, DeviceOption option, string name = "dev")
         {
             var device = DeviceModelFactory.CreateDeviceModel(name, option);
-            device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-            device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+            sensor.Connect(device.CoreConnect);
             device.OpenDevice();
             return device;
         }

@@ -4,6 +4,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role;
 
 namespace Melvolin.Tests.Fakes
 {
@@ -77,6 +80,13 @@ namespace Melvolin.Tests.Fakes
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
+        }
+
+        /// <summary>Makes the program's connection a TCP client of this sensor on 127.0.0.1.</summary>
+        public void Connect(MelvolinCoreConnect connect)
+        {
+            connect.SetConnectType(ConnectType.TCPClient);
+            connect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = Port };
         }
 
         /// <summary>Every byte received so far.</summary>

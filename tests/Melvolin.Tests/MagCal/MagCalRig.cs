@@ -5,8 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Tests.Fakes;
 
@@ -21,8 +19,7 @@ namespace Melvolin.Tests.MagCal
         public MagCalRig(IProtocolResolver resolver)
         {
             Device = new DeviceModel("mag", "mag", resolver, null, "");
-            Device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-            Device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = Sensor.Port };
+            Sensor.Connect(Device.CoreConnect);
             Device.CoreConnect.Config.SerialPortConfig.BaudRate = 115200;
             Device.OpenDevice();
         }

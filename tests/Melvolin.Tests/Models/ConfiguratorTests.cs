@@ -7,8 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.IxtaNex.Modular.HWT3100;
@@ -44,8 +42,7 @@ namespace Melvolin.Tests.Models
                 Sensor.Answer = answer;
                 Device = new DeviceModel("cfg", "cfg", resolver, null, "");
                 Device.SetAddr(addr);
-                Device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-                Device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = Sensor.Port };
+                Sensor.Connect(Device.CoreConnect);
                 Device.CoreConnect.Config.SerialPortConfig.BaudRate = 115200;
                 Device.OpenDevice();
                 Configurator = configurator;

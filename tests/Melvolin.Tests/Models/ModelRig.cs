@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Tests.Fakes;
@@ -27,8 +25,7 @@ namespace Melvolin.Tests.Models
             var processor = processorType == null ? null : (IDataProcessor)Activator.CreateInstance(processorType);
             var device = new DeviceModel("dev", "dev", resolver, processor, listenerKey);
             if (addr != null) device.SetAddr(addr);
-            device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-            device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+            sensor.Connect(device.CoreConnect);
             return device;
         }
 

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.DeviceManager;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Interface;
@@ -58,8 +56,7 @@ namespace Melvolin.Tests.Recorder
         private DeviceModel OpenSensor(FakeSensor sensor, List<string> updates)
         {
             var device = new DeviceModel("dev1", "dev1", new MelvolinProtocolResolver(), null, "51_0");
-            device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-            device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+            sensor.Connect(device.CoreConnect);
             device.OnListenKeyUpdate += d => { lock (updates) updates.Add(d.GetDeviceData("51_0") + "," + d.GetDeviceData("51_1")); };
             device.OpenDevice();
             dm.AppendDevice(device);

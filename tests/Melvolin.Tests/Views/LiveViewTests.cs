@@ -4,8 +4,6 @@ using System.Threading;
 using Melvolin.Framework.Control.Modular.DataView.Utils;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Utils;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Entity;
-using Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
@@ -30,8 +28,7 @@ namespace Melvolin.Tests.Views
             {
                 // As the JY901 model builds its device: Melvolin resolver, JY901S processor, listening on "51_0".
                 var device = new DeviceModel("JY901", new MelvolinProtocolResolver(), new JY901SDataProcessor(), "51_0");
-                device.CoreConnect.SetConnectType(ConnectType.TCPClient);
-                device.CoreConnect.Config.TcpClientConfig = new TcpClientConfig { IP = "127.0.0.1", Port = sensor.Port };
+                sensor.Connect(device.CoreConnect);
                 var closed = new DeviceModel("idle", new MelvolinProtocolResolver(), new JY901SDataProcessor(), "51_0");
                 var updated = new ManualResetEventSlim();
                 device.OnListenKeyUpdate += d => updated.Set();
