@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
@@ -56,16 +54,5 @@ namespace Melvolin.Tests.Config
         public static byte[] Read(byte reg) => new byte[] { 0xFF, 0xAA, 0x27, reg, 0x00 };
 
         public static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
-        /// <summary>Runs the form's messages for a while (Load, Shown, Invoke calls).</summary>
-        public static void Pump(int ms = 200)
-        {
-            var until = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < until)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
     }
 }

@@ -50,7 +50,7 @@ namespace Melvolin.Tests.Config
                 Form host = control as Form ?? new Form { ClientSize = control.Size };
                 if (host != control) host.Controls.Add(control);
                 host.Show();
-                Pump(() => false, 50);
+                Pump(50);
                 Layout(control, control.GetType().Name, faults);
                 host.Close();
                 host.Dispose();

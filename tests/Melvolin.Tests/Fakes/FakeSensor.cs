@@ -115,13 +115,7 @@ namespace Melvolin.Tests.Fakes
         /// <summary>Waits until at least count bytes have come in.</summary>
         public bool WaitReceived(int count, int timeoutMs = 3000)
         {
-            var until = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < until)
-            {
-                lock (received) if (received.Count >= count) return true;
-                Thread.Sleep(10);
-            }
-            return false;
+            return Wait.WaitFor(() => { lock (received) return received.Count >= count; }, timeoutMs);
         }
 
         private void ReadLoop()

@@ -17,6 +17,12 @@ namespace Melvolin.Tests.Fakes
             return Until(condition, timeoutMs, Application.DoEvents);
         }
 
+        /// <summary>Runs the form's messages for a while (Load, Shown, Invoke calls).</summary>
+        public static void Pump(int ms = 200)
+        {
+            Until(() => false, ms, Application.DoEvents);
+        }
+
         private static bool Until(Func<bool> condition, int timeoutMs, Action pump)
         {
             var until = DateTime.Now.AddMilliseconds(timeoutMs);

@@ -67,9 +67,9 @@ namespace Melvolin.Tests.MagCal
                 {
                     double[] h = samples.Dequeue();
                     rig.Sensor.Send(Frames.Melvolin(0x54, (short)h[0], (short)h[1], (short)h[2], 2534));
-                    Pump(() => false, 20);
+                    Pump(20);
                 }
-                Pump(() => false, 200);
+                Pump(200);
                 start.PerformClick();
 
                 Assert.Equal(new[] { Unlock, Write(0x0B, 120), Write(0x0C, -80), Write(0x0D, 45), Write(0x1C, 400), Write(0x1D, 300), Write(0x1E, 350), Save }, rig.Writes().Skip(14));

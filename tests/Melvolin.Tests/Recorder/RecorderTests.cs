@@ -18,6 +18,7 @@ using Melvolin.Recorder.Context.interfaces;
 using Melvolin.Recorder.Forms;
 using Melvolin.Tests.Fakes;
 using Xunit;
+using static Melvolin.Tests.Fakes.Wait;
 
 namespace Melvolin.Tests.Recorder
 {
@@ -69,7 +70,7 @@ namespace Melvolin.Tests.Recorder
             var frames = Enumerable.Range(0, count).Select(i => Frames.Melvolin(0x51, (short)(100 + i), (short)-i, 7, 0)).ToList();
             sensor.Send(frames.SelectMany(f => f).ToArray());
             string last = (100 + count - 1).ToString();
-            for (int i = 0; i < 300 && device.GetDeviceData("51_0") != last; i++) Thread.Sleep(10);
+            WaitFor(() => device.GetDeviceData("51_0") == last);
             Thread.Sleep(100);
             return frames;
         }
@@ -200,7 +201,7 @@ namespace Melvolin.Tests.Recorder
             var replayed = new List<string>();
             played.OnListenKeyUpdate += d => { lock (replayed) replayed.Add(d.GetDeviceData("51_0") + "," + d.GetDeviceData("51_1")); };
             played.OpenDevice();
-            for (int i = 0; i < 300 && replayed.Count < updates.Count; i++) Thread.Sleep(10);
+            WaitFor(() => replayed.Count >= updates.Count);
             played.CloseDevice();
 
             Assert.NotEmpty(updates);
