@@ -20,25 +20,12 @@ namespace Melvolin.Tests.MagCal
     {
         private static byte[] Reply(short a, short b, short c, short d) => Frames.Melvolin(0x5F, a, b, c, d);
 
-        private static Queue<double[]> Samples()
-        {
-            var points = MagFitTests.Ellipsoid(20);
-            for (int k = 0; k < 3; k++)
-                foreach (int sign in new[] { 1, -1 })
-                {
-                    double[] h = (double[])MagFitTests.Offset.Clone();
-                    h[k] += sign * MagFitTests.Radius[k];
-                    points.Add(h);
-                }
-            return new Queue<double[]>(points);
-        }
-
         [Fact]
         public void EllipseFittingWritesTheFittedOffsetAndRangeAndNothingWithoutSamples()
         {
             using (var rig = new MagCalRig(new MelvolinProtocolResolver()))
             {
-                var samples = Samples();
+                var samples = new Queue<double[]>(MagFitTests.EllipsoidAndAxisEnds());
                 rig.Sensor.Answer = cmd =>
                 {
                     if (cmd.Length != 5 || cmd[0] != 0xFF || cmd[2] != 0x27) return null;

@@ -27,6 +27,20 @@ namespace Melvolin.Tests.MagCal
             return points;
         }
 
+        /// <summary>Ellipsoid(20) and the two ends of each axis, where the field reads its extremes.</summary>
+        public static List<double[]> EllipsoidAndAxisEnds()
+        {
+            var points = Ellipsoid(20);
+            for (int k = 0; k < 3; k++)
+                foreach (int sign in new[] { 1, -1 })
+                {
+                    double[] h = (double[])Offset.Clone();
+                    h[k] += sign * Radius[k];
+                    points.Add(h);
+                }
+            return points;
+        }
+
         [Fact]
         public void RealTimeFitRecoversOffsetAndScale()
         {
@@ -65,14 +79,7 @@ namespace Melvolin.Tests.MagCal
         public void EllipseFitOfAxesThatReadOneSignGivesTheirOwnRange()
         {
             // Hard-iron offsets of 620 on X and -580 on Y: every X reading is positive, every Y reading negative.
-            var points = Ellipsoid(20);
-            for (int k = 0; k < 3; k++)
-                foreach (int sign in new[] { 1, -1 })
-                {
-                    double[] h = (double[])Offset.Clone();
-                    h[k] += sign * Radius[k];
-                    points.Add(h);
-                }
+            var points = EllipsoidAndAxisEnds();
             var cali = new CMagCali();
             cali.Calculate(points.Select(p => p[0] + 500).ToArray(), points.Select(p => p[1] - 500).ToArray(), points.Select(p => p[2]).ToArray(), 1000);
 
