@@ -106,12 +106,19 @@ namespace Melvolin.Tests.Config
             }
         }
 
-        private static AccCalForm StartAccCal(DeviceModel device, FakeSensor sensor)
+        /// <summary>Shows the accelerometer calibration, which reads its register first.</summary>
+        private static AccCalForm OpenAccCal(DeviceModel device, FakeSensor sensor)
         {
             var form = new AccCalForm(new AccCalOption { DeviceModel = device, Protocol = ZalneTecProtocol.Standard });
             form.Show();
             Pump();
             Assert.True(sensor.WaitReceived(5));
+            return form;
+        }
+
+        private static AccCalForm StartAccCal(DeviceModel device, FakeSensor sensor)
+        {
+            var form = OpenAccCal(device, sensor);
             Find<Button>(form, "btnStartCalibration").PerformClick();
             return form;
         }
@@ -165,10 +172,7 @@ namespace Melvolin.Tests.Config
             using (var sensor = FakeSensor.TcpServer())
             {
                 var device = Open(sensor);
-                var form = new AccCalForm(new AccCalOption { DeviceModel = device, Protocol = ZalneTecProtocol.Standard });
-                form.Show();
-                Pump();
-                Assert.True(sensor.WaitReceived(5));
+                var form = OpenAccCal(device, sensor);
                 Find<ComboBox>(form, "cmbCalibrationType").SelectedIndex = 1;
                 var start = Find<Button>(form, "btnStartCalibration");
 
