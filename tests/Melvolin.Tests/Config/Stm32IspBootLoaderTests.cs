@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-using System.Reflection;
 using Melvolin.Framework.Control.Modular.Stm32ISP.Froms;
 using Melvolin.Tests.Fakes;
 using Xunit;
@@ -97,7 +96,7 @@ namespace Melvolin.Tests.Config
         {
             var loader = new Stm32LSPBootLoader();
             line = new FakeSerialLine { Answer = chip.Answer, RaiseDataReceived = true };
-            line.Attach((SerialPort)typeof(Stm32LSPBootLoader).GetField("Serial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader));
+            line.Attach(Members.Field<SerialPort>(loader, "Serial"));
             return loader;
         }
 

@@ -12,6 +12,7 @@ using Melvolin.Framework.MagCal.EightFaceCalibration.Controls;
 using Melvolin.Framework.MagCal.MaxAndMinCalibration.Controls;
 using Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls;
 using Xunit;
+using static Melvolin.Tests.Fakes.Members;
 using static Melvolin.Tests.MagCal.MagCalRig;
 
 namespace Melvolin.Tests.MagCal

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Tests.Fakes;
@@ -36,14 +35,5 @@ namespace Melvolin.Tests.MagCal
 
         /// <summary>The commands received that are not register reads (FF AA 27 ..).</summary>
         public List<byte[]> Writes() => Sensor.Commands.Where(c => !(c.Length >= 3 && c[0] == 0xFF && c[1] == 0xAA && c[2] == 0x27)).ToList();
-
-        /// <summary>Runs a form's or control's own event handler.</summary>
-        public static void Click(object target, string handler, object sender = null)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new[] { sender, EventArgs.Empty });
-        }
-
-        public static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
     }
 }

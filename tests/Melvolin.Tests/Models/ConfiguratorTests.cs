@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -51,11 +50,9 @@ namespace Melvolin.Tests.Models
                 configurator.Init(Device);
             }
 
-            public T Field<T>(string name) =>
-                (T)Configurator.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(Configurator);
+            public T Field<T>(string name) => Members.Field<T>(Configurator, name);
 
-            public void Click(string handler) =>
-                Configurator.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Configurator, new object[] { null, EventArgs.Empty });
+            public void Click(string handler) => Members.Click(Configurator, handler);
 
             /// <summary>Reads the parameters and waits until the read is over (bStatu back to 0) and the condition holds.</summary>
             public void Read(Func<bool> filled)

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
@@ -30,7 +29,7 @@ namespace Melvolin.Tests.Models
 
         public static Type ModelType(object model, string field)
         {
-            return (Type)model.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(model);
+            return Members.Field<Type>(model, field);
         }
 
         public static string Text(byte[] data) => System.Text.Encoding.ASCII.GetString(data);

@@ -205,7 +205,7 @@ namespace Melvolin.Tests.Search
         {
             // the WT901C-485 model's search, over the fastest two of its bauds (each baud probes 128 addresses)
             var model = new WT901C_485();
-            var bauds = (List<int>)typeof(WT901C_485).GetField("Bauds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(model);
+            var bauds = Members.Field<List<int>>(model, "Bauds");
             var option = new SearcherOption
             {
                 PortNames = new[] { "/dev/melvolin-fake" },
