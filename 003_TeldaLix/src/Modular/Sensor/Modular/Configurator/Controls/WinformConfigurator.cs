@@ -9,7 +9,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls
     /// <summary>
     /// Base class for WinForms settings editors, the twin of WpfConfigurator; SensorConfigWindow
     /// hosts it and calls Init and then ReadParameter on the UI thread. The three hooks are virtual
-    /// with empty bodies (not abstract), as JY61Configurator overrides none of them.
+    /// with empty bodies (not abstract), as JY61Configurator overrides only ReadParameterTh.
     /// </summary>
     public abstract class WinformConfigurator : UserControl, IConfigurator
     {
