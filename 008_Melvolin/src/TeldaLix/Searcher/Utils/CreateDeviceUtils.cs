@@ -57,8 +57,7 @@ namespace Melvolin.Framework.Core.Searcher.Utils
                 }
             }
             // If a type is not set, null is passed for that part.
-            DeviceModel deviceModel = new DeviceModel(deviceName, deviceName, protocolResolver, dataProcessor, searcherConfig.ListenerKey);
-            return deviceModel;
+            return new DeviceModel(deviceName, deviceName, protocolResolver, dataProcessor, searcherConfig.ListenerKey);
         }
 
 

@@ -18,8 +18,7 @@ namespace Melvolin.Searcher.Finder.Utils
         public static List<int> GetBaudList(string product)
         {
             // Returns an empty list when nothing is stored for the product.
-            List<int> baudlist = MelvolinConfigHelper.ReadToObj<List<int>>(FinderHotSearch, product, "Baud", new List<int>());
-            return baudlist;
+            return MelvolinConfigHelper.ReadToObj<List<int>>(FinderHotSearch, product, "Baud", new List<int>());
         }
 
 
@@ -35,8 +34,7 @@ namespace Melvolin.Searcher.Finder.Utils
         }
         public static List<byte> GetMoudbusIdList(string product)
         {
-            List<byte> baudlist = MelvolinConfigHelper.ReadToObj<List<byte>>(FinderHotSearch, product, "MoudbusId", new List<byte>());
-            return baudlist;
+            return MelvolinConfigHelper.ReadToObj<List<byte>>(FinderHotSearch, product, "MoudbusId", new List<byte>());
         }
 
         public static void PutCanBaud(string product, int canBaud)
@@ -48,8 +46,7 @@ namespace Melvolin.Searcher.Finder.Utils
         }
         public static List<int> GetCanBaudList(string product)
         {
-            List<int> canbaudlist = MelvolinConfigHelper.ReadToObj<List<int>>(FinderHotSearch, product, "CanBaud", new List<int>());
-            return canbaudlist;
+            return MelvolinConfigHelper.ReadToObj<List<int>>(FinderHotSearch, product, "CanBaud", new List<int>());
         }
 
 
