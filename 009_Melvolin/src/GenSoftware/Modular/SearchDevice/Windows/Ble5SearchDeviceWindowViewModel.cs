@@ -325,8 +325,7 @@ namespace Melvolin.GenSoftware.Modular.SearchDevice.Windows
         public DeviceModel ChooseDevice(string DeviceName)
         {
             // Requires that Searcher is an SPBle5Searcher, which StartSearch always creates.
-            var foundDevices = ((SPBle5Searcher)Searcher).ChooseDevice(DeviceName);
-            return foundDevices;
+            return ((SPBle5Searcher)Searcher).ChooseDevice(DeviceName);
         }
 
 

@@ -98,8 +98,7 @@ public partial class SpCanControl : UserControl
         this.connectControl = connectControl;
         if (option.SPortFino is Melvolin.Searcher.Finder.Modular.MelvolinFinder.SPHWT905CANFino)
         {
-            var spFino = option.SPortFino as Melvolin.Searcher.Finder.Core.Base.SPCan.Entity.SPCanFino;
-            this.option = spFino;
+            this.option = option.SPortFino as Melvolin.Searcher.Finder.Core.Base.SPCan.Entity.SPCanFino;
         }
         LoadCanBaud();
     }

@@ -74,8 +74,7 @@ public partial class SpModubsControl : UserControl
         this.connectControl = connectControl;
         if (option.SPortFino is Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity.SPModbusFino)
         {
-            var spFino = option.SPortFino as Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity.SPModbusFino;
-            this.option = spFino;
+            this.option = option.SPortFino as Melvolin.Searcher.Finder.Core.Base.SPModbus.Entity.SPModbusFino;
         }
     }
 

@@ -423,8 +423,7 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
         private void ComboBoxItem_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             var com = sender as ComboBoxItem;
-            string v = com.Content.ToString();
-            ChangeMode(v);
+            ChangeMode(com.Content.ToString());
         }
 
         /// <summary>
