@@ -57,11 +57,9 @@ public partial class SpControl : UserControl
     {
         this.connectControl = connectControl;
 
-        // The as-cast is to SPortFino's own declared type, so any non-null value is kept.
         if (option.SPortFino != null)
         {
-            var spFino = option.SPortFino as Melvolin.Searcher.Finder.Modular.SerialPort.Entity.SPortFino;
-            this.option = spFino;
+            this.option = option.SPortFino;
         }
 
         // Passes null sender and args. OpenButton_Click uses neither of them.
