@@ -99,7 +99,6 @@ namespace Melvolin.Searcher.Wpf.Manager
                 var item = names[i];
                 if (!lastNames.Contains(item))
                 {
-                    var time = DateTimeUtils.GetTimeStamp();
                     addList.Add(item);
                 }
             }
