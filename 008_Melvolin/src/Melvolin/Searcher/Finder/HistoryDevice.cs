@@ -174,10 +174,10 @@ namespace Melvolin.Searcher.Finder
         private List<HistoryInfo> GetHistoryInfos()
         {
             List<HistoryInfo> list = new List<HistoryInfo>();
-            var historyInfos = GetDataList();
-            for (int i = 0; i < historyInfos.Count; i++)
+            var dataList = GetDataList();
+            for (int i = 0; i < dataList.Count; i++)
             {
-                var data = historyInfos[i];
+                var data = dataList[i];
                 var historyinfo = (HistoryInfo)BinarySerializeUtils.Deserialize(data);
                 list.Add(historyinfo);
             }

@@ -89,12 +89,12 @@ namespace Melvolin.Framework.Core.Searcher.Roles
                 // Local addresses are read again on each round, so adapters that come up during
                 // the search are included. One broadcast goes out per local IPv4 address, about 3
                 // seconds in total.
-                string[] manchines = GetLocalIpList();
-                foreach (var manchine in manchines)
+                string[] localIps = GetLocalIpList();
+                foreach (var localIp in localIps)
                 {
                     // The payload carries the local IP so the device knows where to reply. The
                     // encoding depends on the system code page.
-                    byte[] dataToSend = Encoding.Default.GetBytes("MELVOLIN" + manchine + "\r\n");
+                    byte[] dataToSend = Encoding.Default.GetBytes("MELVOLIN" + localIp + "\r\n");
                     udpServerProxy.Send(dataToSend, new IPEndPoint(IPAddress.Broadcast, 9250));
                 }
             }
@@ -146,17 +146,17 @@ namespace Melvolin.Framework.Core.Searcher.Roles
         /// <returns></returns>
         private string[] GetLocalIpList()
         {
-            List<string> manchines = new List<string>();
+            List<string> localIps = new List<string>();
             string hostName = Dns.GetHostName();
             IPAddress[] addresses = Dns.GetHostAddresses(hostName);
             foreach (IPAddress ip in addresses)
             {
                 if (ip.AddressFamily == AddressFamily.InterNetwork)
                 {
-                    manchines.Add(ip.ToString());
+                    localIps.Add(ip.ToString());
                 }
             }
-            return manchines.ToArray();
+            return localIps.ToArray();
         }
     }
 }

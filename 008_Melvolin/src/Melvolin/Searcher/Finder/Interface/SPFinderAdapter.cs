@@ -76,21 +76,21 @@ namespace Melvolin.Searcher.Finder.Interface
                 thread.Start();
                 threads.Add(thread);
             }
-            bool bol = false;
+            bool allDone = false;
             // Spins without sleeping; ends at once when there are no connectors.
-            while (bol == false && Stoping == false)
+            while (allDone == false && Stoping == false)
             {
-                if (!(Overs.Count > 0)) bol = true;
+                if (!(Overs.Count > 0)) allDone = true;
                 for (int i = 0; i < Overs.Count; i++)
                 {
                     if (Overs[i] == false)
                     {
-                        bol = false;
+                        allDone = false;
                         break;
                     }
                     else if (i == Overs.Count - 1 && Overs[i] == true)
                     {
-                        bol = true;
+                        allDone = true;
                     }
                 }
             }

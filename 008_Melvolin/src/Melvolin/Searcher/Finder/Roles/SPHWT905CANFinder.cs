@@ -283,18 +283,18 @@ namespace Melvolin.Searcher.Finder.Roles
         {
             for (int i = 0; i < arr.Length; i++)
             {
-                bool fd = true;
+                bool match = true;
                 // The inner loop stops at the end of arr, so a partial match at the tail also
                 // returns its index; an empty subarr matches at 0.
                 for (int j = 0; j < subarr.Length && i + j < arr.Length; j++)
                 {
                     if (subarr[j] != arr[i + j])
                     {
-                        fd = false;
+                        match = false;
                         break;
                     }
                 }
-                if (fd == true)
+                if (match == true)
                 {
                     return i;
                 }

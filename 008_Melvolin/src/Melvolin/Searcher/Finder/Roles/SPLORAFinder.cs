@@ -106,8 +106,8 @@ namespace Melvolin.Searcher.Finder.Roles
                     {
                         // Each complete line, without its CR LF, is checked; the buffer is never
                         // reset, so later lines are judged with earlier text still in front.
-                        string tmp = Encoding.Default.GetString(rxdDataBuffer.ToArray(), 0, rxdDataBuffer.Count - 2);
-                        if (tmp.StartsWith(LORASensorKey.ADDR) || tmp.StartsWith(LORASensorKey.LORA))
+                        string line = Encoding.Default.GetString(rxdDataBuffer.ToArray(), 0, rxdDataBuffer.Count - 2);
+                        if (line.StartsWith(LORASensorKey.ADDR) || line.StartsWith(LORASensorKey.LORA))
                         {
                             return true;
                         }

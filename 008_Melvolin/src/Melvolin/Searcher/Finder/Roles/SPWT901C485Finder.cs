@@ -391,13 +391,13 @@ namespace Melvolin.Searcher.Finder.Roles
                 byte b2 = 0x03;
                 // The CRC is computed over the reply without its last two bytes and compared low
                 // byte first, matching the order GetCrc16 returns.
-                byte[] crc8 = GetCrc16(returnByte.Skip(i).Take(returnLenth - 2).ToArray());
+                byte[] crc = GetCrc16(returnByte.Skip(i).Take(returnLenth - 2).ToArray());
                 byte b3 = returnByte[i + returnLenth - 2];
                 byte b4 = returnByte[i + returnLenth - 1];
                 // Only the function code is compared with the request (b2 is fixed at 0x03); the
                 // address byte b1 is never checked. That lets a broadcast request match a reply
                 // carrying any device address.
-                if (b2 == sendByte[1] && b3 == crc8[0] && b4 == crc8[1])
+                if (b2 == sendByte[1] && b3 == crc[0] && b4 == crc[1])
                 {
                     modbus = returnByte.Skip(i).Take(returnLenth).ToArray();
                     return true;

@@ -47,7 +47,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Bwt901ble
                 int baud = bauds[j];
                 #region --- 搜索波特率 ---
                 // One extra second per baud allows for the sensor's unprompted output to arrive.
-                int searchModbus16DelayTime = SerialPortUtils.GetBaudAutoDelay(baud) + 1000;
+                int delay = SerialPortUtils.GetBaudAutoDelay(baud) + 1000;
                 string portName = connect.SerialPortConfig.PortName;
 
                 connect.SerialPortConfig.BaudRate = baud;
@@ -71,7 +71,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Bwt901ble
                 #endregion
 
 
-                Thread.Sleep(searchModbus16DelayTime);
+                Thread.Sleep(delay);
 
                 #region --- 读取数据 ---
                 List<byte> readData = new List<byte>(); // 读取到的数据

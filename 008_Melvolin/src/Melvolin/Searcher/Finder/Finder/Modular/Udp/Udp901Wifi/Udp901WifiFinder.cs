@@ -147,10 +147,10 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
         {
             List<string> pollIpList = new List<string>();
 
-            var ix = ip.Remove(ip.LastIndexOf('.'));
+            var prefix = ip.Remove(ip.LastIndexOf('.'));
             for (int i = 0; i < 255; i++)
             {
-                var newIp = ix + "." + i.ToString();
+                var newIp = prefix + "." + i.ToString();
                 pollIpList.Add(newIp);
             }
             return pollIpList;
