@@ -45,10 +45,10 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     /// </summary>
     private void LoadTree()
     {
-        var plytem = new PlaybackLinkItem(this.FinderControl);
-        plytem.LoadData();
-        this.PlaybackLinkItems.Add(plytem);
-        this.ContentPanel.Children.Add(plytem);
+        var playbackItem = new PlaybackLinkItem(this.FinderControl);
+        playbackItem.LoadData();
+        this.PlaybackLinkItems.Add(playbackItem);
+        this.ContentPanel.Children.Add(playbackItem);
     }
 
     /// <summary>
@@ -59,9 +59,9 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     {
         for (int i = 0; i < PlaybackLinkItems.Count; i++)
         {
-            var plytem = PlaybackLinkItems[i];
+            var playbackItem = PlaybackLinkItems[i];
             this.PlaybackLinkItems[i].Dispose();
-            this.ContentPanel.Children.Remove(plytem);
+            this.ContentPanel.Children.Remove(playbackItem);
         }
         this.PlaybackLinkItems.Clear();
     }
@@ -82,8 +82,8 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
         {
             for (int i = 0; i < PlaybackLinkItems.Count; i++)
             {
-                var plytem = PlaybackLinkItems[i];
-                plytem.OnRemoveDevice(deviceModel);
+                var playbackItem = PlaybackLinkItems[i];
+                playbackItem.OnRemoveDevice(deviceModel);
             }
         });
     }
@@ -97,8 +97,8 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
             this.Visibility = Visibility.Visible;
             for (int i = 0; i < PlaybackLinkItems.Count; i++)
             {
-                 var plytem = PlaybackLinkItems[i];
-                 plytem.OnFindDevice(deviceModel);
+                 var playbackItem = PlaybackLinkItems[i];
+                 playbackItem.OnFindDevice(deviceModel);
             }
         });
     }
@@ -107,8 +107,8 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     {
         for (int i = 0; i < PlaybackLinkItems.Count; i++)
         {
-            var plytem = PlaybackLinkItems[i];
-            plytem.FinderStart();
+            var playbackItem = PlaybackLinkItems[i];
+            playbackItem.FinderStart();
         }
     }
 
@@ -116,8 +116,8 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     {
         for (int i = 0; i < PlaybackLinkItems.Count; i++)
         {
-            var plytem = PlaybackLinkItems[i];
-            plytem.NoDeviceFinderStart();
+            var playbackItem = PlaybackLinkItems[i];
+            playbackItem.NoDeviceFinderStart();
         }
     }
 
@@ -125,8 +125,8 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     {
         for (int i = 0; i < PlaybackLinkItems.Count; i++)
         {
-            var plytem = PlaybackLinkItems[i];
-            plytem.FinderStop();
+            var playbackItem = PlaybackLinkItems[i];
+            playbackItem.FinderStop();
         }
     }
 }

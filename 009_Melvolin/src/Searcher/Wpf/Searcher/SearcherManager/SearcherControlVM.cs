@@ -496,13 +496,13 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
                 searcherOption.Bauds.Insert(0, DefaultBaud);
             }
             // 将用户输入的放到最前面
-            int SPBaudRate = SearcherConfig.SPBaudRate;
+            int lastBaud = SearcherConfig.SPBaudRate;
             // When the saved baud equals the default baud, this pass removes and reinserts the
             // same value, so the order from the first pass stays unchanged.
-            if (searcherOption.Bauds.Contains(SPBaudRate))
+            if (searcherOption.Bauds.Contains(lastBaud))
             {
-                searcherOption.Bauds.Remove(SPBaudRate);
-                searcherOption.Bauds.Insert(0, SPBaudRate);
+                searcherOption.Bauds.Remove(lastBaud);
+                searcherOption.Bauds.Insert(0, lastBaud);
             }
             // 搜索默认地址
             // ID 归纳

@@ -83,8 +83,8 @@ namespace Melvolin.Searcher.Wpf.Finder.FinderManager.Udp
             {
                 for (int i = 0; i < UdpTreeItemList.Count; i++)
                 {
-                    UdpTreeItem usbTreeItem = UdpTreeItemList[i];
-                    usbTreeItem.OnRemoveDevice(deviceModel);
+                    UdpTreeItem udpTreeItem = UdpTreeItemList[i];
+                    udpTreeItem.OnRemoveDevice(deviceModel);
                 }
             });
         }

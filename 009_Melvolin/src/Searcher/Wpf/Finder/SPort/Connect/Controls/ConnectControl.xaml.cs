@@ -53,15 +53,15 @@ public partial class ConnectControl : UserControl
         }
         else if (Option.SPortFino is Melvolin.Searcher.Finder.Core.Base.SPCan.Entity.SPCanFino)
         {
-            var spModubsControl = new Melvolin.Searcher.Wpf.Finder.Controls.SpCanControl();
-            spModubsControl.LoadData(this, Option);
-            this.RootGrid.Children.Add(spModubsControl);
+            var spCanControl = new Melvolin.Searcher.Wpf.Finder.Controls.SpCanControl();
+            spCanControl.LoadData(this, Option);
+            this.RootGrid.Children.Add(spCanControl);
         }
         else if (Option.SPortFino != null)
         {
-            var spModubsControl = new Melvolin.Searcher.Wpf.Finder.Controls.SpControl();
-            spModubsControl.LoadData(this, Option);
-            this.RootGrid.Children.Add(spModubsControl);
+            var spControl = new Melvolin.Searcher.Wpf.Finder.Controls.SpControl();
+            spControl.LoadData(this, Option);
+            this.RootGrid.Children.Add(spControl);
         }
     }
 
