@@ -65,10 +65,10 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
         {
             if (!this.IsChecked) return;
 
-            // Mfs is null before Start and after Stop, and TempKeys is filled by
+            // Mfs is null before Start and after Stop, and RecordedKeys is filled by
             // CreateDescriptionFile, so rows are written only while a session is open and at least
             // one DOUBLE or TIME key is configured.
-            if (Mfs != null && TempKeys.Count > 0)
+            if (Mfs != null && RecordedKeys.Count > 0)
             {
                 List<double> vals = new List<double>();
 
@@ -78,7 +78,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
                 double val = DeviceKeys[deviceModel.DeviceName + "(" + deviceModel.DeviceId + ")"];
                 vals.Add(val);
 
-                foreach (device_entity.CalcOption row in TempKeys)
+                foreach (device_entity.CalcOption row in RecordedKeys)
                 {
                     if (row.DataType == Melvolin.Framework.Core.Sensor.Device.Enum.DataType.TIME)
                     {
@@ -95,7 +95,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
 
                     vals.Add(val);
                 }
-                // Every row has TempKeys.Count + 1 values, which keeps it in line with the
+                // Every row has RecordedKeys.Count + 1 values, which keeps it in line with the
                 // readme's numbered columns.
                 Mfs.Write(vals.ToArray());
             }
@@ -135,7 +135,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
         /// <summary>
         /// 记录的键列表
         /// </summary>
-        private List<device_entity.CalcOption> TempKeys = new List<device_entity.CalcOption>();
+        private List<device_entity.CalcOption> RecordedKeys = new List<device_entity.CalcOption>();
 
         /// <summary>
         /// 订阅的设备列表
@@ -201,9 +201,9 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
         /// <param name="matlabDir"></param>
         private void CreateDescriptionFile(string matlabDir)
         {
-            // This method rebuilds TempKeys and DeviceKeys, which the update handler relies on, so
+            // This method rebuilds RecordedKeys and DeviceKeys, which the update handler relies on, so
             // it must run before the handlers are subscribed.
-            TempKeys.Clear();
+            RecordedKeys.Clear();
             string path = matlabDir + "readme.txt";
             StringBuilder sb = new StringBuilder();
             int i = 1;
@@ -244,7 +244,7 @@ namespace Melvolin.IxtaNex.Modular.Recorder.MatRecorder
                         }
 
                         sb.Append("\r\n");
-                        TempKeys.Add(row);
+                        RecordedKeys.Add(row);
                         break;
                     default:
                         break;
