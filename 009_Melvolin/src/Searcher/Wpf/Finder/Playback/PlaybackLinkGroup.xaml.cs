@@ -11,7 +11,7 @@ using System.Windows.Media.Animation;
 namespace Melvolin.Searcher.Wpf.Finder.Playback;
 
 /// <summary>
-/// LinkGroup.xaml 的交互逻辑
+/// PlaybackLinkGroup.xaml 的交互逻辑
 /// </summary>
 public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Finder.FinderManager.Search.Interfaces.LinkGroup
 {
@@ -21,7 +21,7 @@ public partial class PlaybackLinkGroup : UserControl , Melvolin.Searcher.Wpf.Fin
     public FinderControl FinderControl { get; private set; }
 
     /// <summary>
-    /// 串口列表
+    /// 回放项列表
     /// </summary>
     private List<PlaybackLinkItem> PlaybackLinkItems = new List<PlaybackLinkItem>();
 
