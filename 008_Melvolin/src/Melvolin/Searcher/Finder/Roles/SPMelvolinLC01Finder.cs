@@ -71,7 +71,7 @@ namespace Melvolin.Searcher.Finder.Roles
             var DataReceived = new RXD();
             connect.RegisterReceivedObj(DataReceived);
 
-            var index = 0;
+            var successCount = 0;
             for (int i = 0; baudList != null && i < baudList.Count; i++)
             {
                 var baud = baudList[i];
@@ -109,8 +109,8 @@ namespace Melvolin.Searcher.Finder.Roles
                 DataReceived.BolWaitReturn = true;
                 if (checkReturnData(collectData) == true)
                 {
-                    index++;
-                    if (index > 0)
+                    successCount++;
+                    if (successCount > 0)
                     {
                         // The port is closed before the device is created and handed off with this
                         // connector; the receiver is also unregistered so it stops collecting.
