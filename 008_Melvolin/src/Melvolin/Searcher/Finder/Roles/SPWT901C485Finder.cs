@@ -81,21 +81,21 @@ namespace Melvolin.Searcher.Finder.Roles
                         if (b != 0 && exceptId == b) continue;
 
                         //发送Modbus检查数据是否可以正常通信
-                        byte[] rDeviceRegister11ReadValue = Modbus16Utils.GetRead(b, 0x00, 0x01);
+                        byte[] sendData = Modbus16Utils.GetRead(b, 0x00, 0x01);
 
                         //清空ModbusBuff
                         dataReceived.dataBuffer.Clear();
-                        connect.SendData(rDeviceRegister11ReadValue);
+                        connect.SendData(sendData);
                         Thread.Sleep(delay);
-                        List<byte> refDeviceRegister11Value = new List<byte>();
+                        List<byte> readData = new List<byte>();
 
                         if (dataReceived.dataBuffer.Count > 0)
                         {
-                            refDeviceRegister11Value.AddRange(dataReceived.dataBuffer);
+                            readData.AddRange(dataReceived.dataBuffer);
                         }
 
                         byte[] rightReadValue;
-                        if (Modbus16Utils.FindModbus(rDeviceRegister11ReadValue, refDeviceRegister11Value.ToArray(), out rightReadValue))
+                        if (Modbus16Utils.FindModbus(sendData, readData.ToArray(), out rightReadValue))
                         {
                             // The key of port, baud and hex address identifies a device, so the
                             // same device found again is not registered twice.
@@ -112,12 +112,12 @@ namespace Melvolin.Searcher.Finder.Roles
                                 //把波特率返回波特率池中
                                 PutBaud(baud);
                                 foundDevice = true;
-                                InvokeSearchLog(SendReturnTips.ToString(), search, rDeviceRegister11ReadValue.ByteArrayToHexString(), rightReadValue.ByteArrayToHexString());
+                                InvokeSearchLog(SendReturnTips.ToString(), search, sendData.ByteArrayToHexString(), rightReadValue.ByteArrayToHexString());
                             }
                         }
                         else
                         {
-                            InvokeSearchLog(SendTips.ToString(), search, rDeviceRegister11ReadValue.ByteArrayToHexString());
+                            InvokeSearchLog(SendTips.ToString(), search, sendData.ByteArrayToHexString());
                         }
                     }
                     connect.Close();
@@ -251,13 +251,13 @@ namespace Melvolin.Searcher.Finder.Roles
                 if (b != 0 && exceptId == b) continue;
 
                 //发送Modbus检查数据是否可以正常通信
-                byte[] rDeviceRegister11ReadValue = Modbus16Utils.GetRead(b, 0x00, 0x00);
+                byte[] sendData = Modbus16Utils.GetRead(b, 0x00, 0x00);
                 //清空ModbusBuff
                 dataReceived.dataBuffer.Clear();
                 try
                 {
                     // A failed send ends the whole per-address pass.
-                    connect.SendData(rDeviceRegister11ReadValue);
+                    connect.SendData(sendData);
                 }
                 catch (Exception)
                 {
@@ -265,13 +265,13 @@ namespace Melvolin.Searcher.Finder.Roles
                     return;
                 }
                 Thread.Sleep(delay);
-                List<byte> refDeviceRegister11Value = new List<byte>();
+                List<byte> readData = new List<byte>();
                 if (dataReceived.dataBuffer.Count > 0)
                 {
-                    refDeviceRegister11Value.AddRange(dataReceived.dataBuffer);
+                    readData.AddRange(dataReceived.dataBuffer);
                 }
                 byte[] rightReadValue;
-                if (Modbus16Utils.FindModbus(rDeviceRegister11ReadValue, refDeviceRegister11Value.ToArray(), out rightReadValue))
+                if (Modbus16Utils.FindModbus(sendData, readData.ToArray(), out rightReadValue))
                 {
                     string keyStr = portName + "," + baud + "," + b.ToString("X2");
                     if (!ContainerDevice(keyStr))
@@ -282,12 +282,12 @@ namespace Melvolin.Searcher.Finder.Roles
                         deviceModel.Connector = connect;
                         deviceModel.SetAddr(b + "");
                         InvokeOnFoundDevice(deviceModel);
-                        InvokeSearchLog(SendReturnTips.ToString(), search, rDeviceRegister11ReadValue.ByteArrayToHexString(), rightReadValue.ByteArrayToHexString());
+                        InvokeSearchLog(SendReturnTips.ToString(), search, sendData.ByteArrayToHexString(), rightReadValue.ByteArrayToHexString());
                     }
                 }
                 else
                 {
-                    InvokeSearchLog(SendTips.ToString(), search, rDeviceRegister11ReadValue.ByteArrayToHexString());
+                    InvokeSearchLog(SendTips.ToString(), search, sendData.ByteArrayToHexString());
                 }
             }
             connect.Close();
