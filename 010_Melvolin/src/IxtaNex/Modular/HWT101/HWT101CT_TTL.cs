@@ -11,8 +11,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101
         /// </summary>
         public ZalneTecOption GetSensorOption()
         {
-            var option=  new HWT101CT_232 { Model = "HWT101CT-TTL" }.GetSensorOption();
-            return option;
+            return new HWT101CT_232 { Model = "HWT101CT-TTL" }.GetSensorOption();
         }
     }
 }
