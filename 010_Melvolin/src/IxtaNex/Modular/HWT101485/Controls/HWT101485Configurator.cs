@@ -753,7 +753,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         /// </summary>
         public double GetStringToDouble(string strVal)
         {
-            double dRel = (double)0;
+            double dRel = 0;
             string strTrim = strVal.Trim();
             bool bRegex = true;
             if (strTrim.Length > 0)

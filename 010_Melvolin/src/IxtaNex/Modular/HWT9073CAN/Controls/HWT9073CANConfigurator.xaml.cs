@@ -515,7 +515,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             try
             {
-                Byte[] id = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)((UInt16)Addr >> 8) };
+                Byte[] id = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)(Addr >> 8) };
                 this.DeviceModel.SendProtocolData(id, -1);
                 ChangeStatu(strDescribe);
             }
@@ -1502,14 +1502,14 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             }
             ChangeStatu(SettingTips.ToString());
             try{
-                Int16 sTemp = (Int16)GetOutput();
+                Int16 sTemp = GetOutput();
                 // At least one output must stay selected. If the user clears the last one, the
                 // clicked box is checked again.
                 if(sTemp==0)
                 {
                     System.Windows.MessageBox.Show(OutputNotNullTips.ToString());
                     ((System.Windows.Forms.CheckBox)sender).Checked =true;
-                    sTemp = (Int16)GetOutput();
+                    sTemp = GetOutput();
                 }
                 if ((sTemp & 0x800) == 0x800)
                 {

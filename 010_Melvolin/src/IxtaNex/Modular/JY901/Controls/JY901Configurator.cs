@@ -1049,7 +1049,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             }
             byte bData;
             bData = Convert.ToByte(tbAddr.Text, 16);
-            if (WriteReg((byte)Reg.DEVICEID, (byte)bData, true, DeviceAddressTips.ToString()))
+            if (WriteReg((byte)Reg.DEVICEID, bData, true, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);
                 // The address frame was already followed by a save, and this frame adds a separate

@@ -1027,7 +1027,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 // The four values go to registers 0x30 to 0x33 in order. The loop stops at the
                 // first refused write.
-                result = WriteReg((byte)(0x30 + i), (Int16)Convert.ToInt16(timeList[i], 16), true, this.CalibrationTimeTips.ToString());
+                result = WriteReg((byte)(0x30 + i), Convert.ToInt16(timeList[i], 16), true, this.CalibrationTimeTips.ToString());
                 if (!result)
                     break;
             }

@@ -330,7 +330,7 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
             byte val = 0x50;
             btnChange.Enabled = false;
             val = Convert.ToByte(tbAddr.Text, 16);
-            var code = WriteReg(0x1A, (byte)val, false, DeviceAddressTips.ToString());
+            var code = WriteReg(0x1A, val, false, DeviceAddressTips.ToString());
 
             if (code == 8)
             {
