@@ -125,20 +125,20 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
                 // Automatic polling is paused so its frames cannot fall between the frames of this
                 // sequence. Every path that sets this flag must clear it again.
                 DataProcessorContext.AutoReadPause = true;
-                List<byte[]> a = new List<byte[]> { };
+                List<byte[]> frames = new List<byte[]> { };
                 // The fixed value to register 0x69 always goes first, ahead of the target register
                 // and the optional write to 0x00. Keep this order.
-                a.Add(Modbus16Utils.GetWrite(id, 0x69, 0xB588));
-                a.Add(Modbus16Utils.GetWrite(id, (int)Addr, sData));
+                frames.Add(Modbus16Utils.GetWrite(id, 0x69, 0xB588));
+                frames.Add(Modbus16Utils.GetWrite(id, (int)Addr, sData));
                 // When isSave is true, a zero written to register 0x00 follows the value in the
                 // same burst.
                 if (isSave)
                 {
-                    a.Add(Modbus16Utils.GetWrite(id, 0x00, 0x00));
+                    frames.Add(Modbus16Utils.GetWrite(id, 0x00, 0x00));
                 }
-                for (int i = 0; i < a.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
-                    DeviceModel.SendProtocolData(a[i]);
+                    DeviceModel.SendProtocolData(frames[i]);
                 }
        
                 ChangeStatuWithTranslate(strDescribe);

@@ -86,11 +86,11 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
         /// </summary>
         private bool WriteReg(byte reg, string strDescribe)
         {
-            List<byte[]> TestTask = new List<byte[]>();
-            TestTask.Add(new byte[] { 0xff, 0xAA, reg });
-            for (int i = 0; i < TestTask.Count; i++)
+            List<byte[]> frames = new List<byte[]>();
+            frames.Add(new byte[] { 0xff, 0xAA, reg });
+            for (int i = 0; i < frames.Count; i++)
             {
-                this.DeviceModel.SendProtocolData(TestTask[i], -1);
+                this.DeviceModel.SendProtocolData(frames[i], -1);
             }
             ChangeStatu(strDescribe);
             return true;

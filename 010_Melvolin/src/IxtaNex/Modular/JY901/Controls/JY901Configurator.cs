@@ -556,17 +556,17 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 return false;
             }
             //写入需要发送的数据
-            var Wirte = new List<byte[]>();
+            var frames = new List<byte[]>();
             // This frame is sent before every register write. Each frame is 0xFF 0xAA, then the
             // register, then the value low byte and high byte. For example, register 0x02 with
             // value 0x0103 gives FF AA 02 03 01.
-            Wirte.Add(new byte[] { 0xff, 0xAA, 0x69, 0x88, 0xB5 });
+            frames.Add(new byte[] { 0xff, 0xAA, 0x69, 0x88, 0xB5 });
             //发送数据一次，避免一次不识别
-            Wirte.Add(new byte[] { 0xff, 0xAA, reg, (byte)(value), (byte)(value >> 8) });
+            frames.Add(new byte[] { 0xff, 0xAA, reg, (byte)(value), (byte)(value >> 8) });
             // When isSave is set, a frame writing 0 to register 0 follows the value.
-            if (isSave) Wirte.Add(new byte[] { 0xff, 0xAA, 0x00, 0x00, 0x00 });
-            for (int i = 0; i < Wirte.Count; i++)
-                DeviceModel.SendProtocolData(Wirte[i]);
+            if (isSave) frames.Add(new byte[] { 0xff, 0xAA, 0x00, 0x00, 0x00 });
+            for (int i = 0; i < frames.Count; i++)
+                DeviceModel.SendProtocolData(frames[i]);
 
             ChangeStatuWithTranslate(strDescribe);
             // The result only means the frames were handed to SendProtocolData. No reply is
@@ -584,8 +584,8 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             {
                 // A read request writes the start address, low byte then high byte, to register
                 // 0x27. The method returns 0 only if sending throws.
-                byte[] Wirte = new byte[] { 0xff, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
-                DeviceModel.SendProtocolData(Wirte);
+                byte[] readFrame = new byte[] { 0xff, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
+                DeviceModel.SendProtocolData(readFrame);
                 ChangeStatuWithTranslate(strDescribe);
             }
             catch (Exception)
