@@ -471,11 +471,11 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                                 // checkBox15 checked, checkBox14 unchecked, checkBox10 checked. A
                                 // negative value gives 16 digits, so PadLeft throws, and the catch
                                 // below absorbs it.
-                                var zz = Convert.ToString(sData, 2);
-                                zz = "".PadLeft(4 - zz.Length, '0') + zz; // 前面补0
-                                checkBox15.Checked = zz.Substring(1, 1) == "1";
-                                checkBox14.Checked = zz.Substring(2, 1) == "1";
-                                checkBox10.Checked = zz.Substring(3, 1) == "1";
+                                var bits = Convert.ToString(sData, 2);
+                                bits = "".PadLeft(4 - bits.Length, '0') + bits; // 前面补0
+                                checkBox15.Checked = bits.Substring(1, 1) == "1";
+                                checkBox14.Checked = bits.Substring(2, 1) == "1";
+                                checkBox10.Checked = bits.Substring(3, 1) == "1";
                             }
                         }
                         break;
@@ -826,7 +826,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             if (IsDeveloper)
             {
                 var stemphex = sTemp.ToString("x4");
-                var zz= Convert.ToString(Convert.ToByte("0"+stemphex.Substring(0,1), 16), 2);
+                var bits= Convert.ToString(Convert.ToByte("0"+stemphex.Substring(0,1), 16), 2);
             }
         }
 
@@ -1215,9 +1215,9 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
 
         private void checkBox10_Click(object sender, EventArgs e)
         {
-            var zz = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") +
+            var bits = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") +
                      (checkBox10.Checked ? "1" : "0");
-            var value = Convert.ToInt16(zz, 2);
+            var value = Convert.ToInt16(bits, 2);
             // checkBox15, checkBox14 and checkBox10 are bits 2, 1 and 0. For example, 15 and 10
             // ticked gives "101", which is 5. This is the inverse of the 0x75 case in UpdateReg.
             WriteReg(0x75, value, true, SetOutputShaftTips.ToString());
