@@ -44,7 +44,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100
         /// Never assigned here, so it stays at its default of 0 and the standard-mode branch is the
         /// one taken.
         /// </summary>
-        private int Modethink;
+        private int Mode;
         private Type ProtocolResolverType = typeof(HWT3100ProtocolResolver); //协议解析器类型
         public Type DataProcessorType = typeof(HWT3100DataProcessor); //数据处理器类型
         /// <summary>
@@ -213,9 +213,9 @@ namespace Melvolin.IxtaNex.Modular.HWT3100
                 ListenerKey = "DB",
             };
             // Both branches give "0x00", so the default device address is the same whatever
-            // Modethink holds.
+            // Mode holds.
             string id;
-            if (Modethink == 0)
+            if (Mode == 0)
             {
                 //标准模式
                 id = "0x00";
