@@ -695,7 +695,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
 
         private void btnCheckTime_Click(object sender, EventArgs e)
         {
-            bool l_bool = false;
+            bool written = false;
 
             //Calibration results.
             List<string> times = new List<string>();
@@ -717,13 +717,13 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
             // one that does not return 0.
             for (byte j = 0; j < times.Count; j++)
             {
-                l_bool = WriteReg((byte)(48 + j), Convert.ToInt16(times[j], 16), false, CalibrationTimeTips.ToString()) == 0;
-                if (!l_bool) break;
+                written = WriteReg((byte)(48 + j), Convert.ToInt16(times[j], 16), false, CalibrationTimeTips.ToString()) == 0;
+                if (!written) break;
             }
             // The save is sent even when a time write failed.
             WriteReg(0x00, 0x00, false, SaveTips.ToString());
 
-            if (l_bool) 
+            if (written) 
                 ChangeStatuWithTranslate(CalibrationTimeSuccessTips.ToString());
             else
                 ChangeStatuWithTranslate(CalibrationTimeFailedTips.ToString());

@@ -165,15 +165,15 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
                 return;
             }
             short result;
-            byte result1;
+            byte regAddr;
             // The key is the register address in hex, as produced by ToString("X2") when reading,
             // for example "1A". Values that are not integers, or keys that are not hex, are
             // skipped.
-            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out result) && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out result1))
+            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out result) && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out regAddr))
             {
                 Invoke(new Action<int>((int input) =>
                 {
-                    UpdateReg(result1, result);
+                    UpdateReg(regAddr, result);
                 }), 1
             );
             }
