@@ -303,7 +303,7 @@ public class FrmAdvanced : Form
 	{
 		double result = 0.0;
 		string text = strVal.Trim();
-		bool flag = true;
+		bool isNum = true;
 		if (text.Length > 0)
 		{
 			for (int i = 0; i < text.Length; i++)
@@ -312,15 +312,15 @@ public class FrmAdvanced : Form
 				{
 					continue;
 				}
-				flag = false;
+				isNum = false;
 				break;
 			}
 		}
 		else
 		{
-			flag = false;
+			isNum = false;
 		}
-		if (!flag)
+		if (!isNum)
 		{
 			return result;
 		}
@@ -369,7 +369,7 @@ public class FrmAdvanced : Form
 		{
 			return;
 		}
-		bool flag = false;
+		bool isRemoveData = false;
 		try
 		{
 			// Index 0 keeps the sample with the largest magnitude, sign included. Index 1 keeps
@@ -419,13 +419,13 @@ public class FrmAdvanced : Form
 				// limit is measured in days.
 				while (mChart[cIndex].Series[j].Points.Count > 100 || mChart[cIndex].Series[j].Points[mChart[cIndex].Series[j].Points.Count - 1].XValue - mChart[cIndex].Series[j].Points[0].XValue > 100.0)
 				{
-					flag = true;
+					isRemoveData = true;
 					mChart[cIndex].Series[j].Points.RemoveAt(0);
 				}
 			}
 			mChart[cIndex].Series[0].LegendText = mChartName[cIndex] + ":" + datas[cIndex].ToString("f3");
 			// Rescale only after points were dropped. Otherwise the axis keeps its old range.
-			if (flag)
+			if (isRemoveData)
 			{
 				mChart[cIndex].ChartAreas[0].RecalculateAxesScale();
 			}

@@ -185,7 +185,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             double val = 0;
             string value = strVal.Trim();
-            bool bol = true;
+            bool isNum = true;
             if (value.Length > 0)
             {
                 for (int i = 0; i < value.Length; i++)
@@ -194,13 +194,13 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                     // than parsing a prefix; an empty or all-blank string also gives 0.
                     if ("0123456789.-".Contains(value.Substring(i, 1)) == false)
                     {
-                        bol = false;
+                        isNum = false;
                         break;
                     }
                 }
             }
-            else bol = false;
-            if (bol)
+            else isNum = false;
+            if (isNum)
             {
                 if (_isFrance)
                     value = value.Replace(".", ",");
