@@ -395,8 +395,8 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             try
             {
                 //16进制协议格式
-                byte[] i_SaveCmds = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };//协议内容
-                this.DeviceModel.SendProtocolData(i_SaveCmds, -1);//串口发送数据
+                byte[] readFrame = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };//协议内容
+                this.DeviceModel.SendProtocolData(readFrame, -1);//串口发送数据
                 this.ChangeStatuWithTranslate(strDescribe);
             }
             catch (Exception)
