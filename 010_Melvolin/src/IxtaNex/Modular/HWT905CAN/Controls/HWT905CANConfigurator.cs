@@ -860,8 +860,8 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
             #region 陀螺仪自动校准
             if (IsDeveloper)
             {
-                string h = sTemp.ToString("x4");
-                string l = Convert.ToString(Convert.ToByte("0" + h.Substring(0, 1), 16), 2);
+                string hex = sTemp.ToString("x4");
+                string bits = Convert.ToString(Convert.ToByte("0" + hex.Substring(0, 1), 16), 2);
             }
             #endregion 陀螺仪自动校准
         }

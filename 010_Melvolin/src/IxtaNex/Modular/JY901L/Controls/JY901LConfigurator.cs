@@ -615,7 +615,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 string str = sTemp.ToString("x4");
                 var temp = Convert.ToByte("0" + str[0].ToString(), 16);
-                var temp2 = Convert.ToString(temp,2);
+                var bits = Convert.ToString(temp,2);
             }
         }
         private void checkBox1_Click(object sender, EventArgs e)
