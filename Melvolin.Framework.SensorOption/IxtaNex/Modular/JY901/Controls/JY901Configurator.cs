@@ -471,11 +471,11 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                                 // checkBox15 checked, checkBox14 unchecked, checkBox10 checked. A
                                 // negative value gives 16 digits, so PadLeft throws, and the catch
                                 // below absorbs it.
-                                var zz = Convert.ToString(sData, 2);
-                                zz = "".PadLeft(4 - zz.Length, '0') + zz; // 前面补0
-                                checkBox15.Checked = zz.Substring(1, 1) == "1";
-                                checkBox14.Checked = zz.Substring(2, 1) == "1";
-                                checkBox10.Checked = zz.Substring(3, 1) == "1";
+                                var bits = Convert.ToString(sData, 2);
+                                bits = "".PadLeft(4 - bits.Length, '0') + bits; // 前面补0
+                                checkBox15.Checked = bits.Substring(1, 1) == "1";
+                                checkBox14.Checked = bits.Substring(2, 1) == "1";
+                                checkBox10.Checked = bits.Substring(3, 1) == "1";
                             }
                         }
                         break;
@@ -556,17 +556,17 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 return false;
             }
             //写入需要发送的数据
-            var Wirte = new List<byte[]>();
+            var frames = new List<byte[]>();
             // This frame is sent before every register write. Each frame is 0xFF 0xAA, then the
             // register, then the value low byte and high byte. For example, register 0x02 with
             // value 0x0103 gives FF AA 02 03 01.
-            Wirte.Add(new byte[] { 0xff, 0xAA, 0x69, 0x88, 0xB5 });
+            frames.Add(new byte[] { 0xff, 0xAA, 0x69, 0x88, 0xB5 });
             //发送数据一次，避免一次不识别
-            Wirte.Add(new byte[] { 0xff, 0xAA, reg, (byte)(value), (byte)(value >> 8) });
+            frames.Add(new byte[] { 0xff, 0xAA, reg, (byte)(value), (byte)(value >> 8) });
             // When isSave is set, a frame writing 0 to register 0 follows the value.
-            if (isSave) Wirte.Add(new byte[] { 0xff, 0xAA, 0x00, 0x00, 0x00 });
-            for (int i = 0; i < Wirte.Count; i++)
-                DeviceModel.SendProtocolData(Wirte[i]);
+            if (isSave) frames.Add(new byte[] { 0xff, 0xAA, 0x00, 0x00, 0x00 });
+            for (int i = 0; i < frames.Count; i++)
+                DeviceModel.SendProtocolData(frames[i]);
 
             ChangeStatuWithTranslate(strDescribe);
             // The result only means the frames were handed to SendProtocolData. No reply is
@@ -584,8 +584,8 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             {
                 // A read request writes the start address, low byte then high byte, to register
                 // 0x27. The method returns 0 only if sending throws.
-                byte[] Wirte = new byte[] { 0xff, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
-                DeviceModel.SendProtocolData(Wirte);
+                byte[] readFrame = new byte[] { 0xff, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
+                DeviceModel.SendProtocolData(readFrame);
                 ChangeStatuWithTranslate(strDescribe);
             }
             catch (Exception)
@@ -826,7 +826,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             if (IsDeveloper)
             {
                 var stemphex = sTemp.ToString("x4");
-                var zz= Convert.ToString(Convert.ToByte("0"+stemphex.Substring(0,1), 16), 2);
+                var bits= Convert.ToString(Convert.ToByte("0"+stemphex.Substring(0,1), 16), 2);
             }
         }
 
@@ -1049,7 +1049,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             }
             byte bData;
             bData = Convert.ToByte(tbAddr.Text, 16);
-            if (WriteReg((byte)Reg.DEVICEID, (byte)bData, true, DeviceAddressTips.ToString()))
+            if (WriteReg((byte)Reg.DEVICEID, bData, true, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);
                 // The address frame was already followed by a save, and this frame adds a separate
@@ -1215,9 +1215,9 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
 
         private void checkBox10_Click(object sender, EventArgs e)
         {
-            var zz = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") +
+            var bits = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") +
                      (checkBox10.Checked ? "1" : "0");
-            var value = Convert.ToInt16(zz, 2);
+            var value = Convert.ToInt16(bits, 2);
             // checkBox15, checkBox14 and checkBox10 are bits 2, 1 and 0. For example, 15 and 10
             // ticked gives "101", which is 5. This is the inverse of the 0x75 case in UpdateReg.
             WriteReg(0x75, value, true, SetOutputShaftTips.ToString());

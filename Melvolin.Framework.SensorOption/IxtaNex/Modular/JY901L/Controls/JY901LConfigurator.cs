@@ -395,8 +395,8 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             try
             {
                 //16进制协议格式
-                byte[] i_SaveCmds = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };//协议内容
-                this.DeviceModel.SendProtocolData(i_SaveCmds, -1);//串口发送数据
+                byte[] readFrame = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };//协议内容
+                this.DeviceModel.SendProtocolData(readFrame, -1);//串口发送数据
                 this.ChangeStatuWithTranslate(strDescribe);
             }
             catch (Exception)
@@ -615,7 +615,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 string str = sTemp.ToString("x4");
                 var temp = Convert.ToByte("0" + str[0].ToString(), 16);
-                var temp2 = Convert.ToString(temp,2);
+                var bits = Convert.ToString(temp,2);
             }
         }
         private void checkBox1_Click(object sender, EventArgs e)
@@ -1027,7 +1027,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 // The four values go to registers 0x30 to 0x33 in order. The loop stops at the
                 // first refused write.
-                result = WriteReg((byte)(0x30 + i), (Int16)Convert.ToInt16(timeList[i], 16), true, this.CalibrationTimeTips.ToString());
+                result = WriteReg((byte)(0x30 + i), Convert.ToInt16(timeList[i], 16), true, this.CalibrationTimeTips.ToString());
                 if (!result)
                     break;
             }
