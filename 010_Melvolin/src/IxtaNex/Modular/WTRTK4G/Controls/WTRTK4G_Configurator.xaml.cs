@@ -489,7 +489,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
         {
             string str = "AT+WORKMODE=MODE_4GB";
             SendProtocolData(Encoding.Default.GetBytes(str + "\r\n"));
-            ViewModel.Msg = string.Format(GetLanguageResult(Sendo0peratingTips.ToString()), str);
+            ViewModel.Msg = string.Format(GetLanguageResult(SendOperatingModeTips.ToString()), str);
             // Choosing 4GB is the only way the lat/long button gets enabled from a click. The
             // other two mode radios disable it.
             btnSetlotlat.IsEnabled = true;
@@ -499,7 +499,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
             btnSetlotlat.IsEnabled = false;
             string str = "AT+WORKMODE=MODE_4GR";
             SendProtocolData(Encoding.Default.GetBytes(str + "\r\n"));
-            ViewModel.Msg = string.Format(GetLanguageResult(Sendo0peratingTips.ToString()),str);
+            ViewModel.Msg = string.Format(GetLanguageResult(SendOperatingModeTips.ToString()),str);
         }
 
         private void RadioButton_Click_2(object sender, RoutedEventArgs e)//开启4GA
@@ -507,7 +507,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
             btnSetlotlat.IsEnabled = false;
             string str = "AT+WORKMODE=MODE_4GA";
             SendProtocolData(Encoding.Default.GetBytes(str + "\r\n"));
-            ViewModel.Msg = string.Format(GetLanguageResult(Sendo0peratingTips.ToString()), str);
+            ViewModel.Msg = string.Format(GetLanguageResult(SendOperatingModeTips.ToString()), str);
         }
 
         #endregion
@@ -1069,7 +1069,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
 		Lang SendPasswordTips = new Lang() { ZHCN = "发送设置账号密码{0}成功,账号：{1},密码：{2}", EN = "Send set password is {0} is successful, account, password: {2} {1}," };
 		Lang OpenRTKTips = new Lang() { ZHCN = "发送开启RTK设置{0}成功", EN = "Open send RTK set {0} success" };
 		Lang SendoffrtkTips = new Lang() { ZHCN = "发送关闭RTK设置{0}成功", EN = "Send off the gps-rtk set {0} success" };
-		Lang Sendo0peratingTips = new Lang() { ZHCN = "发送设置工作模式{0}成功", EN = "Send a set {0} successful operating mode" };
+		Lang SendOperatingModeTips = new Lang() { ZHCN = "发送设置工作模式{0}成功", EN = "Send a set {0} successful operating mode" };
 		Lang SendServerIPTips = new Lang() { ZHCN = "发送设置服务器{0}成功,IP：{1},端口：{2}", EN = "Send {0} to succeed, set the server IP: {1}, port: {2}" };
 		Lang SetRedefineSuccessTips = new Lang() { ZHCN = "设置重新定位成功", EN = "Set to redefine success" };
 		Lang deviceIDTips = new Lang() { ZHCN = "设备ID必须为12位", EN = "The device ID must be 12" };
