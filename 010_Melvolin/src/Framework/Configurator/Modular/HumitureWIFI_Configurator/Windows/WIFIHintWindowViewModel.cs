@@ -50,7 +50,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Wind
         /// Once a final result has been shown it is false, and later replies are ignored until a
         /// new smart-config start reply comes in.
         /// </summary>
-        private bool IsNnable = true;
+        private bool IsEnabled = true;
 
         public void OnDataReceived(byte[] data)
         {
@@ -64,9 +64,9 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Wind
                 if (dataStr.Contains("SET CWSTARTSMART OK"))
                 {
                     this.Msg = "配网中";
-                    IsNnable = true;
+                    IsEnabled = true;
                 }
-                if (!IsNnable)
+                if (!IsEnabled)
                 {
                     return;
                 }
@@ -109,7 +109,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Wind
             this.View.Dispatcher.Invoke(() =>
             {
                 // Set on the UI thread, after which incoming replies stop changing the text.
-                IsNnable = false;
+                IsEnabled = false;
                 this.Msg = "配网成功";
                 this.TextColor = new SolidColorBrush(System.Windows.Media.Colors.DarkGreen);
                 this.EnableQuitBtn = true;
@@ -126,7 +126,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Wind
             Thread.Sleep(2000);
             this.View.Dispatcher.Invoke(() =>
             {
-                IsNnable = false;
+                IsEnabled = false;
                 this.Msg = "配网失败";
                 this.TextColor = new SolidColorBrush(System.Windows.Media.Colors.Red);
                 this.EnableQuitBtn = true;
