@@ -49,7 +49,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             // caller to restore its controls and stop without showing success or failure.
             if (bStatu != 0) return 8;
 
-            int iReadtatus = 0;
+            int iStatus = 0;
             byte DeviceAddr;
             if (this.DeviceModel.GetDeviceDataToByte("ADDR", out DeviceAddr))
             {
@@ -84,9 +84,9 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 return -1;
             }
 
-            // iReadtatus is never changed, so this returns 0 whenever the ADDR key is available.
+            // iStatus is never changed, so this returns 0 whenever the ADDR key is available.
             // The only other result is -1, when the device address cannot be read.
-            return iReadtatus;
+            return iStatus;
         }
 
         private int ReadReg(byte RegAddr, string strDescribe)
