@@ -32,8 +32,7 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Utils
         {
             // Divides by a fixed degrees-per-metre factor, so 1.1412555446791084e-05 degrees maps
             // to 1 m.
-            var a = Longitude / 1.1412555446791084e-05;
-            return a;
+            return Longitude / 1.1412555446791084e-05;
         }
         /// <summary>
         /// 纬度差换算为距离(米)
@@ -44,8 +43,7 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Utils
         {
             // Same fixed-factor scaling for latitude, so 8.993216192195822e-06 degrees maps to 1
             // m.
-            var b = Latitude / 8.993216192195822e-06;
-            return b;
+            return Latitude / 8.993216192195822e-06;
         }
 
     }
