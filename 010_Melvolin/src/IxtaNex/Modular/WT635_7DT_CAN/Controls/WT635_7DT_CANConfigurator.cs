@@ -497,7 +497,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 ((DeviceDataSource)this.DeviceModel).SetAddr("80");
                 this.DeviceModel.SetSerialPortBaud(9600);
                 // A register 0 write with value 0 is the same frame WriteReg uses to save.
-                WriteReg(0, 0, false, SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
                 this.ReadParameter();
@@ -960,7 +960,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
             {
                 Thread.Sleep(100);
                 ((DeviceDataSource)this.DeviceModel).SetAddr(addr.ToString());
-                WriteReg(0, 0, false, SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             }
@@ -1184,7 +1184,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 if (!bolRst) break;
             }
             // The save is sent whether or not every time register was written.
-            WriteReg(0, 0, false, SaveTips.ToString());
+            WriteReg((byte)Reg.SAVE, 0, false, SaveTips.ToString());
             if (bolRst)
             {
                 ChangeStatuWithTranslate(CalibrationTimeSuccessTips.ToString());
