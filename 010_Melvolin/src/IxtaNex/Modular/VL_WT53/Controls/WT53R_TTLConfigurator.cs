@@ -343,7 +343,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             addr = Convert.ToByte(tbAddr.Text, 16);
             // The address register is written without the trailing save; the save is sent
             // separately after the cached address changes.
-            var result = WriteReg(0x1a, (byte)addr, false, DeviceAddressTips.ToString());//"设备地址"
+            var result = WriteReg(0x1a, addr, false, DeviceAddressTips.ToString());//"设备地址"
             if (result == 8)
             {
                 btnChange.Enabled = true;

@@ -1236,7 +1236,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
             // checkBox15, 14 and 10 form bits 2, 1 and 0. For example, on, off, on gives "101",
             // which is 5.
             var value = Convert.ToInt16("" + (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") + (checkBox10.Checked ? "1" : "0"), 2);         
-            WriteReg(117, (short)value,true, SetOutputShaftTips.ToString());
+            WriteReg(117, value,true, SetOutputShaftTips.ToString());
         }
 
         /// <summary>
