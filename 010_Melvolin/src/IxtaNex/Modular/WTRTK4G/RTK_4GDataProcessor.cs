@@ -37,7 +37,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G
         {
             // Builds the PC time from two separate DateTime.Now reads, so the date and time can
             // come from either side of midnight.
-            deviceModel.SetDeviceData(RTKSensorKey.PCTime, DateTime.Now.ToString("yyyy-MM-dd") + " " + DateTime.Now.ToLongTimeString().ToString());
+            deviceModel.SetDeviceData(RTKSensorKey.PCTime, DateTime.Now.ToString("yyyy-MM-dd") + " " + DateTime.Now.ToLongTimeString());
 
             var GPS_Hour = deviceModel.GetDeviceData("GPS_Hour");
             var GPS_Minute = deviceModel.GetDeviceData("GPS_Minute");
