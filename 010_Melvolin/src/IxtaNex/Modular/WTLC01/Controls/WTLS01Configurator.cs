@@ -248,8 +248,8 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                         }
                         break;
                     case 0x6b:
-                        // A reply for 0x6b during a read moves bStatu to 2. WriteReg no longer
-                        // rejects writes at 2, but the handlers that check bStatu != 0 still skip.
+                        // A reply for 0x6b during a read moves bStatu to 2. WriteReg refuses only at 1,
+                        // so it sends at 2, but the handlers that check bStatu != 0 still skip.
                         if (bStatu == 1)
                         {
                             bStatu = 2;
