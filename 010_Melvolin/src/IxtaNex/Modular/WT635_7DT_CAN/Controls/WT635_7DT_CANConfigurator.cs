@@ -998,8 +998,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
 
-                short data = (short)cbModeD1.SelectedIndex;
-                if (WriteReg((byte)Reg.MODEI1, data, true, D1ModeTips.ToString()))
+                if (WriteReg((byte)Reg.MODEI1, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

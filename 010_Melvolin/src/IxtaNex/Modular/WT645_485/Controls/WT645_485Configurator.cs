@@ -1096,8 +1096,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
             // Index -1 (no selection) passes this check and is written as -1.
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                var dd = (short)cbModeD1.SelectedIndex;
-                if (WriteReg(15, dd, true, D1ModeTips.ToString(), true))
+                if (WriteReg(15, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString(), true))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

@@ -860,8 +860,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
         {
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                short shortTime = (short)cbModeD1.SelectedIndex;
-                if (WriteReg(0x0F, shortTime, true, D1ModeTips.ToString()))
+                if (WriteReg(0x0F, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

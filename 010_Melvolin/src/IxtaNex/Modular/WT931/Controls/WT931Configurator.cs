@@ -963,8 +963,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             // Only indices below the recorded item count are written.
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                short temp = (short)cbModeD1.SelectedIndex;
-                if (WriteReg(0x0F, temp, true, D1ModeTips.ToString()))
+                if (WriteReg(0x0F, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }
