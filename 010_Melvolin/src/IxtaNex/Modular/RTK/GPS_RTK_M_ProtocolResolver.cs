@@ -59,10 +59,10 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             deviceModel.SetDeviceData(RTKSensorKey.Lon, strArrayTemp[4].Trim());
                             // Degrees are only derived when both latitude and longitude parse;
                             // otherwise both are cleared together so a stale pair is never shown.
-                            if (double.TryParse(strArrayTemp[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double Ladd) && double.TryParse(strArrayTemp[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double Lodd))
+                            if (double.TryParse(strArrayTemp[2].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double lat) && double.TryParse(strArrayTemp[4].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double lon))
                             {
-                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, (strArrayTemp[3].Trim() == "S" ? -1 : 1) * GpsUtils.DmsToD(Ladd) + "");
-                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, (strArrayTemp[5].Trim() == "W" ? -1 : 1) * GpsUtils.DmsToD(Lodd) + "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LatitudeDeg, (strArrayTemp[3].Trim() == "S" ? -1 : 1) * GpsUtils.DmsToD(lat) + "");
+                                deviceModel.SetDeviceData(RTKSensorKey.LongitudeDeg, (strArrayTemp[5].Trim() == "W" ? -1 : 1) * GpsUtils.DmsToD(lon) + "");
                             }
                             else
                             {
