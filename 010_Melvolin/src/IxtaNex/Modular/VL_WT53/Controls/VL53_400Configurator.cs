@@ -203,20 +203,20 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
 
             // The frames need the device's current bus address. If the model has no "ADDR" entry,
             // nothing is sent and the caller gets -1.
-            if (DeviceModel.GetDeviceDataToByte("ADDR", out Byte value_addrT))
+            if (DeviceModel.GetDeviceDataToByte("ADDR", out Byte deviceAddr))
             {
                 // Automatic polling is held off so its frames don't mix with this write sequence
                 // on the link. It is released once all frames are sent.
                 DataProcessorContext.AutoReadPause = true;
                 List<byte[]> list = new List<byte[]>();
                 // This frame always goes first, before the target register, in every write.
-                list.Add(Modbus16Utils.GetWrite(value_addrT, 0x69, 0xB588));
-                list.Add(Modbus16Utils.GetWrite(value_addrT, Addr, sData));
+                list.Add(Modbus16Utils.GetWrite(deviceAddr, 0x69, 0xB588));
+                list.Add(Modbus16Utils.GetWrite(deviceAddr, Addr, sData));
                 if (isSave)
                 {
                     // When saving is requested, a write of 0 to register 0x00 follows the data
                     // frame.
-                    list.Add(Modbus16Utils.GetWrite(value_addrT, 0x00, 0x00));
+                    list.Add(Modbus16Utils.GetWrite(deviceAddr, 0x00, 0x00));
                 }
 
                 foreach (var item in list)
@@ -241,14 +241,14 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         /// <param name="strDescribe">Note</param>
         private Int32 ReadReg(byte RegAddr, string strDescribe)
         {
-            if (DeviceModel.GetDeviceDataToByte("ADDR", out byte value_addrT))
+            if (DeviceModel.GetDeviceDataToByte("ADDR", out byte deviceAddr))
             {
                 try
                 {
                     // Each read asks for 4 registers starting at RegAddr. For example, reading
                     // 0x36 also returns 0x37, 0x38 and 0x39. That is how the work mode at 0x38 is
                     // fetched without being listed in ReadParameterTh.
-                    var readBuff = Modbus16Utils.GetRead(value_addrT, RegAddr, 4);//按地址读内部寄存器
+                    var readBuff = Modbus16Utils.GetRead(deviceAddr, RegAddr, 4);//按地址读内部寄存器
                     DeviceModel.SendProtocolData(readBuff);
                     ChangeStatuWithTranslate(strDescribe);
                 }
