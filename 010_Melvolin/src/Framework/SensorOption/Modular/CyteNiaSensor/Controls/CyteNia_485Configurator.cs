@@ -465,13 +465,13 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
         /// </summary>
         private void btnAngleSet_Click(object sender, EventArgs e)
         {
-            var Value_t = txtMachineNumber.Text.Trim();
-            if (Value_t == string.Empty)
+            var machineNumber = txtMachineNumber.Text.Trim();
+            if (machineNumber == string.Empty)
             {
                 MessageBox.Show(PleaseMachineTips.ToString());
                 return;
             }
-            var bytes = System.Text.Encoding.Default.GetBytes(Value_t);
+            var bytes = System.Text.Encoding.Default.GetBytes(machineNumber);
 
             if (bytes.Length > 20)
             {
