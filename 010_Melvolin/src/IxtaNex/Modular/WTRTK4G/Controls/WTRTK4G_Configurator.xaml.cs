@@ -916,7 +916,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
                 string result = SendReadCommandAndFindLine($"{cmd}\r\n", $"+BIND={id}", 2);
                 if (!string.IsNullOrEmpty(result))
                 {
-                    ViewModel.Msg = GetLanguageResult(SetBindingips.ToString())+":" + cmd;
+                    ViewModel.Msg = GetLanguageResult(SetBindingTips.ToString())+":" + cmd;
                     SearchFiexdStation();
                 }
             }
@@ -1075,7 +1075,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
 		Lang deviceIDTips = new Lang() { ZHCN = "设备ID必须为12位", EN = "The device ID must be 12" };
 		Lang deviceIDWTTips = new Lang() { ZHCN = "设备ID开头必须为WT", EN = "Device ID must be WT" };
 		Lang SetDeviceIDTips = new Lang() { ZHCN = "设置设备ID成功", EN = "Set the device ID is successful" };
-		Lang SetBindingips = new Lang() { ZHCN = "设置绑定成功", EN = "Set up the binding success" };
+		Lang SetBindingTips = new Lang() { ZHCN = "设置绑定成功", EN = "Set up the binding success" };
 		Lang SetUnbundlingTips = new Lang() { ZHCN = "设置解绑成功", EN = "Set the unbundling of success" };
         #endregion
 
