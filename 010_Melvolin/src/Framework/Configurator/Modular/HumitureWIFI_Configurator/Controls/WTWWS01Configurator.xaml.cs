@@ -69,7 +69,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Cont
 
         Lang SetWiFiFailedTips = new Lang() { ZHCN = "设置WIFI失败", EN = "Setting WIFI failed" };
 
-        Lang IPFaormatTips = new Lang() { ZHCN = "IP输入格式为：0-255.0-255.0-255.0-255", EN = "The IP input format is 0-255.0-255.0-255.0-255" };
+        Lang IPFormatTips = new Lang() { ZHCN = "IP输入格式为：0-255.0-255.0-255.0-255", EN = "The IP input format is 0-255.0-255.0-255.0-255" };
 
         Lang SetServerSuccessTips = new Lang() { ZHCN = "设置服务器成功", EN = "Successfully set the server" };
 
@@ -402,7 +402,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Cont
             var ips = ViewModel.ServerIp.Split('.');
             if (ips.Length != 4)
             {
-                MessageBox.Show(GetLanuage(IPFaormatTips + ""));
+                MessageBox.Show(GetLanuage(IPFormatTips + ""));
                 return;
             }
             List<byte> bs = new List<byte>();
@@ -415,7 +415,7 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Cont
                 }
                 catch
                 {
-                    MessageBox.Show(GetLanuage(IPFaormatTips + ""));
+                    MessageBox.Show(GetLanuage(IPFormatTips + ""));
                     return;
                 }
             }
