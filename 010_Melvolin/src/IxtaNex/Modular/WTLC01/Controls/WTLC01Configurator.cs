@@ -76,7 +76,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
         /// <summary>
         /// 信道取值范围
         /// </summary>
-        Lang ChannelcopeTips = new Lang() { ZHCN = "信道取值范围：0 ~ 83", EN = "Channel scope: 0 ~ 83" };
+        Lang ChannelScopeTips = new Lang() { ZHCN = "信道取值范围：0 ~ 83", EN = "Channel scope: 0 ~ 83" };
 
         /// <summary>
         /// 设备号必须是WT开头且长度为12个字符
@@ -560,7 +560,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             // The channel range is 0 to 83. Only digits can be typed, so it cannot be negative.
             if (int.Parse(txtChannel.Text) > 83)
             {
-                MessageBox.Show(ChannelcopeTips.ToString());
+                MessageBox.Show(ChannelScopeTips.ToString());
                 return;
             }
 

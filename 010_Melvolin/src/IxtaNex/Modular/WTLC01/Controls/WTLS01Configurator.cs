@@ -791,7 +791,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             int channel;
             if (!int.TryParse(this.txtChannel.Text, out channel) || channel < 0 || channel > 83)
             {
-                MessageBox.Show(this.ChannelcopeTips.ToString());
+                MessageBox.Show(this.ChannelScopeTips.ToString());
                 return;
             }
             int uploadInterval;
@@ -991,7 +991,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
         /// <summary>
         /// 信道取值范围
         /// </summary>
-        Lang ChannelcopeTips = new Lang { ZHCN = "信道取值范围：0 ~ 83", EN = "Channel scope: 0 ~ 83" };
+        Lang ChannelScopeTips = new Lang { ZHCN = "信道取值范围：0 ~ 83", EN = "Channel scope: 0 ~ 83" };
 
         /// <summary>
         /// 设备号wt开头
