@@ -36,39 +36,39 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 
         public void OnUpdate(DeviceModel baseDeviceModel)
         {
-            string a1 = deviceModel.GetDeviceData("7F");
-            string a2 = deviceModel.GetDeviceData("80");
-            string a3 = deviceModel.GetDeviceData("81");
-            string a4 = deviceModel.GetDeviceData("82");
-            string a5 = deviceModel.GetDeviceData("83");
-            string a6 = deviceModel.GetDeviceData("84");
-            if (!string.IsNullOrEmpty(a1) && !string.IsNullOrEmpty(a2) && !string.IsNullOrEmpty(a3)
-                && !string.IsNullOrEmpty(a4) && !string.IsNullOrEmpty(a5) && !string.IsNullOrEmpty(a6))
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber2 = deviceModel.GetDeviceData("80");
+            string serialNumber3 = deviceModel.GetDeviceData("81");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
+            string serialNumber5 = deviceModel.GetDeviceData("83");
+            string serialNumber6 = deviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2) && !string.IsNullOrEmpty(serialNumber3)
+                && !string.IsNullOrEmpty(serialNumber4) && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6))
             {
                 // Each register is parsed as a short, and BitConverter lays out its two bytes in
                 // machine byte order. The six registers give 12 bytes, which are decoded as the
                 // serial number text. short.Parse throws if a value is outside -32768..32767.
-                var acc = BitConverter.GetBytes(short.Parse(a1))
-                    .Concat(BitConverter.GetBytes(short.Parse(a2)))
-                    .Concat(BitConverter.GetBytes(short.Parse(a3)))
-                    .Concat(BitConverter.GetBytes(short.Parse(a4)))
-                    .Concat(BitConverter.GetBytes(short.Parse(a5)))
-                    .Concat(BitConverter.GetBytes(short.Parse(a6))).ToArray();
-                var sn = Encoding.Default.GetString(acc);
+                var serialNumberBytes = BitConverter.GetBytes(short.Parse(serialNumber1))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber2)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber3)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber4)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber5)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber6))).ToArray();
+                var sn = Encoding.Default.GetString(serialNumberBytes);
                 deviceModel.SetDeviceData(ZalneTecKey.SerialNumber, sn);
             }
 
-            string a = deviceModel.GetDeviceData("DB");
-            string b = deviceModel.GetDeviceData("DC");
-            string c = deviceModel.GetDeviceData("DD");
+            string hx = deviceModel.GetDeviceData("DB");
+            string hy = deviceModel.GetDeviceData("DC");
+            string hz = deviceModel.GetDeviceData("DD");
             string angle = deviceModel.GetDeviceData("DE");
-            if (!string.IsNullOrEmpty(a) && !string.IsNullOrEmpty(b) && !string.IsNullOrEmpty(c) && !string.IsNullOrEmpty(angle))
+            if (!string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(angle))
             {
                 // Multiplying by 13 and dividing by 1000 scales the raw count. For example, a raw
                 // value of 1000 becomes 13.000.
-                deviceModel.SetDeviceData(ZalneTecKey.HX, (double.Parse(a) * 13 / 1000).ToString("f3"));
-                deviceModel.SetDeviceData(ZalneTecKey.HY, (double.Parse(b) * 13 / 1000).ToString("f3"));
-                deviceModel.SetDeviceData(ZalneTecKey.HZ, (double.Parse(c) * 13 / 1000).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.HX, (double.Parse(hx) * 13 / 1000).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.HY, (double.Parse(hy) * 13 / 1000).ToString("f3"));
+                deviceModel.SetDeviceData(ZalneTecKey.HZ, (double.Parse(hz) * 13 / 1000).ToString("f3"));
                 // The heading register holds tenths. For example, a raw value of 1234 becomes
                 // 123.400.
                 deviceModel.SetDeviceData(ZalneTecKey.AngleZ, (double.Parse(angle) / 10).ToString("f3"));
@@ -79,9 +79,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 // 5.000.
                 deviceModel.SetDeviceData(ZalneTecKey.HM,
                      Math.Round(
-                     Math.Sqrt(Math.Pow(double.Parse(a) * 13 / 1000, 2)
-                     + Math.Pow(double.Parse(b) * 13 / 1000, 2)
-                     + Math.Pow(double.Parse(c) * 13 / 1000, 2)), 2).ToString("f3"));
+                     Math.Sqrt(Math.Pow(double.Parse(hx) * 13 / 1000, 2)
+                     + Math.Pow(double.Parse(hy) * 13 / 1000, 2)
+                     + Math.Pow(double.Parse(hz) * 13 / 1000, 2)), 2).ToString("f3"));
             }
         }
 
