@@ -102,22 +102,22 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 // Register 0x2E is the low half and 0x2F the high half; each is parsed as a signed
                 // short, cast to ushort and laid out little-endian, so the pair forms one 32-bit
                 // value. Example: 0x2E = 1, 0x2F = -32768 gives 0x80000001.
-                string aaa = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((ushort)short.Parse(VersionNumber)).Concat(BitConverter.GetBytes((ushort)short.Parse(VersionNumber1))).ToArray(), 0),2);
+                string versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((ushort)short.Parse(VersionNumber)).Concat(BitConverter.GetBytes((ushort)short.Parse(VersionNumber1))).ToArray(), 0),2);
                 // Convert.ToString drops leading zeros, so pad back to 32 bits; the substring
                 // offsets below depend on this fixed width.
-                aaa = "".PadLeft(32 - aaa.Length,'0') + aaa;
+                versionBits = "".PadLeft(32 - versionBits.Length,'0') + versionBits;
 
                 // A set top bit selects the dotted layout; otherwise only the low register is
                 // shown as a plain number.
-                if(aaa.StartsWith("1"))
+                if(versionBits.StartsWith("1"))
                 {
                     // Bits 1-17 are the first field, bits 18-23 the second and bits 24-31 the
                     // third. Example: 0x80000001 gives "0.0.1".
-                    string bbb = Convert.ToUInt32(aaa.Substring(1, 17), 2).ToString();
-                    bbb += "." + Convert.ToUInt32(aaa.Substring(18, 6), 2).ToString();
-                    bbb += "." + Convert.ToUInt32(aaa.Substring(24), 2).ToString();
+                    string versionText = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionText += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                    versionText += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
 
-                    deviceModel.SetDeviceData(IOTPDSensorKey.VersionNumber, bbb);
+                    deviceModel.SetDeviceData(IOTPDSensorKey.VersionNumber, versionText);
                 }
                 else
                 {

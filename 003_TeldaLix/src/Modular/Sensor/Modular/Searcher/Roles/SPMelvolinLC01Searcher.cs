@@ -189,15 +189,15 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                                 // bit is bit 7 of byte 5.
                                 byte[] by4 = BitConverter.GetBytes(yawh).Concat(BitConverter.GetBytes(yawl)).ToArray();
                                 UInt32 ui = BitConverter.ToUInt32(by4, 0);
-                                string fff = Convert.ToString(ui, 2);
-                                fff = "".PadLeft(32 - fff.Length, '0') + fff;
+                                string versionBits = Convert.ToString(ui, 2);
+                                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
                                 // When the top bit is set, the value is read as fields: bits 30 to
                                 // 14 (17 bits), then 6 bits, then 8 bits, joined as "a.b.c".
-                                if (fff.StartsWith("1"))
+                                if (versionBits.StartsWith("1"))
                                 {
-                                    ch = Convert.ToUInt32(fff.Substring(1, 17), 2).ToString();
-                                    ch += "." + Convert.ToUInt32(fff.Substring(18, 6), 2).ToString();
-                                    ch += "." + Convert.ToUInt32(fff.Substring(24), 2).ToString();
+                                    ch = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                                    ch += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                                    ch += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
                                 }
 
                                 // This is a prefix match on text, so "100240" or "10024.1.2" also

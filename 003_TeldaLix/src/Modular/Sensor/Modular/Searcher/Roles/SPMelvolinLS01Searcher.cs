@@ -183,15 +183,15 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                                 Int16 yawl = (Int16)((fran[5] << 8) | fran[4]);
                                 byte[] by4 = BitConverter.GetBytes(yawh).Concat(BitConverter.GetBytes(yawl)).ToArray();
                                 UInt32 ui = BitConverter.ToUInt32(by4, 0);
-                                string fff = Convert.ToString(ui, 2);
-                                fff = "".PadLeft(32 - fff.Length, '0') + fff;
+                                string versionBits = Convert.ToString(ui, 2);
+                                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
                                 // When bit 7 of byte 5 is set, the 32-bit value is split into
                                 // fields of 17, 6 and 8 bits after the flag bit, giving "a.b.c".
-                                if (fff.StartsWith("1"))
+                                if (versionBits.StartsWith("1"))
                                 {
-                                    ch = Convert.ToUInt32(fff.Substring(1, 17), 2).ToString();
-                                    ch += "." + Convert.ToUInt32(fff.Substring(18, 6), 2).ToString();
-                                    ch += "." + Convert.ToUInt32(fff.Substring(24), 2).ToString();
+                                    ch = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                                    ch += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                                    ch += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
                                 }
 
                                 // This is a prefix match on text, so any value that starts with
