@@ -54,11 +54,11 @@ namespace Melvolin.Framework.Core.Modular.Language.Utils
                 // The stream is closed only on success; a deserialization error leaves the file
                 // open.
                 FileStream fileStream = new FileStream(configFilePath, FileMode.Open);
-                LanguageGroupManager object2XML =
+                LanguageGroupManager loadedManager =
                     (LanguageGroupManager) serializer.Deserialize(fileStream);
                 fileStream.Close();
                 // Replaces the whole in-memory manager, dropping keys added since the last save.
-                this.languageGroupManager = object2XML;
+                this.languageGroupManager = loadedManager;
                 return true;
             }
         }
