@@ -74,15 +74,15 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         {
             // Registers 2E and 2F are the two 16-bit halves of the version word. Both must be
             // present before it is decoded.
-            string ax = deviceModel.GetDeviceData("2E");
-            string ay = deviceModel.GetDeviceData("2F");
-            if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay))
+            string versionLow = deviceModel.GetDeviceData("2E");
+            string versionHigh = deviceModel.GetDeviceData("2F");
+            if (!string.IsNullOrEmpty(versionLow) && !string.IsNullOrEmpty(versionHigh))
             {
                 // The signed value is cast to ushort so negative readings keep their raw bit
                 // pattern. BitConverter follows machine byte order, so on little-endian hosts 2E
                 // becomes the low half and 2F the high half.
-                var byte1 = BitConverter.GetBytes((ushort)short.Parse(ax));
-                var byte2 = BitConverter.GetBytes((ushort)short.Parse(ay));
+                var byte1 = BitConverter.GetBytes((ushort)short.Parse(versionLow));
+                var byte2 = BitConverter.GetBytes((ushort)short.Parse(versionHigh));
 
                 var value = Convert.ToString(
                     BitConverter.ToUInt32(
@@ -107,24 +107,24 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                     {
                         // When the top bit is clear, only register 2E is shown, as an unsigned
                         // 16-bit number; for example, -1 is shown as 65535.
-                        ushort unsignedValue = (ushort)short.Parse(ax);
+                        ushort unsignedValue = (ushort)short.Parse(versionLow);
                         deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, unsignedValue.ToString());
                     }
                 }
             }
 
-            string axL = deviceModel.GetDeviceData("7F");
-            string axH = deviceModel.GetDeviceData("80");
-            string ayL = deviceModel.GetDeviceData("81");
-            string ayH = deviceModel.GetDeviceData("82");
-            string azL = deviceModel.GetDeviceData("83");
-            string azH = deviceModel.GetDeviceData("84");
-            if (!string.IsNullOrEmpty(axL) && !string.IsNullOrEmpty(axH) && !string.IsNullOrEmpty(ayL) && !string.IsNullOrEmpty(ayH) && !string.IsNullOrEmpty(azL) && !string.IsNullOrEmpty(azH))
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber2 = deviceModel.GetDeviceData("80");
+            string serialNumber3 = deviceModel.GetDeviceData("81");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
+            string serialNumber5 = deviceModel.GetDeviceData("83");
+            string serialNumber6 = deviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2) && !string.IsNullOrEmpty(serialNumber3) && !string.IsNullOrEmpty(serialNumber4) && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6))
             {
 
                 // Six 16-bit registers are joined into 12 bytes, low byte first on little-endian
                 // hosts, and read as text in the system default code page.
-                byte[] target = BitConverter.GetBytes(short.Parse(axL)).Concat(BitConverter.GetBytes(short.Parse(axH))).Concat(BitConverter.GetBytes(short.Parse(ayL))).Concat(BitConverter.GetBytes(short.Parse(ayH))).Concat(BitConverter.GetBytes(short.Parse(azL))).Concat(BitConverter.GetBytes(short.Parse(azH))).ToArray();
+                byte[] target = BitConverter.GetBytes(short.Parse(serialNumber1)).Concat(BitConverter.GetBytes(short.Parse(serialNumber2))).Concat(BitConverter.GetBytes(short.Parse(serialNumber3))).Concat(BitConverter.GetBytes(short.Parse(serialNumber4))).Concat(BitConverter.GetBytes(short.Parse(serialNumber5))).Concat(BitConverter.GetBytes(short.Parse(serialNumber6))).ToArray();
                 string serialNumber = System.Text.Encoding.Default.GetString(target);
                 deviceModel.SetDeviceData(ZalneTecKey.SerialNumber, serialNumber);
             }
@@ -232,14 +232,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
             string lon0 = deviceModel.GetDeviceData($"57_0");
             string lon1 = deviceModel.GetDeviceData($"57_1");
-            string lon2 = deviceModel.GetDeviceData($"57_2");
-            string lon3 = deviceModel.GetDeviceData($"57_3");
-            if (!string.IsNullOrEmpty(lon0) && !string.IsNullOrEmpty(lon1) && !string.IsNullOrEmpty(lon2) && !string.IsNullOrEmpty(lon3))
+            string lat0 = deviceModel.GetDeviceData($"57_2");
+            string lat1 = deviceModel.GetDeviceData($"57_3");
+            if (!string.IsNullOrEmpty(lon0) && !string.IsNullOrEmpty(lon1) && !string.IsNullOrEmpty(lat0) && !string.IsNullOrEmpty(lat1))
             {
                 // Both values are 32-bit, low word first, in units of 1e-7 degree. The first pair
                 // is longitude and the second pair is latitude.
                 int lon = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lon0)).Concat(BitConverter.GetBytes(short.Parse(lon1))).ToArray(), 0);
-                int lat = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lon2)).Concat(BitConverter.GetBytes(short.Parse(lon3))).ToArray(), 0);
+                int lat = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lat0)).Concat(BitConverter.GetBytes(short.Parse(lat1))).ToArray(), 0);
                 // Whole degrees, then the remainder over 100000 as the fractional part. For
                 // example, 1162345678 gives "116° 23.45678", and LonDeg gives 116.234568.
                 deviceModel.SetDeviceData(ZalneTecKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + ((Math.Abs(lon % 10000000) / 100000.0).ToString("f5")));
