@@ -88,8 +88,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             // zero.
                             deviceModel.SetDeviceData(ZalneTecKey.AngleX, "0");
                             deviceModel.SetDeviceData(ZalneTecKey.AngleY, "0");
-                            string strangleZ = strRoll[1];
-                            deviceModel.SetDeviceData(ZalneTecKey.AngleZ, strangleZ);
+                            deviceModel.SetDeviceData(ZalneTecKey.AngleZ, strRoll[1]);
                         }
                         if(hx != null && hy != null && hz != null)
                         {
