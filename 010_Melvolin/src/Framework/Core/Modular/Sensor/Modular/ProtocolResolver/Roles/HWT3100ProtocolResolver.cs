@@ -81,14 +81,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             hz = (double.Parse(deviceModel.GetDeviceData("DD")) * 13 / 100).ToString();
                             deviceModel.SetDeviceData(ZalneTecKey.HZ, hz);
                         }
-                        string[] strRoll = aDatas[3].Split(':');
-                        if (strRoll.Length == 2)
+                        string[] strAngleZ = aDatas[3].Split(':');
+                        if (strAngleZ.Length == 2)
                         {
                             // This device gives only a heading, so both tilt angles are fixed at
                             // zero.
                             deviceModel.SetDeviceData(ZalneTecKey.AngleX, "0");
                             deviceModel.SetDeviceData(ZalneTecKey.AngleY, "0");
-                            deviceModel.SetDeviceData(ZalneTecKey.AngleZ, strRoll[1]);
+                            deviceModel.SetDeviceData(ZalneTecKey.AngleZ, strAngleZ[1]);
                         }
                         if(hx != null && hy != null && hz != null)
                         {
@@ -107,23 +107,23 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     }
                     if (splitBuff.Contains("+MODE="))
                     {
-                        string uart = splitBuff.Substring(splitBuff.IndexOf("MODE=") + 5);
-                        deviceModel.SetDeviceData("MODE", uart);
+                        string value = splitBuff.Substring(splitBuff.IndexOf("MODE=") + 5);
+                        deviceModel.SetDeviceData("MODE", value);
                     }
                     if (splitBuff.Contains("+ID="))
                     {
-                        string uart = splitBuff.Substring(splitBuff.IndexOf("ID=") + 3);
-                        deviceModel.SetDeviceData("ID", uart);
+                        string value = splitBuff.Substring(splitBuff.IndexOf("ID=") + 3);
+                        deviceModel.SetDeviceData("ID", value);
                     }
                     if (splitBuff.Contains("+PRATE="))
                     {
-                        string uart = splitBuff.Substring(splitBuff.IndexOf("PRATE=") + 6);
-                        deviceModel.SetDeviceData("PRATE", uart);
+                        string value = splitBuff.Substring(splitBuff.IndexOf("PRATE=") + 6);
+                        deviceModel.SetDeviceData("PRATE", value);
                     }
                     if (splitBuff.Contains("+FILT="))
                     {
-                        string uart = splitBuff.Substring(splitBuff.IndexOf("FILT=") + 5);
-                        deviceModel.SetDeviceData("FILT", uart);
+                        string value = splitBuff.Substring(splitBuff.IndexOf("FILT=") + 5);
+                        deviceModel.SetDeviceData("FILT", value);
                     }
                 }
                 catch (Exception)
