@@ -21,8 +21,8 @@ namespace Melvolin.Framework.Core.Utils
             // Return codes: -1 means the updater executable is missing. 1 means the updater was
             // launched. 11 means the process was started by the updater with "###". 0 covers
             // everything else, including a single argument.
-            string str1 = AppDomain.CurrentDomain.BaseDirectory + "\\Melvolin-Upgrade-Program.exe";
-            if (!System.IO.File.Exists(str1))
+            string updaterPath = AppDomain.CurrentDomain.BaseDirectory + "\\Melvolin-Upgrade-Program.exe";
+            if (!System.IO.File.Exists(updaterPath))
             {
                 return -1;
             }
@@ -37,7 +37,7 @@ namespace Melvolin.Framework.Core.Utils
             {
                 // Updater arguments in order: marker "###", this process id, exe file name, GUID,
                 // "0", "0", and the update version.
-                StartApplication(str1, new string[] { "###", MelvolinSoftwarePid, programName, Guid, "0", "0", AutoUpdateVersion });
+                StartApplication(updaterPath, new string[] { "###", MelvolinSoftwarePid, programName, Guid, "0", "0", AutoUpdateVersion });
                 return 1;
             }
             else if (args.Length > 1)
@@ -46,7 +46,7 @@ namespace Melvolin.Framework.Core.Utils
                 {
                     // args[1] must be a numeric process id, because int.Parse throws otherwise.
                     KillProgramPid(int.Parse(args[1]));
-                    StartApplication(str1, new string[] { "###", MelvolinSoftwarePid, programName, Guid, "0", "0", AutoUpdateVersion });
+                    StartApplication(updaterPath, new string[] { "###", MelvolinSoftwarePid, programName, Guid, "0", "0", AutoUpdateVersion });
                     return 1;
                 }
                 else if (args[0] == "###")
