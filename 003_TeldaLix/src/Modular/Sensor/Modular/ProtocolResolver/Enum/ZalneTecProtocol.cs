@@ -26,7 +26,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Enum
         Main,
         IMU,
         Bluetooth,
-        // The first commit spells one protocol several ways: a setter and a reader must meet on one value.
+        // One protocol goes by several spellings: a setter and a reader must meet on one value.
         MODBUS = Modbus,
         Modbus16 = Modbus,
         MODBUS16 = Modbus,
