@@ -163,23 +163,23 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
                 // VbL supplies the low 16 bits and VbH the high 16 bits of one 32-bit word. The
                 // word is rendered as a binary string so its bit fields can be sliced by position.
-                string halfB = Convert.ToString(BitConverter.ToUInt32(
+                string versionBits = Convert.ToString(BitConverter.ToUInt32(
                     BitConverter.GetBytes((UInt16)Int16.Parse(VbL))
                     .Concat(BitConverter.GetBytes((UInt16)Int16.Parse(VbH))).ToArray(), 0), 2);
 
                 // The binary string is padded to 32 characters so the fixed Substring offsets
                 // below always land on the same bits.
-                halfB = "".PadLeft(32 - halfB.Length, '0') + halfB;
+                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
 
                 // When the top bit is set, the word holds a packed version. The next 17 bits, then
                 // 6 bits, then the last 8 bits become "a.b.c". For example, 1 + 17 bits of 5 + 6
                 // bits of 3 + 8 bits of 7 gives "5.3.7". Otherwise only the low register is shown.
-                if (halfB.StartsWith("1"))
+                if (versionBits.StartsWith("1"))
                 {
-                    var YY = Convert.ToUInt32(halfB.Substring(1, 17), 2).ToString();
-                    YY += "." + Convert.ToUInt32(halfB.Substring(18, 6), 2);
-                    YY += "." + Convert.ToUInt32(halfB.Substring(24), 2);
-                    deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, YY);
+                    var versionText = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionText += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2);
+                    versionText += "." + Convert.ToUInt32(versionBits.Substring(24), 2);
+                    deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, versionText);
                 }
                 else
                 {

@@ -74,18 +74,18 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 // The high register fills the low two bytes and the low register the high two,
                 // because BitConverter is little-endian. High 0x8001 and low 0x0002 give
                 // 0x00028001, and the 32-character binary string begins with "0".
-                string t1 = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)short.Parse(VersonHighB)).Concat(BitConverter.GetBytes((UInt16)short.Parse(VersonLowB))).ToArray(), 0), 2);
+                string versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)short.Parse(VersonHighB)).Concat(BitConverter.GetBytes((UInt16)short.Parse(VersonLowB))).ToArray(), 0), 2);
                 string DevVersion = "";
                 // Padding to 32 digits keeps the fixed bit slices below aligned, since
                 // Convert.ToString drops leading zeros.
-                t1 = "".PadLeft(32 - t1.Length, '0') + t1;
+                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
                 // The top bit set selects the packed layout: bits 1-17, 18-23 and 24-31 become
                 // three dot-separated numbers. Otherwise only the high register is shown.
-                if (t1.StartsWith("1"))
+                if (versionBits.StartsWith("1"))
                 {
-                    DevVersion = Convert.ToUInt32(t1.Substring(1, 17), 2).ToString();//类型编号
-                    DevVersion = DevVersion + "." + Convert.ToUInt32(t1.Substring(18, 6), 2).ToString();//年代码
-                    DevVersion = DevVersion + "." + Convert.ToUInt32(t1.Substring(24), 2).ToString();//sn
+                    DevVersion = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();//类型编号
+                    DevVersion = DevVersion + "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();//年代码
+                    DevVersion = DevVersion + "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();//sn
                     deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, DevVersion);
                 }
                 else

@@ -165,14 +165,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             {
                 UInt16 VersonHigh = (UInt16)short.Parse(VersonHighB);
 
-                string t1 = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)short.Parse(VersonHighB)).Concat(BitConverter.GetBytes((UInt16)short.Parse(VersonLowB))).ToArray(), 0), 2);
+                string versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)short.Parse(VersonHighB)).Concat(BitConverter.GetBytes((UInt16)short.Parse(VersonLowB))).ToArray(), 0), 2);
                 string DevVersion = "";
-                t1 = "".PadLeft(32 - t1.Length, '0') + t1;
-                if (t1.StartsWith("1"))
+                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
+                if (versionBits.StartsWith("1"))
                 {
-                    DevVersion = Convert.ToUInt32(t1.Substring(1, 17), 2).ToString();//类型编号
-                    DevVersion = DevVersion + "." + Convert.ToUInt32(t1.Substring(18, 6), 2).ToString();//年代码
-                    DevVersion = DevVersion + "." + Convert.ToUInt32(t1.Substring(24), 2).ToString();//sn
+                    DevVersion = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();//类型编号
+                    DevVersion = DevVersion + "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();//年代码
+                    DevVersion = DevVersion + "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();//sn
                     deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, DevVersion);
                 }
                 else

@@ -80,17 +80,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 // Register values are stored as signed decimal text. Each one is reinterpreted as
                 // an unsigned 16-bit value, and the two are joined as little-endian bytes, so 2F
                 // becomes the high half of the 32-bit word and 2E the low half.
-                var byte4 = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);
+                var versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);
                 // Pads to 32 bits so the fixed bit positions below line up. For example, 2F=0x8001
                 // and 2E=0x0203 give a leading 1 followed by the fields 0, 0, 3.
-                byte4 = "".PadLeft(32 - (byte4.Length), '0') + byte4;
+                versionBits = "".PadLeft(32 - (versionBits.Length), '0') + versionBits;
                 // A set top bit marks the packed form: 17 bits, 6 bits and 8 bits become "a.b.c".
                 // Otherwise only the raw 2E value is shown.
-                if (byte4.StartsWith("1"))
+                if (versionBits.StartsWith("1"))
                 {
-                    var versionValue = Convert.ToUInt32(byte4.Substring(1, 17), 2).ToString();
-                    versionValue += "." + Convert.ToUInt32(byte4.Substring(18, 6), 2).ToString();
-                    versionValue += "." + Convert.ToUInt32(byte4.Substring(24), 2).ToString();
+                    var versionValue = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionValue += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                    versionValue += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
                     deviceModel.SetDeviceData(LaserRangingKeys.VersionNumber, versionValue);
                 }
                 else

@@ -70,18 +70,18 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 var VersionNumberRegL = (UInt16)(short.Parse(versionNumberRegL));
                 // Each signed register string is reinterpreted as a 16-bit word. The bytes are
                 // joined so 2F forms the high half and 2E the low half of a 32-bit value.
-                var byte4 = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);
+                var versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);
                 // Padding to 32 bits keeps the field positions fixed. For example, 2F=0x8001 and
                 // 2E=0x0203 give a leading 1, then the fields 0, 0 and 3, which display as
                 // "0.0.3".
-                byte4 = "".PadLeft(32 - (byte4.Length), '0') + byte4;
+                versionBits = "".PadLeft(32 - (versionBits.Length), '0') + versionBits;
                 // When the top bit is set, the 17-, 6- and 8-bit fields are joined with dots.
                 // Otherwise the raw 2E value is shown.
-                if (byte4.StartsWith("1"))
+                if (versionBits.StartsWith("1"))
                 {
-                    var versionValue = Convert.ToUInt32(byte4.Substring(1, 17), 2).ToString();
-                    versionValue += "." + Convert.ToUInt32(byte4.Substring(18, 6), 2).ToString();
-                    versionValue += "." + Convert.ToUInt32(byte4.Substring(24), 2).ToString();
+                    var versionValue = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionValue += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                    versionValue += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
                     deviceModel.SetDeviceData(LaserRangingKeys.VersionNumber, versionValue);
                 }
                 else
