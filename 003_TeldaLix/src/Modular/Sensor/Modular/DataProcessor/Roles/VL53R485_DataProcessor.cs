@@ -135,10 +135,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
 
             // The "STATUS" key is only required to be non-empty before distance is shown; its
             // value is not used.
-            var rawDistana = deviceModel.GetDeviceData("STATUS");
+            var status = deviceModel.GetDeviceData("STATUS");
 
             if (!String.IsNullOrEmpty(distanceReg)
-                && (!String.IsNullOrEmpty(statusReg) && (!String.IsNullOrEmpty(rawDistana))))
+                && (!String.IsNullOrEmpty(statusReg) && (!String.IsNullOrEmpty(status))))
             {
                 // Distance is rounded to a whole number. Status codes 0, 1, 2, 6 and 7 count as
                 // valid, and any other code counts as failed.
