@@ -360,32 +360,32 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             temp40 = deviceModel.GetDeviceData("B0");
             // This is a constant divisor, so the emptiness checks against it always pass. Angles
             // are the raw Int32 divided by 1000, for example 90000 gives "90.000".
-            string temp41111111 = "1000.0";
+            string angleDivisor = "1000.0";
             if (!string.IsNullOrEmpty(temp3F) && !string.IsNullOrEmpty(temp40) &&
-                !string.IsNullOrEmpty(temp41111111))
+                !string.IsNullOrEmpty(angleDivisor))
             {
                 byte[] tempList = Enumerable.Concat(BitConverter.GetBytes(short.Parse(temp3F)), BitConverter.GetBytes(short.Parse(temp40))).ToArray();
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleX, ((BitConverter.ToInt32(tempList, 0)) / double.Parse(temp41111111)).ToString("f3"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleX, ((BitConverter.ToInt32(tempList, 0)) / double.Parse(angleDivisor)).ToString("f3"));
             }
             temp3F = deviceModel.GetDeviceData("B1");
             temp40 = deviceModel.GetDeviceData("B2");
             if (!string.IsNullOrEmpty(temp3F) && !string.IsNullOrEmpty(temp40) &&
-                !string.IsNullOrEmpty(temp41111111))
+                !string.IsNullOrEmpty(angleDivisor))
             {
                 byte[] tempList = Enumerable.Concat(BitConverter.GetBytes(short.Parse(temp3F)), BitConverter.GetBytes(short.Parse(temp40))).ToArray();
                 deviceModel.SetDeviceData(
                     WT635_7DTSensorKey.AngleY,
-                    ((BitConverter.ToInt32(tempList, 0)) / double.Parse(temp41111111)).ToString("f3"));
+                    ((BitConverter.ToInt32(tempList, 0)) / double.Parse(angleDivisor)).ToString("f3"));
             }
             temp3F = deviceModel.GetDeviceData("B3");
             temp40 = deviceModel.GetDeviceData("B4");
             if (!string.IsNullOrEmpty(temp3F) && !string.IsNullOrEmpty(temp40) &&
-                !string.IsNullOrEmpty(temp41111111))
+                !string.IsNullOrEmpty(angleDivisor))
             {
                 byte[] tempList = Enumerable.Concat(BitConverter.GetBytes(short.Parse(temp3F)), BitConverter.GetBytes(short.Parse(temp40))).ToArray();
                 deviceModel.SetDeviceData(
                     WT635_7DTSensorKey.AngleZ,
-                    ((BitConverter.ToInt32(tempList, 0)) / double.Parse(temp41111111)).ToString("f3"));
+                    ((BitConverter.ToInt32(tempList, 0)) / double.Parse(angleDivisor)).ToString("f3"));
             }
 
             //T 芯片温度（32位数带符号，T/100.0）
