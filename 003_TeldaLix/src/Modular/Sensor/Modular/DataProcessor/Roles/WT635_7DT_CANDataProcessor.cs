@@ -263,10 +263,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 // Six 16-bit registers (7F to 84) give 12 bytes, each register contributing its
                 // low byte first. The bytes are decoded as text with the system default code page,
                 // so the serial string depends on machine locale.
-                byte[] serialger = ((BitConverter.GetBytes(short.Parse(reg037F)))
+                byte[] serialNumberBytes = ((BitConverter.GetBytes(short.Parse(reg037F)))
                     .Concat(BitConverter.GetBytes(short.Parse(reg0380)))
                     .Concat(BitConverter.GetBytes(short.Parse(reg0381))).Concat(BitConverter.GetBytes(short.Parse(reg0382))).Concat(BitConverter.GetBytes(short.Parse(reg0383))).Concat(BitConverter.GetBytes(short.Parse(reg0384)))).ToArray();
-                string str = System.Text.Encoding.Default.GetString(serialger);
+                string str = System.Text.Encoding.Default.GetString(serialNumberBytes);
                 deviceModel.SetDeviceData(WT635_7DTSensorKey.SerialNumber, str);
             }
 
@@ -288,15 +288,15 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 .Concat(BitConverter.GetBytes(short.Parse(temperatureL)))).ToArray();
                 deviceModel.SetDeviceData(WT635_7DTSensorKey.P, (BitConverter.ToInt32(airPress, 0)).ToString());
             }
-            string temperatureh = deviceModel.GetDeviceData("B8");
-            string temperaturehL = deviceModel.GetDeviceData("B9");
-            if (!String.IsNullOrEmpty(temperatureh) && !String.IsNullOrEmpty(temperaturehL))
+            string heightLow = deviceModel.GetDeviceData("B8");
+            string heightHigh = deviceModel.GetDeviceData("B9");
+            if (!String.IsNullOrEmpty(heightLow) && !String.IsNullOrEmpty(heightHigh))
             {
                 // Registers B8 (low) and B9 (high) form a signed 32-bit count in hundredths, so
                 // 12345 becomes "123.45" for H.
-                byte[] tempre = ((BitConverter.GetBytes(short.Parse(temperatureh)))
-                    .Concat(BitConverter.GetBytes(short.Parse(temperaturehL)))).ToArray();
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.H, (BitConverter.ToInt32(tempre, 0) / (double)100).ToString("f2"));
+                byte[] heightBytes = ((BitConverter.GetBytes(short.Parse(heightLow)))
+                    .Concat(BitConverter.GetBytes(short.Parse(heightHigh)))).ToArray();
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.H, (BitConverter.ToInt32(heightBytes, 0) / (double)100).ToString("f2"));
             }
 
             string reg0BD = deviceModel.GetDeviceData("BD");
