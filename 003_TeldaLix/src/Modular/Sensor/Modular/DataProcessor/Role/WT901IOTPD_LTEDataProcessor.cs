@@ -177,9 +177,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             string year = deviceModel.GetDeviceData("50_0");
             string month = deviceModel.GetDeviceData("50_1");
             string day = deviceModel.GetDeviceData("50_2");
-            string hours = deviceModel.GetDeviceData("50_3");
+            string millisecond = deviceModel.GetDeviceData("50_3");
 
-            if (!string.IsNullOrEmpty(year) && !string.IsNullOrEmpty(month) && !string.IsNullOrEmpty(day) && !string.IsNullOrEmpty(hours))
+            if (!string.IsNullOrEmpty(year) && !string.IsNullOrEmpty(month) && !string.IsNullOrEmpty(day) && !string.IsNullOrEmpty(millisecond))
             {
                 // Each time register packs two bytes: the low byte is the first field and the high
                 // byte the second. Example: year register 0x0C18 gives year 2024 and month 12. The
@@ -187,14 +187,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 var yr = 2000 + (byte)int.Parse(year);
                 byte mn = (byte)((int.Parse(year) >> 8));
                 byte dy = (byte)int.Parse(month);
-                byte hu = (byte)((int.Parse(month) >> 8));
+                byte hour = (byte)((int.Parse(month) >> 8));
                 byte minu = (byte)int.Parse(day);
-                byte sd = (byte)((int.Parse(day) >> 8));
+                byte second = (byte)((int.Parse(day) >> 8));
                 // The fourth register holds milliseconds, padded to three digits, e.g. 5 becomes
                 // "005".
-                string ms = (int.Parse(hours)).ToString("000");
+                string ms = (int.Parse(millisecond)).ToString("000");
 
-                deviceModel.SetDeviceData(IOTPDSensorKey.ChipTime, $"{yr }-{mn}-{dy} {hu}:{minu}:{sd}.{ms}");
+                deviceModel.SetDeviceData(IOTPDSensorKey.ChipTime, $"{yr }-{mn}-{dy} {hour}:{minu}:{second}.{ms}");
             }
 
 
