@@ -56,17 +56,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         public void OnUpdate(DeviceModel deviceModel)
         {
-            string Ayz_H = deviceModel.GetDeviceData("2E");
-            string Axz_L = deviceModel.GetDeviceData("2F");
-            if (!string.IsNullOrEmpty(Ayz_H) && !string.IsNullOrEmpty(Axz_L))
+            string versionLow = deviceModel.GetDeviceData("2E");
+            string versionHigh = deviceModel.GetDeviceData("2F");
+            if (!string.IsNullOrEmpty(versionLow) && !string.IsNullOrEmpty(versionHigh))
             {
                 // 将一个字节序列的数据转换为一个无符号整数，32位的那种
-                ushort Software_H_version = (ushort)Int16.Parse(Ayz_H);
+                ushort Software_H_version = (ushort)Int16.Parse(versionLow);
                 // Puts the 2E bytes first, so on a little-endian machine register 2E becomes the
                 // low 16 bits and 2F the high 16 bits of the 32-bit value.
                 uint unitxyz = BitConverter.ToUInt32(
-                    System.BitConverter.GetBytes((ushort)Int16.Parse(Ayz_H)).Concat(
-                        System.BitConverter.GetBytes((ushort)Int16.Parse(Axz_L))
+                    System.BitConverter.GetBytes((ushort)Int16.Parse(versionLow)).Concat(
+                        System.BitConverter.GetBytes((ushort)Int16.Parse(versionHigh))
                             ).ToArray(),
                     0);
                 string version = Convert.ToString(unitxyz, 2);
@@ -91,25 +91,25 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                     deviceModel.SetDeviceData(ZalneTecKey.VersionNumber, Software_H_version.ToString());
                 }
             }
-            string _AX_H = deviceModel.GetDeviceData("7F");
-            string _AX_L = deviceModel.GetDeviceData("80");
-            string _AY_H = deviceModel.GetDeviceData("81");
-            string _AY_L = deviceModel.GetDeviceData("82");
-            string _AZ_H = deviceModel.GetDeviceData("83");
-            string _AZ_L = deviceModel.GetDeviceData("84");
-            if (!string.IsNullOrEmpty(_AX_H) && !string.IsNullOrEmpty(_AX_L)
-                && !string.IsNullOrEmpty(_AY_H) && !string.IsNullOrEmpty(_AY_L)
-                && !string.IsNullOrEmpty(_AZ_H) && !string.IsNullOrEmpty(_AZ_L)
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber2 = deviceModel.GetDeviceData("80");
+            string serialNumber3 = deviceModel.GetDeviceData("81");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
+            string serialNumber5 = deviceModel.GetDeviceData("83");
+            string serialNumber6 = deviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2)
+                && !string.IsNullOrEmpty(serialNumber3) && !string.IsNullOrEmpty(serialNumber4)
+                && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6)
                )
             {
                 // Twelve bytes taken from six registers, each register in machine byte order, are
                 // read as text in the system's default code page.
-                byte[] result = BitConverter.GetBytes(Int16.Parse(_AX_H))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AX_L)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AY_H)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AY_L)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AZ_H)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AZ_L)))
+                byte[] result = BitConverter.GetBytes(Int16.Parse(serialNumber1))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber2)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber3)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber4)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber5)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber6)))
                     .ToArray();
                 string serialNumber = Encoding.Default.GetString(result);
                 deviceModel.SetDeviceData(ZalneTecKey.SerialNumber, serialNumber);
@@ -222,8 +222,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         }
         private void ReadVersionNumberReg(DeviceModel deviceModel)
         {
-            string _AY_L = deviceModel.GetDeviceData("2E");
-            if (_AY_L == null)
+            string versionLow = deviceModel.GetDeviceData("2E");
+            if (versionLow == null)
             {
                 deviceModel.SendProtocolData(new byte[] { 0xFF, 0xAA, 0x27, 0x2E, 0x00 });
                 System.Threading.Thread.Sleep(20);
@@ -231,11 +231,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         }
         private void ReadSerialNumberReg(DeviceModel deviceModel)
         {
-            string _AX_H = deviceModel.GetDeviceData("7F");
-            string _AY_H = deviceModel.GetDeviceData("82");
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
             // Sends a request only when neither 7F nor 82 has a value yet; the two sends here have
             // no pause between them.
-            if (_AX_H == null && _AY_H == null)
+            if (serialNumber1 == null && serialNumber4 == null)
             {
                 deviceModel.SendProtocolData(new byte[] { 0xFF, 0xAA, 0x27, 0x7F, 0x00 });
                 deviceModel.SendProtocolData(new byte[] { 0xFF, 0xAA, 0x27, 0x82, 0x00 });

@@ -40,25 +40,25 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         public void OnUpdate(DeviceModel deviceModel)
         {
            
-            string _AX_H = deviceModel.GetDeviceData("7F");
-            string _AX_L = deviceModel.GetDeviceData("80");
-            string _AY_H = deviceModel.GetDeviceData("81");
-            string _AY_L = deviceModel.GetDeviceData("82");
-            string _AZ_H = deviceModel.GetDeviceData("83");
-            string _AZ_L = deviceModel.GetDeviceData("84");
-            if (!string.IsNullOrEmpty(_AX_H) && !string.IsNullOrEmpty(_AX_L)
-                && !string.IsNullOrEmpty(_AY_H) && !string.IsNullOrEmpty(_AY_L)
-                && !string.IsNullOrEmpty(_AZ_H) && !string.IsNullOrEmpty(_AZ_L)
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber2 = deviceModel.GetDeviceData("80");
+            string serialNumber3 = deviceModel.GetDeviceData("81");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
+            string serialNumber5 = deviceModel.GetDeviceData("83");
+            string serialNumber6 = deviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2)
+                && !string.IsNullOrEmpty(serialNumber3) && !string.IsNullOrEmpty(serialNumber4)
+                && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6)
                )
             {
                 // Six registers give twelve bytes, each register in machine byte order, which are
                 // decoded as default-code-page text to form the serial number.
-                byte[] result = BitConverter.GetBytes(Int16.Parse(_AX_H))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AX_L)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AY_H)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AY_L)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AZ_H)))
-                    .Concat(BitConverter.GetBytes(Int16.Parse(_AZ_L)))
+                byte[] result = BitConverter.GetBytes(Int16.Parse(serialNumber1))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber2)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber3)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber4)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber5)))
+                    .Concat(BitConverter.GetBytes(Int16.Parse(serialNumber6)))
                     .ToArray();
                 string serialNumber = Encoding.Default.GetString(result);
                 deviceModel.SetDeviceData(ZalneTecKey.SerialNumber, serialNumber);
@@ -153,10 +153,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         }
         private void ReadSerialNumberReg(DeviceModel deviceModel)
         {
-            string _AX_H = deviceModel.GetDeviceData("7F");
-            string _AY_H = deviceModel.GetDeviceData("82");
+            string serialNumber1 = deviceModel.GetDeviceData("7F");
+            string serialNumber4 = deviceModel.GetDeviceData("82");
             // Requests are sent only while both 7F and 82 still have no value.
-            if (_AX_H == null && _AY_H == null)
+            if (serialNumber1 == null && serialNumber4 == null)
             {
                 deviceModel.SendProtocolData(new byte[] { 0xFF, 0xAA, 0x27, 0x7F, 0x00 });
                 deviceModel.SendProtocolData(new byte[] { 0xFF, 0xAA, 0x27, 0x82, 0x00 });
