@@ -264,8 +264,8 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             // Each extreme starts at the far end of its search direction, so the first face's value
             // always replaces it.
             double X = 0;
-            double C_xmin = double.MinValue; 
-            double C_xmax = double.MaxValue; 
+            double C_xmax = double.MinValue; 
+            double C_xmin = double.MaxValue; 
             double C_ymin = double.MaxValue; 
             double C_ymax = double.MinValue;
             double C_zmin = double.MaxValue; double C_zmax = double.MinValue;
@@ -276,13 +276,12 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             {
                 if (i < 4)
                 {
-                    // Over faces 0-3, C_xmax ends as the smallest X minimum and C_xmin as the
-                    // largest X maximum. The names are reversed against their contents, but the
-                    // subtraction below follows the contents.
-                    if (C_xmax > sersonStatus[i].GetXMinValue()) C_xmax = sersonStatus[i].GetXMinValue();
+                    // Over faces 0-3, C_xmin ends as the smallest X minimum and C_xmax as the
+                    // largest X maximum.
+                    if (C_xmin > sersonStatus[i].GetXMinValue()) C_xmin = sersonStatus[i].GetXMinValue();
                     if (C_ymin > sersonStatus[i].GetYMinValue()) C_ymin = sersonStatus[i].GetYMinValue();
 
-                    if (C_xmin < sersonStatus[i].GetXMaxValue()) C_xmin = sersonStatus[i].GetXMaxValue();
+                    if (C_xmax < sersonStatus[i].GetXMaxValue()) C_xmax = sersonStatus[i].GetXMaxValue();
                     if (C_ymax < sersonStatus[i].GetYMaxValue()) C_ymax = sersonStatus[i].GetYMaxValue();
 
                 }
@@ -295,7 +294,7 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
 
             // Each range is half the spread. For example, an X maximum of 300 and a minimum of
             // -200 give (300 - (-200)) / 2 = 250.
-            X = (C_xmin - C_xmax) / 2;
+            X = (C_xmax - C_xmin) / 2;
             Y_R = (C_ymax - C_ymin) / 2;
             Z_R = (C_zmax - C_zmin) / 2;
             // Automatic reading is paused so the register writes are not interleaved with polling.
