@@ -263,7 +263,7 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
 
             // Each extreme starts at the far end of its search direction, so the first face's value
             // always replaces it.
-            double X = 0;
+            double X_R = 0;
             double C_xmax = double.MinValue; 
             double C_xmin = double.MaxValue; 
             double C_ymin = double.MaxValue; 
@@ -294,7 +294,7 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
 
             // Each range is half the spread. For example, an X maximum of 300 and a minimum of
             // -200 give (300 - (-200)) / 2 = 250.
-            X = (C_xmax - C_xmin) / 2;
+            X_R = (C_xmax - C_xmin) / 2;
             Y_R = (C_ymax - C_ymin) / 2;
             Z_R = (C_zmax - C_zmin) / 2;
             // Automatic reading is paused so the register writes are not interleaved with polling.
@@ -310,7 +310,7 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             // the short range do not fit.
             Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 12, (short)M, false, "Y磁场偏移", false);
             Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 13, (short)N, false, "Z磁场偏移", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 28, (short)(X), false, "X磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 28, (short)(X_R), false, "X磁场范围", false);
             Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 29, (short)(Y_R), false, "Y磁场范围", false);
             // This last write passes true as its fourth argument, unlike the other five.
             Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 30, (short)(Z_R), true, "Z磁场范围", false);
