@@ -409,7 +409,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                     });
                     // Controls and message boxes are touched here, so this work is marshalled back
                     // to the UI thread.
-                    Invoke((Delegate)action);
+                    Invoke(action);
                 }).Start();
 
             }
@@ -472,13 +472,13 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 }
                 // The last argument is true only when this is the first write of the group, that
                 // is, when no baud write preceded it.
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, (short)tempBtnnr, false, "切换输出内容", tempbt == 7);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, tempBtnnr, false, "切换输出内容", tempbt == 7);
                 // Register 0x2C is set to 10000 here. ResetSensorConfig writes 1000 back.
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, (short)10000, false, "关闭磁场滤波", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, 10000, false, "关闭磁场滤波", false);
                 // The output rate is rewritten only if it is not already 0x0B.
                 if (tempdly != 0x0B)
                 {
-                    ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x03, (short)0x0B, false, "200hz回传", false);
+                    ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x03, 0x0B, false, "200hz回传", false);
                 }
             }
             else
@@ -503,7 +503,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, TempRegValueKeyConn[0x02], false, "切换输出内容", false);
             // This is the only write in the restore sequence that passes true in the fourth
             // argument.
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, (short)1000, true, "开启磁场滤波", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, 1000, true, "开启磁场滤波", false);
         }
         /// <summary>
         /// 结束校准
@@ -581,7 +581,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 {
                     DataProcessorContext.AutoReadPause = false;
                 });
-                Invoke((Delegate)action);
+                Invoke(action);
             }).Start();
         }
         /// <summary>
