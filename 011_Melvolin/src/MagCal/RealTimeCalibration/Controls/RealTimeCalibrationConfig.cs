@@ -434,37 +434,37 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
             {
                 // Register 0x04 holds the sensor's baud code. Code 7 is paired here with a host
                 // rate of 230400.
-                short tempbt = TempRegValueKeyConn[0x04];//记录波特率
+                short baudCode = TempRegValueKeyConn[0x04];//记录波特率
                 SerialPortConfig serialPortConfig = deviceModel.Connector.GetConfig() as SerialPortConfig;
                 // The host-side rate is saved separately because ResetSensorConfig has to reopen
                 // the port at it.
                 BeforeBaudRate = serialPortConfig.BaudRate;
-                short tempBtnnr = TempRegValueKeyConn[0x02];
+                short outputContent = TempRegValueKeyConn[0x02];
                 // Each check only ORs in the missing bit, so bits already set are kept. For
                 // example, 0x0008 becomes 0x0216.
-                if ((tempBtnnr & 2) != 0x02)
+                if ((outputContent & 2) != 0x02)
                 {
-                    tempBtnnr |= 0x02;
+                    outputContent |= 0x02;
                 }//加速度
-                if ((tempBtnnr & 4) != 0x04)
+                if ((outputContent & 4) != 0x04)
                 {
-                    tempBtnnr |= 0x04;
+                    outputContent |= 0x04;
                 }//角速度
-                if ((tempBtnnr & 0x10) != 0x10)
+                if ((outputContent & 0x10) != 0x10)
                 {
-                    tempBtnnr |= 0x10;
+                    outputContent |= 0x10;
                 }//A
-                if ((tempBtnnr & 0x200) != 0x0200)
+                if ((outputContent & 0x200) != 0x0200)
                 {
-                    tempBtnnr |= 0x0200;
+                    outputContent |= 0x0200;
                 }//四元数
 
-                short tempdly = TempRegValueKeyConn[0x03];
+                short outputRateCode = TempRegValueKeyConn[0x03];
 
                 // The sensor's baud is changed first, with a 100 ms pause before the host port
                 // follows. All later writes then travel at the new rate. If the code is already 7,
                 // nothing is switched.
-                if (tempbt != 7)
+                if (baudCode != 7)
                 {
                     ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x04, 0x07, false, "波特率", true);
                     Thread.Sleep(100);
@@ -472,11 +472,11 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 }
                 // The last argument is true only when this is the first write of the group, that
                 // is, when no baud write preceded it.
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, tempBtnnr, false, "切换输出内容", tempbt == 7);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, outputContent, false, "切换输出内容", baudCode == 7);
                 // Register 0x2C is set to 10000 here. ResetSensorConfig writes 1000 back.
                 ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, 10000, false, "关闭磁场滤波", false);
                 // The output rate is rewritten only if it is not already 0x0B.
-                if (tempdly != 0x0B)
+                if (outputRateCode != 0x0B)
                 {
                     ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x03, 0x0B, false, "200hz回传", false);
                 }
