@@ -300,9 +300,9 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(ay)) ay = "0";
                 if (string.IsNullOrEmpty(az)) az = "0";
 
-                string Xx = deviceModel.GetDeviceData(MagSensorKeys.AsX);
-                string Xy = deviceModel.GetDeviceData(MagSensorKeys.AsY);
-                string Xz = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
+                string angleX = deviceModel.GetDeviceData(MagSensorKeys.AsX);
+                string angleY = deviceModel.GetDeviceData(MagSensorKeys.AsY);
+                string angleZ = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
 
                 string hx = deviceModel.GetDeviceData(MagSensorKeys.HX);
                 string hy = deviceModel.GetDeviceData(MagSensorKeys.HY);
@@ -319,19 +319,19 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(q1)) q1 = "0";
                 if (string.IsNullOrEmpty(q2)) q2 = "0";
                 if (string.IsNullOrEmpty(q3)) q3 = "0";
-                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(Xx) && !string.IsNullOrEmpty(Xy) && !string.IsNullOrEmpty(Xz) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
+                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(angleX) && !string.IsNullOrEmpty(angleY) && !string.IsNullOrEmpty(angleZ) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
                 {
                     // Angles arrive in degrees and are negated and converted to radians. For
                     // example, 90 gives -π/2 ≈ -1.5708.
-                    double angleOffsetX = -double.Parse(Xx) / 180d * Math.PI;
-                    double angleOffsetY = -double.Parse(Xy) / 180d * Math.PI;
-                    double angleOffsetZ = -double.Parse(Xz) / 180d * Math.PI;
+                    double angleOffsetX = -double.Parse(angleX) / 180d * Math.PI;
+                    double angleOffsetY = -double.Parse(angleY) / 180d * Math.PI;
+                    double angleOffsetZ = -double.Parse(angleZ) / 180d * Math.PI;
 
                     // Field values are passed to the plot with their sign flipped.
-                    double hrangeX = -double.Parse(hx);
-                    double hrangeY = -double.Parse(hy);
-                    double hrangeZ = -double.Parse(hz);
-                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { hrangeX, hrangeY, hrangeZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
+                    double magX = -double.Parse(hx);
+                    double magY = -double.Parse(hy);
+                    double magZ = -double.Parse(hz);
+                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
                 }
 
             }
@@ -344,8 +344,8 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
         private void btnStart_Click(object sender, EventArgs e)
         {
             //如果按钮是开始校准，则启动校准
-            DialogResult ishs = MessageBox.Show(StartCalibrateTips.ToString(), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-            if (ishs == DialogResult.OK)
+            DialogResult answer = MessageBox.Show(StartCalibrateTips.ToString(), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            if (answer == DialogResult.OK)
             {
                 btnStart.Enabled = false;
                 //保存原先通信参数
@@ -355,11 +355,11 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                     // this read.
                     TempRegValueKeyConn.Clear();
                     ReadWriteRegUtils.ReadReg(this.deviceModel, this.Protocol, 0x02, "输出内容");
-                    DateTime dtNow = DateTime.Now.AddMilliseconds(1000);
+                    DateTime deadline = DateTime.Now.AddMilliseconds(1000);
                     // Waits up to 1000 ms for all three registers 0x02..0x04 to arrive through
                     // UpdateReg. It polls every millisecond and leaves early once three are
                     // stored.
-                    while (dtNow > DateTime.Now)
+                    while (deadline > DateTime.Now)
                     {
                         if (TempRegValueKeyConn.Count >= 3) break;
                         Thread.Sleep(1);
