@@ -596,8 +596,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
         /// </summary>
         public static System.Drawing.Color MediaColorToDrawingColor(System.Windows.Media.Color mediaColor)
         {
-            System.Drawing.Color drawingColor = System.Drawing.Color.FromArgb(mediaColor.A, mediaColor.R, mediaColor.G, mediaColor.B);
-            return drawingColor;
+            return System.Drawing.Color.FromArgb(mediaColor.A, mediaColor.R, mediaColor.G, mediaColor.B);
         }
     }
 }
