@@ -14,7 +14,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
     {
         Lang StartCalibrateTips = new Lang() { ZHCN = "开始校准", EN = "Start Calibrate" };
         Lang SetUpTips = new Lang() { ZHCN = "设置", EN = "Config" };
-        double tempAnlge = 0;
+        double angle = 0;
         public double OutputRate = 10.0;
         bool IsCheckFinish;
 
@@ -66,7 +66,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
             this.lblPercent.Text = "";
             this.lblP.Text = "";
 
-            tempAnlge = 0;
+            angle = 0;
             OutCount = 0;
             MessageList.Clear();
         }
@@ -119,7 +119,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
         {
             int rtValue = -1;
             if (val == 0) return rtValue;
-            if (Math.Abs(val) > tempGroSpeed)//过速情况，暂时做一个暂停时间
+            if (Math.Abs(val) > maxGyroSpeed)//过速情况，暂时做一个暂停时间
             {
                 OutCount++;
                 // OutCount is capped at 6 so one in-range sample resets it, and the warning shows
@@ -141,14 +141,14 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
             }
             // Each sample adds val / OutputRate to the angle. With OutputRate 10, a reading of 20
             // adds 2 units.
-            tempAnlge += val / this.OutputRate;
+            angle += val / this.OutputRate;
             // The run completes at an accumulated magnitude of 400. An angle of 100 shows 25 %,
             // and -100 shows -25 on the ring but 25% in lblP.
-            if (Math.Abs(this.tempAnlge) < 400)
+            if (Math.Abs(this.angle) < 400)
             {
                 // The value is rounded by formatting to "f0" and parsing back, so 12.5 becomes 13
                 // under the current culture's formatting.
-                this.ringProgramBar1.Progress = int.Parse((tempAnlge * 100 / 400).ToString("f0"));
+                this.ringProgramBar1.Progress = int.Parse((angle * 100 / 400).ToString("f0"));
                 lblP.Text = Math.Abs(this.ringProgramBar1.Progress).ToString() + "%";
                 rtValue = 0;
             }
@@ -250,7 +250,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
         /// <summary>
         /// 转速信号
         /// </summary>
-        public double tempGroSpeed = 25.0;
+        public double maxGyroSpeed = 25.0;
 
         List<MessageInfo> MessageList = new List<MessageInfo>();
         /// <summary>
