@@ -323,10 +323,10 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
                                     // With checkLimit at 0.28 this gives 5 * 0.28 / 15 ≈ 0.0933,
                                     // so Z passes when its scaled value lies between about 7.907
                                     // and 8.093, or anywhere above 8.
-                                    double temp = 5 * checkLimit / 15;//3度
+                                    double tiltLimit = 5 * checkLimit / 15;//3度
                                     // The second clause accepts any Z value above 8, so only
                                     // readings below the band are rejected.
-                                    if (Math.Abs(tempAccXYZ[2] - curValue) <= temp || (tempAccXYZ[2] > 8 && curValue == 8))
+                                    if (Math.Abs(tempAccXYZ[2] - curValue) <= tiltLimit || (tempAccXYZ[2] > 8 && curValue == 8))
                                     {
                                         ShowStatuMsg(PleaseKeepTips.ToString());
                                         bolPassOK = true;
@@ -341,8 +341,8 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
                             {
                                 if (curAxial == 1)//垂直校准
                                 {
-                                    double temp = 5 * checkLimit / 15;//3度
-                                    if (Math.Abs(tempAccXYZ[0] - curValue) <= temp || (tempAccXYZ[0] > 8 && curValue == 8))
+                                    double tiltLimit = 5 * checkLimit / 15;//3度
+                                    if (Math.Abs(tempAccXYZ[0] - curValue) <= tiltLimit || (tempAccXYZ[0] > 8 && curValue == 8))
                                     {
                                         ShowStatuMsg(PleaseKeepTips.ToString());
                                         bolPassOK = true;
@@ -357,8 +357,8 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
                             {
                                 if (curAxial == 1)//垂直校准
                                 {
-                                    double temp = 5 * checkLimit / 15;//3度
-                                    if (Math.Abs(tempAccXYZ[1] - curValue) <= temp || (tempAccXYZ[1] > 8 && curValue == 8))
+                                    double tiltLimit = 5 * checkLimit / 15;//3度
+                                    if (Math.Abs(tempAccXYZ[1] - curValue) <= tiltLimit || (tempAccXYZ[1] > 8 && curValue == 8))
                                     {
                                         ShowStatuMsg(PleaseKeepTips.ToString());
                                         bolPassOK = true;
