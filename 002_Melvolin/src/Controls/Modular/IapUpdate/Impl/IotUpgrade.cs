@@ -94,8 +94,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
         {
             try
             {
-                byte[] cmdbytes = CommandUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
-                return cmdbytes;
+                return CommandUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
             }
             catch (Exception e)
             {
@@ -115,8 +114,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             bool bolNewline = option.BolNewline;
             try
             {
-                byte[] cmdbytes = CommandUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
-                return cmdbytes;
+                return CommandUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
             }
             catch (Exception e)
             {
