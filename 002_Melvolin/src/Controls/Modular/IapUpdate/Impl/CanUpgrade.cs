@@ -235,18 +235,18 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             serialPort.Write(buffATFF, 0, buffATFF.Length);
 
             System.Threading.Thread.Sleep(100);
-            byte[] buffAT460800 = System.Text.Encoding.Default.GetBytes("AT+USART_PARAM=230400,-1,-1,-1\r\n");
-            serialPort.Write(buffAT460800, 0, buffAT460800.Length);
+            byte[] buffATUSART = System.Text.Encoding.Default.GetBytes("AT+USART_PARAM=230400,-1,-1,-1\r\n");
+            serialPort.Write(buffATUSART, 0, buffATUSART.Length);
 
             System.Threading.Thread.Sleep(100);
             clsYmodem.serialPort.BaudRate = 230400;
 
-            byte[] buffATET = System.Text.Encoding.Default.GetBytes("AT+CAN_BAUD=250000\r\n");
-            serialPort.Write(buffATET, 0, buffATET.Length);
+            byte[] buffATCANBAUD = System.Text.Encoding.Default.GetBytes("AT+CAN_BAUD=250000\r\n");
+            serialPort.Write(buffATCANBAUD, 0, buffATCANBAUD.Length);
 
             System.Threading.Thread.Sleep(100);
-            byte[] buffAT232 = System.Text.Encoding.Default.GetBytes("AT+ET\r\n");
-            serialPort.Write(buffAT232, 0, buffAT232.Length);
+            byte[] buffATET = System.Text.Encoding.Default.GetBytes("AT+ET\r\n");
+            serialPort.Write(buffATET, 0, buffATET.Length);
             System.Threading.Thread.Sleep(100);
         }
 
