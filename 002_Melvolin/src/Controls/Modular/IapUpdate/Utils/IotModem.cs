@@ -241,7 +241,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
         public bool YmodemUploadFile(string path, bool test = false)
         {
             //读取文件信息
-            bool boolFault = false;
+            bool succeeded = false;
             byte[] fdatas = File.ReadAllBytes(path);
             // Allows 100 ms per whole KiB plus 5 s. For example, a 50000-byte file gives
             // 50000/1024 = 48, so 48*100 + 5000 = 9800 ms. The same value bounds only the wait for
@@ -274,15 +274,15 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
                     if (bolFindBytes(allData.ToArray(), readyTips))
                     {
-                        boolFault = true;
+                        succeeded = true;
                         break;
                     }
                 }
 
                 Thread.Sleep(100);
             }
-            if (!boolFault) return boolFault;
-            boolFault = false;
+            if (!succeeded) return succeeded;
+            succeeded = false;
             allData.Clear();
             //读取文件并发送
 
@@ -323,7 +323,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             tips = "upgrade receive complete";
             readyTips = Encoding.Default.GetBytes(tips);
             allData.Clear();
-            boolFault = false;
+            succeeded = false;
             endTime = DateTime.Now.AddMilliseconds(15000);
             RunIndex(-1, LapStrings.verificateFileTips.ToString());
 
@@ -338,13 +338,13 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
                     if (bolFindBytes(allData.ToArray(), readyTips))
                     {
-                        boolFault = true;
+                        succeeded = true;
                         break;
                     }
 
                     if (bolFindBytes(allData.ToArray(), errorTips))
                     {
-                        boolFault = false;
+                        succeeded = false;
                         break;
                     }
                 }
@@ -352,7 +352,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                 Thread.Sleep(100);
             }
 
-            return boolFault;
+            return succeeded;
         }
     }
 }

@@ -289,7 +289,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
         /// <param name="version"></param>
         public bool YmodemUploadFile(byte[] fdatas, ushort crc, int version)
         {
-            bool boolFault = false;
+            bool succeeded = false;
             //计算超时时间
             int timeOut = fdatas.Length / 1024 * 100 + 5000;
 
@@ -320,15 +320,15 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
                     if (bolFindBytes(allData.ToArray(), readyTips))
                     {
-                        boolFault = true;
+                        succeeded = true;
                         break;
                     }
                 }
 
                 Thread.Sleep(100);
             }
-            if (!boolFault) return boolFault;
-            boolFault = false;
+            if (!succeeded) return succeeded;
+            succeeded = false;
             allData.Clear();
             //读取文件并发送
 
@@ -365,7 +365,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             tips = "upgrade receive complete";
             readyTips = Encoding.Default.GetBytes(tips);
             allData.Clear();
-            boolFault = false;
+            succeeded = false;
             endTime = DateTime.Now.AddMilliseconds(15000);
             RunIndex(-1, LapStrings.verificateFileTips.ToString());
 
@@ -380,13 +380,13 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
                     if (bolFindBytes(allData.ToArray(), readyTips))
                     {
-                        boolFault = true;
+                        succeeded = true;
                         break;
                     }
 
                     if (bolFindBytes(allData.ToArray(), errorTips))
                     {
-                        boolFault = false;
+                        succeeded = false;
                         break;
                     }
                 }
@@ -394,7 +394,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                 Thread.Sleep(100);
             }
 
-            return boolFault;
+            return succeeded;
         }
     }
 }
