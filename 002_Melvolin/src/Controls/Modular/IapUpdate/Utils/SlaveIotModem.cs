@@ -233,11 +233,11 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
             version = 0;
             fDatas = new byte[1];
             List<byte> bytes = new List<byte>();
-            bool ge = false;
+            bool headerFound = false;
             for (int i = 0; i < datas.Length; i++)
             {
                 bytes.Add(datas[i]);
-                if (!ge)
+                if (!headerFound)
                 {
                     //解析 第一个
                     if (bytes.Count > 1)
@@ -261,13 +261,13 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                                 fSize = int.Parse(strs[0]);
                                 crc = ushort.Parse(strs[1]);
                                 version = int.Parse(strs[2]);
-                                ge = true;
+                                headerFound = true;
                                 flag = true;
                                 bytes.Clear();
                             }
                             else
                             {
-                                return ge;
+                                return headerFound;
                             }
 
                         }
