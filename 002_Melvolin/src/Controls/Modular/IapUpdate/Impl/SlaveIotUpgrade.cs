@@ -58,11 +58,11 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
 
             int size;
             UInt16 crc;
-            int zipSize;
+            int version;
             byte[] zipFileBytes;
-            // Splits the file into size, CRC, packed length and packed payload. Returns false if
+            // Splits the file into size, CRC, version and packed payload. Returns false if
             // the header does not match.
-            if (clsYmodem.GetHeadFileInfo(fileBytes, out size, out crc, out zipSize, out zipFileBytes) == false)
+            if (clsYmodem.GetHeadFileInfo(fileBytes, out size, out crc, out version, out zipFileBytes) == false)
             {
                 Log( LapStrings.DocumentDiscrepancyTips + "");
                 return;
@@ -101,9 +101,9 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             Log (LapStrings.updateTips + "");
 
 
-            // Sends the already-validated payload together with its CRC and packed size, not the
+            // Sends the already-validated payload together with its CRC and version, not the
             // file path.
-            if (!clsYmodem.YmodemUploadFile(zipFileBytes, crc2,zipSize))
+            if (!clsYmodem.YmodemUploadFile(zipFileBytes, crc2,version))
             {
                 clsYmodem.ClosePort();
                 Log (LapStrings.SendUpdateFailedTips + "");
