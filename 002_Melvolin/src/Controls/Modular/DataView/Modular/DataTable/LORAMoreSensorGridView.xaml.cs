@@ -165,7 +165,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataTable
                             if (moreSensorStr.Length < 20)
                             {
                                 row[0] = curDevsItem;
-                                row[1] = moreSensorStr.ToString();
+                                row[1] = moreSensorStr;
                             }
                             else
                             {
