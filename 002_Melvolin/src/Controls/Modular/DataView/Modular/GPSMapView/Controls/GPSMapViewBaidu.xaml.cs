@@ -298,8 +298,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls
             ex = null;
             try
             {
-                string ss = Newtonsoft.Json.JsonConvert.SerializeObject(obj);
-                return ss;
+                return Newtonsoft.Json.JsonConvert.SerializeObject(obj);
 
             }
             catch (Exception e)

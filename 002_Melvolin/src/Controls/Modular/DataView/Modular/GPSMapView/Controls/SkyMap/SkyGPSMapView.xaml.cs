@@ -261,8 +261,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GPSMapView.Controls.SkyMap
             ex = null;
             try
             {
-                string json_obj = JsonConvert.SerializeObject(obj);
-                return json_obj;
+                return JsonConvert.SerializeObject(obj);
             }
             catch (Exception ex1)
             {
