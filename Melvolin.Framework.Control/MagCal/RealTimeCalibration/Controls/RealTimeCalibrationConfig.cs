@@ -300,9 +300,9 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(ay)) ay = "0";
                 if (string.IsNullOrEmpty(az)) az = "0";
 
-                string Xx = deviceModel.GetDeviceData(MagSensorKeys.AsX);
-                string Xy = deviceModel.GetDeviceData(MagSensorKeys.AsY);
-                string Xz = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
+                string angleX = deviceModel.GetDeviceData(MagSensorKeys.AsX);
+                string angleY = deviceModel.GetDeviceData(MagSensorKeys.AsY);
+                string angleZ = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
 
                 string hx = deviceModel.GetDeviceData(MagSensorKeys.HX);
                 string hy = deviceModel.GetDeviceData(MagSensorKeys.HY);
@@ -319,19 +319,19 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(q1)) q1 = "0";
                 if (string.IsNullOrEmpty(q2)) q2 = "0";
                 if (string.IsNullOrEmpty(q3)) q3 = "0";
-                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(Xx) && !string.IsNullOrEmpty(Xy) && !string.IsNullOrEmpty(Xz) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
+                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(angleX) && !string.IsNullOrEmpty(angleY) && !string.IsNullOrEmpty(angleZ) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
                 {
                     // Angles arrive in degrees and are negated and converted to radians. For
                     // example, 90 gives -π/2 ≈ -1.5708.
-                    double angleOffsetX = -double.Parse(Xx) / 180d * Math.PI;
-                    double angleOffsetY = -double.Parse(Xy) / 180d * Math.PI;
-                    double angleOffsetZ = -double.Parse(Xz) / 180d * Math.PI;
+                    double angleOffsetX = -double.Parse(angleX) / 180d * Math.PI;
+                    double angleOffsetY = -double.Parse(angleY) / 180d * Math.PI;
+                    double angleOffsetZ = -double.Parse(angleZ) / 180d * Math.PI;
 
                     // Field values are passed to the plot with their sign flipped.
-                    double hrangeX = -double.Parse(hx);
-                    double hrangeY = -double.Parse(hy);
-                    double hrangeZ = -double.Parse(hz);
-                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { hrangeX, hrangeY, hrangeZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
+                    double magX = -double.Parse(hx);
+                    double magY = -double.Parse(hy);
+                    double magZ = -double.Parse(hz);
+                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
                 }
 
             }
@@ -344,8 +344,8 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
         private void btnStart_Click(object sender, EventArgs e)
         {
             //如果按钮是开始校准，则启动校准
-            DialogResult ishs = MessageBox.Show(StartCalibrateTips.ToString(), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-            if (ishs == DialogResult.OK)
+            DialogResult answer = MessageBox.Show(StartCalibrateTips.ToString(), "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            if (answer == DialogResult.OK)
             {
                 btnStart.Enabled = false;
                 //保存原先通信参数
@@ -355,11 +355,11 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                     // this read.
                     TempRegValueKeyConn.Clear();
                     ReadWriteRegUtils.ReadReg(this.deviceModel, this.Protocol, 0x02, "输出内容");
-                    DateTime dtNow = DateTime.Now.AddMilliseconds(1000);
+                    DateTime deadline = DateTime.Now.AddMilliseconds(1000);
                     // Waits up to 1000 ms for all three registers 0x02..0x04 to arrive through
                     // UpdateReg. It polls every millisecond and leaves early once three are
                     // stored.
-                    while (dtNow > DateTime.Now)
+                    while (deadline > DateTime.Now)
                     {
                         if (TempRegValueKeyConn.Count >= 3) break;
                         Thread.Sleep(1);
@@ -409,7 +409,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                     });
                     // Controls and message boxes are touched here, so this work is marshalled back
                     // to the UI thread.
-                    Invoke((Delegate)action);
+                    Invoke(action);
                 }).Start();
 
             }
@@ -434,37 +434,37 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
             {
                 // Register 0x04 holds the sensor's baud code. Code 7 is paired here with a host
                 // rate of 230400.
-                short tempbt = TempRegValueKeyConn[0x04];//记录波特率
+                short baudCode = TempRegValueKeyConn[0x04];//记录波特率
                 SerialPortConfig serialPortConfig = deviceModel.Connector.GetConfig() as SerialPortConfig;
                 // The host-side rate is saved separately because ResetSensorConfig has to reopen
                 // the port at it.
                 BeforeBaudRate = serialPortConfig.BaudRate;
-                short tempBtnnr = TempRegValueKeyConn[0x02];
+                short outputContent = TempRegValueKeyConn[0x02];
                 // Each check only ORs in the missing bit, so bits already set are kept. For
                 // example, 0x0008 becomes 0x0216.
-                if ((tempBtnnr & 2) != 0x02)
+                if ((outputContent & 2) != 0x02)
                 {
-                    tempBtnnr |= 0x02;
+                    outputContent |= 0x02;
                 }//加速度
-                if ((tempBtnnr & 4) != 0x04)
+                if ((outputContent & 4) != 0x04)
                 {
-                    tempBtnnr |= 0x04;
+                    outputContent |= 0x04;
                 }//角速度
-                if ((tempBtnnr & 0x10) != 0x10)
+                if ((outputContent & 0x10) != 0x10)
                 {
-                    tempBtnnr |= 0x10;
+                    outputContent |= 0x10;
                 }//A
-                if ((tempBtnnr & 0x200) != 0x0200)
+                if ((outputContent & 0x200) != 0x0200)
                 {
-                    tempBtnnr |= 0x0200;
+                    outputContent |= 0x0200;
                 }//四元数
 
-                short tempdly = TempRegValueKeyConn[0x03];
+                short outputRateCode = TempRegValueKeyConn[0x03];
 
                 // The sensor's baud is changed first, with a 100 ms pause before the host port
                 // follows. All later writes then travel at the new rate. If the code is already 7,
                 // nothing is switched.
-                if (tempbt != 7)
+                if (baudCode != 7)
                 {
                     ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x04, 0x07, false, "波特率", true);
                     Thread.Sleep(100);
@@ -472,13 +472,13 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 }
                 // The last argument is true only when this is the first write of the group, that
                 // is, when no baud write preceded it.
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, (short)tempBtnnr, false, "切换输出内容", tempbt == 7);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, outputContent, false, "切换输出内容", baudCode == 7);
                 // Register 0x2C is set to 10000 here. ResetSensorConfig writes 1000 back.
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, (short)10000, false, "关闭磁场滤波", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, 10000, false, "关闭磁场滤波", false);
                 // The output rate is rewritten only if it is not already 0x0B.
-                if (tempdly != 0x0B)
+                if (outputRateCode != 0x0B)
                 {
-                    ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x03, (short)0x0B, false, "200hz回传", false);
+                    ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x03, 0x0B, false, "200hz回传", false);
                 }
             }
             else
@@ -503,7 +503,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x02, TempRegValueKeyConn[0x02], false, "切换输出内容", false);
             // This is the only write in the restore sequence that passes true in the fourth
             // argument.
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, (short)1000, true, "开启磁场滤波", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x2C, 1000, true, "开启磁场滤波", false);
         }
         /// <summary>
         /// 结束校准
@@ -581,7 +581,7 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 {
                     DataProcessorContext.AutoReadPause = false;
                 });
-                Invoke((Delegate)action);
+                Invoke(action);
             }).Start();
         }
         /// <summary>

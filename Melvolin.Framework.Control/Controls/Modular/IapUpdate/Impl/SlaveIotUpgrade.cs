@@ -58,11 +58,11 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
 
             int size;
             UInt16 crc;
-            int zipSize;
+            int version;
             byte[] zipFileBytes;
-            // Splits the file into size, CRC, packed length and packed payload. Returns false if
+            // Splits the file into size, CRC, version and packed payload. Returns false if
             // the header does not match.
-            if (clsYmodem.GetHeadFileInfo(fileBytes, out size, out crc, out zipSize, out zipFileBytes) == false)
+            if (clsYmodem.GetHeadFileInfo(fileBytes, out size, out crc, out version, out zipFileBytes) == false)
             {
                 Log( LapStrings.DocumentDiscrepancyTips + "");
                 return;
@@ -101,9 +101,9 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             Log (LapStrings.updateTips + "");
 
 
-            // Sends the already-validated payload together with its CRC and packed size, not the
+            // Sends the already-validated payload together with its CRC and version, not the
             // file path.
-            if (!clsYmodem.YmodemUploadFile(zipFileBytes, crc2,zipSize))
+            if (!clsYmodem.YmodemUploadFile(zipFileBytes, crc2,version))
             {
                 clsYmodem.ClosePort();
                 Log (LapStrings.SendUpdateFailedTips + "");
@@ -126,8 +126,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
         {
             try
             {
-                byte[] cmdbytes = CommandUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
-                return cmdbytes;
+                return CommandUtils.GenerationCmd(option.UnlockCmd, true, false, deviceModel.DeviceData);
             }
             catch (Exception e)
             {
@@ -147,8 +146,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
             bool bolNewline = option.BolNewline;
             try
             {
-                byte[] cmdbytes = CommandUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
-                return cmdbytes;
+                return CommandUtils.GenerationCmd(cmdString, bolSendHex, bolNewline, deviceModel.DeviceData);
             }
             catch (Exception e)
             {
