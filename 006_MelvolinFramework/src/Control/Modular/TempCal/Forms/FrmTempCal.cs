@@ -874,12 +874,12 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                     var d = lines[i].Split('\t');
                     double t = double.Parse(d[1]);
 
-                    double axrm = double.Parse(d[2]);
-                    double aykm = double.Parse(d[3]);
-                    double azt = double.Parse(d[4]);
-                    double wxrm = double.Parse(d[5]);
-                    double wykm = double.Parse(d[6]);
-                    double wzt = double.Parse(d[7]);
+                    double adxlax = double.Parse(d[2]);
+                    double adxlay = double.Parse(d[3]);
+                    double adxlaz = double.Parse(d[4]);
+                    double angleX = double.Parse(d[5]);
+                    double angleY = double.Parse(d[6]);
+                    double angleZ = double.Parse(d[7]);
                     double accx = double.Parse(d[8]);
                     double accy = double.Parse(d[9]);
                     double accz = double.Parse(d[10]);
@@ -890,7 +890,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                         this.toolStripMenuItem2.Text = $"载入历史数据{Math.Round(((double)i / (double)lines.Length), 2) * 100}%";
                     }));
 
-                    this.LoadHistoryData(t, axrm, aykm, azt, wxrm, wykm, wzt, accx, accy, accz);
+                    this.LoadHistoryData(t, adxlax, adxlay, adxlaz, angleX, angleY, angleZ, accx, accy, accz);
 
 
                     //数量大的时候每10000次刷新页面
