@@ -169,19 +169,19 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.C
 
         /// <summary>
         /// Takes [roll, pitch, yaw] in radians and writes Q as [w, x, y, z], in the yaw-pitch-roll
-        /// product form. Despite their names, c1 to c3 hold half-angle sines and s1 to s3 hold
-        /// cosines. All zeros give [1, 0, 0, 0]; roll 90° gives [0.7071, 0.7071, 0, 0].
+        /// product form, from the half-angle sines and cosines. All zeros give [1, 0, 0, 0]; roll
+        /// 90° gives [0.7071, 0.7071, 0, 0].
         /// </summary>
         private void EularXYZToQuaternion(double[] eA,double[] Q)
         {
-               double c1 = Math.Sin(eA[2] / 2), s1 = Math.Cos(eA[2] / 2);
-               double c2 = Math.Sin(eA[1] / 2), s2 = Math.Cos(eA[1] / 2);
-               double c3 = Math.Sin(eA[0] / 2), s3 = Math.Cos(eA[0] / 2);
+               double sinYaw = Math.Sin(eA[2] / 2), cosYaw = Math.Cos(eA[2] / 2);
+               double sinPitch = Math.Sin(eA[1] / 2), cosPitch = Math.Cos(eA[1] / 2);
+               double sinRoll = Math.Sin(eA[0] / 2), cosRoll = Math.Cos(eA[0] / 2);
 
-                Q[0] = s3 * s2 * s1 + c3 * c2 * c1; 
-                Q[1] = c3 * s2 * s1 - s3 * c2 * c1; 
-                Q[2] = s3 * c2 * s1 + c3 * s2 * c1; 
-                Q[3] = s3 * s2 * c1 - c3 * c2 * s1; 
+                Q[0] = cosRoll * cosPitch * cosYaw + sinRoll * sinPitch * sinYaw; 
+                Q[1] = sinRoll * cosPitch * cosYaw - cosRoll * sinPitch * sinYaw; 
+                Q[2] = cosRoll * sinPitch * cosYaw + sinRoll * cosPitch * sinYaw; 
+                Q[3] = cosRoll * cosPitch * sinYaw - sinRoll * sinPitch * cosYaw; 
         }
 
         private void RootGrid_MouseEnter(object sender, MouseEventArgs e)
