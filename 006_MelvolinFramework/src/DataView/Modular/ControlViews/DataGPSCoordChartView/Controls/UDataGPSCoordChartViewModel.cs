@@ -131,15 +131,15 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
             }
             var chart = uDataPolarChartView.Chart;
 
-            var a1 = deviceModel.GetDeviceData("Latitude");
-            var a2 = deviceModel.GetDeviceData("Longitude");
+            var latitudeText = deviceModel.GetDeviceData("Latitude");
+            var longitudeText = deviceModel.GetDeviceData("Longitude");
             var sta = deviceModel.GetDeviceData("STATUS");
             // Both values must parse as doubles. A STATUS of "4" plots green; any other value,
             // including none, plots red.
-            if (!string.IsNullOrEmpty(a1) && !string.IsNullOrEmpty(a2))
+            if (!string.IsNullOrEmpty(latitudeText) && !string.IsNullOrEmpty(longitudeText))
             {
-                double Latitude = double.Parse(a1);
-                double Longitude = double.Parse(a2);
+                double Latitude = double.Parse(latitudeText);
+                double Longitude = double.Parse(longitudeText);
                 chart.AppendData(longitudeAnLatitudeFormatToDeg(Latitude), longitudeAnLatitudeFormatToDeg(Longitude), "4".Equals(sta)?System.Drawing.Color.Green:System.Drawing.Color.Red);
             }
         }
