@@ -113,8 +113,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         /// <returns>可用串口，返回数组</returns>  
         public string[] SerialPortCheck()
         {
-            string[] portArr = SerialPort.GetPortNames();
-            return portArr;
+            return SerialPort.GetPortNames();
         }
 
         /// <summary>  

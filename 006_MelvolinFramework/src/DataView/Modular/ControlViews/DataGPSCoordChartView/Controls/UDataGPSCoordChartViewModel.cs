@@ -152,8 +152,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         {
             double valueDegree = System.Math.Floor(value / 100);
             double valueMinute = (value / 100 - valueDegree) * 100;
-            double valueDeg = valueDegree + valueMinute / 60;
-            return valueDeg;
+            return valueDegree + valueMinute / 60;
         }
 
         public void OnDispose()

@@ -22,8 +22,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Utils
         public static List<string> GetFilter()
         {
             // An empty list is passed as the default for when nothing is stored.
-            List<string> t =  MelvolinConfigHelper.ReadToObj(OriginalData, "Filter", "filter", new List<string>());
-            return t;
+            return MelvolinConfigHelper.ReadToObj(OriginalData, "Filter", "filter", new List<string>());
         }
     }
 }
