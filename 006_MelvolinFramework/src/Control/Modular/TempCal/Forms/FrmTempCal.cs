@@ -416,30 +416,30 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                 // 16-bit words. For example, 12.34 becomes 123, giving high 0 and low 123. For
                 // -1.5 the value becomes -15, giving high -1 (0xFFFF) and low -15 (0xFFF1).
                 int xki = (int)(data.xk * 10.0);
-                int xkh = (int)(xki >> 16);
+                int xkh = xki >> 16;
                 // Shifting left then right by 16 sign-extends the low 16 bits, so the cast to
                 // short keeps exactly the low word's bit pattern.
-                int xkl = (int)(xki << 16 >> 16);
+                int xkl = xki << 16 >> 16;
 
                 int yki = (int)(data.yk * 10.0);
-                int ykh = (int)(yki >> 16);
-                int ykl = (int)(yki << 16 >> 16);
+                int ykh = yki >> 16;
+                int ykl = yki << 16 >> 16;
 
                 int zki = (int)(data.zk * 10.0);
-                int zkh = (int)(zki >> 16);
-                int zkl = (int)(zki << 16 >> 16);
+                int zkh = zki >> 16;
+                int zkl = zki << 16 >> 16;
 
                 int xbi = (int)(data.xb * 10.0);
-                int xbh = (int)(xbi >> 16);
-                int xbl = (int)(xbi << 16 >> 16);
+                int xbh = xbi >> 16;
+                int xbl = xbi << 16 >> 16;
 
                 int ybi = (int)(data.yb * 10.0);
-                int ybh = (int)(ybi >> 16);
-                int ybl = (int)(ybi << 16 >> 16);
+                int ybh = ybi >> 16;
+                int ybl = ybi << 16 >> 16;
 
                 int zbi = (int)(data.zb * 10.0);
-                int zbh = (int)(zbi >> 16);
-                int zbl = (int)(zbi << 16 >> 16);
+                int zbh = zbi >> 16;
+                int zbl = zbi << 16 >> 16;
 
                 //解锁
                 ushort unlockValue =0xB588;
@@ -498,28 +498,28 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
                     // This uses the same scale-by-10 and low/high word split as the full write
                     // above, for one row only.
                     int xki = (int)(data.xk * 10.0);
-                    int xkh = (int)(xki >> 16);
-                    int xkl = (int)(xki << 16 >> 16);
+                    int xkh = xki >> 16;
+                    int xkl = xki << 16 >> 16;
 
                     int yki = (int)(data.yk * 10.0);
-                    int ykh = (int)(yki >> 16);
-                    int ykl = (int)(yki << 16 >> 16);
+                    int ykh = yki >> 16;
+                    int ykl = yki << 16 >> 16;
 
                     int zki = (int)(data.zk * 10.0);
-                    int zkh = (int)(zki >> 16);
-                    int zkl = (int)(zki << 16 >> 16);
+                    int zkh = zki >> 16;
+                    int zkl = zki << 16 >> 16;
 
                     int xbi = (int)(data.xb * 10.0);
-                    int xbh = (int)(xbi >> 16);
-                    int xbl = (int)(xbi << 16 >> 16);
+                    int xbh = xbi >> 16;
+                    int xbl = xbi << 16 >> 16;
 
                     int ybi = (int)(data.yb * 10.0);
-                    int ybh = (int)(ybi >> 16);
-                    int ybl = (int)(ybi << 16 >> 16);
+                    int ybh = ybi >> 16;
+                    int ybl = ybi << 16 >> 16;
 
                     int zbi = (int)(data.zb * 10.0);
-                    int zbh = (int)(zbi >> 16);
-                    int zbl = (int)(zbi << 16 >> 16);
+                    int zbh = zbi >> 16;
+                    int zbl = zbi << 16 >> 16;
 
                     //解锁
                     ushort unlockValue = 0xB588;
