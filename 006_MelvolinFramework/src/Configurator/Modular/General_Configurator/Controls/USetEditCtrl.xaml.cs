@@ -619,13 +619,13 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
             }
             // The control-wide end command only runs when at least one send command exists;
             // without any, the status line is cleared instead.
-            string value1 = controlConfig.sendEndCmd;
+            string controlEndCmd = controlConfig.sendEndCmd;
             if (sendCmds != null && 0 < sendCmds.Count)
             {
-                if (!string.IsNullOrEmpty(value1))
+                if (!string.IsNullOrEmpty(controlEndCmd))
                 {
                     Thread.Sleep(400);
-                    PrepareSendCmd(value1, value, text);
+                    PrepareSendCmd(controlEndCmd, value, text);
                 }
             }
             else
