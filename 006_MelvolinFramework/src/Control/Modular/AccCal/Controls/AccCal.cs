@@ -40,7 +40,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
         /// Latest raw X/Y/Z from UpdateReg. UpdateReg fills these and only the Z update triggers
         /// AccCalibrate.
         /// </summary>
-        private double[] a = new double[3];                  //加速度的值
+        private double[] accReadings = new double[3];        //加速度的值
         private Thread ReadThread;
         /// <summary>
         /// Starts true; when the form is inactive, UpdateReg drops incoming data.
@@ -218,7 +218,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        AccOffset[i] = a[i];
+                        AccOffset[i] = accReadings[i];
                     }
                     iStartCali++;
                 }
@@ -226,7 +226,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        AccOffset[i] = AccOffset[i] * 0.99 + 0.01 * a[i];
+                        AccOffset[i] = AccOffset[i] * 0.99 + 0.01 * accReadings[i];
                     }
                 }
                 this.textBoxX.Text = AccOffset[0].ToString("f0");
@@ -743,13 +743,13 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                 switch ((Reg)Addr)
                 {
                     case Reg.AXOFFSET:
-                        a[0] = sData;
+                        accReadings[0] = sData;
                         break;
                     case Reg.AYOFFSET:
-                        a[1] = sData;
+                        accReadings[1] = sData;
                         break;
                     case Reg.AZOFFSET:
-                        a[2] = sData;
+                        accReadings[2] = sData;
                         AccCalibrate();
                         break;
                     case Reg.AxOFFSET:
