@@ -334,7 +334,7 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
                 //取Hex信息       
                 StreamReader fileReader = new StreamReader(strFileName);
                 string strRead = "";
-                string str2 = "";
+                string hexData = "";
                 // The first line is read and discarded before the loop, so it never contributes
                 // data.
                 strRead = fileReader.ReadLine();
@@ -361,19 +361,19 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
                         // not filled.
                         if (strRead.Substring(7, 2) == "00")
                         {
-                            str2 += strRead.Substring(9, strRead.Length - 11);
+                            hexData += strRead.Substring(9, strRead.Length - 11);
                         }
                     }
 
                 }
                 fileReader.Close();//取Hex信息
                 int j = 0;
-                int nLength = str2.Length;
+                int nLength = hexData.Length;
                 byte[] nBytes = new byte[nLength / 2];
 
                 for (int i = 0; i < nLength; i += 2)
                 {
-                    nBytes[j] = byte.Parse(str2.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
+                    nBytes[j] = byte.Parse(hexData.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
                     j++;
                 }
                 for (int i = 0; i < nBytes.Length; i++)

@@ -46,11 +46,11 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
                 DeviceModel deviceModel = baseDeviceModels[0];
                 string gpsLat = deviceModel.GetDeviceData("Latitude");
                 string gpsLon = deviceModel.GetDeviceData("Longitude");
-                string sv = deviceModel.GetDeviceData("SV");
+                string svText = deviceModel.GetDeviceData("SV");
               
                 double latDms, lonDms;
-                int Sv;
-                if (!double.TryParse(gpsLat, out latDms) || !double.TryParse(gpsLon, out lonDms) || !int.TryParse(sv, out Sv))
+                int svCount;
+                if (!double.TryParse(gpsLat, out latDms) || !double.TryParse(gpsLon, out lonDms) || !int.TryParse(svText, out svCount))
                     return;
                 double lat = GpsUtils.DmsToD(latDms);
                 double lon = GpsUtils.DmsToD(lonDms);
@@ -89,7 +89,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
                 }
                 else
                 {
-                    uBaiduMapView.addPoint(gPSPoint.GetLng(), gPSPoint.GetLat(), Sv > 4 ? "green" : "yellow" );
+                    uBaiduMapView.addPoint(gPSPoint.GetLng(), gPSPoint.GetLat(), svCount > 4 ? "green" : "yellow" );
                 }
             }
             

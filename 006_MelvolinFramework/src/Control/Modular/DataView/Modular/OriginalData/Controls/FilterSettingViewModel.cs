@@ -24,13 +24,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Contr
                     Utils.OriDataUtils.PutFilter(new List<string>());
                     return;
                 }
-                string[] d_list = filterdata.Split(';');
-                List<string> _d_list = new List<string>(d_list);
+                string[] entries = filterdata.Split(';');
+                List<string> entryList = new List<string>(entries);
                 // Only one trailing empty entry is dropped: "a;b;" → ["a","b"]. "a;;b" keeps the
                 // inner empty entry, which the editor skips when showing.
-                if (_d_list.Last() == "")
-                    _d_list.RemoveAt(_d_list.Count - 1);
-                Utils.OriDataUtils.PutFilter(_d_list);
+                if (entryList.Last() == "")
+                    entryList.RemoveAt(entryList.Count - 1);
+                Utils.OriDataUtils.PutFilter(entryList);
             }catch(Exception e)
             {
                 Console.WriteLine(e.Message);

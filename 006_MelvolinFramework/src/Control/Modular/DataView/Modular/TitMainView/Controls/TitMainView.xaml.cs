@@ -119,20 +119,20 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
 
 
                 Dictionary<string, string> DeviceData = deviceModel.DeviceData;
-                // nor counts down once per key found; the panel is turned only when every
+                // missingKeys counts down once per key found; the panel is turned only when every
                 // configured key is present.
-                int nor = TitMainViewOption.Items.Count;
-                double[] angles = new double[nor];
+                int missingKeys = TitMainViewOption.Items.Count;
+                double[] angles = new double[missingKeys];
                 for (int i = 0; i < angles.Length; i++)
                 {
                     if (DeviceData.ContainsKey(TitMainViewOption.Items[i].Key))
                     {
                         // double.Parse uses the current culture and throws on text it cannot read.
                         angles[i] = double.Parse(DeviceData[TitMainViewOption.Items[i].Key]);
-                        nor -= 1;
+                        missingKeys -= 1;
                     }
                 }
-                if (nor == 0)
+                if (missingKeys == 0)
                 {
                     // Only the first three items are used, so fewer than three items throws here.
                     TitMainKeyConn[deviceModel.DeviceName].TurnAngle(angles[0], angles[1], angles[2]);
