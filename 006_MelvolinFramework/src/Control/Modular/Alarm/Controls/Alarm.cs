@@ -35,7 +35,7 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
                 if (this.DeviceModel.GetDeviceDataToByte("ADDR", out byte addr))
                 {
                     bList.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));
-                    bList.Add(Modbus16Utils.GetWrite(addr, (int)reg, value));
+                    bList.Add(Modbus16Utils.GetWrite(addr, reg, value));
                     if (isSave) bList.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));
                 }
                 else

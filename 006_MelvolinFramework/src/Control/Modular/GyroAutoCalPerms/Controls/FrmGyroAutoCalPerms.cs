@@ -125,7 +125,7 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
                 //解锁传感器
                 cmds.Add(Modbus16Utils.GetWrite(deviceId, 0x69, 0xB588));
                 //向寄存器写入数据
-                cmds.Add(Modbus16Utils.GetWrite(deviceId, reg, (Int16)value));
+                cmds.Add(Modbus16Utils.GetWrite(deviceId, reg, value));
                 //需要保存,添加保存指令
                 if (isSave)
                 {

@@ -31,7 +31,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
             _UCyteNiaTitMain = new UCyteNiaTitMain();
             // The WinForms control is hosted through WindowsFormsHost, so it must be created on
             // the UI thread.
-            UCyteNiaTitMain1.Child = (System.Windows.Forms.Control)_UCyteNiaTitMain;
+            UCyteNiaTitMain1.Child = _UCyteNiaTitMain;
             _UCyteNiaTitMain.ChangeLengthEvent += _UCyteNiaTitMain_ChangeLengthEvent;
         }
 
