@@ -41,14 +41,14 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.HumitureWIFI_HomeView
             for (int i = 0; this.baseDeviceModels != null && i < this.baseDeviceModels.Count; i++)
             {
                 DeviceModel baseDevice = this.baseDeviceModels[i];
-                Controls.UHumitureWIFIViewDataItem temp = new Controls.UHumitureWIFIViewDataItem();
-                Controls.UHumitureWIFIViewDataItemModel tempViewModel = new Controls.UHumitureWIFIViewDataItemModel();
+                Controls.UHumitureWIFIViewDataItem dataItem = new Controls.UHumitureWIFIViewDataItem();
+                Controls.UHumitureWIFIViewDataItemModel dataItemModel = new Controls.UHumitureWIFIViewDataItemModel();
 
-                temp.SetViewModel(tempViewModel);
+                dataItem.SetViewModel(dataItemModel);
 
                 Grid grid = new Grid();
 
-                grid.Children.Add(temp);
+                grid.Children.Add(dataItem);
 
                 ListBoxItem listBoxItem = new ListBoxItem();
 
@@ -64,7 +64,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.HumitureWIFI_HomeView
                 // Dictionary.Add throws on a repeated device, so a list holding the same
                 // DeviceModel twice stops Init after that device's second row is already in the
                 // list.
-                updateDict.Add(baseDevice, tempViewModel);
+                updateDict.Add(baseDevice, dataItemModel);
 
             }
 
@@ -72,14 +72,14 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.HumitureWIFI_HomeView
             // not in updateDict, so OnAutoUpdate never changes it.
             if (this.baseDeviceModels == null || this.baseDeviceModels.Count == 0)
             {
-                Controls.UHumitureWIFIViewDataItem temp = new Controls.UHumitureWIFIViewDataItem();
-                Controls.UHumitureWIFIViewDataItemModel tempViewModel = new Controls.UHumitureWIFIViewDataItemModel();
+                Controls.UHumitureWIFIViewDataItem dataItem = new Controls.UHumitureWIFIViewDataItem();
+                Controls.UHumitureWIFIViewDataItemModel dataItemModel = new Controls.UHumitureWIFIViewDataItemModel();
 
-                temp.SetViewModel(tempViewModel);
+                dataItem.SetViewModel(dataItemModel);
 
                 Grid grid = new Grid();
 
-                grid.Children.Add(temp);
+                grid.Children.Add(dataItem);
 
                 ListBoxItem listBoxItem = new ListBoxItem();
 
