@@ -116,17 +116,17 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate.Utils
                 }
 
 
-                int fileSize;
+                int bytesRead;
                     do
                     {       //读取正文
 
                         // A short final read is padded with zeros to 1024 bytes. The device gets a
                         // full packet, and the length comes from the size in block 0.
-                        fileSize = fileStream.Read(data, 0, 1024);
-                        if (fileSize == 0) break;
-                        if (fileSize != 1024)
+                        bytesRead = fileStream.Read(data, 0, 1024);
+                        if (bytesRead == 0) break;
+                        if (bytesRead != 1024)
                         {
-                            for (int i = fileSize; i < 1024; ++i)
+                            for (int i = bytesRead; i < 1024; ++i)
                                 data[i] = 0;
                         }
 
@@ -156,7 +156,7 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate.Utils
                             return false;
                         }
 
-                    } while (fileSize == 1024);
+                    } while (bytesRead == 1024);
 
                     // EOT (0x04) ends the file. A missing ACK is only logged, but the 'C' that
                     // follows is required.
