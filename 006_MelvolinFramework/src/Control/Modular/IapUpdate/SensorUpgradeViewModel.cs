@@ -154,15 +154,15 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
                 Msg = upgradeSerialTips.ToString();
                 return;
             }
-            string nFileNameLen;
-            nFileNameLen = UpgradeFilePath;
+            string filePath;
+            filePath = UpgradeFilePath;
           
             // The comparison ignores case, so a ".HEX" file is also converted.
             if (string.Equals(Path.GetExtension(UpgradeFilePath), ".hex", StringComparison.OrdinalIgnoreCase))
             {
                 try
                 {
-                    HexToBin(nFileNameLen);
+                    HexToBin(filePath);
                 }
                 catch (Exception)
                 {
@@ -173,7 +173,7 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
             
             // Applied to every path. A .bin pick stays as is, a .hex pick points at the converted
             // file, and any other extension is sent as a same-named .bin that must already exist.
-            nFileNameLen = Path.ChangeExtension(nFileNameLen, "bin");
+            filePath = Path.ChangeExtension(filePath, "bin");
 
             //准备通过指令给传感器重启
             Msg = PreparedTips.ToString();
@@ -242,7 +242,7 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
             //开始升级。。。
             Msg = updateTips.ToString();
             //开始发送文件
-            if (!clsYmodem.YmodemUploadFile(nFileNameLen, false))
+            if (!clsYmodem.YmodemUploadFile(filePath, false))
             {
                 clsYmodem.serialPort.Close();
                 //发送升级文件失败，请检查固件是否有问题！
@@ -286,8 +286,8 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
             serialPort.Write(ClearTop, 0, ClearTop.Length);
             Thread.Sleep(100);
             string Addr = this.DeviceModel.GetAddr();
-            byte[] highaddr = System.Text.Encoding.Default.GetBytes("AT+CAN_FRAMEFORMAT=1,0," + Addr + ",1\r\n");
-            serialPort.Write(highaddr, 0, highaddr.Length);
+            byte[] frameFormat = System.Text.Encoding.Default.GetBytes("AT+CAN_FRAMEFORMAT=1,0," + Addr + ",1\r\n");
+            serialPort.Write(frameFormat, 0, frameFormat.Length);
             Thread.Sleep(100);
             byte[] CanBaud = System.Text.Encoding.Default.GetBytes("AT+CAN_BAUD=250000\r\n");
             serialPort.Write(CanBaud, 0, CanBaud.Length);
