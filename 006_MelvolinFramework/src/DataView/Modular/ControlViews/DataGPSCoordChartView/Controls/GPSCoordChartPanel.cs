@@ -112,7 +112,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
             double Y = 0;
             // The x100 scaling gives the centimetre units used by the axis titles and the distance
             // message.
-            gis.Gauss3(Longitude, Latitude, ref X, ref Y, 6);
+            gis.GaussKrugerProject(Longitude, Latitude, ref X, ref Y, 6);
             X *= 100;
             Y *= 100;
             ReverseCoord(ref X);

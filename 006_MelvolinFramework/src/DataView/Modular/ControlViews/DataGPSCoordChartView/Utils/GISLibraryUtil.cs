@@ -15,7 +15,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         /// the central meridian is that of the zone holding lon. x is the northing, y the easting with the
         /// usual 500 km false easting.
         /// </summary>
-        public void Gauss3(double lon, double lat, ref double x, ref double y, int zoneWidth)
+        public void GaussKrugerProject(double lon, double lat, ref double x, ref double y, int zoneWidth)
         {
             double e2 = 2 * F - F * F;
             double ep2 = e2 / (1 - e2);
