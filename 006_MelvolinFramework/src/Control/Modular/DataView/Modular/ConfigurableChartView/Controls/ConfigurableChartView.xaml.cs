@@ -152,20 +152,20 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         private void AddBtn_Click(object sender, RoutedEventArgs e)
         {
             /// 可编程曲线图-自定义配置-启用配置
-            ConfigurableChartItemViewOption uGraphChartViewOptionTemp = new ConfigurableChartItemViewOption();
+            ConfigurableChartItemViewOption newChartOption = new ConfigurableChartItemViewOption();
             // Every new chart starts with localized titles and 500 points; the dialog edits this
             // object in place.
-            uGraphChartViewOptionTemp.ChartName = newCurveTips.ToString();
-            uGraphChartViewOptionTemp.VerticalTitle = dataTips.ToString();
-            uGraphChartViewOptionTemp.HorizontalTitle = timeTips.ToString();
-            uGraphChartViewOptionTemp.DotCount = 500;
+            newChartOption.ChartName = newCurveTips.ToString();
+            newChartOption.VerticalTitle = dataTips.ToString();
+            newChartOption.HorizontalTitle = timeTips.ToString();
+            newChartOption.DotCount = 500;
             FrmCinfigurableChartOption FrmCinfigurableChartOption = new FrmCinfigurableChartOption();
-            FrmCinfigurableChartOption.LoadData(ConfigurableChartViewOption, uGraphChartViewOptionTemp);
+            FrmCinfigurableChartOption.LoadData(ConfigurableChartViewOption, newChartOption);
             /// 弹出绘制窗口
             FrmCinfigurableChartOption.ShowDialog();
             /// 判断是否绘制
-            if (uGraphChartViewOptionTemp.Lines.Count == 0) return;
-            CustomConfigurableChartConfig.Items.Add(uGraphChartViewOptionTemp);
+            if (newChartOption.Lines.Count == 0) return;
+            CustomConfigurableChartConfig.Items.Add(newChartOption);
             // Rebuilds all chart items with the current column count so the new chart appears.
             ViewModel.ReLoad(CustomConfigurableChartConfig.Sorted);
             /// 更新配置文件
