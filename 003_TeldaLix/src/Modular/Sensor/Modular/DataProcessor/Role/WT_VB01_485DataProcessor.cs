@@ -272,19 +272,19 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 // the high half of the 32-bit value.
                 byte[] _2E_2F = BitConverter.GetBytes(versionNumber).Concat(BitConverter.GetBytes(_210)).ToArray();
                 UInt32 areg212 = BitConverter.ToUInt32(_2E_2F, 0);
-                string versionBits = Convert.ToString(areg212, 2);
+                string highAreg212 = Convert.ToString(areg212, 2);
                 // Padding to 32 digits makes the top bit the first character, and the offsets
                 // below count from there.
-                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
+                highAreg212 = "".PadLeft(32 - highAreg212.Length, '0') + highAreg212;
 
                 // With the top bit set, the value splits into 17, 6 and 8 bits as major, patch and
                 // revision; otherwise only register 0x2E is shown.
-                if (versionBits.StartsWith("1"))
+                if (highAreg212.StartsWith("1"))
                 {
                     //三个连续的数
-                    string v1 = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();//主版本号
-                    v1 += "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();//补丁号
-                    v1 += "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();//修订号
+                    string v1 = Convert.ToUInt32(highAreg212.Substring(1, 17), 2).ToString();//主版本号
+                    v1 += "." + Convert.ToUInt32(highAreg212.Substring(18, 6), 2).ToString();//补丁号
+                    v1 += "." + Convert.ToUInt32(highAreg212.Substring(24), 2).ToString();//修订号
                     deviceModel.SetDeviceData(WTVB01SensorKey.VersionNumber, v1);
                 }
                 else
