@@ -208,7 +208,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
             base.DeviceModel.OnKeyUpdate += new DeviceModel.OnKeyUpdateHandler(DeviceModel_OnKeyUpdate);
             #endregion
 
-            versionNumberLabel.Text = VersionTips.ToString() + ((DeviceDataSource)base.DeviceModel).GetDeviceData(ZalneTecKey.VersionNumber);
+            versionNumberLabel.Text = VersionTips.ToString() + base.DeviceModel.GetDeviceData(ZalneTecKey.VersionNumber);
         }
 
         public override void OnCloseing()
@@ -263,7 +263,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
 
             for (int i = 0; i < listReg.Count; i++)
             {
-                ((DeviceDataSource)this.DeviceModel).RemoveKey(listReg[i].ToString("X2"));
+                this.DeviceModel.RemoveKey(listReg[i].ToString("X2"));
                 // The pad width makes the trailing dots vary per step: i=0 gives 18+0, i=3 gives
                 // 18+2, so the status text visibly changes.
                 ReadReg(listReg[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
@@ -315,7 +315,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
             if (Statu == 0)
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
-                ((DeviceDataSource)this.DeviceModel).SetAddr(0x50.ToString());
+                this.DeviceModel.SetAddr(0x50.ToString());
                 ReadParameter();
             }
             else
@@ -806,7 +806,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator.Controls
             if (Statu == 0)
             {
                 Thread.Sleep(100);
-                ((DeviceDataSource)this.DeviceModel).SetAddr(addr.ToString());
+                this.DeviceModel.SetAddr(addr.ToString());
                 WriteReg(0x00, (short)0x0000, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(SetSuccessTips.ToString());
                 base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);

@@ -179,7 +179,7 @@ namespace Melvolin.IxtaNex.Modular.SINDT01.Controls
             for (int i = 0; i < Regs.Count; i++)
             {
                 //清除键
-                DeviceModel.RemoveKey(((byte)Regs[i]).ToString("X2"));
+                DeviceModel.RemoveKey(Regs[i].ToString("X2"));
 
                 // The key is removed first in the same two-digit hex form that
                 // DeviceModel_OnKeyUpdate parses. This makes any value that arrives afterwards a

@@ -263,7 +263,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // After restoring, the host switches to address "80" at 115200 baud so the
                 // following save write and re-read reach the device at those settings.
                 DeviceModel.SetAddr("80");
-                DeviceModel.SetSerialPortBaud((Int32)115200);
+                DeviceModel.SetSerialPortBaud(115200);
                 WriteReg(0x00, 0, false, this.SaveTips.ToString());
 
                 ChangeStatuWithTranslate(this.RestoreSetSuccessTips.ToString());
