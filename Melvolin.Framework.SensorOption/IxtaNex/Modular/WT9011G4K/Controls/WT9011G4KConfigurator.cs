@@ -170,8 +170,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
             }
             try
             {
-                Reg reg_addr = (Reg)Addr;
-                switch (reg_addr)
+                switch ((Reg)Addr)
                 {
                     // An RSW reply is the signal used to mark the device online.
                     case Reg.RSW: UpdateRSW(sData); lbConnectStatus.Text = OnlineTips.ToString(); pictureBox1.BackColor = Color.Lime; Console.WriteLine("RSW"); break;
