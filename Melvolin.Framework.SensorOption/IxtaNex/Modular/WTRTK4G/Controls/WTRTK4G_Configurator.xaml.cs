@@ -291,7 +291,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
             th.Start();
         }
         Lang StartBASETips = new Lang() { ZHCN = "开始设置 WTRTK-4GA-BASE 模式", EN = "Start setting WTRTK - 4 ga - BASE model" };
-		Lang SetBASETCompleteips = new Lang() { ZHCN = "设置 WTRTK-4GA-BASE 模式完成", EN = "Set WTRTK - 4 ga - BASE model complete" };
+		Lang SetBASECompleteTips = new Lang() { ZHCN = "设置 WTRTK-4GA-BASE 模式完成", EN = "Set WTRTK - 4 ga - BASE model complete" };
 
 		
         /// <summary>
@@ -334,7 +334,7 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
             Dispatcher.Invoke(() =>
             {
                 LoadingGrid.Visibility = Visibility.Hidden;
-                ViewModel.Msg = SetBASETCompleteips.ToString();
+                ViewModel.Msg = SetBASECompleteTips.ToString();
             });
 
         }
