@@ -169,7 +169,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
             Int16 data;
-            byte Reg;
+            byte reg;
 
             // The value must be a decimal Int16. Keys or values that do not parse are ignored
             // silently.
@@ -183,11 +183,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 if (byte.TryParse(key,
                     System.Globalization.NumberStyles.HexNumber,
                     System.Globalization.CultureInfo.InvariantCulture,
-                    out Reg))
+                    out reg))
                 {
                     this.Invoke(new Action<int>((input) =>
                     {
-                        UpdateReg(Reg, data);
+                        UpdateReg(reg, data);
                     }), 1);
                 }
             }
