@@ -455,25 +455,25 @@ namespace Melvolin.IxtaNex.Modular.HWT101.Controls
         private void cmbfrequency_SelectedIndexChanged(object sender, EventArgs e)
         {
             cmbfrequency.Enabled = false;
-            short saveT = 0;
+            short frequency = 0;
             // Item index maps to the written values 1, 2, 5 and 10. An index outside 0..3 writes
             // 0.
             switch (cmbfrequency.SelectedIndex)
             {
                 case 0:
-                    saveT = 1;
+                    frequency = 1;
                     break;
                 case 1:
-                    saveT = 2;
+                    frequency = 2;
                     break;
                 case 2:
-                    saveT = 5;
+                    frequency = 5;
                     break;
                 case 3:
-                    saveT = 10;
+                    frequency = 10;
                     break;
             }
-            int retCode = WriteReg((byte)(Reg.Port), saveT, true, SetSamplingFrequencyTips.ToString());
+            int retCode = WriteReg((byte)(Reg.Port), frequency, true, SetSamplingFrequencyTips.ToString());
             cmbfrequency.Enabled = true;
             if (retCode == 8) return;
             if (retCode == 0)

@@ -472,26 +472,26 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         private void cmbfrequency_SelectedIndexChanged(object sender, EventArgs e)
         {
             cmbfrequency.Enabled = false;
-            short cmbFrequency = 0;
+            short frequency = 0;
             // The combo index maps to the raw register value: 0→1, 1→2, 2→5, 3→10. With no
             // selection (-1) the value 0 is written.
             switch (cmbfrequency.SelectedIndex)
             {
                 case 0:
-                    cmbFrequency = 0x01;
+                    frequency = 0x01;
                     break;
                 case 1:
-                    cmbFrequency = 0x02;
+                    frequency = 0x02;
                     break;
                 case 2:
-                    cmbFrequency = 0x05;
+                    frequency = 0x05;
                     break;
                 case 3:
-                    cmbFrequency = 0x0A;
+                    frequency = 0x0A;
                     break;
             }
 
-            int i32Result = WriteReg(0x49, cmbFrequency, true, SetSamplingFrequencyTips.ToString());
+            int i32Result = WriteReg(0x49, frequency, true, SetSamplingFrequencyTips.ToString());
             cmbfrequency.Enabled = true;
             if (i32Result == 8)
                 return;
