@@ -845,12 +845,12 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte sDData = 0;
+            byte newAddr = 0;
             btnChange.Enabled = false;
             this.Enabled = false;
             ChangeStatuWithTranslate("...");
-            sDData = Convert.ToByte(tbAddr.Text, 16);
-            int i32Result = WriteReg(0x1A, sDData, false, DeviceAddressTips.ToString());
+            newAddr = Convert.ToByte(tbAddr.Text, 16);
+            int i32Result = WriteReg(0x1A, newAddr, false, DeviceAddressTips.ToString());
             btnChange.Enabled = true;
             if (i32Result == 8)
             {
@@ -865,7 +865,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 // The local address is updated before the SAVE write, because WriteReg sends to
                 // the address stored in the device model and the device now answers at the new
                 // address.
-                DeviceModel.SetAddr(sDData.ToString());
+                DeviceModel.SetAddr(newAddr.ToString());
 
                 // The address write passed isSave as false, so this separate SAVE is what saves
                 // the new address.

@@ -815,9 +815,9 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte reg = 0;
-            reg = Convert.ToByte(tbAddr.Text, 16);
-            if (WriteReg(0x1A, reg, true, DeviceAddressTips.ToString()))
+            byte newAddr = 0;
+            newAddr = Convert.ToByte(tbAddr.Text, 16);
+            if (WriteReg(0x1A, newAddr, true, DeviceAddressTips.ToString()))
             {
                 // After the address write, a short pause comes before the save frame. That frame
                 // is sent once, with no extra save appended.
