@@ -985,10 +985,10 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
         {
             // The three axis boxes form a binary number, checkBox15 as the high bit. Example: 15
             // and 10 checked gives "101" = 5.
-            string as1 = (checkBox15.Checked?"1":"0") + (checkBox14.Checked ? "1" : "0");
-            string as2 = as1 + (checkBox10.Checked ? "1" : "0");
-            short as3 = Convert.ToInt16(as2, 2);
-            WriteReg(0x75, as3, true, SetOutputShaftTips.ToString());
+            string highBits = (checkBox15.Checked?"1":"0") + (checkBox14.Checked ? "1" : "0");
+            string axisBits = highBits + (checkBox10.Checked ? "1" : "0");
+            short axisFlags = Convert.ToInt16(axisBits, 2);
+            WriteReg(0x75, axisFlags, true, SetOutputShaftTips.ToString());
         }
         #endregion
 

@@ -695,8 +695,8 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             // Three binary digits: checkBox15, checkBox14, checkBox10. Example: 15 and 10 ticked
             // gives "101", which is 5, the same layout the 0x75 read-back uses.
             string strBin = (this.checkBox15.Checked ? "1" : "0") + (this.checkBox14.Checked ? "1" : "0") + (this.checkBox10.Checked ? "1" : "0");
-            short t = Convert.ToInt16(strBin, 2);
-            WriteReg(0x75, t, true, this.SetOutputShaftTips.ToString());
+            short axisFlags = Convert.ToInt16(strBin, 2);
+            WriteReg(0x75, axisFlags, true, this.SetOutputShaftTips.ToString());
         }
 
         /// <summary>
