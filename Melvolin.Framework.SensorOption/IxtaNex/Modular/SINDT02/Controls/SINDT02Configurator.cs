@@ -778,27 +778,27 @@ namespace Melvolin.IxtaNex.Modular.SINDT02.Controls
         /// </summary>
         private void calTimeMenuItem_Click(object sender, EventArgs e)
         {
-            bool b = false;
-            List<string> ls = new List<string>();
+            bool succeeded = false;
+            List<string> calTimes = new List<string>();
             DateTime dt = DateTime.Now.AddMilliseconds(440);
             // Example: 2024-03-05 14:07:09.250 gives "0318", "0E05", "0907" and "00FA".
             // Convert.ToInt16(..., 16) turns "0E05" into 3589.
-            ls.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
-            ls.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
-            ls.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
-            ls.Add(dt.Millisecond.ToString("X4"));
+            calTimes.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
+            calTimes.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
+            calTimes.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
+            calTimes.Add(dt.Millisecond.ToString("X4"));
 
-            for (int i = 0; i < ls.Count; i++)
+            for (int i = 0; i < calTimes.Count; i++)
             {
                 // The loop stops at the first write that fails. The save write below is sent
                 // either way, and the status reports the result of the last write attempted.
-                b = WriteReg((byte)(0x30 + i), Convert.ToInt16(ls[i], 16), true, CalibrationTimeTips.ToString());
-                if (b == false)
+                succeeded = WriteReg((byte)(0x30 + i), Convert.ToInt16(calTimes[i], 16), true, CalibrationTimeTips.ToString());
+                if (succeeded == false)
                     break;
             }
             WriteReg(0x00, 0, false, SaveTips.ToString());
 
-            if (b)
+            if (succeeded)
             {
                 ChangeStatuWithTranslate(CalibrationTimeSuccessTips.ToString());
             }

@@ -527,7 +527,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                     sTemp |= 0x0100;
                     UpdateRSW(sTemp);
                 }
-                bool t = WriteReg(0x02, sTemp, true, this.SetReturnContentTips.ToString());
+                bool succeeded = WriteReg(0x02, sTemp, true, this.SetReturnContentTips.ToString());
 
                 // In developer mode, the axis boxes only make sense while angle output is on.
                 // Turning angle off clears them and writes 0 to 0x75.
@@ -550,7 +550,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                         WriteReg(0x75, (short)0, true, this.SetOutputShaftTips.ToString());
                     }
                 }
-                if (t)
+                if (succeeded)
                 {
                     this.ChangeStatuWithTranslate(this.SetSuccessTips.ToString());
                 }
@@ -739,24 +739,24 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
         /// </summary>
         private void calTimeMenuItem_Click(object sender, EventArgs e)
         {
-            bool t = false;
-            List<string> vs = new List<string>();
+            bool succeeded = false;
+            List<string> calTimes = new List<string>();
             var dt = DateTime.Now.AddMilliseconds(440);
-            vs.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
-            vs.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
-            vs.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
-            vs.Add(dt.Millisecond.ToString("X4"));
-            for (int i = 0; i < vs.Count; i++)
+            calTimes.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
+            calTimes.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
+            calTimes.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
+            calTimes.Add(dt.Millisecond.ToString("X4"));
+            for (int i = 0; i < calTimes.Count; i++)
             {
-                t = WriteReg((byte)(0x30 + i), Convert.ToInt16(vs[i], 16), true, this.CalibrationTimeTips.ToString());
+                succeeded = WriteReg((byte)(0x30 + i), Convert.ToInt16(calTimes[i], 16), true, this.CalibrationTimeTips.ToString());
                 // Stops at the first refused write, so the later registers are not sent.
-                if (!t)
+                if (!succeeded)
                 {
                     break;
                 }
             }
             this.WriteReg(0x00, 0, false, this.SaveTips.ToString());
-            if (t)
+            if (succeeded)
             {
                 this.ChangeStatuWithTranslate(this.CalibrationTimeSuccessTips.ToString());
             }
@@ -809,9 +809,9 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             
             // The air rate is written as the list index. None of these writes save on their own; a
             // single save frame is sent at the end.
-            bool t = this.WriteReg(0x8f, (short)this.cmbAirVelocity.SelectedIndex, false, this.SetAirTips.ToString());
-            t = this.WriteReg(0x90, short.Parse(this.txtChannel.Text), false, this.SetChannelTips.ToString());
-            t = this.WriteReg(0x91, short.Parse(this.txtUploadInterval.Text), false, this.UploadTips.ToString());
+            bool succeeded = this.WriteReg(0x8f, (short)this.cmbAirVelocity.SelectedIndex, false, this.SetAirTips.ToString());
+            succeeded = this.WriteReg(0x90, short.Parse(this.txtChannel.Text), false, this.SetChannelTips.ToString());
+            succeeded = this.WriteReg(0x91, short.Parse(this.txtUploadInterval.Text), false, this.UploadTips.ToString());
             // Only an exact 12-character number is written. It is upper-cased and split into six
             // pairs for 0x7f..0x84, first character in the low byte. Example: "WT" becomes one
             // register with 'W' in the low byte and 'T' in the high byte.
@@ -831,7 +831,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             {
                 this.WriteReg(0x00, 0, false, this.SaveTips.ToString());
             }
-            if (t)
+            if (succeeded)
             {
                 this.ChangeStatuWithTranslate(this.SetSuccessTips.ToString());
             }
