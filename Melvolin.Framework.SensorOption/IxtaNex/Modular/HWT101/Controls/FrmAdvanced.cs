@@ -477,8 +477,8 @@ public class FrmAdvanced : Form
 			if (hitTestResult.ChartElementType == ChartElementType.DataPoint && hitTestResult.PointIndex >= 0)
 			{
 				double xValue = hitTestResult.Series.Points[hitTestResult.PointIndex].XValue;
-				double num = hitTestResult.Series.Points[hitTestResult.PointIndex].YValues.First();
-				lblShowXY.Text = TimeTips.ToString() + DateTime.FromOADate(xValue).ToString("HH:mm:ss.fff") + "\r\n\r\n" + DataTips.ToString() + num.ToString("f3");
+				double yValue = hitTestResult.Series.Points[hitTestResult.PointIndex].YValues.First();
+				lblShowXY.Text = TimeTips.ToString() + DateTime.FromOADate(xValue).ToString("HH:mm:ss.fff") + "\r\n\r\n" + DataTips.ToString() + yValue.ToString("f3");
 				lblShowXY.Location = new Point(e.X, e.Y);
 				// Moves the readout left so it stays inside the form.
 				if (lblShowXY.Width + lblShowXY.Left > Width)

@@ -59,7 +59,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             // tells callers "busy" so they restore their controls and skip both the success and
             // failure messages.
             if (bStatu != 0) return 8;
-            int i = 0;
+            int result = 0;
             byte id = 0;
             // The frames are addressed to the device's current Modbus id. If "ADDR" cannot be read
             // as a byte, nothing is sent and -1 is returned.
@@ -94,7 +94,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             }
             // The return value is 0 once all frames are handed to SendProtocolData. No reply from
             // the device is awaited or checked here.
-            return i;
+            return result;
         }
 
         /// <summary>

@@ -390,11 +390,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                                 TempDataArr.AddRange(BitConverter.GetBytes(sData));
                                 byte[] data = TempDataArr.ToArray();
 
-                                Int16 tagss = BitConverter.ToInt16(data, 0); //高位
-                                s = tagss.ToString("x4");
+                                Int16 ipWord = BitConverter.ToInt16(data, 0); //高位
+                                s = ipWord.ToString("x4");
                                 ip += Convert.ToByte(s.Substring(0, 2), 16) + "." + Convert.ToByte(s.Substring(2, 2), 16);
-                                tagss = BitConverter.ToInt16(data, 2); //低位
-                                s = tagss.ToString("x4");
+                                ipWord = BitConverter.ToInt16(data, 2); //低位
+                                s = ipWord.ToString("x4");
                                 ip += "." + Convert.ToByte(s.Substring(0, 2), 16) + "." + Convert.ToByte(s.Substring(2, 2), 16);
 
                                 // The fixed default server address selects the built-in server

@@ -112,32 +112,32 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             // previous start is not requested again, on the expectation that each read covers the
             // start address and the three after it. Example: 0x0e, 0x0f, 0x10 and 0x11 give a
             // single read at 0x0e, and 0x12 starts a new one because 0x0e + 3 = 0x11 < 0x12.
-            List<ushort> searchAddrs2 = new List<ushort>();
+            List<ushort> readStartAddrs = new List<ushort>();
             for (int i = 0; i < searchAddrs.Count; i++)
             {
                 if (i == 0)
                 {
-                    searchAddrs2.Add(searchAddrs[i]);
+                    readStartAddrs.Add(searchAddrs[i]);
                 }
                 else
                 {
                     // Compares against the last start kept, not the previous address in the list,
                     // so every start covers a fixed window of four.
-                    if (searchAddrs2[searchAddrs2.Count - 1] + 3 < searchAddrs[i])
+                    if (readStartAddrs[readStartAddrs.Count - 1] + 3 < searchAddrs[i])
                     {
-                        searchAddrs2.Add(searchAddrs[i]);
+                        readStartAddrs.Add(searchAddrs[i]);
                     }
                 }
             }
-            for (int i = 0; i < searchAddrs2.Count; i++)
+            for (int i = 0; i < readStartAddrs.Count; i++)
             {
                 // Clears the cached value first, so a stale value is not mistaken for the new
                 // reply.
-                this.DeviceModel.RemoveKey(searchAddrs2[i].ToString("X2"));
+                this.DeviceModel.RemoveKey(readStartAddrs[i].ToString("X2"));
                 // "Read configuration" is 18 characters, so 6 % (i + 1) adds 0 to 6 dots as
                 // progress. For i = 0..2 it adds 0, for i = 3 it adds 2, for i = 4 it adds 1, and
                 // from i = 6 on it always adds 6.
-                this.ReadReg(searchAddrs2[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                this.ReadReg(readStartAddrs[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
             this.Invoke(new Action<int>((input) =>
             {
