@@ -274,8 +274,8 @@ namespace Melvolin.IxtaNex.Modular.HWT101.Controls
                 // DeviceModel_OnKeyUpdate parses, so a stale value cannot be mistaken for a fresh
                 // reply.
                 DeviceModel.RemoveKey(ilist[i].ToString("X2"));
-                // "Read configuration" is 18 characters, so the padding adds 0 to 2 dots. For i =
-                // 0..4 the widths are 18, 18, 18, 20 and 19.
+                // "Read configuration" is 18 characters, so the padding adds 0 to 6 dots. For i =
+                // 0..7 the widths are 18, 18, 18, 20, 19, 18, 24 and 24.
                 ReadReg(ilist[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 

@@ -339,7 +339,7 @@ namespace Melvolin.IxtaNex.Modular.JYME02CAN.Controls
                 DeviceModel.RemoveKey(Current.ToString("X2"));
                 // The dots only animate the status text. "Read configuration" is 18 characters
                 // long and gets padded to 18 + 6 % (i + 1). For i = 3 that is 20, for i = 4 it is
-                // 19, and from i = 5 on it is 18.
+                // 19, for i = 5 it is 18, and from i = 6 on it is 24.
                 ReadReg(Current, "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
             this.Invoke(new Action<int>((input) =>
