@@ -615,8 +615,8 @@ namespace Melvolin.IxtaNex.Modular.WTRTK4G.Controls
                 {
                     // If the reply is not valid base64, DecodeBase64 returns it unchanged. It is
                     // still split on ':'.
-                    string ss = DecodeBase64(Encoding.Default, result);
-                    string[] userAndPwdArr = ss.Split(':');
+                    string credentials = DecodeBase64(Encoding.Default, result);
+                    string[] userAndPwdArr = credentials.Split(':');
 
                     this.Dispatcher.Invoke(() =>
                     {
