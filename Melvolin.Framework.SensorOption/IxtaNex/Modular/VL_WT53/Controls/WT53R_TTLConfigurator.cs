@@ -152,7 +152,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         }
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
-            short short_value;
+            short data;
             byte reg;
             // Key updates reach the form only while a read is in progress; at other times, values
             // the device reports do not change the controls.
@@ -161,11 +161,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
 
                 // The key must be a register address in hex and the value a decimal short; if
                 // either fails to parse, the update is dropped.
-                if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture.NumberFormat, out short_value) && Byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out reg))
+                if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture.NumberFormat, out data) && Byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out reg))
                 {
                     this.Invoke(new Action<int>(input =>
                     {
-                        UpdateReg(reg, short_value);
+                        UpdateReg(reg, data);
                     }), 1);
                 }
             }

@@ -586,14 +586,14 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             if (txtDeviceId.ReadOnly == false && txtDeviceId.Tag.ToString() != txtDeviceId.Text)
             {
                 byte[] did = Encoding.Default.GetBytes(txtDeviceId.Text);
-                byte k = 0;
+                byte reg = 0;
                 // Two characters go into each register, starting at register 1. A 12-character ID
                 // fills registers 1 to 6.
                 for (int i = 0; i < did.Length; i += 2)
                 {
-                    k++;
+                    reg++;
 
-                    WriteReg(k, BitConverter.ToInt16(did, i), false, SetIDTips.ToString());
+                    WriteReg(reg, BitConverter.ToInt16(did, i), false, SetIDTips.ToString());
                 }
                 txtDeviceId.Tag = txtDeviceId.Text;
             }
