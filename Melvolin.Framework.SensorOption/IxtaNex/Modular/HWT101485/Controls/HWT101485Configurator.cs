@@ -472,26 +472,26 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         private void cmbfrequency_SelectedIndexChanged(object sender, EventArgs e)
         {
             cmbfrequency.Enabled = false;
-            short cmbFrequency = 0;
+            short frequency = 0;
             // The combo index maps to the raw register value: 0→1, 1→2, 2→5, 3→10. With no
             // selection (-1) the value 0 is written.
             switch (cmbfrequency.SelectedIndex)
             {
                 case 0:
-                    cmbFrequency = 0x01;
+                    frequency = 0x01;
                     break;
                 case 1:
-                    cmbFrequency = 0x02;
+                    frequency = 0x02;
                     break;
                 case 2:
-                    cmbFrequency = 0x05;
+                    frequency = 0x05;
                     break;
                 case 3:
-                    cmbFrequency = 0x0A;
+                    frequency = 0x0A;
                     break;
             }
 
-            int i32Result = WriteReg(0x49, cmbFrequency, true, SetSamplingFrequencyTips.ToString());
+            int i32Result = WriteReg(0x49, frequency, true, SetSamplingFrequencyTips.ToString());
             cmbfrequency.Enabled = true;
             if (i32Result == 8)
                 return;
@@ -845,12 +845,12 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte sDData = 0;
+            byte newAddr = 0;
             btnChange.Enabled = false;
             this.Enabled = false;
             ChangeStatuWithTranslate("...");
-            sDData = Convert.ToByte(tbAddr.Text, 16);
-            int i32Result = WriteReg(0x1A, sDData, false, DeviceAddressTips.ToString());
+            newAddr = Convert.ToByte(tbAddr.Text, 16);
+            int i32Result = WriteReg(0x1A, newAddr, false, DeviceAddressTips.ToString());
             btnChange.Enabled = true;
             if (i32Result == 8)
             {
@@ -865,7 +865,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 // The local address is updated before the SAVE write, because WriteReg sends to
                 // the address stored in the device model and the device now answers at the new
                 // address.
-                DeviceModel.SetAddr(sDData.ToString());
+                DeviceModel.SetAddr(newAddr.ToString());
 
                 // The address write passed isSave as false, so this separate SAVE is what saves
                 // the new address.

@@ -169,7 +169,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
             Int16 data;
-            byte Reg;
+            byte reg;
 
             // The value must be a decimal Int16. Keys or values that do not parse are ignored
             // silently.
@@ -183,11 +183,11 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 if (byte.TryParse(key,
                     System.Globalization.NumberStyles.HexNumber,
                     System.Globalization.CultureInfo.InvariantCulture,
-                    out Reg))
+                    out reg))
                 {
                     this.Invoke(new Action<int>((input) =>
                     {
-                        UpdateReg(Reg, data);
+                        UpdateReg(reg, data);
                     }), 1);
                 }
             }
@@ -263,7 +263,7 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // After restoring, the host switches to address "80" at 115200 baud so the
                 // following save write and re-read reach the device at those settings.
                 DeviceModel.SetAddr("80");
-                DeviceModel.SetSerialPortBaud((Int32)115200);
+                DeviceModel.SetSerialPortBaud(115200);
                 WriteReg(0x00, 0, false, this.SaveTips.ToString());
 
                 ChangeStatuWithTranslate(this.RestoreSetSuccessTips.ToString());

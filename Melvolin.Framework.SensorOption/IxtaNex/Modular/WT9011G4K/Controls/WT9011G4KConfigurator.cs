@@ -170,8 +170,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
             }
             try
             {
-                Reg reg_addr = (Reg)Addr;
-                switch (reg_addr)
+                switch ((Reg)Addr)
                 {
                     // An RSW reply is the signal used to mark the device online.
                     case Reg.RSW: UpdateRSW(sData); lbConnectStatus.Text = OnlineTips.ToString(); pictureBox1.BackColor = Color.Lime; Console.WriteLine("RSW"); break;
@@ -816,9 +815,9 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte reg = 0;
-            reg = Convert.ToByte(tbAddr.Text, 16);
-            if (WriteReg(0x1A, reg, true, DeviceAddressTips.ToString()))
+            byte newAddr = 0;
+            newAddr = Convert.ToByte(tbAddr.Text, 16);
+            if (WriteReg(0x1A, newAddr, true, DeviceAddressTips.ToString()))
             {
                 // After the address write, a short pause comes before the save frame. That frame
                 // is sent once, with no extra save appended.
@@ -986,10 +985,10 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K.Controls
         {
             // The three axis boxes form a binary number, checkBox15 as the high bit. Example: 15
             // and 10 checked gives "101" = 5.
-            string as1 = (checkBox15.Checked?"1":"0") + (checkBox14.Checked ? "1" : "0");
-            string as2 = as1 + (checkBox10.Checked ? "1" : "0");
-            short as3 = Convert.ToInt16(as2, 2);
-            WriteReg(0x75, as3, true, SetOutputShaftTips.ToString());
+            string highBits = (checkBox15.Checked?"1":"0") + (checkBox14.Checked ? "1" : "0");
+            string axisBits = highBits + (checkBox10.Checked ? "1" : "0");
+            short axisFlags = Convert.ToInt16(axisBits, 2);
+            WriteReg(0x75, axisFlags, true, SetOutputShaftTips.ToString());
         }
         #endregion
 

@@ -390,11 +390,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
                                 TempDataArr.AddRange(BitConverter.GetBytes(sData));
                                 byte[] data = TempDataArr.ToArray();
 
-                                Int16 tagss = BitConverter.ToInt16(data, 0); //高位
-                                s = tagss.ToString("x4");
+                                Int16 ipWord = BitConverter.ToInt16(data, 0); //高位
+                                s = ipWord.ToString("x4");
                                 ip += Convert.ToByte(s.Substring(0, 2), 16) + "." + Convert.ToByte(s.Substring(2, 2), 16);
-                                tagss = BitConverter.ToInt16(data, 2); //低位
-                                s = tagss.ToString("x4");
+                                ipWord = BitConverter.ToInt16(data, 2); //低位
+                                s = ipWord.ToString("x4");
                                 ip += "." + Convert.ToByte(s.Substring(0, 2), 16) + "." + Convert.ToByte(s.Substring(2, 2), 16);
 
                                 // The fixed default server address selects the built-in server
@@ -586,14 +586,14 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.Controls
             if (txtDeviceId.ReadOnly == false && txtDeviceId.Tag.ToString() != txtDeviceId.Text)
             {
                 byte[] did = Encoding.Default.GetBytes(txtDeviceId.Text);
-                byte k = 0;
+                byte reg = 0;
                 // Two characters go into each register, starting at register 1. A 12-character ID
                 // fills registers 1 to 6.
                 for (int i = 0; i < did.Length; i += 2)
                 {
-                    k++;
+                    reg++;
 
-                    WriteReg(k, BitConverter.ToInt16(did, i), false, SetIDTips.ToString());
+                    WriteReg(reg, BitConverter.ToInt16(did, i), false, SetIDTips.ToString());
                 }
                 txtDeviceId.Tag = txtDeviceId.Text;
             }
