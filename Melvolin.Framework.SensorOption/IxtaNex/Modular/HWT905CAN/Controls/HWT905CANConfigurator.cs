@@ -601,15 +601,15 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         /// </summary>
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
-            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture,out short temp)
+            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture,out short data)
                 )
             {
 
-                if (byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out byte intKey))
+                if (byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out byte reg))
                 {
                     Invoke(new Action<int>(input =>
                     {
-                        UpdateReg(intKey, temp);
+                        UpdateReg(reg, data);
                     }), 1);
                 }
             }
