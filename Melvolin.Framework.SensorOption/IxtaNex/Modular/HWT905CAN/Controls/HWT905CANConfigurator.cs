@@ -1121,8 +1121,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         {
             if (cbModeD1.SelectedIndex < this.ModeDCount[1])
             {
-                short data = (short)cbModeD1.SelectedIndex;
-                if (WriteReg((byte)Reg.D1MODE, data, true, D1ModeTips.ToString()))
+                if (WriteReg((byte)Reg.D1MODE, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

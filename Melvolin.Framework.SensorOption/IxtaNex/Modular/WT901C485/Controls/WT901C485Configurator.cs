@@ -1364,8 +1364,7 @@ public class WT901C485Configurator : WinformConfigurator
         {
             return;
         }
-        short num = (short)cbModeD1.SelectedIndex;
-        if (WriteReg(15, num, isSave: true, D1ModeTips.ToString()))
+        if (WriteReg(15, (short)cbModeD1.SelectedIndex, isSave: true, D1ModeTips.ToString()))
         {
             ChangeStatuWithTranslate("D1 Mode Set OK!");
         }
