@@ -719,8 +719,8 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             if (IsDeveloper)
             {
                 //输出轴标志在输出内容中
-                string temp = sTemp.ToString("x4");
-                var t = Convert.ToString(Convert.ToByte("0" + temp.Substring(0, 1), 16), 2);
+                string hex = sTemp.ToString("x4");
+                var bits = Convert.ToString(Convert.ToByte("0" + hex.Substring(0, 1), 16), 2);
             }
 
         }
