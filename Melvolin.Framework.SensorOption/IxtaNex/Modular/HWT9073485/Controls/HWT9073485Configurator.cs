@@ -104,32 +104,32 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             // kept start is already covered by that block. For example, the sorted list 0x01,
             // 0x02, 0x03, 0x04, 0x07, 0x0E, 0x0F, 0x12 keeps 0x01, then 0x07 (0x01 + 3 < 0x07),
             // then 0x0E, then 0x12 (0x0E + 3 = 0x11 < 0x12).
-            List<ushort> RepairReg = new List<ushort>();
+            List<ushort> regAddrList = new List<ushort>();
             for (int i = 0; i < readRegList.Count; ++i)
             {
                 if (i == 0)
                 {
-                    RepairReg.Add(readRegList[i]);
+                    regAddrList.Add(readRegList[i]);
                 }
                 else
                 {
                     // This uses a strict "<" test. 0x04 is skipped after 0x01 because 0x01 + 3
                     // equals 0x04, and 0x04 falls inside the four-register block that starts at
                     // 0x01.
-                    if ((RepairReg[RepairReg.Count - 1] + 3) < readRegList[i])
-                        RepairReg.Add(readRegList[i]);
+                    if ((regAddrList[regAddrList.Count - 1] + 3) < readRegList[i])
+                        regAddrList.Add(readRegList[i]);
                 }
             }
-            for (int i = 0; i < RepairReg.Count; i++)
+            for (int i = 0; i < regAddrList.Count; i++)
             {
                 // Drop the cached value under the same two-digit hex key that
                 // DeviceModel_OnKeyUpdate parses, so the reply is stored again rather than
                 // matching a stale entry.
-                DeviceModel.RemoveKey(RepairReg[i].ToString("X2"));
+                DeviceModel.RemoveKey(regAddrList[i].ToString("X2"));
 
                 // The number of trailing dots changes with i. "Read configuration" is 18
                 // characters, so i = 3 pads to 20 (6 % 4 = 2) and i = 4 pads to 19.
-                ReadReg(RepairReg[i], $"Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regAddrList[i], $"Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 
             this.Invoke(new Action<int>((input) =>

@@ -195,7 +195,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 this.Enabled = false;
             }), 1);
             //波特率，回传速率,设备地址
-            List< Byte> RegB = new List<Byte>() { 
+            List< Byte> readRegList = new List<Byte>() { 
                 0x02, 0x03, 0x04, 0x1A, 0x1F, 0x21, 0x23, 0x24, 0x63,
                 0x0E, 0x0F, 0x10, 0x11, 0x6B, 0x01, 0x12, 0x16, 0x2D,
                 0x69, 0x61, 0x6E, 0x6F, 0x61, 0x6E, 0x63, 0x84, 0x8F,
@@ -206,21 +206,21 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             };
             // The list is sorted so duplicates sit next to each other and the skip test below only
             // has to compare with the last register kept.
-            RegB.Sort();
+            readRegList.Sort();
             //有序数据集
             List<ushort> regList = new List<ushort>();
             // A register is requested only if it is more than two above the last one requested.
             // Anything within two of it is left to that earlier request. For example, the sorted
             // start 0x01, 0x01, 0x02, 0x03, 0x04, 0x07 gives requests for 0x01, 0x04 and 0x07.
-            for (int i = 0; i < RegB.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if(i== 0)
                 {
-                    regList.Add((ushort)RegB[i]);
+                    regList.Add((ushort)readRegList[i]);
                 }
-                else if (regList[regList.Count-1]+2< RegB[i])
+                else if (regList[regList.Count-1]+2< readRegList[i])
                 {
-                    regList.Add((ushort)RegB[i]);
+                    regList.Add((ushort)readRegList[i]);
                 }
             }
             for (int j = 0; j < regList.Count; j++)

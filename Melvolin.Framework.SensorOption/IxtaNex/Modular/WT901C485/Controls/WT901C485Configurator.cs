@@ -607,7 +607,7 @@ public class WT901C485Configurator : WinformConfigurator
             pictureBox1.BackColor = Color.Red;
             base.Enabled = false;
         });
-        List<byte> list = new List<byte>
+        List<byte> readRegList = new List<byte>
         {
             2,
             3,
@@ -643,31 +643,31 @@ public class WT901C485Configurator : WinformConfigurator
             111
         };
         // The list is sorted, and values that appear twice in it are read once per entry.
-        list.Sort();
-        List<ushort> list2 = new List<ushort>();
-        for (int i = 0; i < list.Count; i++)
+        readRegList.Sort();
+        List<ushort> regAddrList = new List<ushort>();
+        for (int i = 0; i < readRegList.Count; i++)
         {
             if (i == 0)
             {
-                list2.Add(list[i]);
+                regAddrList.Add(readRegList[i]);
             }
-            else if (list2[list2.Count - 1] + 3 < list[i])
+            else if (regAddrList[regAddrList.Count - 1] + 3 < readRegList[i])
             {
-                list2.Add(list[i]);
+                regAddrList.Add(readRegList[i]);
             }
         }
         // Automatic reading stays paused while the read requests are queued and resumes once they
         // are all sent.
         DataProcessorContext.AutoReadPause = true;
-        for (int j = 0; j < list.Count; j++)
+        for (int j = 0; j < readRegList.Count; j++)
         {
             // Drops the cached value under the register's two-digit hex key (26 becomes "1A").
             // DeviceModel_OnKeyUpdate parses keys in this same hex form.
-            base.DeviceModel.RemoveKey(list[j].ToString("X2"));
+            base.DeviceModel.RemoveKey(readRegList[j].ToString("X2"));
             // The status text is padded with dots to 18 + 6 % (j + 1) characters. "Read
             // configuration" is already 18 characters, so j = 0 adds none, j = 3 pads to 20 and j
             // = 4 pads to 19.
-            ReadReg((ushort)list[j], "Read configuration".PadRight(18 + 6 % (j + 1), '.'));
+            ReadReg((ushort)readRegList[j], "Read configuration".PadRight(18 + 6 % (j + 1), '.'));
         }
         DataProcessorContext.AutoReadPause = false;
         Invoke((Action)delegate

@@ -211,7 +211,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 this.Enabled = false;
             }), 1);
             //删除重复的地址
-            List<byte> last = new List<byte>() {
+            List<byte> readRegList = new List<byte>() {
                 0x02,//返回内容
                 0x03,//回传速率
                 0x04,//波特率
@@ -251,13 +251,13 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             // Sorting puts the addresses in ascending order so the filter below can compare each
             // one only with the last address it kept. Duplicates such as 0x61, 0x6E and 0x63 then
             // sit next to each other.
-            last.Sort();
-            List<UInt16> hash = new List<ushort>();
-            for (int i = 0; i < last.Count; i++)
+            readRegList.Sort();
+            List<UInt16> regAddrList = new List<ushort>();
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if (i == 0)
                 {
-                    hash.Add(last[i]);
+                    regAddrList.Add(readRegList[i]);
                     continue;
                 }
                 // An address is kept only when it is more than 3 above the last kept one. For
@@ -265,19 +265,19 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 // 0x11 are dropped, and 0x12 is kept because 0x0E + 3 = 0x11 < 0x12. Later, 0x1F
                 // is kept but 0x21 is dropped, since 0x1F + 3 = 0x22 is not below 0x21. A repeated
                 // address is never kept twice.
-                if (hash[hash.Count - 1] + 3 < (last[i]))
+                if (regAddrList[regAddrList.Count - 1] + 3 < (readRegList[i]))
                 {
-                    hash.Add(last[i]);
+                    regAddrList.Add(readRegList[i]);
                 }
             }
-            for (int i = 0; i < hash.Count; i++)
+            for (int i = 0; i < regAddrList.Count; i++)
             {
                 // Drops the stored value for this address before the read request goes out.
-                DeviceModel.RemoveKey(hash[i].ToString("X2"));
+                DeviceModel.RemoveKey(regAddrList[i].ToString("X2"));
                 // The dot padding changes with i so that successive status texts differ. The width
                 // is 18 + 6 % (i + 1): i = 0, 1 and 2 give 18 characters, i = 3 gives 20, and i =
                 // 4 gives 19.
-                ReadReg(hash[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regAddrList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 
             this.Invoke(new Action<int>((input) =>
