@@ -478,7 +478,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         /// <summary>
         /// 范围最大2
         /// </summary>
-        Lang SoftNameTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
+        Lang FactorRangeTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
         /// <summary>
         /// 系统提示
         /// </summary>
@@ -1699,7 +1699,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             double factor;
             if (GetStringToDouble(txtCFactors.Text) > 2 || !double.TryParse(txtCFactors.Text, out factor) || factor > 2 || factor * 10000 < short.MinValue)
             {
-                System.Windows.MessageBox.Show($"{SoftNameTips}");
+                System.Windows.MessageBox.Show($"{FactorRangeTips}");
                 return;
             }
 
