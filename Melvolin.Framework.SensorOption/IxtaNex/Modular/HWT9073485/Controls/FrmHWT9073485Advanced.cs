@@ -45,7 +45,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
 
         private Lang TimeTips = new Lang() { ZHCN = "时间:", EN = "Time:" };
         private Lang DataTips = new Lang() { ZHCN = "数据:", EN = "Data:" };
-        private Lang NotRmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
+        private Lang NotEmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
         #endregion
 
         public FrmHWT9073485Advanced(string[] GyroParms, string sModelAddress, DeviceModel deviceModel)
@@ -463,19 +463,19 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         {
             if (txtGyroStaticThreshold.Text == string.Empty)
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
             if (txtGyroStabilizationTime.Text == string.Empty)
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
 
             short gyroStabilizationTime, zeroTime;
             if (!short.TryParse(this.txtGyroStabilizationTime.Text, out gyroStabilizationTime) || !short.TryParse(this.txtZeroTime.Text, out zeroTime))
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
 
@@ -523,19 +523,19 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         {
             if (txtZaxisStaticThreshold.Text == string.Empty)
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
             if (txtZaxisStabilizationTime.Text == string.Empty)
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
 
             short zTime;
             if (!short.TryParse(this.txtZaxisStabilizationTime.Text, out zTime))
             {
-                System.Windows.Forms.MessageBox.Show(NotRmptyTips.ToString());
+                System.Windows.Forms.MessageBox.Show(NotEmptyTips.ToString());
                 return;
             }
 

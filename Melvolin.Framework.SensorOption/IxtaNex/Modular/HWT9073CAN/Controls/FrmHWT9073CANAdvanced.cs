@@ -39,7 +39,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         DateTime[] ChartUpdateTime = new DateTime[2];
         Lang TimeTips = new Lang() { ZHCN = "时间:", EN = "Time:" };
         Lang DataTips = new Lang() { ZHCN = "数据:", EN = "Data:" };
-        Lang NotRmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
+        Lang NotEmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
         public FrmHWT9073CANAdvanced(String[] GyroParms, string sModelAddress, DeviceModel deviceModel)
         {
             InitializeComponent();
@@ -395,18 +395,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
 
             if (this.txtGyroStaticThreshold.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             if (this.txtGyroStabilizationTime.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             short gyroStabilizationTime, zeroTime;
             if (!short.TryParse(this.txtGyroStabilizationTime.Text, out gyroStabilizationTime) || !short.TryParse(this.txtZeroTime.Text, out zeroTime))
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             this.Enabled = false;
@@ -447,18 +447,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             if (this.txtZaxisStaticThreshold.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             if (this.txtZaxisStabilizationTime.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             short zTime;
             if (!short.TryParse(this.txtZaxisStabilizationTime.Text, out zTime))
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             WriteReg(0x14, (short)(GetStringToDouble(this.txtZaxisStaticThreshold.Text) * 1000), false, "Z轴静止阈值");
