@@ -759,7 +759,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             // reads it.
             if (ckbGyroAutoCal.Checked)  //自动校准
             {
-                bolStatu = WriteReg(0x63, (byte)0, true, AutomaticCalibrationTips.ToString());
+                bolStatu = WriteReg(0x63, 0, true, AutomaticCalibrationTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
                 if (!bolStatu) { return; }
                 if (bolStatu)
@@ -773,7 +773,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             }
             else   //关闭自动校准
             {
-                bolStatu = WriteReg(0x63, (byte)1, true, CancelAutomaticTips.ToString());
+                bolStatu = WriteReg(0x63, 1, true, CancelAutomaticTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
                 if (!bolStatu) { return; }
                 if (bolStatu)
@@ -1476,7 +1476,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 // Written to registers 0x30 to 0x33 in order. The loop stops at the first refused
                 // write.
-                bolStatu = WriteReg((byte)((int)0x30 + i), System.Convert.ToInt16(calList[i], 16), true, CalibrationTimeTips.ToString());
+                bolStatu = WriteReg((byte)(0x30 + i), System.Convert.ToInt16(calList[i], 16), true, CalibrationTimeTips.ToString());
                 if(bolStatu == false)
                 {
                     break;

@@ -684,15 +684,15 @@ public class WT901C485Configurator : WinformConfigurator
     public void UpdateReg(byte Addr, short sData)
     {
         // Register updates are also forwarded to child forms that are still open.
-        if (formAcc != null && !((Control)formAcc).IsDisposed)
+        if (formAcc != null && !formAcc.IsDisposed)
         {
             formAcc.UpdateReg(Addr, sData);
         }
-        if (formAlarm != null && !((Control)formAlarm).IsDisposed)
+        if (formAlarm != null && !formAlarm.IsDisposed)
         {
             formAlarm.UpdateReg(Addr, sData);
         }
-        if (frmGyroAutoCalPerms != null && !((Control)frmGyroAutoCalPerms).IsDisposed)
+        if (frmGyroAutoCalPerms != null && !frmGyroAutoCalPerms.IsDisposed)
         {
             frmGyroAutoCalPerms.UpdateReg(Addr, sData);
         }

@@ -551,7 +551,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void btnSleep_Click(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x22, (short)1, false, SetSleepTips.ToString()))
+            if (WriteReg(0x22, 1, false, SetSleepTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetSleepSuccessTips.ToString());
             }
@@ -810,7 +810,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         /// </summary>
         private void btnSet_Angle_Ref_Click(object sender, EventArgs e)
         {
-            if (WriteReg(0x01, (byte)8, true, SetAngleTips.ToString()))
+            if (WriteReg(0x01, 8, true, SetAngleTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetAngleSuccessTips.ToString());
             }
@@ -1044,7 +1044,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         {
             if (cbGyroAutoCal.Checked)//选中使能
             {
-                if (WriteReg(0x63, (byte)0, true, AutomaticCalibrationTips.ToString()))
+                if (WriteReg(0x63, 0, true, AutomaticCalibrationTips.ToString()))
                 {
                     ChangeStatuWithTranslate(SetAutomaticSuccessTips.ToString());
                 }
@@ -1052,7 +1052,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             }
             else
             {
-                if (WriteReg(0x63, (byte)1, true, CancelAutomaticTips.ToString()))
+                if (WriteReg(0x63, 1, true, CancelAutomaticTips.ToString()))
                 {
                     ChangeStatuWithTranslate(CancelAutomaticSuccessTips.ToString());
                 }
@@ -1126,7 +1126,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 if (!isOk)
                     break;
             }
-            WriteReg((byte)0x00, 0, false, SaveTips.ToString());
+            WriteReg(0x00, 0, false, SaveTips.ToString());
             if (isOk)
             {
                 ChangeStatuWithTranslate(CalibrationTimeSuccessTips.ToString());
