@@ -330,7 +330,7 @@ public class HWT6053_485 : ISensor
     /// </summary>
     private ViewContainerOption GetViewContainerConfig()
     {
-        ViewContainerOption viewContainerOption = new ViewContainerOption
+        return new ViewContainerOption
         {
             DataViewList =
             {
@@ -519,8 +519,6 @@ public class HWT6053_485 : ISensor
                 new UOriginalDataView()
             }
         };
-
-        return viewContainerOption;
     }
     
 }

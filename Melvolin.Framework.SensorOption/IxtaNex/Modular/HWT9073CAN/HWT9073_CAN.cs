@@ -130,7 +130,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
             // serial.
             var iapUpgradeWindowConfig = new SensorUpgradeWindowOption() { UnlockCmd = "FF AA 69 88 B5", RestartCmd = "FF AA 00 FF 00", Protocol=ZalneTecProtocol.CAN };
 
-            var zalneTecOption = new ZalneTecOption
+            return new ZalneTecOption
             {
                 Model = Model,
                 DeviceOption = deviceOption,
@@ -142,8 +142,6 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
                 ConfiguratorType = ConfiguratorType,
                 IapUpgradeOption = iapUpgradeWindowConfig
             };
-
-            return zalneTecOption;
         }
 
         /// <summary>
@@ -164,7 +162,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
             // The order of DataViewList is the order the views are added to the container. The 3D
             // model view comes from a shared instance rather than a new object, unlike the other
             // views.
-            var config = new ViewContainerOption
+            return new ViewContainerOption
             {
                 DataViewList =
                     {
@@ -301,8 +299,6 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
                             new Melvolin.Framework.Control.Modular.DataView.Modular.OriginalDataView.Controls.UOriginalDataView()
                     }
             };
-
-            return config;
         }
 
     }

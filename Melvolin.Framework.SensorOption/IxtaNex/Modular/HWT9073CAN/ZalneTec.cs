@@ -189,7 +189,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
         /// </summary>
         private ViewContainerOption GetViewContainerConfig()
         {
-            ViewContainerOption ConfigOption = new ViewContainerOption()
+            return new ViewContainerOption()
             {
                 DataViewList =
             {
@@ -364,8 +364,6 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN
                 new UOriginalDataView()
             }
             };
-
-            return ConfigOption;
         }
     }
 
