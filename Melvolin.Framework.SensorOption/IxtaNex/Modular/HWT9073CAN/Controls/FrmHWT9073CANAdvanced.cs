@@ -118,8 +118,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 // Read request: header FF AA, command 0x27, then the register address low byte
                 // first.
-                byte[] data = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
-                DeviceModel.SendProtocolData(data);
+                byte[] readFrame = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
+                DeviceModel.SendProtocolData(readFrame);
             }
             catch (Exception e)
             {
@@ -132,25 +132,25 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         /// </summary>
         private bool WriteReg(byte reg, short value, bool isSave, string strDescribe)
         {
-            List<byte[]> datas = new List<byte[]>();
+            List<byte[]> frames = new List<byte[]>();
             if (isSave)
             {
 
                 // Each write is preceded by this fixed frame. When isSave is set, a trailing frame
                 // with register 0 and value 0 follows the write.
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
                 // The value goes out low byte first; a negative short is sent in two's complement.
-                datas.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
+                frames.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
             }
             else
             {
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
-                datas.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
+                frames.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
             }
-            for (int i = 0; i < datas.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                DeviceModel.SendProtocolData(datas[i]);
+                DeviceModel.SendProtocolData(frames[i]);
             }
 
             return true;

@@ -489,18 +489,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 return false;
             }
             //构建指令 
-            List<Byte[]> regVal = new List<Byte[]>();
-            regVal.Add(new Byte[] { 0xff, 0xaa, 0X69, 0X88, 0Xb5 });
+            List<Byte[]> frames = new List<Byte[]>();
+            frames.Add(new Byte[] { 0xff, 0xaa, 0X69, 0X88, 0Xb5 });
             // The value goes low byte first. For example, 360 = 0x0168 is sent as 0x68, 0x01.
-            regVal.Add(new Byte[] { 0Xff, 0Xaa, reg, (Byte)value, (Byte)(value >> 8) });
+            frames.Add(new Byte[] { 0Xff, 0Xaa, reg, (Byte)value, (Byte)(value >> 8) });
             if (isSave)
             {
-                regVal.Add(new Byte[] { 0Xff, 0Xaa, 0X00, 0X00, 0X00 });
+                frames.Add(new Byte[] { 0Xff, 0Xaa, 0X00, 0X00, 0X00 });
             }
             //数据发送
-            for (int i = 0; i < regVal.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                this.DeviceModel.SendProtocolData(regVal[i],-1);
+                this.DeviceModel.SendProtocolData(frames[i],-1);
             }
             ChangeStatu(strDescribe);
             return true;
@@ -515,8 +515,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             try
             {
-                Byte[] id = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)(Addr >> 8) };
-                this.DeviceModel.SendProtocolData(id, -1);
+                Byte[] readFrame = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)(Addr >> 8) };
+                this.DeviceModel.SendProtocolData(readFrame, -1);
                 ChangeStatu(strDescribe);
             }
             catch (Exception)
