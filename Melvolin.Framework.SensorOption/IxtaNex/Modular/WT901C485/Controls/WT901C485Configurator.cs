@@ -868,19 +868,19 @@ public class WT901C485Configurator : WinformConfigurator
         {
             return false;
         }
-        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var data))
+        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var addr))
         {
             DataProcessorContext.AutoReadPause = true;
-            List<byte[]> list = new List<byte[]>();
-            list.Add(Modbus16Utils.GetWrite(data, 105, 46472));
-            list.Add(Modbus16Utils.GetWrite(data, reg, value));
+            List<byte[]> frames = new List<byte[]>();
+            frames.Add(Modbus16Utils.GetWrite(addr, 105, 46472));
+            frames.Add(Modbus16Utils.GetWrite(addr, reg, value));
             if (isSave)
             {
-                list.Add(Modbus16Utils.GetWrite(data, 0, 0));
+                frames.Add(Modbus16Utils.GetWrite(addr, 0, 0));
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                base.DeviceModel.SendProtocolData(list[i], -1);
+                base.DeviceModel.SendProtocolData(frames[i], -1);
             }
             ChangeStatuWithTranslate(strDescribe);
             DataProcessorContext.AutoReadPause = false;
@@ -898,11 +898,11 @@ public class WT901C485Configurator : WinformConfigurator
     /// </summary>
     private int ReadReg(ushort reg, string strDescribe)
     {
-        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var data))
+        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var addr))
         {
             try
             {
-                byte[] read = Modbus16Utils.GetRead(data, reg, 4);
+                byte[] read = Modbus16Utils.GetRead(addr, reg, 4);
                 base.DeviceModel.SendProtocolData(read, -1);
                 ChangeStatuWithTranslate(strDescribe);
             }
@@ -1160,7 +1160,7 @@ public class WT901C485Configurator : WinformConfigurator
                 @out = (short)(@out | 0x100);
                 UpdateRSW(@out);
             }
-            bool num = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
+            bool written = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
             // In developer mode the three axis boxes are enabled with angle output; with it off
             // they are cleared and disabled and register 117 is written to 0.
             if (IsDeveloper)
@@ -1182,7 +1182,7 @@ public class WT901C485Configurator : WinformConfigurator
                     WriteReg(117, 0, isSave: true, SetOutputShaftTips.ToString());
                 }
             }
-            if (num)
+            if (written)
             {
                 ChangeStatuWithTranslate(SetSuccessTips.ToString());
             }
