@@ -657,7 +657,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         private void btnSleep_Click(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x22, 0x0001, false, SetSleepTips.ToString()))
+            if (WriteReg((byte)Reg.Sleep, 0x0001, false, SetSleepTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetSleepSuccessTips.ToString());
             }

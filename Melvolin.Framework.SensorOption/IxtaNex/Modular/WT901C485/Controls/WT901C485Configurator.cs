@@ -790,23 +790,23 @@ public class WT901C485Configurator : WinformConfigurator
             }
             switch (Addr)
             {
-            case 111:
+            case (byte)Reg.GYROAUTOCALTIMELIMIT:
                 // Raw value is in thousandths and is shown with three decimals, so 1500 becomes
                 // "1.500".
                 GyroParms[0] = ((double)sData / 1000.0).ToString("f3");
                 break;
-            case 97:
+            case (byte)Reg.GYROAUTOCALMAXTIME:
                 GyroParms[1] = ((double)sData / 1000.0).ToString("f3");
                 break;
-            case 110:
+            case (byte)Reg.GYROAUTOCALMINTIME:
                 GyroParms[2] = sData.ToString();
                 break;
-            case 99:
+            case (byte)Reg.GYROAUTOCALNORMALIZATION:
                 GyroParms[3] = sData.ToString();
                 // The parameters button shows only when register 99 reads above 4.
                 btnGyroAutoCal.Visible = sData > 4;
                 break;
-            case 117:
+            case (byte)Reg.PROPERTY:
                 if (IsDeveloper)
                 {
                     // The value is padded to four binary digits. Bit 2 drives checkBox15, bit 1
@@ -819,13 +819,13 @@ public class WT901C485Configurator : WinformConfigurator
                     checkBox10.Checked = text.Substring(3, 1) == "1";
                 }
                 break;
-            case 143:
+            case (byte)Reg.AIRVELOCITY:
                 cmbAirVelocity.SelectedIndex = ((sData < 0 || sData >= cmbAirVelocity.Items.Count) ? 0 : sData);
                 break;
-            case 144:
+            case (byte)Reg.CHANNEL:
                 txtChannel.Text = sData.ToString();
                 break;
-            case 145:
+            case (byte)Reg.UPLINKTIMEINTERVAL:
                 txtUploadInterval.Text = sData.ToString();
                 break;
             }
