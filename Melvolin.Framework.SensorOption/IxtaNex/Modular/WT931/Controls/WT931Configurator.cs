@@ -427,14 +427,14 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                         if (IsDeveloper)
                         {
                             //输出轴标志
-                            string temp = Convert.ToString(sData, 2);
+                            string bits = Convert.ToString(sData, 2);
                             // Left-pads the value to 4 binary digits. Characters 1, 2 and 3 are
                             // bits 2, 1 and 0. For example, 5 becomes "0101", which checks
                             // checkBox15 and checkBox10 and clears checkBox14.
-                            temp = "".PadLeft(4 - temp.Length, '0') + temp;
-                            checkBox15.Checked = temp.Substring(1, 1) == "1";
-                            checkBox14.Checked = temp.Substring(2, 1) == "1";
-                            checkBox10.Checked = temp.Substring(3, 1) == "1";
+                            bits = "".PadLeft(4 - bits.Length, '0') + bits;
+                            checkBox15.Checked = bits.Substring(1, 1) == "1";
+                            checkBox14.Checked = bits.Substring(2, 1) == "1";
+                            checkBox10.Checked = bits.Substring(3, 1) == "1";
                         }
                         break;
                     case 0x8F:
@@ -612,13 +612,13 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void btnAcceleration_Click(object sender, EventArgs e)
         {
             btnAcceleration.Enabled = false;
-            FrmAccCal temp = new FrmAccCal(new AccCalOption
+            FrmAccCal frmAccCal = new FrmAccCal(new AccCalOption
             {
                 DeviceModel = DeviceModel,
                 Protocol = ZalneTecProtocol.Normal,
             });
             // The button stays disabled until the modal calibration dialog closes.
-            temp.ShowDialog();
+            frmAccCal.ShowDialog();
             btnAcceleration.Enabled = true;
         }
 
@@ -1110,19 +1110,19 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void calTimeMenuItem_Click(object sender, EventArgs e)
         {
             bool isOk = false;
-            List<string> temp = new List<string>();
+            List<string> timeWords = new List<string>();
             // Adds 440 ms so the time written is closer to the moment the frames reach the device.
             DateTime dt = DateTime.Now.AddMilliseconds(440);
             //月 年 小时 日 秒 分 毫秒 未占用
-            temp.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
-            temp.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
-            temp.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
-            temp.Add(dt.Millisecond.ToString("X4"));
-            for (int i = 0; i < temp.Count; i++)
+            timeWords.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
+            timeWords.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
+            timeWords.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
+            timeWords.Add(dt.Millisecond.ToString("X4"));
+            for (int i = 0; i < timeWords.Count; i++)
             {
                 // The four words go to registers 0x30 to 0x33 in order, and the loop stops at the
                 // first refused write.
-                isOk = WriteReg((byte)(0x30 + i), Convert.ToInt16(temp[i], 16), true, CalibrationTimeTips.ToString());
+                isOk = WriteReg((byte)(0x30 + i), Convert.ToInt16(timeWords[i], 16), true, CalibrationTimeTips.ToString());
                 if (!isOk)
                     break;
             }
