@@ -35,8 +35,8 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
     /// <summary>
     /// Sensor description for the HWT605-CAN model. GetSensorOption builds a complete option set
     /// each time it is called, so every caller gets its own device, connection, searcher, recorder
-    /// and view objects. The field values are the same as in HWT905_CAN, so a change made here has
-    /// to be made there as well to keep the two models alike.
+    /// and view objects. Apart from Model, the fields are as in HWT905_CAN, except that
+    /// HWT905_CAN also records Q0 to Q3 and charts the magnetic field.
     /// </summary>
     public class HWT605_CAN : ISensor
     {

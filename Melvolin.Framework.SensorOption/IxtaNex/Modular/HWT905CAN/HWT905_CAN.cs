@@ -34,7 +34,8 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN
 {
     /// <summary>
     /// Sensor description for the HWT905-CAN model. HWT901B_CAN creates this class and overrides
-    /// only Model, so any change here also changes that model. The fields match HWT605_CAN.
+    /// only Model, so any change here also changes that model. Apart from Model, the fields match
+    /// HWT605_CAN, except that Keys adds Q0 to Q3 and the charts add the magnetic field.
     /// </summary>
     public class HWT905_CAN : ISensor
     {

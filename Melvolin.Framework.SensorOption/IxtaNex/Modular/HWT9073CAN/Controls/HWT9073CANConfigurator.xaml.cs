@@ -922,8 +922,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             if (WriteReg(0x1a, nAddr, true, DeviceAddressTips.ToString()))
             {
                 // The short pause lets the write take effect before the host switches to the new
-                // address. The save frame is then sent separately, without the unlock and save
-                // wrapping.
+                // address. The save frame is then sent separately, after its unlock frame but
+                // without a trailing save.
                 System.Threading.Thread.Sleep(100);
                 this.DeviceModel.SetAddr((nAddr&0xFF).ToString());
                 WriteReg(0x00, 0x00, false, SaveTips.ToString());
