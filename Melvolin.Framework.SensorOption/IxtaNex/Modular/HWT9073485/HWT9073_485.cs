@@ -306,7 +306,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485
         {
             // The order here only sets which recorder comes first in RecorderList. Both record the
             // same keys.
-            List<AbsRecorder> csvRecorders = new List<AbsRecorder>
+            List<AbsRecorder> recorders = new List<AbsRecorder>
             {
                 new TextRecorder()
                 {
@@ -327,7 +327,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485
             };
             // The list is new on each call, so callers may add or remove recorders without
             // affecting other option sets.
-            return csvRecorders;
+            return recorders;
         }
 
 
