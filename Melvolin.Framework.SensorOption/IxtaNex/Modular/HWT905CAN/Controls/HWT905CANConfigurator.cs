@@ -601,15 +601,15 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         /// </summary>
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
-            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture,out short temp)
+            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture,out short data)
                 )
             {
 
-                if (byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out byte intKey))
+                if (byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out byte reg))
                 {
                     Invoke(new Action<int>(input =>
                     {
-                        UpdateReg(intKey, temp);
+                        UpdateReg(reg, data);
                     }), 1);
                 }
             }
@@ -657,7 +657,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         private void btnSleep_Click(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x22, 0x0001, false, SetSleepTips.ToString()))
+            if (WriteReg((byte)Reg.Sleep, 0x0001, false, SetSleepTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetSleepSuccessTips.ToString());
             }
@@ -1121,8 +1121,7 @@ namespace Melvolin.IxtaNex.Modular.HWT905CAN.Controls
         {
             if (cbModeD1.SelectedIndex < this.ModeDCount[1])
             {
-                short data = (short)cbModeD1.SelectedIndex;
-                if (WriteReg((byte)Reg.D1MODE, data, true, D1ModeTips.ToString()))
+                if (WriteReg((byte)Reg.D1MODE, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

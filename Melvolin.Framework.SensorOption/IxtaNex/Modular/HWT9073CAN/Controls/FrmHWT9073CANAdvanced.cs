@@ -39,7 +39,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         DateTime[] ChartUpdateTime = new DateTime[2];
         Lang TimeTips = new Lang() { ZHCN = "时间:", EN = "Time:" };
         Lang DataTips = new Lang() { ZHCN = "数据:", EN = "Data:" };
-        Lang NotRmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
+        Lang NotEmptyTips = new Lang() { ZHCN = "不可为空！", EN = "Not is empty!" };
         public FrmHWT9073CANAdvanced(String[] GyroParms, string sModelAddress, DeviceModel deviceModel)
         {
             InitializeComponent();
@@ -118,8 +118,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 // Read request: header FF AA, command 0x27, then the register address low byte
                 // first.
-                byte[] data = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
-                DeviceModel.SendProtocolData(data);
+                byte[] readFrame = new byte[] { 0xFF, 0xAA, 0x27, (byte)Addr, (byte)(Addr >> 8) };
+                DeviceModel.SendProtocolData(readFrame);
             }
             catch (Exception e)
             {
@@ -132,25 +132,25 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         /// </summary>
         private bool WriteReg(byte reg, short value, bool isSave, string strDescribe)
         {
-            List<byte[]> datas = new List<byte[]>();
+            List<byte[]> frames = new List<byte[]>();
             if (isSave)
             {
 
                 // Each write is preceded by this fixed frame. When isSave is set, a trailing frame
                 // with register 0 and value 0 follows the write.
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
                 // The value goes out low byte first; a negative short is sent in two's complement.
-                datas.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
+                frames.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
             }
             else
             {
-                datas.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
-                datas.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
+                frames.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
+                frames.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
             }
-            for (int i = 0; i < datas.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                DeviceModel.SendProtocolData(datas[i]);
+                DeviceModel.SendProtocolData(frames[i]);
             }
 
             return true;
@@ -395,18 +395,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
 
             if (this.txtGyroStaticThreshold.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             if (this.txtGyroStabilizationTime.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             short gyroStabilizationTime, zeroTime;
             if (!short.TryParse(this.txtGyroStabilizationTime.Text, out gyroStabilizationTime) || !short.TryParse(this.txtZeroTime.Text, out zeroTime))
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             this.Enabled = false;
@@ -447,18 +447,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             if (this.txtZaxisStaticThreshold.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             if (this.txtZaxisStabilizationTime.Text == string.Empty)
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             short zTime;
             if (!short.TryParse(this.txtZaxisStabilizationTime.Text, out zTime))
             {
-                MessageBox.Show(this.NotRmptyTips.ToString());
+                MessageBox.Show(this.NotEmptyTips.ToString());
                 return;
             }
             WriteReg(0x14, (short)(GetStringToDouble(this.txtZaxisStaticThreshold.Text) * 1000), false, "Z轴静止阈值");

@@ -114,7 +114,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         Lang CalibrationRange2Tips = new Lang() { ZHCN = "请靠墙体转动“标定量程(", EN = "Please turn the “calibration range” against the wall（" };
         Lang CalibrationRange3Tips = new Lang() { ZHCN = ")”，然后回到原位。", EN = "）”And then return to the original position." };
         Lang CalibrationEndTips = new Lang() { ZHCN = "标定结束", EN = "Calibration end" };
-        Lang SoftNameTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
+        Lang FactorRangeTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
         Lang SystemPromptTips = new Lang() { ZHCN = "系统提示", EN = "System prompt" };
         Lang CalibrationFactorsTips = new Lang() { ZHCN = "标定因素", EN = "Calibration factors" };
         Lang SetFactorSuccessTips = new Lang() { ZHCN = "设置标定因素成功！", EN = "Successfully set calibration factor！" };
@@ -195,7 +195,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 this.Enabled = false;
             }), 1);
             //波特率，回传速率,设备地址
-            List< Byte> RegB = new List<Byte>() { 
+            List< Byte> readRegList = new List<Byte>() { 
                 0x02, 0x03, 0x04, 0x1A, 0x1F, 0x21, 0x23, 0x24, 0x63,
                 0x0E, 0x0F, 0x10, 0x11, 0x6B, 0x01, 0x12, 0x16, 0x2D,
                 0x69, 0x61, 0x6E, 0x6F, 0x61, 0x6E, 0x63, 0x84, 0x8F,
@@ -206,21 +206,21 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             };
             // The list is sorted so duplicates sit next to each other and the skip test below only
             // has to compare with the last register kept.
-            RegB.Sort();
+            readRegList.Sort();
             //有序数据集
             List<ushort> regList = new List<ushort>();
             // A register is requested only if it is more than two above the last one requested.
             // Anything within two of it is left to that earlier request. For example, the sorted
             // start 0x01, 0x01, 0x02, 0x03, 0x04, 0x07 gives requests for 0x01, 0x04 and 0x07.
-            for (int i = 0; i < RegB.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if(i== 0)
                 {
-                    regList.Add((ushort)RegB[i]);
+                    regList.Add((ushort)readRegList[i]);
                 }
-                else if (regList[regList.Count-1]+2< RegB[i])
+                else if (regList[regList.Count-1]+2< readRegList[i])
                 {
-                    regList.Add((ushort)RegB[i]);
+                    regList.Add((ushort)readRegList[i]);
                 }
             }
             for (int j = 0; j < regList.Count; j++)
@@ -489,18 +489,18 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
                 return false;
             }
             //构建指令 
-            List<Byte[]> regVal = new List<Byte[]>();
-            regVal.Add(new Byte[] { 0xff, 0xaa, 0X69, 0X88, 0Xb5 });
+            List<Byte[]> frames = new List<Byte[]>();
+            frames.Add(new Byte[] { 0xff, 0xaa, 0X69, 0X88, 0Xb5 });
             // The value goes low byte first. For example, 360 = 0x0168 is sent as 0x68, 0x01.
-            regVal.Add(new Byte[] { 0Xff, 0Xaa, reg, (Byte)value, (Byte)(value >> 8) });
+            frames.Add(new Byte[] { 0Xff, 0Xaa, reg, (Byte)value, (Byte)(value >> 8) });
             if (isSave)
             {
-                regVal.Add(new Byte[] { 0Xff, 0Xaa, 0X00, 0X00, 0X00 });
+                frames.Add(new Byte[] { 0Xff, 0Xaa, 0X00, 0X00, 0X00 });
             }
             //数据发送
-            for (int i = 0; i < regVal.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                this.DeviceModel.SendProtocolData(regVal[i],-1);
+                this.DeviceModel.SendProtocolData(frames[i],-1);
             }
             ChangeStatu(strDescribe);
             return true;
@@ -515,8 +515,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
         {
             try
             {
-                Byte[] id = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)(Addr >> 8) };
-                this.DeviceModel.SendProtocolData(id, -1);
+                Byte[] readFrame = { 0xff, 0xaa, 0x27, (Byte)Addr, (Byte)(Addr >> 8) };
+                this.DeviceModel.SendProtocolData(readFrame, -1);
                 ChangeStatu(strDescribe);
             }
             catch (Exception)
@@ -759,7 +759,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             // reads it.
             if (ckbGyroAutoCal.Checked)  //自动校准
             {
-                bolStatu = WriteReg(0x63, (byte)0, true, AutomaticCalibrationTips.ToString());
+                bolStatu = WriteReg(0x63, 0, true, AutomaticCalibrationTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
                 if (!bolStatu) { return; }
                 if (bolStatu)
@@ -773,7 +773,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             }
             else   //关闭自动校准
             {
-                bolStatu = WriteReg(0x63, (byte)1, true, CancelAutomaticTips.ToString());
+                bolStatu = WriteReg(0x63, 1, true, CancelAutomaticTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
                 if (!bolStatu) { return; }
                 if (bolStatu)
@@ -922,8 +922,8 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             if (WriteReg(0x1a, nAddr, true, DeviceAddressTips.ToString()))
             {
                 // The short pause lets the write take effect before the host switches to the new
-                // address. The save frame is then sent separately, without the unlock and save
-                // wrapping.
+                // address. The save frame is then sent separately, after its unlock frame but
+                // without a trailing save.
                 System.Threading.Thread.Sleep(100);
                 this.DeviceModel.SetAddr((nAddr&0xFF).ToString());
                 WriteReg(0x00, 0x00, false, SaveTips.ToString());
@@ -1371,7 +1371,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             double factor = double.Parse(txtCFactors.Text);
             if (factor > 2 || factor * 10000 < short.MinValue)
             {
-                System.Windows.MessageBox.Show(SoftNameTips.ToString());
+                System.Windows.MessageBox.Show(FactorRangeTips.ToString());
                 return;
             }
             // Scaled by 10000, e.g. 1.2345 becomes 12345, which is the inverse of UpdateReg.
@@ -1476,7 +1476,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073CAN.Controls
             {
                 // Written to registers 0x30 to 0x33 in order. The loop stops at the first refused
                 // write.
-                bolStatu = WriteReg((byte)((int)0x30 + i), System.Convert.ToInt16(calList[i], 16), true, CalibrationTimeTips.ToString());
+                bolStatu = WriteReg((byte)(0x30 + i), System.Convert.ToInt16(calList[i], 16), true, CalibrationTimeTips.ToString());
                 if(bolStatu == false)
                 {
                     break;

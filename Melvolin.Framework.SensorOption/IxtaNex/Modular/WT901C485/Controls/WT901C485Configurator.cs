@@ -607,7 +607,7 @@ public class WT901C485Configurator : WinformConfigurator
             pictureBox1.BackColor = Color.Red;
             base.Enabled = false;
         });
-        List<byte> list = new List<byte>
+        List<byte> readRegList = new List<byte>
         {
             2,
             3,
@@ -643,31 +643,31 @@ public class WT901C485Configurator : WinformConfigurator
             111
         };
         // The list is sorted, and values that appear twice in it are read once per entry.
-        list.Sort();
-        List<ushort> list2 = new List<ushort>();
-        for (int i = 0; i < list.Count; i++)
+        readRegList.Sort();
+        List<ushort> regAddrList = new List<ushort>();
+        for (int i = 0; i < readRegList.Count; i++)
         {
             if (i == 0)
             {
-                list2.Add(list[i]);
+                regAddrList.Add(readRegList[i]);
             }
-            else if (list2[list2.Count - 1] + 3 < list[i])
+            else if (regAddrList[regAddrList.Count - 1] + 3 < readRegList[i])
             {
-                list2.Add(list[i]);
+                regAddrList.Add(readRegList[i]);
             }
         }
         // Automatic reading stays paused while the read requests are queued and resumes once they
         // are all sent.
         DataProcessorContext.AutoReadPause = true;
-        for (int j = 0; j < list.Count; j++)
+        for (int j = 0; j < readRegList.Count; j++)
         {
             // Drops the cached value under the register's two-digit hex key (26 becomes "1A").
             // DeviceModel_OnKeyUpdate parses keys in this same hex form.
-            base.DeviceModel.RemoveKey(list[j].ToString("X2"));
+            base.DeviceModel.RemoveKey(readRegList[j].ToString("X2"));
             // The status text is padded with dots to 18 + 6 % (j + 1) characters. "Read
             // configuration" is already 18 characters, so j = 0 adds none, j = 3 pads to 20 and j
             // = 4 pads to 19.
-            ReadReg((ushort)list[j], "Read configuration".PadRight(18 + 6 % (j + 1), '.'));
+            ReadReg((ushort)readRegList[j], "Read configuration".PadRight(18 + 6 % (j + 1), '.'));
         }
         DataProcessorContext.AutoReadPause = false;
         Invoke((Action)delegate
@@ -684,15 +684,15 @@ public class WT901C485Configurator : WinformConfigurator
     public void UpdateReg(byte Addr, short sData)
     {
         // Register updates are also forwarded to child forms that are still open.
-        if (formAcc != null && !((Control)formAcc).IsDisposed)
+        if (formAcc != null && !formAcc.IsDisposed)
         {
             formAcc.UpdateReg(Addr, sData);
         }
-        if (formAlarm != null && !((Control)formAlarm).IsDisposed)
+        if (formAlarm != null && !formAlarm.IsDisposed)
         {
             formAlarm.UpdateReg(Addr, sData);
         }
-        if (frmGyroAutoCalPerms != null && !((Control)frmGyroAutoCalPerms).IsDisposed)
+        if (frmGyroAutoCalPerms != null && !frmGyroAutoCalPerms.IsDisposed)
         {
             frmGyroAutoCalPerms.UpdateReg(Addr, sData);
         }
@@ -790,23 +790,23 @@ public class WT901C485Configurator : WinformConfigurator
             }
             switch (Addr)
             {
-            case 111:
+            case (byte)Reg.GYROAUTOCALTIMELIMIT:
                 // Raw value is in thousandths and is shown with three decimals, so 1500 becomes
                 // "1.500".
                 GyroParms[0] = ((double)sData / 1000.0).ToString("f3");
                 break;
-            case 97:
+            case (byte)Reg.GYROAUTOCALMAXTIME:
                 GyroParms[1] = ((double)sData / 1000.0).ToString("f3");
                 break;
-            case 110:
+            case (byte)Reg.GYROAUTOCALMINTIME:
                 GyroParms[2] = sData.ToString();
                 break;
-            case 99:
+            case (byte)Reg.GYROAUTOCALNORMALIZATION:
                 GyroParms[3] = sData.ToString();
                 // The parameters button shows only when register 99 reads above 4.
                 btnGyroAutoCal.Visible = sData > 4;
                 break;
-            case 117:
+            case (byte)Reg.PROPERTY:
                 if (IsDeveloper)
                 {
                     // The value is padded to four binary digits. Bit 2 drives checkBox15, bit 1
@@ -819,13 +819,13 @@ public class WT901C485Configurator : WinformConfigurator
                     checkBox10.Checked = text.Substring(3, 1) == "1";
                 }
                 break;
-            case 143:
+            case (byte)Reg.AIRVELOCITY:
                 cmbAirVelocity.SelectedIndex = ((sData < 0 || sData >= cmbAirVelocity.Items.Count) ? 0 : sData);
                 break;
-            case 144:
+            case (byte)Reg.CHANNEL:
                 txtChannel.Text = sData.ToString();
                 break;
-            case 145:
+            case (byte)Reg.UPLINKTIMEINTERVAL:
                 txtUploadInterval.Text = sData.ToString();
                 break;
             }
@@ -868,19 +868,19 @@ public class WT901C485Configurator : WinformConfigurator
         {
             return false;
         }
-        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var data))
+        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var addr))
         {
             DataProcessorContext.AutoReadPause = true;
-            List<byte[]> list = new List<byte[]>();
-            list.Add(Modbus16Utils.GetWrite(data, 105, 46472));
-            list.Add(Modbus16Utils.GetWrite(data, reg, value));
+            List<byte[]> frames = new List<byte[]>();
+            frames.Add(Modbus16Utils.GetWrite(addr, 105, 46472));
+            frames.Add(Modbus16Utils.GetWrite(addr, reg, value));
             if (isSave)
             {
-                list.Add(Modbus16Utils.GetWrite(data, 0, 0));
+                frames.Add(Modbus16Utils.GetWrite(addr, 0, 0));
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < frames.Count; i++)
             {
-                base.DeviceModel.SendProtocolData(list[i], -1);
+                base.DeviceModel.SendProtocolData(frames[i], -1);
             }
             ChangeStatuWithTranslate(strDescribe);
             DataProcessorContext.AutoReadPause = false;
@@ -898,11 +898,11 @@ public class WT901C485Configurator : WinformConfigurator
     /// </summary>
     private int ReadReg(ushort reg, string strDescribe)
     {
-        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var data))
+        if (base.DeviceModel.GetDeviceDataToByte("ADDR", out var addr))
         {
             try
             {
-                byte[] read = Modbus16Utils.GetRead(data, reg, 4);
+                byte[] read = Modbus16Utils.GetRead(addr, reg, 4);
                 base.DeviceModel.SendProtocolData(read, -1);
                 ChangeStatuWithTranslate(strDescribe);
             }
@@ -1160,7 +1160,7 @@ public class WT901C485Configurator : WinformConfigurator
                 @out = (short)(@out | 0x100);
                 UpdateRSW(@out);
             }
-            bool num = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
+            bool written = WriteReg(2, @out, isSave: true, SetReturnContentTips.ToString());
             // In developer mode the three axis boxes are enabled with angle output; with it off
             // they are cleared and disabled and register 117 is written to 0.
             if (IsDeveloper)
@@ -1182,7 +1182,7 @@ public class WT901C485Configurator : WinformConfigurator
                     WriteReg(117, 0, isSave: true, SetOutputShaftTips.ToString());
                 }
             }
-            if (num)
+            if (written)
             {
                 ChangeStatuWithTranslate(SetSuccessTips.ToString());
             }
@@ -1364,8 +1364,7 @@ public class WT901C485Configurator : WinformConfigurator
         {
             return;
         }
-        short num = (short)cbModeD1.SelectedIndex;
-        if (WriteReg(15, num, isSave: true, D1ModeTips.ToString()))
+        if (WriteReg(15, (short)cbModeD1.SelectedIndex, isSave: true, D1ModeTips.ToString()))
         {
             ChangeStatuWithTranslate("D1 Mode Set OK!");
         }

@@ -211,7 +211,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 this.Enabled = false;
             }), 1);
             //删除重复的地址
-            List<byte> last = new List<byte>() {
+            List<byte> readRegList = new List<byte>() {
                 0x02,//返回内容
                 0x03,//回传速率
                 0x04,//波特率
@@ -251,13 +251,13 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             // Sorting puts the addresses in ascending order so the filter below can compare each
             // one only with the last address it kept. Duplicates such as 0x61, 0x6E and 0x63 then
             // sit next to each other.
-            last.Sort();
-            List<UInt16> hash = new List<ushort>();
-            for (int i = 0; i < last.Count; i++)
+            readRegList.Sort();
+            List<UInt16> regAddrList = new List<ushort>();
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if (i == 0)
                 {
-                    hash.Add(last[i]);
+                    regAddrList.Add(readRegList[i]);
                     continue;
                 }
                 // An address is kept only when it is more than 3 above the last kept one. For
@@ -265,19 +265,19 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                 // 0x11 are dropped, and 0x12 is kept because 0x0E + 3 = 0x11 < 0x12. Later, 0x1F
                 // is kept but 0x21 is dropped, since 0x1F + 3 = 0x22 is not below 0x21. A repeated
                 // address is never kept twice.
-                if (hash[hash.Count - 1] + 3 < (last[i]))
+                if (regAddrList[regAddrList.Count - 1] + 3 < (readRegList[i]))
                 {
-                    hash.Add(last[i]);
+                    regAddrList.Add(readRegList[i]);
                 }
             }
-            for (int i = 0; i < hash.Count; i++)
+            for (int i = 0; i < regAddrList.Count; i++)
             {
                 // Drops the stored value for this address before the read request goes out.
-                DeviceModel.RemoveKey(hash[i].ToString("X2"));
+                DeviceModel.RemoveKey(regAddrList[i].ToString("X2"));
                 // The dot padding changes with i so that successive status texts differ. The width
                 // is 18 + 6 % (i + 1): i = 0, 1 and 2 give 18 characters, i = 3 gives 20, and i =
                 // 4 gives 19.
-                ReadReg(hash[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regAddrList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 
             this.Invoke(new Action<int>((input) =>
@@ -427,14 +427,14 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
                         if (IsDeveloper)
                         {
                             //输出轴标志
-                            string temp = Convert.ToString(sData, 2);
+                            string bits = Convert.ToString(sData, 2);
                             // Left-pads the value to 4 binary digits. Characters 1, 2 and 3 are
                             // bits 2, 1 and 0. For example, 5 becomes "0101", which checks
                             // checkBox15 and checkBox10 and clears checkBox14.
-                            temp = "".PadLeft(4 - temp.Length, '0') + temp;
-                            checkBox15.Checked = temp.Substring(1, 1) == "1";
-                            checkBox14.Checked = temp.Substring(2, 1) == "1";
-                            checkBox10.Checked = temp.Substring(3, 1) == "1";
+                            bits = "".PadLeft(4 - bits.Length, '0') + bits;
+                            checkBox15.Checked = bits.Substring(1, 1) == "1";
+                            checkBox14.Checked = bits.Substring(2, 1) == "1";
+                            checkBox10.Checked = bits.Substring(3, 1) == "1";
                         }
                         break;
                     case 0x8F:
@@ -551,7 +551,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void btnSleep_Click(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x22, (short)1, false, SetSleepTips.ToString()))
+            if (WriteReg(0x22, 1, false, SetSleepTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetSleepSuccessTips.ToString());
             }
@@ -612,13 +612,13 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void btnAcceleration_Click(object sender, EventArgs e)
         {
             btnAcceleration.Enabled = false;
-            FrmAccCal temp = new FrmAccCal(new AccCalOption
+            FrmAccCal frmAccCal = new FrmAccCal(new AccCalOption
             {
                 DeviceModel = DeviceModel,
                 Protocol = ZalneTecProtocol.Normal,
             });
             // The button stays disabled until the modal calibration dialog closes.
-            temp.ShowDialog();
+            frmAccCal.ShowDialog();
             btnAcceleration.Enabled = true;
         }
 
@@ -719,8 +719,8 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             if (IsDeveloper)
             {
                 //输出轴标志在输出内容中
-                string temp = sTemp.ToString("x4");
-                var t = Convert.ToString(Convert.ToByte("0" + temp.Substring(0, 1), 16), 2);
+                string hex = sTemp.ToString("x4");
+                var bits = Convert.ToString(Convert.ToByte("0" + hex.Substring(0, 1), 16), 2);
             }
 
         }
@@ -810,7 +810,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         /// </summary>
         private void btnSet_Angle_Ref_Click(object sender, EventArgs e)
         {
-            if (WriteReg(0x01, (byte)8, true, SetAngleTips.ToString()))
+            if (WriteReg(0x01, 8, true, SetAngleTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetAngleSuccessTips.ToString());
             }
@@ -1044,7 +1044,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         {
             if (cbGyroAutoCal.Checked)//选中使能
             {
-                if (WriteReg(0x63, (byte)0, true, AutomaticCalibrationTips.ToString()))
+                if (WriteReg(0x63, 0, true, AutomaticCalibrationTips.ToString()))
                 {
                     ChangeStatuWithTranslate(SetAutomaticSuccessTips.ToString());
                 }
@@ -1052,7 +1052,7 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
             }
             else
             {
-                if (WriteReg(0x63, (byte)1, true, CancelAutomaticTips.ToString()))
+                if (WriteReg(0x63, 1, true, CancelAutomaticTips.ToString()))
                 {
                     ChangeStatuWithTranslate(CancelAutomaticSuccessTips.ToString());
                 }
@@ -1110,23 +1110,23 @@ namespace Melvolin.IxtaNex.Modular.WT931.Controls
         private void calTimeMenuItem_Click(object sender, EventArgs e)
         {
             bool isOk = false;
-            List<string> temp = new List<string>();
+            List<string> timeWords = new List<string>();
             // Adds 440 ms so the time written is closer to the moment the frames reach the device.
             DateTime dt = DateTime.Now.AddMilliseconds(440);
             //月 年 小时 日 秒 分 毫秒 未占用
-            temp.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
-            temp.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
-            temp.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
-            temp.Add(dt.Millisecond.ToString("X4"));
-            for (int i = 0; i < temp.Count; i++)
+            timeWords.Add(dt.Month.ToString("X2") + (dt.Year - 2000).ToString("X2"));
+            timeWords.Add(dt.Hour.ToString("X2") + dt.Day.ToString("X2"));
+            timeWords.Add(dt.Second.ToString("X2") + dt.Minute.ToString("X2"));
+            timeWords.Add(dt.Millisecond.ToString("X4"));
+            for (int i = 0; i < timeWords.Count; i++)
             {
                 // The four words go to registers 0x30 to 0x33 in order, and the loop stops at the
                 // first refused write.
-                isOk = WriteReg((byte)(0x30 + i), Convert.ToInt16(temp[i], 16), true, CalibrationTimeTips.ToString());
+                isOk = WriteReg((byte)(0x30 + i), Convert.ToInt16(timeWords[i], 16), true, CalibrationTimeTips.ToString());
                 if (!isOk)
                     break;
             }
-            WriteReg((byte)0x00, 0, false, SaveTips.ToString());
+            WriteReg(0x00, 0, false, SaveTips.ToString());
             if (isOk)
             {
                 ChangeStatuWithTranslate(CalibrationTimeSuccessTips.ToString());
