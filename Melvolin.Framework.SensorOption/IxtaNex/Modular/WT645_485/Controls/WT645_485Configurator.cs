@@ -29,7 +29,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
         /// <summary>
         /// This holds one item count per port, D0 to D3, and is filled in the constructor.
         /// </summary>
-        private int[] ModeDCount { get; set; } = new int[2+2];
+        private int[] ModeDCount { get; set; } = new int[4];
 
         /// <summary>
         /// 报警窗口
@@ -1169,7 +1169,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
         {
             // Opening auto calibration makes gb2 taller (127 instead of 66). The groups below are
             // then stacked again in the order gb3, gb5, gb4, gb6, with 3 pixels between each.
-            gb2.Height = cbGyroAutoCal.Checked ? 116 + 11 : 55 + 11;
+            gb2.Height = cbGyroAutoCal.Checked ? 127 : 66;
             gb3.Top = gb2.Top + gb2.Height + 3;
             gb5.Top = gb3.Top + gb3.Height + 3;
             gb4.Top = gb5.Top + gb5.Height + 3;
