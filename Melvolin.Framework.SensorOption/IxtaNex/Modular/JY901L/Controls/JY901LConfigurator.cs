@@ -59,7 +59,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             this.DeviceModel.OnKeyUpdate -= new DeviceModel.OnKeyUpdateHandler(DeviceModel_OnKeyUpdate);
             this.DeviceModel.OnKeyUpdate += new DeviceModel.OnKeyUpdateHandler(DeviceModel_OnKeyUpdate);
             // The version text is read once here. It does not refresh when the key changes later.
-            this.versionNumberLabel.Text = this.VersionTips.ToString() + ((DeviceDataSource)this.DeviceModel).GetDeviceData(ZalneTecKey.VersionNumber);
+            this.versionNumberLabel.Text = this.VersionTips.ToString() + this.DeviceModel.GetDeviceData(ZalneTecKey.VersionNumber);
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             }
             for (int j = 0; j < i_SortKeys.Count; j++)
             {
-                ((DeviceDataSource)this.DeviceModel).RemoveKey(i_SortKeys[j].ToString("X2"));
+                this.DeviceModel.RemoveKey(i_SortKeys[j].ToString("X2"));
                 // The dot count cycles so the status text changes on each read. 18 is the length
                 // of "Read configuration", and 6 % (j+1) adds 0 to 2 dots: j=3 gives 20 characters
                 // and j=4 gives 19. From j=6 on, 6 % (j+1) is 6, so 6 dots are added.

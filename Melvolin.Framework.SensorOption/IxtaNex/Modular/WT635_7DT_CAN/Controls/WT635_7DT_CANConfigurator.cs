@@ -179,7 +179,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
             }
             for (int i = 0; i < regList.Count; i++)
             {
-                ((DeviceDataSource)this.DeviceModel).RemoveKey(regList[i].ToString("X2"));
+                this.DeviceModel.RemoveKey(regList[i].ToString("X2"));
                 // The dot count changes with i, so the status text visibly moves. For i = 0, 6 % 1
                 // = 0 gives width 18. For i = 3, 6 % 4 = 2 gives width 20.
                 ReadReg(regList[i], "Read configuration".PadRight(18 + (6 % (i + 1)), '.'));
@@ -494,7 +494,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
             if (WriteReg((byte)Reg.SAVE, 1, false, RestoreSettingTips.ToString()))
             {
                 Thread.Sleep(50);
-                ((DeviceDataSource)this.DeviceModel).SetAddr("80");
+                this.DeviceModel.SetAddr("80");
                 this.DeviceModel.SetSerialPortBaud(9600);
                 // A register 0 write with value 0 is the same frame WriteReg uses to save.
                 WriteReg((byte)Reg.SAVE, 0, false, SaveTips.ToString());
@@ -959,7 +959,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
             if (WriteReg((byte)Reg.ADDR, addr, false, DeviceAddressTips.ToString()))
             {
                 Thread.Sleep(100);
-                ((DeviceDataSource)this.DeviceModel).SetAddr(addr.ToString());
+                this.DeviceModel.SetAddr(addr.ToString());
                 WriteReg((byte)Reg.SAVE, 0, false, SaveTips.ToString());
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
