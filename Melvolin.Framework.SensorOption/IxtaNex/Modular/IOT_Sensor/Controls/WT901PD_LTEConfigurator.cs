@@ -305,18 +305,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 
             List<ushort> readAddress = new List<ushort>
             {
-                (ushort)RegEnum.DetectionInterval,
-                (ushort)RegEnum.SLEEPTIME,
-                (ushort)RegEnum.VAT,
-                (ushort)RegEnum.VJTT,
-                (ushort)RegEnum.BandWidth,
-                (ushort)RegEnum.DIRECT,
-                (ushort)RegEnum.XANGLEMIN,
-                (ushort)RegEnum.STATICTT,
-                (ushort)RegEnum.YANGLEMIN,
-                (ushort)RegEnum.REG_1A,
-                (ushort)RegEnum.URL_STARTADD,
-                (ushort)RegEnum.URL_PORT,
+                RegEnum.DetectionInterval,
+                RegEnum.SLEEPTIME,
+                RegEnum.VAT,
+                RegEnum.VJTT,
+                RegEnum.BandWidth,
+                RegEnum.DIRECT,
+                RegEnum.XANGLEMIN,
+                RegEnum.STATICTT,
+                RegEnum.YANGLEMIN,
+                RegEnum.REG_1A,
+                RegEnum.URL_STARTADD,
+                RegEnum.URL_PORT,
 
             };
             // On new firmware, 25 read requests go out at 224, 228, ..., 320 to fetch the server
@@ -407,7 +407,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             {
                 switch (Addr)
                 {
-                    case (ushort)RegEnum.DIRECT:
+                    case RegEnum.DIRECT:
                         // Out-of-range values leave the selection unchanged instead of throwing.
                         if (sData >= 0 && sData < cbOrient.Items.Count)
                         {
@@ -416,73 +416,73 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         lbConnectStatus.Text = OnlineTips + "";                   //在线
                         pictureBox1.BackColor = Color.Lime;
                         break;
-                    case (ushort)RegEnum.BandWidth:
+                    case RegEnum.BandWidth:
                         if (sData >= 0 && sData < cmbBandWidth.Items.Count)
                         {
                             cmbBandWidth.SelectedIndex = sData;
                         }
                         break;
 
-                    case (ushort)RegEnum.XANGLEMIN:
+                    case RegEnum.XANGLEMIN:
                         // The raw value maps -32768..32767 to -180..about 180 degrees. For
                         // example, 16384 is shown as 90.00.
                         txtMinAngleX.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.XANGLEMAX:
+                    case RegEnum.XANGLEMAX:
                         txtMaxAngleX.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.YANGLEMIN:
+                    case RegEnum.YANGLEMIN:
                         txtMinAngleY.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.YANGLEMAX:
+                    case RegEnum.YANGLEMAX:
                         txtMaxAngleY.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.TRIGTIME:
+                    case RegEnum.TRIGTIME:
                         txtTRIGTIME.Text = sData + "";
                         break;
                 }
 
                 switch (Addr)
                 {
-                    case (ushort)RegEnum.DetectionInterval:
+                    case RegEnum.DetectionInterval:
                         txtDetectionInterval.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.SLEEPTIME:
+                    case RegEnum.SLEEPTIME:
                         txtSLEEPTIME.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.VAT:
+                    case RegEnum.VAT:
                         txtVAT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.OT:
+                    case RegEnum.OT:
                         // OT and STT are stored in tenths. For example, 125 is shown as 12.5.
                         txtOT.Text = (sData / 10.0).ToString("f1");
                         break;
-                    case (ushort)RegEnum.STT:
+                    case RegEnum.STT:
                         txtSTT.Text = (sData / 10.0).ToString("f1");
                         break;
-                    case (ushort)RegEnum.MAT:
+                    case RegEnum.MAT:
                         txtMAT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.VJTT:
+                    case RegEnum.VJTT:
                         txtVJTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.OJTT:
+                    case RegEnum.OJTT:
                         txtOJTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.JTTTOST:
+                    case RegEnum.JTTTOST:
                         txtJTTTOST.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.TTTOMW:
+                    case RegEnum.TTTOMW:
                         txtTTTOMW.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.STATICTT:
+                    case RegEnum.STATICTT:
                         txtSTATICTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.STATICJTSTT:
+                    case RegEnum.STATICJTSTT:
                         txtSTATICJTSTT.Text = sData + "";
                         break;
 
@@ -490,7 +490,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     // On old firmware the server is an IPv4 address split over two registers, high
                     // byte first. URL_STARTADD gives the first two parts, so 0x0A01 becomes
                     // "10.1".
-                    case (ushort)RegEnum.URL_STARTADD:
+                    case RegEnum.URL_STARTADD:
                         if (!IsNewVersion)
                         {
                             byte[] str3_4 = BitConverter.GetBytes(sData);
@@ -499,7 +499,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         break;
                     // Relies on URL_STARTADD having arrived first. The sorted read order sends 108
                     // before 109.
-                    case (ushort)RegEnum.URL_ENDADD:
+                    case RegEnum.URL_ENDADD:
                         if (!IsNewVersion)
                         {
                             txtServerIP.Text = "";
@@ -521,7 +521,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                             chkCustomServer_CheckedChanged(null, null);
                         }
                         break;
-                    case (ushort)RegEnum.URL_PORT:
+                    case RegEnum.URL_PORT:
                         txtServerPort.Text = sData + "";
                         break;
                 }
