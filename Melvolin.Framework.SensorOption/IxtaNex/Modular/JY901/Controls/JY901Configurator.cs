@@ -1047,8 +1047,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte bData;
-            bData = Convert.ToByte(tbAddr.Text, 16);
+            byte bData = Convert.ToByte(tbAddr.Text, 16);
             if (WriteReg((byte)Reg.DEVICEID, bData, true, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);

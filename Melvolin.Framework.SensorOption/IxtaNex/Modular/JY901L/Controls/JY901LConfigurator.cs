@@ -840,9 +840,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
                 MessageBox.Show(this.ValueRangeTips.ToString());
                 return;
             }
-            byte m_addr = 0;
-
-            m_addr = Convert.ToByte(this.tbAddr.Text, 16);
+            byte m_addr = Convert.ToByte(this.tbAddr.Text, 16);
             if (this.WriteReg(0x1A, m_addr, true, this.DeviceAddressTips.ToString()))
             {
                 Thread.Sleep(100);

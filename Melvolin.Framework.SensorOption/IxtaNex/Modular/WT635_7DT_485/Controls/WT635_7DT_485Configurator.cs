@@ -888,8 +888,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 return;
             }
 
-            byte bAddr = 0;
-            bAddr = Convert.ToByte(tbAddr.Text, 16);
+            byte bAddr = Convert.ToByte(tbAddr.Text, 16);
             // The new address is written without a save. The connection then switches to it so the
             // save reaches the device under the new address. The earlier checks limit input to hex
             // 0..7F and refuse non-hex text.

@@ -952,8 +952,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte addr = 0;
-            addr = Convert.ToByte(tbAddr.Text, 16);
+            byte addr = Convert.ToByte(tbAddr.Text, 16);
             // The address is written without saving, then the local address is switched, and then
             // the save is sent. The order is the same as in btnDefault_Click.
             if (WriteReg((byte)Reg.ADDR, addr, false, DeviceAddressTips.ToString()))

@@ -1051,8 +1051,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte data = 0;
-            data = Convert.ToByte(tbAddr.Text, 16);
+            byte data = Convert.ToByte(tbAddr.Text, 16);
             // The address write is not saved at this point. The save is sent to the new address
             // after the local address has been switched.
             if (WriteReg(26, data, false, DeviceAddressTips.ToString(), true))
