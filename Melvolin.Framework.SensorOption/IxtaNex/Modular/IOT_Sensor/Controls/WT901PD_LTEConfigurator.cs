@@ -565,11 +565,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 return;
             }
             ChangeStatuWithTranslate(SettingTips + "");
-            byte reg = 0x00;
-            ushort value = 0x0001;
-            bool isSave = true;
-            string strDescribe = RestoreSettingTips + "";
-            if (WriteReg(reg, (short)value, isSave, strDescribe))
+            if (WriteReg(0x00, 0x0001, true, RestoreSettingTips + ""))
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips + "");
                 ReadParameter();

@@ -1085,8 +1085,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             // Only indices below the count captured in the constructor are written.
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                var bMode = (short)cbModeD1.SelectedIndex;
-                if (WriteReg(0x0F, bMode, true, D1ModeTips.ToString()))
+                if (WriteReg(0x0F, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }

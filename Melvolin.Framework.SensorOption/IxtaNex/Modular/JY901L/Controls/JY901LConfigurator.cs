@@ -869,8 +869,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             // selection is cleared.
             if (this.cbModeD1.SelectedIndex >= this.ModeDCount[1])
                 return;
-            short index = (short)this.cbModeD1.SelectedIndex;
-            if (this.WriteReg(0x0F,index , true, this.D1ModeTips.ToString()))
+            if (this.WriteReg(0x0F, (short)this.cbModeD1.SelectedIndex, true, this.D1ModeTips.ToString()))
                 this.ChangeStatuWithTranslate("D1 Mode Set OK!");
             else
                 this.ChangeStatuWithTranslate("D1 Mode Set Error!");

@@ -922,9 +922,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
             // same guard.
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                Int16 data = (Int16)(cbModeD1.SelectedIndex);
-
-                if (WriteReg(15, data, true, D1ModeTips.ToString()))
+                if (WriteReg(15, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                     return;
