@@ -153,18 +153,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         }
 
         /// <summary>
-        /// 解锁寄存器
+        /// 保存寄存器信息
         /// </summary>
-        private void UnlockReg()
+        private void SaveReg()
         {
             DeviceModel.SendProtocolData(new byte[5] { 0xFF, 0xAA, 0x00, 0x00, 0x00 }, -1);
             Thread.Sleep(50);
         }
 
         /// <summary>
-        /// 保存寄存器信息
+        /// 解锁寄存器
         /// </summary>
-        private void SaveReg()
+        private void UnlockReg()
         {
             DeviceModel.SendProtocolData(new byte[5] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 }, -1);
             Thread.Sleep(50);
@@ -734,13 +734,13 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     strlog += $" {bszAddrs[i]:x2}";
                 }
                 Console.WriteLine($"Write地址:{strlog},Len={bszAddrs.Count}");
-                // The block frame goes out between the frames sent by UnlockReg and SaveReg. Each
+                // The block frame goes out between the frames sent by SaveReg and UnlockReg. Each
                 // of those is followed by a 50 ms pause.
-                UnlockReg();
+                SaveReg();
 
                 DeviceModel.SendProtocolData(bszAddrs.ToArray(), -1);
 
-                SaveReg();
+                UnlockReg();
             }
             else
             {
