@@ -329,11 +329,11 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                             // The value is padded to four binary digits. Digit 1 is bit 2
                             // (checkBox15), digit 2 is bit 1 (checkBox14) and digit 3 is bit 0
                             // (checkBox10). Example: 5 -> "0101" checks 15 and 10 but not 14.
-                            var bit2 = Convert.ToString(sData, 2);
-                            bit2 = "".PadLeft(4 - bit2.Length, '0') + bit2;
-                            checkBox15.Checked = bit2.Substring(1, 1) == "1";
-                            checkBox14.Checked = bit2.Substring(2, 1) == "1";
-                            checkBox10.Checked = bit2.Substring(3, 1) == "1";
+                            var bits = Convert.ToString(sData, 2);
+                            bits = "".PadLeft(4 - bits.Length, '0') + bits;
+                            checkBox15.Checked = bits.Substring(1, 1) == "1";
+                            checkBox14.Checked = bits.Substring(2, 1) == "1";
+                            checkBox10.Checked = bits.Substring(3, 1) == "1";
                         }
                         break;
                     case 143:
@@ -703,26 +703,26 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
         {
             try
             {
-                Int16 ss = GetOutput();
+                Int16 output = GetOutput();
 
                 // An empty output mask is refused: the clicked box is re-checked and the mask
                 // rebuilt. The sender must be a CheckBox here.
-                if (ss == 0)
+                if (output == 0)
                 {
                     MessageBox.Show(OutputNotNullTips.ToString());
                     ((CheckBox)sender).Checked = true;
-                    ss = GetOutput();
+                    output = GetOutput();
                 }
 
                 // When bit 0x800 is set, bit 0x100 is forced on too and the boxes are redrawn to
                 // show it.
-                if ((ss & 0x800) == 0x800)
+                if ((output & 0x800) == 0x800)
                 {
-                    ss = (short)(ss | 0x100);
-                    UpdateRSW(ss);
+                    output = (short)(output | 0x100);
+                    UpdateRSW(output);
                 }
 
-                var iResult = WriteReg(2, ss, true, SetReturnContentTips.ToString());
+                var iResult = WriteReg(2, output, true, SetReturnContentTips.ToString());
 
                 // Unchecking box 4 clears and locks the three axis boxes and writes 0 to register
                 // 117.
@@ -1027,9 +1027,9 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
         {
             // This builds the same three bits in the same order, e.g. "101" -> 5, written to
             // register 0x75 (117).
-            string bit2 = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") + (checkBox10.Checked ? "1" : "0");
+            string bits = (checkBox15.Checked ? "1" : "0") + (checkBox14.Checked ? "1" : "0") + (checkBox10.Checked ? "1" : "0");
 
-            Int16 itemp = Convert.ToInt16(bit2, 2);
+            Int16 itemp = Convert.ToInt16(bits, 2);
 
             WriteReg((byte)0x75, itemp, true, SetOutputShaftTips.ToString());
         }
@@ -1126,13 +1126,13 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
             // even register and the high 16 bits to the next one. BitConverter uses machine byte
             // order, so this assumes little-endian. Example: 70000 = 0x00011170 gives low 4464
             // (0x1170) and high 1.
-            var Tepm = BitConverter.GetBytes(int.Parse(txtTepm.Text));
+            var coefficientBytes = BitConverter.GetBytes(int.Parse(txtTepm.Text));
             // Only this first write sends the unlock frame and none of the writes save until the
             // last one (register 76). The sequence stops at the first empty field or failed write,
             // leaving the earlier registers written but unsaved.
-            if (WriteReg(63, BitConverter.ToInt16(Tepm, 0), false, FiberOpticTips.ToString()))
+            if (WriteReg(63, BitConverter.ToInt16(coefficientBytes, 0), false, FiberOpticTips.ToString()))
             {
-                WriteReg(64, BitConverter.ToInt16(Tepm, 2), false, FiberOpticTips.ToString(), false);
+                WriteReg(64, BitConverter.ToInt16(coefficientBytes, 2), false, FiberOpticTips.ToString(), false);
                 ChangeStatuWithTranslate(FiberOpticSuccessTips.ToString());
             }
             else
@@ -1146,10 +1146,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(coefficientXEmptyTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAccFactorX.Text));
-            if (WriteReg(65, BitConverter.ToInt16(Tepm, 0), false, coefficientXTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorX.Text));
+            if (WriteReg(65, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientXTips.ToString(), false))
             {
-                WriteReg(66, BitConverter.ToInt16(Tepm, 2), false, coefficientXTips.ToString(), false);
+                WriteReg(66, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientXTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientXSuccessTips.ToString());
             }
             else
@@ -1163,10 +1163,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(coefficientYEmptyTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAccFactorY.Text));
-            if (WriteReg(67, BitConverter.ToInt16(Tepm, 0), false, coefficientYTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorY.Text));
+            if (WriteReg(67, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientYTips.ToString(), false))
             {
-                WriteReg(68, BitConverter.ToInt16(Tepm, 2), false, coefficientYTips.ToString(), false);
+                WriteReg(68, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientYTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientYSuccessTips.ToString());
             }
             else
@@ -1180,10 +1180,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(coefficientZEmptyTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAccFactorZ.Text));
-            if (WriteReg(69, BitConverter.ToInt16(Tepm, 0), false, coefficientZTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorZ.Text));
+            if (WriteReg(69, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientZTips.ToString(), false))
             {
-                WriteReg(70, BitConverter.ToInt16(Tepm, 2), false, coefficientZTips.ToString(), false);
+                WriteReg(70, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientZTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientZSuccessTips.ToString());
             }
             else
@@ -1197,10 +1197,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(AngularCoefficientXTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAngularX.Text));
-            if (WriteReg(71, BitConverter.ToInt16(Tepm, 0), false, AngularXTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularX.Text));
+            if (WriteReg(71, BitConverter.ToInt16(coefficientBytes, 0), false, AngularXTips.ToString(), false))
             {
-                WriteReg(72, BitConverter.ToInt16(Tepm, 2), false, AngularXTips.ToString(), false);
+                WriteReg(72, BitConverter.ToInt16(coefficientBytes, 2), false, AngularXTips.ToString(), false);
                 ChangeStatuWithTranslate(angularXSuccessTips.ToString());
             }
             else
@@ -1214,10 +1214,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(AngularCoefficientYTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAngularY.Text));
-            if (WriteReg(73, BitConverter.ToInt16(Tepm, 0), false, AngularYTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularY.Text));
+            if (WriteReg(73, BitConverter.ToInt16(coefficientBytes, 0), false, AngularYTips.ToString(), false))
             {
-                WriteReg(74, BitConverter.ToInt16(Tepm, 2), false, AngularYTips.ToString(), false);
+                WriteReg(74, BitConverter.ToInt16(coefficientBytes, 2), false, AngularYTips.ToString(), false);
                 ChangeStatuWithTranslate(angularYSuccessTips.ToString());
             }
             else
@@ -1231,11 +1231,11 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 MessageBox.Show(AngularCoefficientZTips.ToString());
                 return;
             }
-            Tepm = BitConverter.GetBytes(int.Parse(txtAngularZ.Text));
-            if (WriteReg(75, BitConverter.ToInt16(Tepm, 0), false, AngularZTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularZ.Text));
+            if (WriteReg(75, BitConverter.ToInt16(coefficientBytes, 0), false, AngularZTips.ToString(), false))
             {
                 // This is the single save for the whole coefficient block.
-                WriteReg(76, BitConverter.ToInt16(Tepm, 2), true, AngularZTips.ToString(), false);
+                WriteReg(76, BitConverter.ToInt16(coefficientBytes, 2), true, AngularZTips.ToString(), false);
                 ChangeStatuWithTranslate(angularZSuccessTips.ToString());
             }
             else
