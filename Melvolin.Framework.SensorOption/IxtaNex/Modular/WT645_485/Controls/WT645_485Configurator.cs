@@ -426,11 +426,11 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                             // checkBox15, 14 and 10. For example, 5 gives "0101", which checks 15
                             // and 10. A value above 15 makes the pad width negative. That throws,
                             // and the catch below handles it.
-                            var tmpRSW = Convert.ToString(sData,2);
-                            tmpRSW = "".PadLeft(4 - tmpRSW.Length, '0') + tmpRSW;
-                            checkBox15.Checked = tmpRSW.Substring(1, 1) == "1";
-                            checkBox14.Checked = tmpRSW.Substring(2, 1) == "1";
-                            checkBox10.Checked = tmpRSW.Substring(3, 1) == "1";
+                            var bits = Convert.ToString(sData,2);
+                            bits = "".PadLeft(4 - bits.Length, '0') + bits;
+                            checkBox15.Checked = bits.Substring(1, 1) == "1";
+                            checkBox14.Checked = bits.Substring(2, 1) == "1";
+                            checkBox10.Checked = bits.Substring(3, 1) == "1";
                         }                      
                         break;
                     case 143:
@@ -464,11 +464,11 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
             //如果更新数据转换可以成功
-            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out short temp)
+            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out short data)
                 && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out byte reg))
             {
                 //更新数据显示
-                Invoke(new Action<int>((input) => { UpdateReg(reg, temp); }), 1);
+                Invoke(new Action<int>((input) => { UpdateReg(reg, data); }), 1);
             }
         }
 
@@ -839,7 +839,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                     sRetun |= 0x100;
                     UpdateRSW(sRetun);
                 }
-                var bo = WriteReg(2, sRetun, true, SetReturnContentTips.ToString(), true);
+                var succeeded = WriteReg(2, sRetun, true, SetReturnContentTips.ToString(), true);
                 //光纤输出
                 if (IsDeveloper)
                 {
@@ -860,7 +860,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                         WriteReg(117, 0, true, SetOutputShaftTips.ToString());
                     }                    
                 }
-                if (bo)
+                if (succeeded)
                 {
                     ChangeStatuWithTranslate(SetSuccessTips.ToString());
                 }
@@ -1314,7 +1314,7 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
             // Each coefficient is a 32-bit int sent as two 16-bit halves: the low half first, then
             // the high half. BitConverter follows machine byte order, so this split holds on a
             // little-endian machine. For example, 70000 (0x00011170) is sent as 4464, then 1.
-            byte[] bytePolar;
+            byte[] coefficientBytes;
 
             // Non-numeric text in any filled box stops the sequence before anything is written.
             foreach (Control box in new Control[] { txtTepm, txtAccFactorX, txtAccFactorY, txtAccFactorZ, txtAngularX, txtAngularY, txtAngularZ })
@@ -1325,12 +1325,12 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                     return;
                 }
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtTepm.Text));
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtTepm.Text));
             // Only this first write unlocks. The following writes rely on it, so the order of the
             // steps matters.
-            if (WriteReg(63, BitConverter.ToInt16(bytePolar, 0), false, FiberOpticTips.ToString()))
+            if (WriteReg(63, BitConverter.ToInt16(coefficientBytes, 0), false, FiberOpticTips.ToString()))
             {
-                WriteReg(64, BitConverter.ToInt16(bytePolar, 2), false, FiberOpticTips.ToString(), false);
+                WriteReg(64, BitConverter.ToInt16(coefficientBytes, 2), false, FiberOpticTips.ToString(), false);
                 ChangeStatuWithTranslate(FiberOpticSuccessTips.ToString());
             }
             else
@@ -1346,10 +1346,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(coefficientXEmptyTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAccFactorX.Text));
-            if (WriteReg(65, BitConverter.ToInt16(bytePolar, 0), false, coefficientXTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorX.Text));
+            if (WriteReg(65, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientXTips.ToString(), false))
             {
-                WriteReg(66, BitConverter.ToInt16(bytePolar, 2), false, coefficientXTips.ToString(), false);
+                WriteReg(66, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientXTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientXSuccessTips.ToString());
             }
             else
@@ -1362,10 +1362,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(coefficientYEmptyTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAccFactorY.Text));
-            if (WriteReg(67, BitConverter.ToInt16(bytePolar, 0), false, coefficientYTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorY.Text));
+            if (WriteReg(67, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientYTips.ToString(), false))
             {
-                WriteReg(68, BitConverter.ToInt16(bytePolar, 2), false, coefficientYTips.ToString(), false);
+                WriteReg(68, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientYTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientYSuccessTips.ToString());
             }
             else
@@ -1378,10 +1378,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(coefficientZEmptyTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAccFactorZ.Text));
-            if (WriteReg(69, BitConverter.ToInt16(bytePolar, 0), false, coefficientZTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAccFactorZ.Text));
+            if (WriteReg(69, BitConverter.ToInt16(coefficientBytes, 0), false, coefficientZTips.ToString(), false))
             {
-                WriteReg(70, BitConverter.ToInt16(bytePolar, 2), false, coefficientZTips.ToString(), false);
+                WriteReg(70, BitConverter.ToInt16(coefficientBytes, 2), false, coefficientZTips.ToString(), false);
                 ChangeStatuWithTranslate(coefficientZSuccessTips.ToString());
             }
             else
@@ -1395,10 +1395,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(AngularCoefficientXTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAngularX.Text));
-            if (WriteReg(71, BitConverter.ToInt16(bytePolar, 0), false, AngularXTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularX.Text));
+            if (WriteReg(71, BitConverter.ToInt16(coefficientBytes, 0), false, AngularXTips.ToString(), false))
             {
-                WriteReg(72, BitConverter.ToInt16(bytePolar, 2), false, AngularXTips.ToString(), false);
+                WriteReg(72, BitConverter.ToInt16(coefficientBytes, 2), false, AngularXTips.ToString(), false);
                 ChangeStatuWithTranslate(angularXSuccessTips.ToString());
             }
             else
@@ -1411,10 +1411,10 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(AngularCoefficientYTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAngularY.Text));
-            if (WriteReg(73, BitConverter.ToInt16(bytePolar, 0), false, AngularYTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularY.Text));
+            if (WriteReg(73, BitConverter.ToInt16(coefficientBytes, 0), false, AngularYTips.ToString(), false))
             {
-                WriteReg(74, BitConverter.ToInt16(bytePolar, 2), false, AngularYTips.ToString(), false);
+                WriteReg(74, BitConverter.ToInt16(coefficientBytes, 2), false, AngularYTips.ToString(), false);
                 ChangeStatuWithTranslate(angularYSuccessTips.ToString());
             }
             else
@@ -1427,11 +1427,11 @@ namespace Melvolin.IxtaNex.Modular.WT645_485.Controls
                 MessageBox.Show(AngularCoefficientZTips.ToString());
                 return;
             }
-            bytePolar = BitConverter.GetBytes(int.Parse(txtAngularZ.Text));
-            if (WriteReg(75, BitConverter.ToInt16(bytePolar, 0), false, AngularZTips.ToString(), false))
+            coefficientBytes = BitConverter.GetBytes(int.Parse(txtAngularZ.Text));
+            if (WriteReg(75, BitConverter.ToInt16(coefficientBytes, 0), false, AngularZTips.ToString(), false))
             {
                 // Only the last write saves, so a save happens only when every pair was written.
-                WriteReg(76, BitConverter.ToInt16(bytePolar, 2), true, AngularZTips.ToString(), false);
+                WriteReg(76, BitConverter.ToInt16(coefficientBytes, 2), true, AngularZTips.ToString(), false);
                 ChangeStatuWithTranslate(angularZSuccessTips.ToString());
             }
             else
