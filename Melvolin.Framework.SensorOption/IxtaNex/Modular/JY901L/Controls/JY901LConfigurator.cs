@@ -368,22 +368,22 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             // a failed setting.
             if (bStatu == 1)
                 return false;
-            List<byte[]> i_SaveCmds = new List<byte[]>();
+            List<byte[]> cmds = new List<byte[]>();
             // This fixed frame goes out before every register write.
-            i_SaveCmds.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
+            cmds.Add(new byte[] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 });
             // The value is sent low byte first. For example, 0x1234 goes out as 0x34, 0x12.
-            i_SaveCmds.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
+            cmds.Add(new byte[] { 0xFF, 0xAA, reg, (byte)value, (byte)(value >> 8) });
 
 
             if (isSave)
             {
                 // The trailing frame to register 0 follows only when isSave is true. Some callers
                 // send that frame themselves after changing the host port.
-                i_SaveCmds.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
+                cmds.Add(new byte[] { 0xFF, 0xAA, 0x00, 0x00, 0x00 });
             }
-            for (int i = 0; i < i_SaveCmds.Count; i++)
+            for (int i = 0; i < cmds.Count; i++)
             {
-                this.DeviceModel.SendProtocolData(i_SaveCmds[i], -1);//串口发送数据
+                this.DeviceModel.SendProtocolData(cmds[i], -1);//串口发送数据
             }
             this.ChangeStatuWithTranslate(strDescribe);
             return true;
@@ -622,25 +622,25 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
         {
             try
             {
-                Int16 isTrue = GetOutput();
+                Int16 output = GetOutput();
                 // Output content may not be empty. The clicked box is checked again and the value
                 // rebuilt before writing.
-                if (isTrue == 0)
+                if (output == 0)
                 {
                     MessageBox.Show(this.OutputNotNullTips.ToString());
                     ((CheckBox)sender).Checked = true;
-                    isTrue = GetOutput();
+                    output = GetOutput();
                 }
                 // When bit 0x0800 is set, 0x0100 is forced on too, and the boxes are refreshed to
                 // show it.
-                if ((isTrue & 0x0800) == 0x0800)
+                if ((output & 0x0800) == 0x0800)
                 {
-                    isTrue |= 0x0100;
-                    this.UpdateRSW(isTrue);
+                    output |= 0x0100;
+                    this.UpdateRSW(output);
                 }
                 // The status shows success only when the RSW write was sent. The developer branch
                 // runs either way.
-                bool isSucceed = WriteReg(0x02, isTrue, true, this.SetReturnContentTips.ToString());
+                bool isSucceed = WriteReg(0x02, output, true, this.SetReturnContentTips.ToString());
                 if (this.IsDeveloper)
                 {
                     if (sender == this.checkBox4)
@@ -799,12 +799,12 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             // written. For example, index 8 writes 9 and index 9 writes 11. This has to stay in
             // step with the removal of item 9 in the constructor and with the RRATE case in
             // UpdateReg.
-            int index = this.cmbRate.SelectedIndex + 1;
+            int rate = this.cmbRate.SelectedIndex + 1;
             if (this.cmbRate.SelectedIndex >= 9)
             {
-                index++;
+                rate++;
             }
-            if (this.WriteReg(0x03, (short)index, true, this.RetrievalRateTips.ToString()))
+            if (this.WriteReg(0x03, (short)rate, true, this.RetrievalRateTips.ToString()))
             {
                 this.ChangeStatuWithTranslate(this.SetSuccessTips.ToString());
             }
@@ -840,8 +840,8 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
                 MessageBox.Show(this.ValueRangeTips.ToString());
                 return;
             }
-            byte m_addr = Convert.ToByte(this.tbAddr.Text, 16);
-            if (this.WriteReg(0x1A, m_addr, true, this.DeviceAddressTips.ToString()))
+            byte addr = Convert.ToByte(this.tbAddr.Text, 16);
+            if (this.WriteReg(0x1A, addr, true, this.DeviceAddressTips.ToString()))
             {
                 Thread.Sleep(100);
                 // The save frame is sent on its own after a short pause, once the address write
@@ -1078,11 +1078,11 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
         {
             try
             {
-                int setTime = int.Parse(this.AlarmThreshold.Text);
+                int threshold = int.Parse(this.AlarmThreshold.Text);
                 // The accepted range is 0 to 255. Values outside it are reported and not sent.
-                if (setTime >= 0 && setTime <= 255)
+                if (threshold >= 0 && threshold <= 255)
                 {
-                    if (this.WriteReg(0x90, (short)setTime, true, this.SetAccelerationVibrationTips.ToString()))
+                    if (this.WriteReg(0x90, (short)threshold, true, this.SetAccelerationVibrationTips.ToString()))
                     {
                         this.ChangeStatuWithTranslate(this.SetAccelerationVibrationSuccessTips.ToString());
                     }
