@@ -837,23 +837,23 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         {
             try
             {
-                short sChangeItem = GetOutput();
+                short output = GetOutput();
                 // An empty output is not allowed, so the clicked box is ticked again before
                 // writing.
-                if (sChangeItem == 0)
+                if (output == 0)
                 {
                     MessageBox.Show(OutputNotNullTips.ToString());
                     ((CheckBox)sender).Checked = true;
-                    sChangeItem = GetOutput();
+                    output = GetOutput();
                 }
                 // Whenever bit 11 is set, bit 8 is forced on too, and the boxes are refreshed. For
                 // example, 0x0800 becomes 0x0900.
-                if ((sChangeItem & 0x0800) == 0x0800)
+                if ((output & 0x0800) == 0x0800)
                 {
-                    sChangeItem = (short)(sChangeItem | 0x0100);
-                    UpdateRSW(sChangeItem);
+                    output = (short)(output | 0x0100);
+                    UpdateRSW(output);
                 }
-                var bolSave= WriteReg(0x02, sChangeItem, true, SetReturnContentTips.ToString());
+                var succeeded= WriteReg(0x02, output, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
                     if (sender == checkBox4)
@@ -877,7 +877,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                         }
                     }
                 }
-                if(bolSave)
+                if(succeeded)
                 {
                     ChangeStatuWithTranslate(SetSuccessTips.ToString());
                 }
