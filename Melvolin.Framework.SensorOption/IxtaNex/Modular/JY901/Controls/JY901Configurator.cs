@@ -185,7 +185,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         {
             // bStatu is 1 while a read is running, and WriteReg refuses every write in that state.
             // That stops the SelectedIndex changes made by UpdateReg from being echoed back to the
-            // device. A RETURNRATE reply moves it to 2, and it ends at 0.
+            // device. A GPSTIMEZONE reply moves it to 2, and it ends at 0.
             bStatu = 1;
             // All control changes go through Invoke, so this method can run off the UI thread.
             // Enabled = false blocks user edits until the read finishes.
@@ -225,7 +225,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 //D3模式
                 (byte)Reg.D3MODE,
                 //GPS时区
-                (byte)Reg.RETURNRATE,
+                (byte)Reg.GPSTIMEZONE,
                 (byte)0x01,
                 (byte)0x12,
                 (byte)0x16,
@@ -396,14 +396,14 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
 
                         }
                         break;
-                    case Reg.RETURNRATE:
+                    case Reg.GPSTIMEZONE:
                         {
                             if (sData >= 0 && sData < cmbGps_Time_Zone.Items.Count)
                             {
                                 cmbGps_Time_Zone.SelectedIndex = sData;
                             }
 
-                            // The RETURNRATE reply marks that the first request round has been
+                            // The GPSTIMEZONE reply marks that the first request round has been
                             // answered.
                             if (bStatu == 1)
                             {
@@ -608,7 +608,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
 
             ChangeStatuWithTranslate(SettingTips.ToString());
 
-            if (WriteReg(0x00, 0x01, true, RestoreSettingTips.ToString())) // 保存
+            if (WriteReg((byte)Reg.SAVE, 0x01, true, RestoreSettingTips.ToString())) // 保存
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 // The host port is switched to 9600 before the re-read, so the replies are
@@ -658,7 +658,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         private void cmbAlgrithm_SelectedIndexChanged(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x24, (short)cmbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
+            if (WriteReg((byte)Reg.ALGRITHM, (short)cmbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetAlgorithmSuccessTips.ToString());
             }
@@ -689,7 +689,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             }
 
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x23, (short)cmbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
+            if (WriteReg((byte)Reg.ORIENT, (short)cmbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetDirectionSuccessTips.ToString());
             }
@@ -737,7 +737,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                 checkBox5.Checked = true;
                 sChangeItems.Add("5");
             }
-            WriteReg(0x02, GetOutput(), true, SetReturnContentTips.ToString());
+            WriteReg((byte)Reg.RSW, GetOutput(), true, SetReturnContentTips.ToString());
         }
 
         /// <summary>
@@ -853,7 +853,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
                     output = (short)(output | 0x0100);
                     UpdateRSW(output);
                 }
-                var succeeded= WriteReg(0x02, output, true, SetReturnContentTips.ToString());
+                var succeeded= WriteReg((byte)Reg.RSW, output, true, SetReturnContentTips.ToString());
                 if (IsDeveloper)
                 {
                     if (sender == checkBox4)
@@ -938,7 +938,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         private void cmbBandWidth_SelectedIndexChanged(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x1F, (short)cmbBandWidth.SelectedIndex, true, SetBandwidthTips.ToString()))
+            if (WriteReg((byte)Reg.BANDWIDTH, (short)cmbBandWidth.SelectedIndex, true, SetBandwidthTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetBandwidthSuccessTips.ToString());
             }
@@ -957,7 +957,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             System.Threading.Thread.Sleep(1000);
             // The one-second pause runs on the UI thread before the write. The index is sent as a
             // byte.
-            if (WriteReg(0x6B, (byte)cmbGps_Time_Zone.SelectedIndex, true, SetGPSTimeTips.ToString()))
+            if (WriteReg((byte)Reg.GPSTIMEZONE, (byte)cmbGps_Time_Zone.SelectedIndex, true, SetGPSTimeTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetGPSTimeSuccessTips.ToString());
             }
@@ -1067,7 +1067,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         /// </summary>
         private void cbModeD0_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (WriteReg(0x0E, (short)cbModeD0.SelectedIndex, true, D0ModeTips.ToString()))
+            if (WriteReg((byte)Reg.D0MODE, (short)cbModeD0.SelectedIndex, true, D0ModeTips.ToString()))
             {
                 ChangeStatuWithTranslate("D0 Mode Set OK!");
             }
@@ -1085,7 +1085,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
             // Only indices below the count captured in the constructor are written.
             if (cbModeD1.SelectedIndex < ModeDCount[1])
             {
-                if (WriteReg(0x0F, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
+                if (WriteReg((byte)Reg.D1MODE, (short)cbModeD1.SelectedIndex, true, D1ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D1 Mode Set OK!");
                 }
@@ -1103,7 +1103,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         {
             if (cbModeD2.SelectedIndex < ModeDCount[2])
             {
-                if (WriteReg(0x10, (short)cbModeD2.SelectedIndex, true, D2ModeTips.ToString()))
+                if (WriteReg((byte)Reg.D2MODE, (short)cbModeD2.SelectedIndex, true, D2ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D2 Mode Set OK!");
                 }
@@ -1121,7 +1121,7 @@ namespace Melvolin.IxtaNex.Modular.JY901.Controls
         {
             if (cbModeD3.SelectedIndex < ModeDCount[3])
             {
-                if (WriteReg(0x11, (short)cbModeD3.SelectedIndex, true, D3ModeTips.ToString()))
+                if (WriteReg((byte)Reg.D3MODE, (short)cbModeD3.SelectedIndex, true, D3ModeTips.ToString()))
                 {
                     ChangeStatuWithTranslate("D3 Mode Set OK!");
                 }
