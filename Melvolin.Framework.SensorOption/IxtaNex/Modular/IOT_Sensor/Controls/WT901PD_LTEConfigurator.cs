@@ -700,7 +700,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     return;
                 }
             }
-            bool isSuccess = WriteReg(0x70, (short)UInt16.Parse(port), true, SetServerPortTips + "");
+            bool isSuccess = WriteReg((byte)RegEnum.URL_PORT, (short)UInt16.Parse(port), true, SetServerPortTips + "");
             if (!isSuccess)
             {
                 ChangeStatuWithTranslate(parameterFailedTips + "");
@@ -742,9 +742,9 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 regValue[0] = (short)((byte.Parse(strs[0]) << 8) | (byte.Parse(strs[1])));
                 regValue[1] = (short)((byte.Parse(strs[2]) << 8) | (byte.Parse(strs[3])));
 
-                WriteReg(0x6C, regValue[0], false, SetServerAddressTips + "");
+                WriteReg((byte)RegEnum.URL_STARTADD, regValue[0], false, SetServerAddressTips + "");
                 System.Threading.Thread.Sleep(100);
-                WriteReg(0x6D, regValue[1], true, SetServerAddressTips + "");
+                WriteReg((byte)RegEnum.URL_ENDADD, regValue[1], true, SetServerAddressTips + "");
             }
 
             // Reports success based on the port write alone. The address writes are not checked.
