@@ -100,7 +100,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         /// Holds the first two octets from register 0x6C until register 0x6D completes the address.
         /// Without that, 0x6D alone would produce a malformed address.
         /// </summary>
-        string tempSTR = "";    //中间过程中的IP地址
+        string ipText = "";    //中间过程中的IP地址
         /// <summary>
         /// Holds 200 bytes, which are the 100 registers from 224 to 323 at two bytes each.
         /// UpdateReg fills it piece by piece and decodes it as text once register 316 arrives.
@@ -430,23 +430,23 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         {
                             if (Addr == 0x6c)
                             {
-                                byte[] temptt = System.BitConverter.GetBytes(sData);
-                                tempSTR = temptt[1].ToString() + "." + temptt[0].ToString();
+                                byte[] firstOctets = System.BitConverter.GetBytes(sData);
+                                ipText = firstOctets[1].ToString() + "." + firstOctets[0].ToString();
                             }
                             else
                             {
                                 txtServerIP.Text = "";
-                                byte[] tempCC = System.BitConverter.GetBytes(sData);
-                                tempSTR = tempSTR + "." + tempCC[1].ToString() + "." + tempCC[0].ToString();
+                                byte[] lastOctets = System.BitConverter.GetBytes(sData);
+                                ipText = ipText + "." + lastOctets[1].ToString() + "." + lastOctets[0].ToString();
                                 // Matching the built-in default address leaves the text box empty
                                 // and custom server off. Any other address turns custom server on.
-                                if (tempSTR == "203.0.113.87")
+                                if (ipText == "203.0.113.87")
                                 {
                                     chkCustomServer.Checked = false;
                                 }
                                 else
                                 {
-                                    txtServerIP.Text = tempSTR;
+                                    txtServerIP.Text = ipText;
                                     chkCustomServer.Checked = true;
                                 }
                                 // Called directly so that panel1 follows the checkbox even when
@@ -480,17 +480,17 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             lblCCID.Text = "CCID:" + DeviceModel.GetDeviceData(IOTSensorKey.CardCCID);
             txtDevice_ID.Text = DeviceModel.GetDeviceData(IOTSensorKey.SerialNumber);
 
-            string tempVersion = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
+            string version = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
 
             IsNewVersion = true;
-            if (tempVersion != null)
+            if (version != null)
             {
                 // A version string with a dot means new firmware. Otherwise the string is parsed
                 // as a decimal number and compared with 0x3CFD, which is 15613. A version with no
                 // dot that is not numeric makes Parse throw. A null version counts as new.
-                IsNewVersion = tempVersion.Contains(".");
+                IsNewVersion = version.Contains(".");
 
-                if (!IsNewVersion && UInt16.Parse(tempVersion) >= 0x3CFD)
+                if (!IsNewVersion && UInt16.Parse(version) >= 0x3CFD)
                 {
                     IsNewVersion = true;
                 }
@@ -745,13 +745,13 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             else
             {
 
-                string[] Ip1 = ip.Split('.');
-                short[] Ip = new short[2];
-                Ip[0] = (short)((byte.Parse(Ip1[0]) << 8) | byte.Parse(Ip1[1]));  //低字节在前，高字节在后
-                Ip[1] = (short)((byte.Parse(Ip1[2]) << 8) | byte.Parse(Ip1[3]));
-                WriteReg(0x6c, Ip[0], false, SetServerAddressTips.ToString());//"设置服务器地址"
+                string[] octets = ip.Split('.');
+                short[] regValue = new short[2];
+                regValue[0] = (short)((byte.Parse(octets[0]) << 8) | byte.Parse(octets[1]));  //低字节在前，高字节在后
+                regValue[1] = (short)((byte.Parse(octets[2]) << 8) | byte.Parse(octets[3]));
+                WriteReg(0x6c, regValue[0], false, SetServerAddressTips.ToString());//"设置服务器地址"
                 Thread.Sleep(100);
-                WriteReg(0x6d, Ip[1], true, SetServerAddressTips.ToString());
+                WriteReg(0x6d, regValue[1], true, SetServerAddressTips.ToString());
             }
 
             if (success)

@@ -181,10 +181,10 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         /// </summary>
         byte[] tempUrlBytes = new byte[200];
         /// <summary>
-        /// tempSTR collects the dotted IPv4 text while URL_STARTADD and then URL_ENDADD arrive on
+        /// ipText collects the dotted IPv4 text while URL_STARTADD and then URL_ENDADD arrive on
         /// old firmware.
         /// </summary>
-        string tempSTR = "";
+        string ipText = "";
         /// <summary>
         /// Sends the same unlock frame that WriteReg sends first. Used before the raw frame for the
         /// server address.
@@ -255,14 +255,14 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             // Decides which server-address layout is used. A version containing "." counts as new.
             // A plain number counts as new from 19003 up, so 19002 is old and 19003 is new. A null
             // version is treated as new.
-            string versionCombine = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
+            string version = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
             IsNewVersion = true;
-            if (versionCombine != null)
+            if (version != null)
             {
-                IsNewVersion = versionCombine.Contains(".");
+                IsNewVersion = version.Contains(".");
                 if (!IsNewVersion)
                 {
-                    if (UInt16.Parse(versionCombine) >= 19003)
+                    if (UInt16.Parse(version) >= 19003)
                     {
                         IsNewVersion = true;
                     }
@@ -493,8 +493,8 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     case RegEnum.URL_STARTADD:
                         if (!IsNewVersion)
                         {
-                            byte[] str3_4 = BitConverter.GetBytes(sData);
-                            tempSTR = str3_4[1] + "." + str3_4[0];
+                            byte[] firstOctets = BitConverter.GetBytes(sData);
+                            ipText = firstOctets[1] + "." + firstOctets[0];
                         }
                         break;
                     // Relies on URL_STARTADD having arrived first. The sorted read order sends 108
@@ -503,17 +503,17 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         if (!IsNewVersion)
                         {
                             txtServerIP.Text = "";
-                            byte[] str1_2 = BitConverter.GetBytes(sData);
-                            tempSTR += "." + str1_2[1] + "." + str1_2[0];
+                            byte[] lastOctets = BitConverter.GetBytes(sData);
+                            ipText += "." + lastOctets[1] + "." + lastOctets[0];
                             // A match with the built-in default address unchecks custom server.
                             // Any other address is shown and custom server is checked.
-                            if (tempSTR == "203.0.113.87")
+                            if (ipText == "203.0.113.87")
                             {
                                 chkCustomServer.Checked = false;
                             }
                             else
                             {
-                                txtServerIP.Text = tempSTR;
+                                txtServerIP.Text = ipText;
                                 chkCustomServer.Checked = true;
                             }
                             // Called directly so panel1 follows the checkbox even when the Checked
