@@ -362,7 +362,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         Console.WriteLine("RSW");
                         break;
 
-                    case Reg.ALRSW:
+                    case Reg.ALGORITHM:
 
                         {
                             if (sData >= 0 && sData < cbAlgrithm.Items.Count)
@@ -535,7 +535,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         private void cbAlgrithm_SelectedIndexChanged(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x24, (short)cbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
+            if (WriteReg((byte)Reg.ALGORITHM, (short)cbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetAlgorithmSuccessTips.ToString());
             }
@@ -564,7 +564,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             {
                 ChangeStatuWithTranslate(SettingTips.ToString());
 
-                if (WriteReg(0x23, (short)cbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
+                if (WriteReg((byte)Reg.ORIENT, (short)cbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
                 {
                     ChangeStatuWithTranslate(SetDirectionSuccessTips.ToString());
                 }
@@ -954,15 +954,15 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             // Degrees are converted back to raw values by the inverse of the scale used in
             // UpdateReg. For example, 45.0 becomes 8192. Writes after the first are sent only when
             // the first one is accepted, and only the last write saves.
-            if (WriteReg(0x5A, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
+            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
             {
 
                 Thread.Sleep(100);
-                WriteReg(0x5B, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
+                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
                 Thread.Sleep(100);
-                WriteReg(0x5E, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
+                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
                 Thread.Sleep(100);
-                WriteReg(0x5F, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
+                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
 
                 Thread.Sleep(100);
                 // Hundredths of a degree, so 25.5 is written as 2550.
