@@ -339,7 +339,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 // Removes the previously stored value under the hex key before requesting it
                 // again, so the reply arrives as a fresh update.
                 DeviceModel.RemoveKey(readAddress[i].ToString("X2"));
-                // The number of trailing dots is 18 + 6 % (i+1). It is 18 for i=0 and i=1, 20 for
+                // The padded width is 18 + 6 % (i+1). It is 18 for i=0 and i=1, 20 for
                 // i=3, 18 for i=5, and 24 once i is 6 or more. This makes the status text change
                 // between requests.
                 ReadReg(readAddress[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));   // 读取中

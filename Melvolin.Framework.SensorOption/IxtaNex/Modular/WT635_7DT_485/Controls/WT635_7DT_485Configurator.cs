@@ -302,8 +302,8 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                         break;
                 }
 
-                // This second switch keys on the raw address because these registers have no Reg
-                // member.
+                // This is a second switch because register 99 also has a case in the first one
+                // (GYRO_STABILIZATION_TIME), and both must run.
                 switch (Addr)
                 {
                     case 111:
@@ -1123,7 +1123,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485.Controls
                 return;
             }
             // Each coefficient is a 32-bit int split into two registers: the low 16 bits go to the
-            // even register and the high 16 bits to the next one. BitConverter uses machine byte
+            // odd register and the high 16 bits to the next one. BitConverter uses machine byte
             // order, so this assumes little-endian. Example: 70000 = 0x00011170 gives low 4464
             // (0x1170) and high 1.
             var coefficientBytes = BitConverter.GetBytes(int.Parse(txtTepm.Text));
