@@ -244,14 +244,14 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN.Controls
                         }
                         else
                         {
-                            cmbRate.SelectedIndex = sData > 0 ? (int)(sData - 1) : 0;
+                            cmbRate.SelectedIndex = sData > 0 ? (sData - 1) : 0;
                         }
                         break;
 
                     case Reg.BAUD:
                         // The baud register holds the list index directly. Any value of 0 or less
                         // shows index 0.
-                        cmbBaud.SelectedIndex = sData > 0 ? (int)(sData) : 0;
+                        cmbBaud.SelectedIndex = sData > 0 ? sData : 0;
                         break;
 
                     case Reg.ADDR:
