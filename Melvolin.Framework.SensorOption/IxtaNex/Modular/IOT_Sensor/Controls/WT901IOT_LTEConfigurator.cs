@@ -723,8 +723,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 var data = Encoding.Default.GetBytes(ip);
                 bszAddrs.AddRange(BitConverter.GetBytes((short)100));
                 bszAddrs.AddRange(data);
-                int len = bszAddrs.Count;
-                for (int i = len; i < 207; i++)
+                for (int i = bszAddrs.Count; i < 207; i++)
                 {
                     bszAddrs.Add(0);
                 }
