@@ -100,7 +100,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         /// Holds the first two octets from register 0x6C until register 0x6D completes the address.
         /// Without that, 0x6D alone would produce a malformed address.
         /// </summary>
-        string tempSTR = "";    //中间过程中的IP地址
+        string ipText = "";    //中间过程中的IP地址
         /// <summary>
         /// Holds 200 bytes, which are the 100 registers from 224 to 323 at two bytes each.
         /// UpdateReg fills it piece by piece and decodes it as text once register 316 arrives.
@@ -153,18 +153,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         }
 
         /// <summary>
-        /// 解锁寄存器
+        /// 保存寄存器信息
         /// </summary>
-        private void UnlockReg()
+        private void SaveReg()
         {
             DeviceModel.SendProtocolData(new byte[5] { 0xFF, 0xAA, 0x00, 0x00, 0x00 }, -1);
             Thread.Sleep(50);
         }
 
         /// <summary>
-        /// 保存寄存器信息
+        /// 解锁寄存器
         /// </summary>
-        private void SaveReg()
+        private void UnlockReg()
         {
             DeviceModel.SendProtocolData(new byte[5] { 0xFF, 0xAA, 0x69, 0x88, 0xB5 }, -1);
             Thread.Sleep(50);
@@ -362,7 +362,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         Console.WriteLine("RSW");
                         break;
 
-                    case Reg.ALRSW:
+                    case Reg.ALGORITHM:
 
                         {
                             if (sData >= 0 && sData < cbAlgrithm.Items.Count)
@@ -430,23 +430,23 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         {
                             if (Addr == 0x6c)
                             {
-                                byte[] temptt = System.BitConverter.GetBytes(sData);
-                                tempSTR = temptt[1].ToString() + "." + temptt[0].ToString();
+                                byte[] firstOctets = System.BitConverter.GetBytes(sData);
+                                ipText = firstOctets[1].ToString() + "." + firstOctets[0].ToString();
                             }
                             else
                             {
                                 txtServerIP.Text = "";
-                                byte[] tempCC = System.BitConverter.GetBytes(sData);
-                                tempSTR = tempSTR + "." + tempCC[1].ToString() + "." + tempCC[0].ToString();
+                                byte[] lastOctets = System.BitConverter.GetBytes(sData);
+                                ipText = ipText + "." + lastOctets[1].ToString() + "." + lastOctets[0].ToString();
                                 // Matching the built-in default address leaves the text box empty
                                 // and custom server off. Any other address turns custom server on.
-                                if (tempSTR == "203.0.113.87")
+                                if (ipText == "203.0.113.87")
                                 {
                                     chkCustomServer.Checked = false;
                                 }
                                 else
                                 {
-                                    txtServerIP.Text = tempSTR;
+                                    txtServerIP.Text = ipText;
                                     chkCustomServer.Checked = true;
                                 }
                                 // Called directly so that panel1 follows the checkbox even when
@@ -480,17 +480,17 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             lblCCID.Text = "CCID:" + DeviceModel.GetDeviceData(IOTSensorKey.CardCCID);
             txtDevice_ID.Text = DeviceModel.GetDeviceData(IOTSensorKey.SerialNumber);
 
-            string tempVersion = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
+            string version = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
 
             IsNewVersion = true;
-            if (tempVersion != null)
+            if (version != null)
             {
                 // A version string with a dot means new firmware. Otherwise the string is parsed
                 // as a decimal number and compared with 0x3CFD, which is 15613. A version with no
                 // dot that is not numeric makes Parse throw. A null version counts as new.
-                IsNewVersion = tempVersion.Contains(".");
+                IsNewVersion = version.Contains(".");
 
-                if (!IsNewVersion && UInt16.Parse(tempVersion) >= 0x3CFD)
+                if (!IsNewVersion && UInt16.Parse(version) >= 0x3CFD)
                 {
                     IsNewVersion = true;
                 }
@@ -535,7 +535,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         private void cbAlgrithm_SelectedIndexChanged(object sender, EventArgs e)
         {
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg(0x24, (short)cbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
+            if (WriteReg((byte)Reg.ALGORITHM, (short)cbAlgrithm.SelectedIndex, true, SetAlgorithmTips.ToString()))
             {
                 ChangeStatuWithTranslate(SetAlgorithmSuccessTips.ToString());
             }
@@ -564,7 +564,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             {
                 ChangeStatuWithTranslate(SettingTips.ToString());
 
-                if (WriteReg(0x23, (short)cbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
+                if (WriteReg((byte)Reg.ORIENT, (short)cbOrient.SelectedIndex, true, SetDirectionTips.ToString()))
                 {
                     ChangeStatuWithTranslate(SetDirectionSuccessTips.ToString());
                 }
@@ -723,8 +723,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 var data = Encoding.Default.GetBytes(ip);
                 bszAddrs.AddRange(BitConverter.GetBytes((short)100));
                 bszAddrs.AddRange(data);
-                int len = bszAddrs.Count;
-                for (int i = len; i < 207; i++)
+                for (int i = bszAddrs.Count; i < 207; i++)
                 {
                     bszAddrs.Add(0);
                 }
@@ -734,24 +733,24 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     strlog += $" {bszAddrs[i]:x2}";
                 }
                 Console.WriteLine($"Write地址:{strlog},Len={bszAddrs.Count}");
-                // The block frame goes out between the frames sent by UnlockReg and SaveReg. Each
+                // The block frame goes out between the frames sent by SaveReg and UnlockReg. Each
                 // of those is followed by a 50 ms pause.
-                UnlockReg();
+                SaveReg();
 
                 DeviceModel.SendProtocolData(bszAddrs.ToArray(), -1);
 
-                SaveReg();
+                UnlockReg();
             }
             else
             {
 
-                string[] Ip1 = ip.Split('.');
-                short[] Ip = new short[2];
-                Ip[0] = (short)((byte.Parse(Ip1[0]) << 8) | byte.Parse(Ip1[1]));  //低字节在前，高字节在后
-                Ip[1] = (short)((byte.Parse(Ip1[2]) << 8) | byte.Parse(Ip1[3]));
-                WriteReg(0x6c, Ip[0], false, SetServerAddressTips.ToString());//"设置服务器地址"
+                string[] octets = ip.Split('.');
+                short[] regValue = new short[2];
+                regValue[0] = (short)((byte.Parse(octets[0]) << 8) | byte.Parse(octets[1]));  //低字节在前，高字节在后
+                regValue[1] = (short)((byte.Parse(octets[2]) << 8) | byte.Parse(octets[3]));
+                WriteReg(0x6c, regValue[0], false, SetServerAddressTips.ToString());//"设置服务器地址"
                 Thread.Sleep(100);
-                WriteReg(0x6d, Ip[1], true, SetServerAddressTips.ToString());
+                WriteReg(0x6d, regValue[1], true, SetServerAddressTips.ToString());
             }
 
             if (success)
@@ -954,15 +953,15 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             // Degrees are converted back to raw values by the inverse of the scale used in
             // UpdateReg. For example, 45.0 becomes 8192. Writes after the first are sent only when
             // the first one is accepted, and only the last write saves.
-            if (WriteReg(0x5A, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
+            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
             {
 
                 Thread.Sleep(100);
-                WriteReg(0x5B, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
+                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
                 Thread.Sleep(100);
-                WriteReg(0x5E, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
+                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
                 Thread.Sleep(100);
-                WriteReg(0x5F, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
+                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
 
                 Thread.Sleep(100);
                 // Hundredths of a degree, so 25.5 is written as 2550.

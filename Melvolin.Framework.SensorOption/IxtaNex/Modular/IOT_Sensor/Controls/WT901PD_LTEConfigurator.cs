@@ -181,10 +181,10 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
         /// </summary>
         byte[] tempUrlBytes = new byte[200];
         /// <summary>
-        /// tempSTR collects the dotted IPv4 text while URL_STARTADD and then URL_ENDADD arrive on
+        /// ipText collects the dotted IPv4 text while URL_STARTADD and then URL_ENDADD arrive on
         /// old firmware.
         /// </summary>
-        string tempSTR = "";
+        string ipText = "";
         /// <summary>
         /// Sends the same unlock frame that WriteReg sends first. Used before the raw frame for the
         /// server address.
@@ -255,14 +255,14 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             // Decides which server-address layout is used. A version containing "." counts as new.
             // A plain number counts as new from 19003 up, so 19002 is old and 19003 is new. A null
             // version is treated as new.
-            string versionCombine = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
+            string version = DeviceModel.GetDeviceData(IOTSensorKey.VersionNumber);
             IsNewVersion = true;
-            if (versionCombine != null)
+            if (version != null)
             {
-                IsNewVersion = versionCombine.Contains(".");
+                IsNewVersion = version.Contains(".");
                 if (!IsNewVersion)
                 {
-                    if (UInt16.Parse(versionCombine) >= 19003)
+                    if (UInt16.Parse(version) >= 19003)
                     {
                         IsNewVersion = true;
                     }
@@ -305,18 +305,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 
             List<ushort> readAddress = new List<ushort>
             {
-                (ushort)RegEnum.DetectionInterval,
-                (ushort)RegEnum.SLEEPTIME,
-                (ushort)RegEnum.VAT,
-                (ushort)RegEnum.VJTT,
-                (ushort)RegEnum.BandWidth,
-                (ushort)RegEnum.DIRECT,
-                (ushort)RegEnum.XANGLEMIN,
-                (ushort)RegEnum.STATICTT,
-                (ushort)RegEnum.YANGLEMIN,
-                (ushort)RegEnum.REG_1A,
-                (ushort)RegEnum.URL_STARTADD,
-                (ushort)RegEnum.URL_PORT,
+                RegEnum.DetectionInterval,
+                RegEnum.SLEEPTIME,
+                RegEnum.VAT,
+                RegEnum.VJTT,
+                RegEnum.BandWidth,
+                RegEnum.DIRECT,
+                RegEnum.XANGLEMIN,
+                RegEnum.STATICTT,
+                RegEnum.YANGLEMIN,
+                RegEnum.REG_1A,
+                RegEnum.URL_STARTADD,
+                RegEnum.URL_PORT,
 
             };
             // On new firmware, 25 read requests go out at 224, 228, ..., 320 to fetch the server
@@ -339,7 +339,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 // Removes the previously stored value under the hex key before requesting it
                 // again, so the reply arrives as a fresh update.
                 DeviceModel.RemoveKey(readAddress[i].ToString("X2"));
-                // The number of trailing dots is 18 + 6 % (i+1). It is 18 for i=0 and i=1, 20 for
+                // The padded width is 18 + 6 % (i+1). It is 18 for i=0 and i=1, 20 for
                 // i=3, 18 for i=5, and 24 once i is 6 or more. This makes the status text change
                 // between requests.
                 ReadReg(readAddress[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));   // 读取中
@@ -407,7 +407,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             {
                 switch (Addr)
                 {
-                    case (ushort)RegEnum.DIRECT:
+                    case RegEnum.DIRECT:
                         // Out-of-range values leave the selection unchanged instead of throwing.
                         if (sData >= 0 && sData < cbOrient.Items.Count)
                         {
@@ -416,73 +416,73 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         lbConnectStatus.Text = OnlineTips + "";                   //在线
                         pictureBox1.BackColor = Color.Lime;
                         break;
-                    case (ushort)RegEnum.BandWidth:
+                    case RegEnum.BandWidth:
                         if (sData >= 0 && sData < cmbBandWidth.Items.Count)
                         {
                             cmbBandWidth.SelectedIndex = sData;
                         }
                         break;
 
-                    case (ushort)RegEnum.XANGLEMIN:
+                    case RegEnum.XANGLEMIN:
                         // The raw value maps -32768..32767 to -180..about 180 degrees. For
                         // example, 16384 is shown as 90.00.
                         txtMinAngleX.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.XANGLEMAX:
+                    case RegEnum.XANGLEMAX:
                         txtMaxAngleX.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.YANGLEMIN:
+                    case RegEnum.YANGLEMIN:
                         txtMinAngleY.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.YANGLEMAX:
+                    case RegEnum.YANGLEMAX:
                         txtMaxAngleY.Text = (sData * 180.0d / 32768).ToString("f2");
                         break;
 
-                    case (ushort)RegEnum.TRIGTIME:
+                    case RegEnum.TRIGTIME:
                         txtTRIGTIME.Text = sData + "";
                         break;
                 }
 
                 switch (Addr)
                 {
-                    case (ushort)RegEnum.DetectionInterval:
+                    case RegEnum.DetectionInterval:
                         txtDetectionInterval.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.SLEEPTIME:
+                    case RegEnum.SLEEPTIME:
                         txtSLEEPTIME.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.VAT:
+                    case RegEnum.VAT:
                         txtVAT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.OT:
+                    case RegEnum.OT:
                         // OT and STT are stored in tenths. For example, 125 is shown as 12.5.
                         txtOT.Text = (sData / 10.0).ToString("f1");
                         break;
-                    case (ushort)RegEnum.STT:
+                    case RegEnum.STT:
                         txtSTT.Text = (sData / 10.0).ToString("f1");
                         break;
-                    case (ushort)RegEnum.MAT:
+                    case RegEnum.MAT:
                         txtMAT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.VJTT:
+                    case RegEnum.VJTT:
                         txtVJTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.OJTT:
+                    case RegEnum.OJTT:
                         txtOJTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.JTTTOST:
+                    case RegEnum.JTTTOST:
                         txtJTTTOST.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.TTTOMW:
+                    case RegEnum.TTTOMW:
                         txtTTTOMW.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.STATICTT:
+                    case RegEnum.STATICTT:
                         txtSTATICTT.Text = sData + "";
                         break;
-                    case (ushort)RegEnum.STATICJTSTT:
+                    case RegEnum.STATICJTSTT:
                         txtSTATICJTSTT.Text = sData + "";
                         break;
 
@@ -490,30 +490,30 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     // On old firmware the server is an IPv4 address split over two registers, high
                     // byte first. URL_STARTADD gives the first two parts, so 0x0A01 becomes
                     // "10.1".
-                    case (ushort)RegEnum.URL_STARTADD:
+                    case RegEnum.URL_STARTADD:
                         if (!IsNewVersion)
                         {
-                            byte[] str3_4 = BitConverter.GetBytes(sData);
-                            tempSTR = str3_4[1] + "." + str3_4[0];
+                            byte[] firstOctets = BitConverter.GetBytes(sData);
+                            ipText = firstOctets[1] + "." + firstOctets[0];
                         }
                         break;
                     // Relies on URL_STARTADD having arrived first. The sorted read order sends 108
                     // before 109.
-                    case (ushort)RegEnum.URL_ENDADD:
+                    case RegEnum.URL_ENDADD:
                         if (!IsNewVersion)
                         {
                             txtServerIP.Text = "";
-                            byte[] str1_2 = BitConverter.GetBytes(sData);
-                            tempSTR += "." + str1_2[1] + "." + str1_2[0];
+                            byte[] lastOctets = BitConverter.GetBytes(sData);
+                            ipText += "." + lastOctets[1] + "." + lastOctets[0];
                             // A match with the built-in default address unchecks custom server.
                             // Any other address is shown and custom server is checked.
-                            if (tempSTR == "203.0.113.87")
+                            if (ipText == "203.0.113.87")
                             {
                                 chkCustomServer.Checked = false;
                             }
                             else
                             {
-                                txtServerIP.Text = tempSTR;
+                                txtServerIP.Text = ipText;
                                 chkCustomServer.Checked = true;
                             }
                             // Called directly so panel1 follows the checkbox even when the Checked
@@ -521,7 +521,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                             chkCustomServer_CheckedChanged(null, null);
                         }
                         break;
-                    case (ushort)RegEnum.URL_PORT:
+                    case RegEnum.URL_PORT:
                         txtServerPort.Text = sData + "";
                         break;
                 }
@@ -565,11 +565,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 return;
             }
             ChangeStatuWithTranslate(SettingTips + "");
-            byte reg = 0x00;
-            ushort value = 0x0001;
-            bool isSave = true;
-            string strDescribe = RestoreSettingTips + "";
-            if (WriteReg(reg, (short)value, isSave, strDescribe))
+            if (WriteReg(0x00, 0x0001, true, RestoreSettingTips + ""))
             {
                 ChangeStatuWithTranslate(RestoreSetSuccessTips + "");
                 ReadParameter();
@@ -704,7 +700,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                     return;
                 }
             }
-            bool isSuccess = WriteReg(0x70, (short)UInt16.Parse(port), true, SetServerPortTips + "");
+            bool isSuccess = WriteReg((byte)RegEnum.URL_PORT, (short)UInt16.Parse(port), true, SetServerPortTips + "");
             if (!isSuccess)
             {
                 ChangeStatuWithTranslate(parameterFailedTips + "");
@@ -746,9 +742,9 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 regValue[0] = (short)((byte.Parse(strs[0]) << 8) | (byte.Parse(strs[1])));
                 regValue[1] = (short)((byte.Parse(strs[2]) << 8) | (byte.Parse(strs[3])));
 
-                WriteReg(0x6C, regValue[0], false, SetServerAddressTips + "");
+                WriteReg((byte)RegEnum.URL_STARTADD, regValue[0], false, SetServerAddressTips + "");
                 System.Threading.Thread.Sleep(100);
-                WriteReg(0x6D, regValue[1], true, SetServerAddressTips + "");
+                WriteReg((byte)RegEnum.URL_ENDADD, regValue[1], true, SetServerAddressTips + "");
             }
 
             // Reports success based on the port write alone. The address writes are not checked.
