@@ -295,14 +295,14 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 string ay = deviceModel.GetDeviceData(MagSensorKeys.AccY);
                 string az = deviceModel.GetDeviceData(MagSensorKeys.AccZ);
                 // A missing acceleration or quaternion value becomes "0", so the plot still gets a
-                // point. Missing angle or field values skip the sample entirely.
+                // point. Missing angular-rate or field values skip the sample entirely.
                 if (string.IsNullOrEmpty(ax)) ax = "0";
                 if (string.IsNullOrEmpty(ay)) ay = "0";
                 if (string.IsNullOrEmpty(az)) az = "0";
 
-                string angleX = deviceModel.GetDeviceData(MagSensorKeys.AsX);
-                string angleY = deviceModel.GetDeviceData(MagSensorKeys.AsY);
-                string angleZ = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
+                string gyroX = deviceModel.GetDeviceData(MagSensorKeys.AsX);
+                string gyroY = deviceModel.GetDeviceData(MagSensorKeys.AsY);
+                string gyroZ = deviceModel.GetDeviceData(MagSensorKeys.AsZ);
 
                 string hx = deviceModel.GetDeviceData(MagSensorKeys.HX);
                 string hy = deviceModel.GetDeviceData(MagSensorKeys.HY);
@@ -319,19 +319,19 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(q1)) q1 = "0";
                 if (string.IsNullOrEmpty(q2)) q2 = "0";
                 if (string.IsNullOrEmpty(q3)) q3 = "0";
-                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(angleX) && !string.IsNullOrEmpty(angleY) && !string.IsNullOrEmpty(angleZ) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
+                if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(gyroX) && !string.IsNullOrEmpty(gyroY) && !string.IsNullOrEmpty(gyroZ) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
                 {
-                    // Angles arrive in degrees and are negated and converted to radians. For
-                    // example, 90 gives -π/2 ≈ -1.5708.
-                    double angleOffsetX = -double.Parse(angleX) / 180d * Math.PI;
-                    double angleOffsetY = -double.Parse(angleY) / 180d * Math.PI;
-                    double angleOffsetZ = -double.Parse(angleZ) / 180d * Math.PI;
+                    // Angular rates arrive in degrees per second and are negated and converted to
+                    // radians per second. For example, 90 gives -π/2 ≈ -1.5708.
+                    double gyroRadX = -double.Parse(gyroX) / 180d * Math.PI;
+                    double gyroRadY = -double.Parse(gyroY) / 180d * Math.PI;
+                    double gyroRadZ = -double.Parse(gyroZ) / 180d * Math.PI;
 
                     // Field values are passed to the plot with their sign flipped.
                     double magX = -double.Parse(hx);
                     double magY = -double.Parse(hy);
                     double magZ = -double.Parse(hz);
-                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
+                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { gyroRadX, gyroRadY, gyroRadZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
                 }
 
             }
