@@ -67,33 +67,33 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
         private void DeviceModel_OnListenKeyUpdate(DeviceModel deviceModel)
         {
             double
-            reg_tempCoefX0 = 0,
-             reg_tempCoefX1 = 0,
-               reg_tempCoefX2 = 0;
-            // If either half of a pair is missing, that coefficient stays 0 and the angle data is
+            adxlax = 0,
+             adxlay = 0,
+               adxlaz = 0;
+            // If either half of a pair is missing, that reading stays 0 and the angle data is
             // still forwarded.
-            if (DeviceModel.GetDeviceDataToShort("E8", out var regTempCoefX0Low) &&
-                DeviceModel.GetDeviceDataToShort("E9", out var regTempCoefX0High))
+            if (DeviceModel.GetDeviceDataToShort("E8", out var adxlaxLow) &&
+                DeviceModel.GetDeviceDataToShort("E9", out var adxlaxHigh))
             {
                 // The two 16-bit registers are joined low word first into a little-endian Int32.
                 // For example, low 0x0001 and high 0x0002 give 0x00020001, which is 131073.
-                byte[] low = BitConverter.GetBytes(regTempCoefX0Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX0High);
-                reg_tempCoefX0 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlaxLow);
+                byte[] high = BitConverter.GetBytes(adxlaxHigh);
+                adxlax = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
-            if (DeviceModel.GetDeviceDataToShort("EA", out var regTempCoefX1Low) &&
-                DeviceModel.GetDeviceDataToShort("EB", out var regTempCoefX1High))
+            if (DeviceModel.GetDeviceDataToShort("EA", out var adxlayLow) &&
+                DeviceModel.GetDeviceDataToShort("EB", out var adxlayHigh))
             {
-                byte[] low = BitConverter.GetBytes(regTempCoefX1Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX1High);
-                reg_tempCoefX1 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlayLow);
+                byte[] high = BitConverter.GetBytes(adxlayHigh);
+                adxlay = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
-            if (DeviceModel.GetDeviceDataToShort("EC", out var regTempCoefX2Low) &&
-                DeviceModel.GetDeviceDataToShort("ED", out var regTempCoefX2High))
+            if (DeviceModel.GetDeviceDataToShort("EC", out var adxlazLow) &&
+                DeviceModel.GetDeviceDataToShort("ED", out var adxlazHigh))
             {
-                byte[] low = BitConverter.GetBytes(regTempCoefX2Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX2High);
-                reg_tempCoefX2 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlazLow);
+                byte[] high = BitConverter.GetBytes(adxlazHigh);
+                adxlaz = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
             if (
                 DeviceModel.GetDeviceDataToDouble(ZalneTecKey.AccX, out var ax) &&
@@ -107,9 +107,9 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             {
                 UpdateData(T,
                    
-                    reg_tempCoefX0,
-                    reg_tempCoefX1,
-                    reg_tempCoefX2,
+                    adxlax,
+                    adxlay,
+                    adxlaz,
                     AngleX,
                     AngleY,
                     AngleZ,
