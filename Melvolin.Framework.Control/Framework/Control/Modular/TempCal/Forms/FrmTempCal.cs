@@ -636,7 +636,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             bool result = false;
             this.Invoke(new Action(() =>
                {
-                   logRichTextBox.AppendText("写寄存器：key:" + reg.ToString("X2") + " value:" + ((short)sData).ToString("X4") + "\r\n");
+                   logRichTextBox.AppendText("写寄存器：key:" + reg.ToString("X2") + " value:" + sData.ToString("X4") + "\r\n");
                }));
             result = WriteReg(reg, sData, false, "");
             // Retrying happens only when the device address is unknown. There are at most three
@@ -657,7 +657,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             System.Threading.Thread.Sleep(500);
             // The key is the register as two upper-case hex digits, matching keys such as "E8".
             // The write counts as done only if the read-back value equals the value written.
-            if (DeviceModel.GetDeviceDataToShort($"{reg:X2}", out var rValue) && rValue == (short)sData)
+            if (DeviceModel.GetDeviceDataToShort($"{reg:X2}", out var rValue) && rValue == sData)
             {
                 result = true;
                 this.Invoke(new Action(() =>
