@@ -631,7 +631,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             return 0;
         }
 
-        private bool WriteReg(byte reg, short sData, int re = 0)
+        private bool WriteReg(byte reg, short sData, int retries = 0)
         {
             bool result = false;
             this.Invoke(new Action(() =>
@@ -641,13 +641,13 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             result = WriteReg(reg, sData, false, "");
             // Retrying happens only when the device address is unknown. There are at most three
             // attempts in total.
-            if (!result && re < 2)
+            if (!result && retries < 2)
             {
-                return WriteReg(reg, sData, re += 1);
+                return WriteReg(reg, sData, retries += 1);
             }
             return result;
         }
-        private bool WriteMakeReg(byte reg, short sData, int re = 0)
+        private bool WriteMakeReg(byte reg, short sData, int retries = 0)
         {
             bool result = false;
 
@@ -668,11 +668,11 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
 
             // Up to five attempts are made, each taking at least 520 ms. After that, a failure is
             // logged and false is returned.
-            if (!result && re < 4)
+            if (!result && retries < 4)
             {
-                return WriteMakeReg(reg, sData, re += 1);
+                return WriteMakeReg(reg, sData, retries += 1);
             }
-            if (!result && re >= 4)
+            if (!result && retries >= 4)
             {
                 this.Invoke(new Action(() =>
                 {
