@@ -445,7 +445,6 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
 
 
             bCalibrationStatu = 0;
-            bCalibrationStatu = bCalibrationStatu;
             CurcalibrationIndex = -1;
         }
 
