@@ -132,7 +132,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
             Console.WriteLine(addr.ToString("x2") + "===读取====" + DateTime.Now.ToString("HH:mm:ss.fff"));
             foreach (ushort reg in regs)
             {
-                ReadReg(reg, $"{AccelerationXTips.ToString()}");
+                ReadReg(reg, AccelerationXTips.ToString());
             }
             this.Enabled = true;
         }
