@@ -94,16 +94,16 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
             {
                 // Convert.ToInt16 throws on empty, non-numeric or out-of-range text; the empty
                 // catch then skips the rest and the form is re-enabled.
-                if (!WriteReg(5, Convert.ToInt16(this.textBoxX.Text), true, migrationXTips.ToString()))
+                if (!WriteReg((byte)Reg.AxOFFSET, Convert.ToInt16(this.textBoxX.Text), true, migrationXTips.ToString()))
                 {
                     this.Enabled = true;
                     return;
                 }
                
-                this.WriteReg(6, Convert.ToInt16(this.textBoxY.Text), true, migrationYTips.ToString());
+                this.WriteReg((byte)Reg.AyOFFSET, Convert.ToInt16(this.textBoxY.Text), true, migrationYTips.ToString());
                 System.Threading.Thread.Sleep(50);
 
-                this.WriteReg(7, Convert.ToInt16(this.textBoxZ.Text), true, migrationZTips.ToString());
+                this.WriteReg((byte)Reg.AzOFFSET, Convert.ToInt16(this.textBoxZ.Text), true, migrationZTips.ToString());
                 System.Threading.Thread.Sleep(50);
             }
             catch (Exception)
@@ -126,7 +126,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
 
             // Only register 5 is requested. Replies arrive through UpdateReg, not as a return
             // value here.
-            ushort[] regs = new ushort[] { 5 };
+            ushort[] regs = new ushort[] { (ushort)Reg.AxOFFSET };
 
             byte addr = 5;
             Console.WriteLine(addr.ToString("x2") + "===读取====" + DateTime.Now.ToString("HH:mm:ss.fff"));
@@ -264,7 +264,7 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
             {
                 // Offsets are zeroed and saved first, so live readings come back without the old
                 // correction.
-                if (!WriteReg(5, 0, true, migrationXTips.ToString()))
+                if (!WriteReg((byte)Reg.AxOFFSET, 0, true, migrationXTips.ToString()))
                 {
                     this.Enabled = true;
                     this.cmbCalibrationType.Enabled = true;
@@ -275,8 +275,8 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                 this.button1.Enabled = false;
                 btnStartCalibration.Text = endCalibrationTips.ToString();
 
-                this.WriteReg(6, 0, true, migrationYTips.ToString());
-                this.WriteReg(7, 0, true, migrationZTips.ToString());
+                this.WriteReg((byte)Reg.AyOFFSET, 0, true, migrationYTips.ToString());
+                this.WriteReg((byte)Reg.AzOFFSET, 0, true, migrationZTips.ToString());
 
                 iStartCali = 0;
 
