@@ -259,16 +259,16 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
         /// <returns></returns>
         public bool StopScan()
         {
-            bool sSuccess = false;
+            bool bSuccess = false;
 
             wclBluetoothRadio Radio = GetRadio();
             if (Radio != null)
             {
-                sSuccess = (Radio.Terminate() == 0);
+                bSuccess = (Radio.Terminate() == 0);
                 
                 BolScaning = false;
             }
-            return sSuccess;
+            return bSuccess;
 
         }
         /// <summary>
