@@ -545,7 +545,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             {
                 if (DeviceKeyArr.ContainsKey(key))
                 {
-                    wclGattClient gattClient = DeviceKeyArr[key].Client;
                     if (DeviceKeyArr[key].bConnectStatu == 1 && DeviceKeyArr[key].Client != null)
                     {
                         bWriteUnsubsc(key);//停止写cccd
