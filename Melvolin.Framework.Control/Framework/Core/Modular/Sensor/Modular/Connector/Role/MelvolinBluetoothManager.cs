@@ -577,9 +577,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             if (!DeviceKeyArr.ContainsKey(macAddr)) return bSuccess;
             if (DeviceKeyArr[macAddr].Client == null || DeviceKeyArr[macAddr].bConnectStatu != 1) return bSuccess;
             wclGattService[] fServiceArr = null;
-            DateTime outTime;//超时时间
-            outTime = DateTime.Now.AddMilliseconds(OutTime);
-            while (outTime > DateTime.Now)
+            DateTime deadline;//超时时间
+            deadline = DateTime.Now.AddMilliseconds(OutTime);
+            while (deadline > DateTime.Now)
             {
                 if (DeviceKeyArr[macAddr].Client.ReadServices(OpFlag(0), out fServiceArr) == 0)
                 {
