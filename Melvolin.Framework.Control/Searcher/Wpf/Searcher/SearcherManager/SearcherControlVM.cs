@@ -542,7 +542,7 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
             }
             catch (Exception ex)
             {
-                MessageBoxResult messageBoxResult= HandyControl.Controls.
+                HandyControl.Controls.
                         MessageBox.Show(new MessageBoxInfo()
                         {
                             Message = string.Format(OpenErrorTips + ex.Message),
