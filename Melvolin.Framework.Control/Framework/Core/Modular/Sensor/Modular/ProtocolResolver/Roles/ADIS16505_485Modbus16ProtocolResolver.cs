@@ -101,11 +101,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                         int start = (sendData[2] << 8) + sendData[3];
                         // This strips the 3-byte header and the 2-byte CRC. The rest is read as
                         // big-endian signed 16-bit registers.
-                        byte[] temp = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
-                        for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                        byte[] registers = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
+                        for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                         {
                             string addr = string.Format("{0:X2}", start++);
-                            string value = ((short)((temp[i] << 8) + temp[i + 1])).ToString() ?? "";
+                            string value = ((short)((registers[i] << 8) + registers[i + 1])).ToString() ?? "";
                             deviceModel.SetDeviceData(addr, value);
                         }
                     }

@@ -39,13 +39,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     int start = (sendData[2] << 8) + sendData[3];
                     // This drops the 3-byte header and the 2-byte CRC, so a 9-byte reply leaves 4
                     // data bytes, which is two registers.
-                    byte[] temp = returnData.Skip(3).Take(returnData.Length - 5).ToArray();
-                    for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                    byte[] registers = returnData.Skip(3).Take(returnData.Length - 5).ToArray();
+                    for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
                         string addr = string.Format("{0:X2}", start++);
                         // The cast to short makes values of 0x8000 and above negative, so 0xFFFE
                         // is stored as "-2".
-                        string value = ((short)((temp[i] << 8) + temp[i + 1])).ToString() ?? "";
+                        string value = ((short)((registers[i] << 8) + registers[i + 1])).ToString() ?? "";
                         deviceModel.SetDeviceData(addr, value);
                     }
                 }

@@ -94,11 +94,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     // The start register is big-endian in query bytes 2-3. The values are read as
                     // signed 16-bit.
                     int start = (sendData[2] << 8) + sendData[3];
-                    byte[] temp = returnData.Skip(3).Take(returnData.Length - 5).ToArray();
-                    for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                    byte[] registers = returnData.Skip(3).Take(returnData.Length - 5).ToArray();
+                    for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
                         string addr = string.Format("{0:X2}", start++);
-                        string value = ((short)((temp[i] << 8) + temp[i + 1])).ToString() ?? "";
+                        string value = ((short)((registers[i] << 8) + registers[i + 1])).ToString() ?? "";
                         deviceModel.SetDeviceData(addr, value);
                     }
                 }

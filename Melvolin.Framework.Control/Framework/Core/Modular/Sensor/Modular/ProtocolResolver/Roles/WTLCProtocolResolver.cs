@@ -79,12 +79,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     // The start register is little-endian: byte 3 is low and byte 4 is high. For
                     // example, 0x34 0x00 gives 52, stored as key "34".
                     int start = (outData[4] << 8) + outData[3];
-                    byte[] temp = returnData.Skip(2).Take(8).ToArray();
-                    for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                    byte[] registers = returnData.Skip(2).Take(8).ToArray();
+                    for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
                         string addr = string.Format("{0:X2}", start++);
                         // Values are little-endian and signed, so 0x10 0x27 gives 10000.
-                        string value = ((short)((temp[i + 1] << 8) + temp[i])).ToString() ?? "";
+                        string value = ((short)((registers[i + 1] << 8) + registers[i])).ToString() ?? "";
                         deviceModel.SetDeviceData(addr, value);
                     }
                 }

@@ -92,11 +92,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 if (returnData != null && returnData.Length == 11)
                 {
                     int start = (sendData[4] << 8) + sendData[3];
-                    byte[] temp = returnData.Skip(2).Take(8).ToArray();
-                    for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                    byte[] registers = returnData.Skip(2).Take(8).ToArray();
+                    for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
                         string addr = string.Format("{0:X2}", start++);
-                        string value = ((short)((temp[i + 1] << 8) + temp[i])).ToString() ?? "";
+                        string value = ((short)((registers[i + 1] << 8) + registers[i])).ToString() ?? "";
                         deviceModel.SetDeviceData(addr, value);
                     }
                 }
