@@ -28,23 +28,23 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     delay = SerialPortUtils.GetModbusAutoDelay(deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate);
                 }
 
-                byte[] arry;
-                deviceModel.SendData(sendData, out arry, true, delay, 1);
-                byte[] arryResult;
-                if (sendData != null && arry != null && arry.Length >= 7 && Modbus16Utils.FindModbus(sendData, arry, out arryResult))
+                byte[] returnData;
+                deviceModel.SendData(sendData, out returnData, true, delay, 1);
+                byte[] modbus;
+                if (sendData != null && returnData != null && returnData.Length >= 7 && Modbus16Utils.FindModbus(sendData, returnData, out modbus))
                 {
                     int startAddress = (sendData[2] << 8 | sendData[3]);
                     // Skips the 3 header bytes and the 2 trailing CRC bytes. Each remaining pair
                     // is one big-endian register.
-                    byte[] arryData = arryResult.Skip(3).Take(arryResult.Length - 5).ToArray();
-                    if (arryData != null)
+                    byte[] registers = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
+                    if (registers != null)
                     {
-                        for (int i = 0; i < arryData.Length - 1; i += 2)
+                        for (int i = 0; i < registers.Length - 1; i += 2)
                         {
                             // Keys are hex with at least two digits. For example register 10 is
                             // stored as "0A".
                             string registerAddress = string.Format("{0:X2}", startAddress++);
-                            string registerValue = ((short)(arryData[i] << 8 | arryData[i + 1])).ToString() ?? "";
+                            string registerValue = ((short)(registers[i] << 8 | registers[i + 1])).ToString() ?? "";
                             deviceModel.SetDeviceData(registerAddress, registerValue);
                         }
                     }

@@ -111,27 +111,27 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 delay = SerialPortUtils.GetBaudAutoDelay(deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate);
             }
 
-            byte[] arry;
-            deviceModel.SendData(sendData, out arry, true, delay, 1);
-            byte[] arryResult;
-            if (sendData != null && arry != null && Modbus16Utils.FindModbus(sendData, arry, out arryResult) && arry.Length >= 7)
+            byte[] returnData;
+            deviceModel.SendData(sendData, out returnData, true, delay, 1);
+            byte[] modbus;
+            if (sendData != null && returnData != null && Modbus16Utils.FindModbus(sendData, returnData, out modbus) && returnData.Length >= 7)
             {
-                arry = arryResult;
+                returnData = modbus;
                 // The start register is big-endian in request bytes 2 and 3.
                 int startAddress = (sendData[2] << 8 | sendData[3]);
                 // Drops the 3 header bytes (address, function, byte count) and the 2 CRC bytes. A
                 // 7-byte reply leaves 2 data bytes, which is one register.
-                byte[] arryData = arry.Skip(3).Take(arry.Length - 5).ToArray();
-                if (arryData != null)
+                byte[] registers = returnData.Skip(3).Take(returnData.Length - 5).ToArray();
+                if (registers != null)
                 {
                     // Stepping in pairs ignores a trailing odd byte.
-                    for (int i = 0; i < arryData.Length - 1; i+= 2)
+                    for (int i = 0; i < registers.Length - 1; i+= 2)
                     {
                         // Keys are hex with at least two digits. Register 0x35 is stored as "35",
                         // the same key the text path uses for the state.
                         string registerAddress = string.Format("{0:X2}", startAddress++);
                         // The value is signed 16-bit, so 0xFFFF becomes "-1".
-                        string registerValue = ((short)(arryData[i] << 8 | arryData[i + 1])).ToString()??"";
+                        string registerValue = ((short)(registers[i] << 8 | registers[i + 1])).ToString()??"";
                         deviceModel.SetDeviceData(registerAddress, registerValue);
                     }
                 }
