@@ -136,17 +136,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     delay = SerialPortUtils.GetModbusAutoDelay(deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate);
                 }
 
-                deviceModel.SendData(sendData, out var point, true, delay, 1);
+                deviceModel.SendData(sendData, out var returnData, true, delay, 1);
                 if (sendData != null
-                    && point != null
-                    && point.Length >= 7
-                    && Modbus16Utils.FindModbus(sendData, point, out var DataList))
+                    && returnData != null
+                    && returnData.Length >= 7
+                    && Modbus16Utils.FindModbus(sendData, returnData, out var modbus))
                 {
                     // The start register comes from the request's big-endian address bytes 2–3, so
                     // reply keys line up with what was asked.
                     var regAddr = (sendData[2] << 8 | sendData[3]);
                     // Strips the 3 header bytes and 2 CRC bytes.
-                    var values = DataList.Skip(3).Take(DataList.Length - 5).ToArray();
+                    var values = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
                     // Stops before a trailing odd byte.
                     for (int i = 0; values != null && i < values.Length - 1; i += 2)
                     {
