@@ -36,16 +36,16 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
             {
                 try
                 {
-                    string endCut = ActiveStringDataBuffer.Substring(0, endIdx);
+                    string line = ActiveStringDataBuffer.Substring(0, endIdx);
                     // The line is cut from the buffer before it is parsed, so a line that throws
                     // is lost and not retried.
                     ActiveStringDataBuffer = ActiveStringDataBuffer.Substring(endIdx + 2);
-                    string[] lines = endCut.Split(',');
+                    string[] fields = line.Split(',');
                     // A line must have three comma-separated "name:value" fields. For example, "x:
                     // 120mm,y: 0,z: 3" sets "34"="120", "6F"="0" and "6E"="3".
-                    if (lines.Length == 3)
+                    if (fields.Length == 3)
                     {
-                        string[] temps = lines[0].Split(':');
+                        string[] temps = fields[0].Split(':');
                         if (temps.Length == 2)
                         {
                             // Trim(' ') removes only spaces, and "mm" is removed wherever it
@@ -53,13 +53,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                             string distance = temps[1].Trim(' ').Replace("mm", "");
                             deviceModel.SetDeviceData("34", distance);
                         }
-                        string[] steps = lines[1].Split(':');
+                        string[] steps = fields[1].Split(':');
                         if (steps.Length == 2)
                         {
                             string status = steps[1].Trim(' ');
                             deviceModel.SetDeviceData("6F", status);
                         }
-                        string[] bats = lines[2].Split(':');
+                        string[] bats = fields[2].Split(':');
                         if (bats.Length == 2)
                         {
                             string status = bats[1].Trim(' ');
