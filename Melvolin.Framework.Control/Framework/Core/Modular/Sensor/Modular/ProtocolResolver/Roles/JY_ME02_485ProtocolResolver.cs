@@ -19,7 +19,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
         /// <summary>
         /// 发送数据并且下个数据发送需要设置延时时间
         /// </summary>
-        /// <param name="outData"></param>
+        /// <param name="sendData"></param>
         /// <param name="deviceModel"></param>
         /// <param name="delay">延迟时间 单位MS</param>
         public void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1)
