@@ -20,10 +20,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                     return;
                 }
                 // For example, byte 0 = 0x01 and byte 3 = 0x10 give the key "S01.L10".
-                string add = "S" + data[0].ToString("X2")+".L"+ data[3].ToString("X2");
+                string key = "S" + data[0].ToString("X2")+".L"+ data[3].ToString("X2");
                 // Bytes 4-5 are big-endian and signed.
                 Int16 value = (Int16)((data[4] << 8) + data[5]);
-                baseDevice.SetDeviceData(add, value + "");
+                baseDevice.SetDeviceData(key, value + "");
             }
         }
         public void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1)
