@@ -361,10 +361,10 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Controls
                     this.panel2.Controls["btnSix" + i.ToString()].BackColor = System.Drawing.Color.WhiteSmoke;
                 }
                 this.btnStartCalibration.Text = TerminationTips.ToString();// "终止校准";
-                ushort ClibrationCode = 0xB588;
+                ushort unlockCode = 0xB588;
                 // The unlock code goes through the 0x69-frame writer as register 105; the cast
                 // keeps the bit pattern, 0xB588 becoming a negative short.
-                WriteReg(105, (short)ClibrationCode, false, "");
+                WriteReg(105, (short)unlockCode, false, "");
                 this.Status.Text = CalibrationTips.ToString();// "请切换另一面进行校准！";
                 sixBeginTime = DateTime.Now;
                 curSixCalibrationStatu = 1;
