@@ -315,15 +315,15 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
 
 
                     //系数
-                    var regK = TempCalUtils.GetKAndB(min.AxAvg, min.targetT, max.AxAvg, max.targetT);
-                    item.xk = regK[0];
-                    item.xb = regK[1];
-                    var regK2 = TempCalUtils.GetKAndB(min.AyAvg, min.targetT, max.AyAvg, max.targetT);
-                    item.yk = regK2[0];
-                    item.yb = regK2[1];
-                    var regK3 = TempCalUtils.GetKAndB(min.AzAvg, min.targetT, max.AzAvg, max.targetT);
-                    item.zk = regK3[0];
-                    item.zb = regK3[1];
+                    var xKAndB = TempCalUtils.GetKAndB(min.AxAvg, min.targetT, max.AxAvg, max.targetT);
+                    item.xk = xKAndB[0];
+                    item.xb = xKAndB[1];
+                    var yKAndB = TempCalUtils.GetKAndB(min.AyAvg, min.targetT, max.AyAvg, max.targetT);
+                    item.yk = yKAndB[0];
+                    item.yb = yKAndB[1];
+                    var zKAndB = TempCalUtils.GetKAndB(min.AzAvg, min.targetT, max.AzAvg, max.targetT);
+                    item.zk = zKAndB[0];
+                    item.zb = zKAndB[1];
                     item.KAndB = $"[x:{item.xk},{item.xb}] [y:{item.yk},{item.yb}] [z:{item.zk},{item.zb}]";
                 }
 
