@@ -321,17 +321,17 @@ namespace Melvolin.MagCal.RealTimeCalibration.Controls
                 if (string.IsNullOrEmpty(q3)) q3 = "0";
                 if (!string.IsNullOrEmpty(ax) && !string.IsNullOrEmpty(ay) && !string.IsNullOrEmpty(az) && !string.IsNullOrEmpty(gyroX) && !string.IsNullOrEmpty(gyroY) && !string.IsNullOrEmpty(gyroZ) && !string.IsNullOrEmpty(hx) && !string.IsNullOrEmpty(hy) && !string.IsNullOrEmpty(hz) && !string.IsNullOrEmpty(q0) && !string.IsNullOrEmpty(q1) && !string.IsNullOrEmpty(q2) && !string.IsNullOrEmpty(q3))
                 {
-                    // Angular rates arrive in degrees per second and are negated and converted to radians
-                    // per second. For example, 90 gives -π/2 ≈ -1.5708.
-                    double angleOffsetX = -double.Parse(gyroX) / 180d * Math.PI;
-                    double angleOffsetY = -double.Parse(gyroY) / 180d * Math.PI;
-                    double angleOffsetZ = -double.Parse(gyroZ) / 180d * Math.PI;
+                    // Angular rates arrive in degrees per second and are negated and converted to
+                    // radians per second. For example, 90 gives -π/2 ≈ -1.5708.
+                    double gyroRadX = -double.Parse(gyroX) / 180d * Math.PI;
+                    double gyroRadY = -double.Parse(gyroY) / 180d * Math.PI;
+                    double gyroRadZ = -double.Parse(gyroZ) / 180d * Math.PI;
 
                     // Field values are passed to the plot with their sign flipped.
                     double magX = -double.Parse(hx);
                     double magY = -double.Parse(hy);
                     double magZ = -double.Parse(hz);
-                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { angleOffsetX, angleOffsetY, angleOffsetZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
+                    scottPlotWPF.AddData(new double[] { double.Parse(ax), double.Parse(ay), double.Parse(az) }, new double[] { gyroRadX, gyroRadY, gyroRadZ }, new double[] { magX, magY, magZ }, new double[] { double.Parse(q0), double.Parse(q1), double.Parse(q2), double.Parse(q3) }, ts);
                 }
 
             }

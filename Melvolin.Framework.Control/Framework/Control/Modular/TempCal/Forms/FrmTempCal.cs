@@ -67,33 +67,33 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
         private void DeviceModel_OnListenKeyUpdate(DeviceModel deviceModel)
         {
             double
-            reg_tempCoefX0 = 0,
-             reg_tempCoefX1 = 0,
-               reg_tempCoefX2 = 0;
-            // If either half of a pair is missing, that coefficient stays 0 and the angle data is
+            adxlax = 0,
+             adxlay = 0,
+               adxlaz = 0;
+            // If either half of a pair is missing, that reading stays 0 and the angle data is
             // still forwarded.
-            if (DeviceModel.GetDeviceDataToShort("E8", out var regTempCoefX0Low) &&
-                DeviceModel.GetDeviceDataToShort("E9", out var regTempCoefX0High))
+            if (DeviceModel.GetDeviceDataToShort("E8", out var adxlaxLow) &&
+                DeviceModel.GetDeviceDataToShort("E9", out var adxlaxHigh))
             {
                 // The two 16-bit registers are joined low word first into a little-endian Int32.
                 // For example, low 0x0001 and high 0x0002 give 0x00020001, which is 131073.
-                byte[] low = BitConverter.GetBytes(regTempCoefX0Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX0High);
-                reg_tempCoefX0 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlaxLow);
+                byte[] high = BitConverter.GetBytes(adxlaxHigh);
+                adxlax = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
-            if (DeviceModel.GetDeviceDataToShort("EA", out var regTempCoefX1Low) &&
-                DeviceModel.GetDeviceDataToShort("EB", out var regTempCoefX1High))
+            if (DeviceModel.GetDeviceDataToShort("EA", out var adxlayLow) &&
+                DeviceModel.GetDeviceDataToShort("EB", out var adxlayHigh))
             {
-                byte[] low = BitConverter.GetBytes(regTempCoefX1Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX1High);
-                reg_tempCoefX1 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlayLow);
+                byte[] high = BitConverter.GetBytes(adxlayHigh);
+                adxlay = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
-            if (DeviceModel.GetDeviceDataToShort("EC", out var regTempCoefX2Low) &&
-                DeviceModel.GetDeviceDataToShort("ED", out var regTempCoefX2High))
+            if (DeviceModel.GetDeviceDataToShort("EC", out var adxlazLow) &&
+                DeviceModel.GetDeviceDataToShort("ED", out var adxlazHigh))
             {
-                byte[] low = BitConverter.GetBytes(regTempCoefX2Low);
-                byte[] high = BitConverter.GetBytes(regTempCoefX2High);
-                reg_tempCoefX2 = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
+                byte[] low = BitConverter.GetBytes(adxlazLow);
+                byte[] high = BitConverter.GetBytes(adxlazHigh);
+                adxlaz = BitConverter.ToInt32(low.Concat(high).ToArray(), 0);
             }
             if (
                 DeviceModel.GetDeviceDataToDouble(ZalneTecKey.AccX, out var ax) &&
@@ -107,9 +107,9 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             {
                 UpdateData(T,
                    
-                    reg_tempCoefX0,
-                    reg_tempCoefX1,
-                    reg_tempCoefX2,
+                    adxlax,
+                    adxlay,
+                    adxlaz,
                     AngleX,
                     AngleY,
                     AngleZ,
@@ -315,15 +315,15 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
 
 
                     //系数
-                    var regK = TempCalUtils.GetKAndB(min.AxAvg, min.targetT, max.AxAvg, max.targetT);
-                    item.xk = regK[0];
-                    item.xb = regK[1];
-                    var regK2 = TempCalUtils.GetKAndB(min.AyAvg, min.targetT, max.AyAvg, max.targetT);
-                    item.yk = regK2[0];
-                    item.yb = regK2[1];
-                    var regK3 = TempCalUtils.GetKAndB(min.AzAvg, min.targetT, max.AzAvg, max.targetT);
-                    item.zk = regK3[0];
-                    item.zb = regK3[1];
+                    var xKAndB = TempCalUtils.GetKAndB(min.AxAvg, min.targetT, max.AxAvg, max.targetT);
+                    item.xk = xKAndB[0];
+                    item.xb = xKAndB[1];
+                    var yKAndB = TempCalUtils.GetKAndB(min.AyAvg, min.targetT, max.AyAvg, max.targetT);
+                    item.yk = yKAndB[0];
+                    item.yb = yKAndB[1];
+                    var zKAndB = TempCalUtils.GetKAndB(min.AzAvg, min.targetT, max.AzAvg, max.targetT);
+                    item.zk = zKAndB[0];
+                    item.zb = zKAndB[1];
                     item.KAndB = $"[x:{item.xk},{item.xb}] [y:{item.yk},{item.yb}] [z:{item.zk},{item.zb}]";
                 }
 
@@ -631,23 +631,23 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             return 0;
         }
 
-        private bool WriteReg(byte reg, short sData, int re = 0)
+        private bool WriteReg(byte reg, short sData, int retries = 0)
         {
             bool result = false;
             this.Invoke(new Action(() =>
                {
-                   logRichTextBox.AppendText("写寄存器：key:" + reg.ToString("X2") + " value:" + ((short)sData).ToString("X4") + "\r\n");
+                   logRichTextBox.AppendText("写寄存器：key:" + reg.ToString("X2") + " value:" + sData.ToString("X4") + "\r\n");
                }));
             result = WriteReg(reg, sData, false, "");
             // Retrying happens only when the device address is unknown. There are at most three
             // attempts in total.
-            if (!result && re < 2)
+            if (!result && retries < 2)
             {
-                return WriteReg(reg, sData, re += 1);
+                return WriteReg(reg, sData, retries += 1);
             }
             return result;
         }
-        private bool WriteMakeReg(byte reg, short sData, int re = 0)
+        private bool WriteMakeReg(byte reg, short sData, int retries = 0)
         {
             bool result = false;
 
@@ -657,7 +657,7 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
             System.Threading.Thread.Sleep(500);
             // The key is the register as two upper-case hex digits, matching keys such as "E8".
             // The write counts as done only if the read-back value equals the value written.
-            if (DeviceModel.GetDeviceDataToShort($"{reg:X2}", out var rValue) && rValue == (short)sData)
+            if (DeviceModel.GetDeviceDataToShort($"{reg:X2}", out var rValue) && rValue == sData)
             {
                 result = true;
                 this.Invoke(new Action(() =>
@@ -668,11 +668,11 @@ namespace Melvolin.Framework.Control.Modular.TempCal.Forms
 
             // Up to five attempts are made, each taking at least 520 ms. After that, a failure is
             // logged and false is returned.
-            if (!result && re < 4)
+            if (!result && retries < 4)
             {
-                return WriteMakeReg(reg, sData, re += 1);
+                return WriteMakeReg(reg, sData, retries += 1);
             }
-            if (!result && re >= 4)
+            if (!result && retries >= 4)
             {
                 this.Invoke(new Action(() =>
                 {

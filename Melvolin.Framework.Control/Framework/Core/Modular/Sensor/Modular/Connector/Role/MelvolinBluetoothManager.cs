@@ -259,16 +259,16 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
         /// <returns></returns>
         public bool StopScan()
         {
-            bool sSuccess = false;
+            bool bSuccess = false;
 
             wclBluetoothRadio Radio = GetRadio();
             if (Radio != null)
             {
-                sSuccess = (Radio.Terminate() == 0);
+                bSuccess = (Radio.Terminate() == 0);
                 
                 BolScaning = false;
             }
-            return sSuccess;
+            return bSuccess;
 
         }
         /// <summary>
@@ -545,7 +545,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             {
                 if (DeviceKeyArr.ContainsKey(key))
                 {
-                    wclGattClient gattClient = DeviceKeyArr[key].Client;
                     if (DeviceKeyArr[key].bConnectStatu == 1 && DeviceKeyArr[key].Client != null)
                     {
                         bWriteUnsubsc(key);//停止写cccd
@@ -578,9 +577,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Connector.Role
             if (!DeviceKeyArr.ContainsKey(macAddr)) return bSuccess;
             if (DeviceKeyArr[macAddr].Client == null || DeviceKeyArr[macAddr].bConnectStatu != 1) return bSuccess;
             wclGattService[] fServiceArr = null;
-            DateTime outTime;//超时时间
-            outTime = DateTime.Now.AddMilliseconds(OutTime);
-            while (outTime > DateTime.Now)
+            DateTime deadline;//超时时间
+            deadline = DateTime.Now.AddMilliseconds(OutTime);
+            while (deadline > DateTime.Now)
             {
                 if (DeviceKeyArr[macAddr].Client.ReadServices(OpFlag(0), out fServiceArr) == 0)
                 {

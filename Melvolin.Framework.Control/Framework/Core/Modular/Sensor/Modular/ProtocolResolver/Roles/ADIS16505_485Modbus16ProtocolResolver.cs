@@ -80,7 +80,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
         /// <summary>
         /// 发送数据并且下个数据发送需要设置延时时间
         /// </summary>
-        /// <param name="outData"></param>
+        /// <param name="sendData"></param>
         /// <param name="deviceModel"></param>
         /// <param name="delay">延迟时间 单位MS</param>
         public void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1)
@@ -101,11 +101,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                         int start = (sendData[2] << 8) + sendData[3];
                         // This strips the 3-byte header and the 2-byte CRC. The rest is read as
                         // big-endian signed 16-bit registers.
-                        byte[] temp = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
-                        for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                        byte[] registers = modbus.Skip(3).Take(modbus.Length - 5).ToArray();
+                        for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                         {
                             string addr = string.Format("{0:X2}", start++);
-                            string value = ((short)((temp[i] << 8) + temp[i + 1])).ToString() ?? "";
+                            string value = ((short)((registers[i] << 8) + registers[i + 1])).ToString() ?? "";
                             deviceModel.SetDeviceData(addr, value);
                         }
                     }

@@ -77,7 +77,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
         /// <summary>
         /// 发送数据并且下个数据发送需要设置延时时间
         /// </summary>
-        /// <param name="outData"></param>
+        /// <param name="sendData"></param>
         /// <param name="deviceModel"></param>
         /// <param name="delay">延迟时间 单位MS</param>
         public void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1)
@@ -92,11 +92,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 if (returnData != null && returnData.Length == 11)
                 {
                     int start = (sendData[4] << 8) + sendData[3];
-                    byte[] temp = returnData.Skip(2).Take(8).ToArray();
-                    for (int i = 0; temp != null && i < temp.Length - 1; i += 2)
+                    byte[] registers = returnData.Skip(2).Take(8).ToArray();
+                    for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
                         string addr = string.Format("{0:X2}", start++);
-                        string value = ((short)((temp[i + 1] << 8) + temp[i])).ToString() ?? "";
+                        string value = ((short)((registers[i + 1] << 8) + registers[i])).ToString() ?? "";
                         deviceModel.SetDeviceData(addr, value);
                     }
                 }
