@@ -60,7 +60,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101.Controls
         Lang CalibrationRange2Tips = new Lang { ZHCN = "请靠墙体转动“标定量程(", EN = "Please turn the “calibration range” against the wall（" };
         Lang CalibrationRange3Tips = new Lang { ZHCN = ")”，然后回到原位。", EN = "）”And then return to the original position." };
         Lang CalibrationEndTips = new Lang { ZHCN = "标定结束", EN = "Calibration end" };
-        Lang SoftNameTips = new Lang { ZHCN = "范围最大2！", EN = "Range Up to 2" };
+        Lang FactorRangeTips = new Lang { ZHCN = "范围最大2！", EN = "Range Up to 2" };
         Lang SystemPromptTips = new Lang { ZHCN = "系统提示", EN = "System prompt" };
         Lang CalibrationFactorsTips = new Lang { ZHCN = "标定因素", EN = "Calibration factors" };
         Lang SetFactorSuccessTips = new Lang { ZHCN = "设置标定因素成功！", EN = "Successfully set calibration factor！" };
@@ -709,7 +709,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101.Controls
             // 20000 ≤ 32767.
             if (GetStringToDouble(txtCFactors.Text) > 2)
             {
-                MessageBox.Show(SoftNameTips.ToString());
+                MessageBox.Show(FactorRangeTips.ToString());
                 return;
             }
             // Scale to ten-thousandths, truncating. For example, 1.23456 becomes 12345.

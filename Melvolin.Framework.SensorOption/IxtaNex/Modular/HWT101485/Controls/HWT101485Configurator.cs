@@ -71,7 +71,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         Lang CalibrationRange2Tips = new Lang() { ZHCN = "请靠墙体转动“标定量程(", EN = "Please turn the “calibration range” against the wall（" };
         Lang CalibrationRange3Tips = new Lang() { ZHCN = ")”，然后回到原位。", EN = "）”And then return to the original position." };
         Lang CalibrationEndTips = new Lang() { ZHCN = "标定结束", EN = "Calibration end" };
-        Lang SoftNameTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
+        Lang FactorRangeTips = new Lang() { ZHCN = "范围最大2！", EN = "Range Up to 2" };
         Lang SystemPromptTips = new Lang() { ZHCN = "系统提示", EN = "System prompt" };
         Lang CalibrationFactorsTips = new Lang() { ZHCN = "标定因素", EN = "Calibration factors" };
         Lang SetFactorSuccessTips = new Lang() { ZHCN = "设置标定因素成功！", EN = "Successfully set calibration factor！" };
@@ -727,7 +727,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
             // 20000, which fits in a short. Negative input is not checked.
             if (GetStringToDouble(txtCFactors.Text) > 2)
             {
-                MessageBox.Show(SoftNameTips.ToString());
+                MessageBox.Show(FactorRangeTips.ToString());
                 return;
             }
             short cFactors = (short)(GetStringToDouble(txtCFactors.Text) * 10000);
@@ -802,7 +802,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 return;
             if (GetStringToDouble(txt_CFactors.Text) > 2)
             {
-                MessageBox.Show(SoftNameTips.ToString());
+                MessageBox.Show(FactorRangeTips.ToString());
                 return;
             }
             short cFactors = (short)(GetStringToDouble(txt_CFactors.Text) * 10000);
