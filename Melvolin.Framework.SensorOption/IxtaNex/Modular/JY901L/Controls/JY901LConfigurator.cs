@@ -114,7 +114,7 @@ namespace Melvolin.IxtaNex.Modular.JY901L.Controls
             {
                 this.DeviceModel.RemoveKey(i_SortKeys[j].ToString("X2"));
                 // The dot count cycles so the status text changes on each read. 18 is the length
-                // of "Read configuration", and 6 % (j+1) adds 0 to 2 dots: j=3 gives 20 characters
+                // of "Read configuration", and 6 % (j+1) adds 0 to 6 dots: j=3 gives 20 characters
                 // and j=4 gives 19. From j=6 on, 6 % (j+1) is 6, so 6 dots are added.
                 this.ReadReg(i_SortKeys[j], "Read configuration".PadRight(18 + (6 % (j + 1)), '.'));
             }
