@@ -49,19 +49,19 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
                 // flag unchanged.
                 DataProcessorContext.AutoReadPause = true;
 
-                List<byte[]> ls = new List<byte[]>();
+                List<byte[]> frames = new List<byte[]>();
                 // Every write is preceded by a fixed write of 0xb588 to register 0x69 on the same
                 // device address.
-                ls.Add(Modbus16Utils.GetWrite(DeviceAddr, 0x69, 0xb588));
-                ls.Add(Modbus16Utils.GetWrite(DeviceAddr, Addr, sData));
+                frames.Add(Modbus16Utils.GetWrite(DeviceAddr, 0x69, 0xb588));
+                frames.Add(Modbus16Utils.GetWrite(DeviceAddr, Addr, sData));
                 // When isSave is set, a write of 0 to register 0x00 is appended after the data
                 // write.
                 if (isSave)
-                    ls.Add(Modbus16Utils.GetWrite(DeviceAddr, 0x00, 0x0000));
+                    frames.Add(Modbus16Utils.GetWrite(DeviceAddr, 0x00, 0x0000));
                 //逐条发送命令
-                for (int i = 0; i < ls.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
-                    DeviceModel.SendProtocolData(ls[i]);
+                    DeviceModel.SendProtocolData(frames[i]);
                 }
 
                 ChangeStatuWithTranslate(strDescribe);
@@ -136,17 +136,17 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         private void DeviceModel_OnKeyUpdate(DeviceModel deviceModel, string key, string value)
         {
             byte reg;
-            short usdata;
+            short data;
 
             // The key is taken as a hex register number and the value as a decimal short. An
             // update where either fails to parse is ignored.
-            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out usdata) && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out reg))
+            if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out data) && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out reg))
             {
                 // The update can arrive off the UI thread, so the controls are changed through
                 // Invoke.
                 this.Invoke(new Action<int>((input) =>
                 {
-                    UpdateReg(reg, usdata);
+                    UpdateReg(reg, data);
                 }), 1);
 
             }
@@ -167,7 +167,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
 
 
             DataProcessorContext.AutoReadPause = true;
-            List<byte> ls = new List<byte>()
+            List<byte> regs = new List<byte>()
             {
                 0x04,
                 0x74,
@@ -177,16 +177,16 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
             };
             // After sorting, the registers are read in the order 0x04, 0x6E, 0x6F, 0x71, 0x74,
             // whatever order the list was written in.
-            ls.Sort();
-            for (int i = 0; i < ls.Count; i++)
+            regs.Sort();
+            for (int i = 0; i < regs.Count; i++)
             {
                 // The cached key is removed before each read, so a value left from an earlier read
                 // is not kept in place of the new reply.
-                DeviceModel.RemoveKey(ls[i].ToString("X2"));
+                DeviceModel.RemoveKey(regs[i].ToString("X2"));
                 // The pad width comes out as 18 + 6 % (i + 1): 18, 18, 18, 20 and 19 for i = 0 to
                 // 4. "Read configuration" is 18 characters, so the status shows 0, 0, 0, 2 and 1
                 // trailing dots, which gives a changing label while the reads run.
-                ReadReg(ls[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regs[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 
             this.Invoke(new Action<int>((input) =>
