@@ -129,7 +129,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
                 // The fixed value to register 0x69 always goes first, ahead of the target register
                 // and the optional write to 0x00. Keep this order.
                 frames.Add(Modbus16Utils.GetWrite(id, 0x69, 0xB588));
-                frames.Add(Modbus16Utils.GetWrite(id, (int)Addr, sData));
+                frames.Add(Modbus16Utils.GetWrite(id, Addr, sData));
                 // When isSave is true, a zero written to register 0x00 follows the value in the
                 // same burst.
                 if (isSave)

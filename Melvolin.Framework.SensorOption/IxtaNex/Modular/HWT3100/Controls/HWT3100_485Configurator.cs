@@ -270,7 +270,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
                 string ad = Convert.ToByte(tbAddr.Text, 16).ToString();
                 WriteATto(string.Format("AT+ID=" + ad));
                 Thread.Sleep(100);
-                ((DeviceDataSource)base.DeviceModel).SetAddr(ad);
+                base.DeviceModel.SetAddr(ad);
                 base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
                 // The device is reopened only if it was already open.
                 if (base.DeviceModel.IsOpen)

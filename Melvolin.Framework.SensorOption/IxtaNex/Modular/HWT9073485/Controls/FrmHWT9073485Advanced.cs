@@ -311,7 +311,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                         // Each curve has a rolling window of maxTimes[i] milliseconds. When the
                         // window expires, the stored peak is shown and the tracking restarts.
                         // Because max and min restart at 0.0, every window includes 0.
-                        if (this.maxStartTime[i].AddMilliseconds((double)this.maxTimes[i]) < System.DateTime.Now)
+                        if (this.maxStartTime[i].AddMilliseconds(this.maxTimes[i]) < System.DateTime.Now)
                         {
                             maxStartTime[i] = System.DateTime.Now;
                             // The label is chosen by the loop index i.

@@ -263,11 +263,11 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
 
             // Mounting direction index 0 sends 0x65 and index 1 sends 0x66. Any other index goes
             // to the failure message.
-            if ((short)cmbDirection.SelectedIndex == 0 && WriteReg(0x65, SetDirectionTips.ToString()))
+            if (cmbDirection.SelectedIndex == 0 && WriteReg(0x65, SetDirectionTips.ToString()))
             {
                 ChangeStatu(SetDirectionSuccessTips.ToString());
             }
-            else if ((short)cmbDirection.SelectedIndex == 1 && WriteReg(0x66, SetDirectionTips.ToString()))
+            else if (cmbDirection.SelectedIndex == 1 && WriteReg(0x66, SetDirectionTips.ToString()))
             {
                 ChangeStatu(SetDirectionSuccessTips.ToString());
             }

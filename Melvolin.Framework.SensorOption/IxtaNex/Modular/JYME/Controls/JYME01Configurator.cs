@@ -233,7 +233,7 @@ namespace Melvolin.IxtaNex.Modular.JYME.Controls
             }
             if (!WriteATto("AT+ID=" + addr)) return;
             Thread.Sleep(100);
-            ((DeviceDataSource)DeviceModel).SetAddr(addr.ToString());
+            DeviceModel.SetAddr(addr.ToString());
             SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
             ChangeStatuWithTranslate(SetDeviceIdSuccessTips.ToString());
         }

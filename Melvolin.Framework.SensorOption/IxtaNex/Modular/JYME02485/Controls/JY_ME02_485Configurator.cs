@@ -111,7 +111,7 @@ namespace Melvolin.IxtaNex.Modular.JYME02485.Controls
             {
                 try
                 {
-                    byte[] data = Modbus16Utils.GetRead(addr, (UInt16)RegAddr, 4);
+                    byte[] data = Modbus16Utils.GetRead(addr, RegAddr, 4);
 
                     DeviceModel.SendProtocolData(data);
                     ChangeStatuWithTranslate(strDescribe);
