@@ -26,7 +26,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
         Lang onlineTips = new Lang { ZHCN = "在线", EN = "online" };
         Lang singleBackTips = new Lang { ZHCN = "单次回传", EN = "A single back" };
         Lang SetFilterSuccessTips = new Lang { ZHCN = "设置滤波值成功...", EN = "Set the filter value success..." };
-        Lang SetBaudRateDuccessTips = new Lang { ZHCN = "设置波特率成功...", EN = "Set the baud rate success..." };
+        Lang SetBaudRateSuccessTips = new Lang { ZHCN = "设置波特率成功...", EN = "Set the baud rate success..." };
         Lang SetBackRateSuccessTips = new Lang { ZHCN = "设置回传速率成功...", EN = "Set back rate success..." };
         Lang SetBackRateFailureTips = new Lang { ZHCN = "设置回传速率失败...", EN = "Set of return rate of failure..." };
         Lang SetDeviceIdSuccessTips = new Lang { ZHCN = "设置设备ID地址成功...", EN = "Set the device ID address success..." };
@@ -239,7 +239,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
             // The baud items' text must be plain integers for int.Parse.
             base.DeviceModel.SetSerialPortBaud(int.Parse(cmbBaud.Text));
             base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
-            ChangeStatuWithTranslate(SetBaudRateDuccessTips.ToString());
+            ChangeStatuWithTranslate(SetBaudRateSuccessTips.ToString());
         }
 
         private void cmbRate_SelectedIndexChanged(object sender, EventArgs e)

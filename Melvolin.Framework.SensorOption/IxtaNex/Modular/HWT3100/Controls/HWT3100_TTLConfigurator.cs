@@ -26,7 +26,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
         private Lang onlineTips = new Lang{ ZHCN = "在线", EN = "online" };
         private Lang singleBackTips = new Lang{ ZHCN = "单次回传", EN = "A single back" };
         private Lang SetFilterSuccessTips = new Lang{ ZHCN = "设置滤波值成功...", EN = "Set the filter value success..." };
-        private Lang SetBaudRateDuccessTips = new Lang{ ZHCN = "设置波特率成功...", EN = "Set the baud rate success..." };
+        private Lang SetBaudRateSuccessTips = new Lang{ ZHCN = "设置波特率成功...", EN = "Set the baud rate success..." };
         private Lang SetBackRateSuccessTips = new Lang{ ZHCN = "设置回传速率成功...", EN = "Set back rate success..." };
         private Lang SetBackRateFailureTips = new Lang{ ZHCN = "设置回传速率失败...", EN = "Set of return rate of failure..." };
         private Lang SetDeviceIdSuccessTips = new Lang{ ZHCN = "设置设备ID地址成功...", EN = "Set the device ID address success..." };
@@ -293,7 +293,7 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
             // baud. The item text must be a plain integer.
             DeviceModel.SetSerialPortBaud(int.Parse(this.cmbBaud.Text));
             SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
-            ChangeStatuWithTranslate(SetBaudRateDuccessTips.ToString());
+            ChangeStatuWithTranslate(SetBaudRateSuccessTips.ToString());
         }
 
 
