@@ -267,10 +267,10 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
                 // The box is read as hex, and a "0x" prefix is accepted. "0x50" becomes 80, which
                 // is sent in decimal. Text that is not hex, or is above 0xFF, throws and shows the
                 // hex tip instead.
-                string ad = Convert.ToByte(tbAddr.Text, 16).ToString();
-                WriteATto(string.Format("AT+ID=" + ad));
+                string addr = Convert.ToByte(tbAddr.Text, 16).ToString();
+                WriteATto(string.Format("AT+ID=" + addr));
                 Thread.Sleep(100);
-                base.DeviceModel.SetAddr(ad);
+                base.DeviceModel.SetAddr(addr);
                 base.SendAutomaticNamingDeviceBroadcast(base.DeviceModel.DeviceName);
                 // The device is reopened only if it was already open.
                 if (base.DeviceModel.IsOpen)

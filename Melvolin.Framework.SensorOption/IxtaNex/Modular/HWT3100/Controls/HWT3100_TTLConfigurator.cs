@@ -335,11 +335,11 @@ namespace Melvolin.IxtaNex.Modular.HWT3100.Controls
                 // Base-16 parsing accepts an optional "0x" prefix and is sent in decimal: "0x1A"
                 // gives "AT+ID=26". Values over 0xFF or non-hex text go to the catch and show the
                 // hex prompt.
-                string str = Convert.ToByte(tbAddr.Text, 16).ToString();
-                WriteATto("AT+ID=" + str);
+                string addr = Convert.ToByte(tbAddr.Text, 16).ToString();
+                WriteATto("AT+ID=" + addr);
                 Thread.Sleep(100);
                 // The local address is updated after the command so later traffic uses the new ID.
-                DeviceModel.SetAddr(str);
+                DeviceModel.SetAddr(addr);
                 SendAutomaticNamingDeviceBroadcast(DeviceModel.DeviceName);
                 if (DeviceModel.IsOpen)
                 {
