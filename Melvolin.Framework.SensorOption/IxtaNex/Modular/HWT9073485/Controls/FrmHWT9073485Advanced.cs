@@ -225,13 +225,13 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
         public static double GetStringToDouble(string strVal)
         {
             double ret = 0;
-            string t_strVal = strVal.Trim();
+            string value = strVal.Trim();
             bool bolCheck = true;
-            if (t_strVal.Length > 0)
+            if (value.Length > 0)
             {
-                for (int i = 0; i < t_strVal.Length; i++)
+                for (int i = 0; i < value.Length; i++)
                 {
-                    if ("0123456789.-".Contains(t_strVal.Substring(i, 1)) == false)
+                    if ("0123456789.-".Contains(value.Substring(i, 1)) == false)
                     {
                         bolCheck = false;
                         break;
@@ -243,10 +243,10 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
             if (bolCheck)
             {
                 if (FrmHWT9073485Advanced._isFrance == true)
-                    t_strVal = t_strVal.Replace(".", ",");
+                    value = value.Replace(".", ",");
                 for (int i = 0; i < 2; i++)
                 {
-                    if (double.TryParse(t_strVal, out ret))
+                    if (double.TryParse(value, out ret))
                     {
                         if (i == 1)
                         {
@@ -256,7 +256,7 @@ namespace Melvolin.IxtaNex.Modular.HWT9073485.Controls
                     }
                     else
                     {
-                        t_strVal = t_strVal.Replace(".", ",");
+                        value = value.Replace(".", ",");
                     }
                 }
             }
