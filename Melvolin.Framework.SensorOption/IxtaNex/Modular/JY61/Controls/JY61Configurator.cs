@@ -199,11 +199,10 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
                         // before the host port switches to the new rate.
                         Thread.Sleep(100);
 
-                        string str = cmbBaudRate.Text;
                         // The item text ends in a seven-character suffix that is cut off before
                         // parsing, so the item text must keep that exact suffix length or
                         // int.Parse throws.
-                        string baud = this.cmbBaudRate.Text.Substring(0, str.Length - 7);
+                        string baud = this.cmbBaudRate.Text.Substring(0, this.cmbBaudRate.Text.Length - 7);
                        this.DeviceModel.SetSerialPortBaud(int.Parse(baud));
 
                         ChangeStatu(SetSuccessTips.ToString());
@@ -221,10 +220,9 @@ namespace Melvolin.IxtaNex.Modular.JY61.Controls
                 case 1:
                     if (WriteReg(0x64, SetCommunicationTips.ToString()))
                     {
-                        string str = cmbBaudRate.Text;
                         // This item's suffix is six characters long, one shorter than index 0's,
                         // so the two cases cannot share one offset.
-                        string baud = this.cmbBaudRate.Text.Substring(0, str.Length - 6);
+                        string baud = this.cmbBaudRate.Text.Substring(0, this.cmbBaudRate.Text.Length - 6);
                        this.DeviceModel.SetSerialPortBaud(int.Parse(baud));
 
                         ChangeStatu(SetSuccessTips.ToString());
