@@ -61,7 +61,7 @@ namespace Melvolin.IxtaNex.Modular.JY61
         /// </summary>
         private List<AbsRecorder> GetRecorders()
         {
-            List<AbsRecorder> recorders = new List<AbsRecorder>() {
+            return new List<AbsRecorder>() {
               
                 new TextRecorder(){ 
                     RecordConfig = new RecordConfig(){ RecordKeys= Keys } 
@@ -72,8 +72,6 @@ namespace Melvolin.IxtaNex.Modular.JY61
                     } 
                 },
             };
-
-            return recorders;
         }
 
         /// <summary>
@@ -252,7 +250,7 @@ namespace Melvolin.IxtaNex.Modular.JY61
                 RestartCmd = "FF AA 00 FF 00"
             };
 
-            ZalneTecOption option = new ZalneTecOption()
+            return new ZalneTecOption()
             {
                 Model = Model,
                 DeviceOption = deviceOption,
@@ -265,8 +263,6 @@ namespace Melvolin.IxtaNex.Modular.JY61
                 MenuOption = menuOption,
                 IapUpgradeOption = sensorUpgradeWindowOption
             };
-
-            return option;
         }
     }
 }

@@ -117,7 +117,7 @@ namespace Melvolin.IxtaNex.Modular.JY901
         {
             // The views go into DataViewList in the order written here: main readout, data table,
             // charts, map, 3D model, then raw data.
-            ViewContainerOption option = new ViewContainerOption
+            return new ViewContainerOption
             {
                 DataViewList =
                 {
@@ -234,7 +234,6 @@ namespace Melvolin.IxtaNex.Modular.JY901
                     new UOriginalDataView()
                 }
             };
-            return option;
         }
 
         /// <summary>

@@ -282,7 +282,7 @@ public class JY61P : ISensor
             UnlockCmd = "FF AA 69 88 B5",
             RestartCmd = "FF AA 00 FF 00"
         };
-        var sensorOption = new ZalneTecOption()
+        return new ZalneTecOption()
         {
             Model = this.Model,
             DeviceOption = deviceOption,
@@ -295,6 +295,5 @@ public class JY61P : ISensor
             MenuOption = menu,
             IapUpgradeOption = iap
         };
-        return sensorOption;
     }
 }

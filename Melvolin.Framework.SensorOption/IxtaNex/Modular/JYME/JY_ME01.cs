@@ -126,7 +126,7 @@ namespace Melvolin.IxtaNex.Modular.JYME
             };
 
             // Every part of the sensor is joined into one option object that the host reads.
-            ZalneTecOption myOption = new ZalneTecOption
+            return new ZalneTecOption
             {
                 Model = this.Model,
                 DeviceOption = deviceOption,
@@ -139,7 +139,6 @@ namespace Melvolin.IxtaNex.Modular.JYME
                 MenuOption = menuOption,
                 IapUpgradeOption = IapUpgradeOption,
             };
-            return myOption;
 
         }
 
@@ -173,7 +172,7 @@ namespace Melvolin.IxtaNex.Modular.JYME
         /// </summary>
         private ViewContainerOption GetViewContainerConfig()
         {
-            ViewContainerOption viewContainerConfig = new ViewContainerOption
+            return new ViewContainerOption
             {
                 DataViewList =
                 {
@@ -223,7 +222,6 @@ namespace Melvolin.IxtaNex.Modular.JYME
 
                 }
             };
-            return viewContainerConfig;
         }
     }
 }

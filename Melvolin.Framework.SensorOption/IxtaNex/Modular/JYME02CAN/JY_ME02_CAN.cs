@@ -80,11 +80,10 @@ namespace Melvolin.IxtaNex.Modular.JYME02CAN
         {
             // Each call builds new recorders, but every RecordConfig points at the shared Keys
             // list rather than a copy.
-            var recordList = new List<AbsRecorder>() {
+            return new List<AbsRecorder>() {
                 new TextRecorder(){ RecordConfig = new RecordConfig(){ RecordKeys =Keys } }
                 ,new CsvRecorder(){ RecordConfig = new RecordConfig(){ RecordKeys =Keys } }
             };
-            return recordList;
         }
         /// <summary>
         /// 获取视图容器配置
