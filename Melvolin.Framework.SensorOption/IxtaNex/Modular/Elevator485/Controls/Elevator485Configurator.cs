@@ -322,7 +322,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
             cmbOrient.Enabled = false;
             // The combo box index is written unchanged, so the item order must match the sensor's
             // direction codes. UpdateReg applies the same mapping in reverse.
-            int t = WriteReg(0x23, (Int16)cmbOrient.SelectedIndex, true, SetDirectionTips.ToString());
+            int t = WriteReg((byte)Reg.INSTALLDIREC, (Int16)cmbOrient.SelectedIndex, true, SetDirectionTips.ToString());
             cmbOrient.Enabled = true;
             if (t == 8)
             {
@@ -431,7 +431,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
             int t;
             if (ckbGyroAutoCal.Checked == true)
             {
-                t = WriteReg(0x63, 0x00, true, AutomaticCalibrationTips.ToString());
+                t = WriteReg((byte)Reg.ZGYRO_AUTO_CAL, 0x00, true, AutomaticCalibrationTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
 
                 if (t == 8)
@@ -449,7 +449,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
             }
             else
             {
-                t = WriteReg(0x63, 0x01, true, CancelAutomaticTips.ToString());
+                t = WriteReg((byte)Reg.ZGYRO_AUTO_CAL, 0x01, true, CancelAutomaticTips.ToString());
                 ckbGyroAutoCal.Enabled = true;
                 if (t == 8)
                 {
@@ -495,7 +495,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
                 cmbBaud.Enabled = false;
                 // The register value is the list index plus one. For example, the first item is
                 // written as 1, and UpdateReg maps 1 back to index 0.
-                int t = WriteReg(0x04, (Int16)(cmbBaud.SelectedIndex + 1), true, CommunicationRateTips.ToString());
+                int t = WriteReg((byte)Reg.BAUD, (Int16)(cmbBaud.SelectedIndex + 1), true, CommunicationRateTips.ToString());
                 cmbBaud.Enabled = true;
                 if (t == 8)
                 {
@@ -551,7 +551,7 @@ namespace Melvolin.IxtaNex.Modular.Elevator485.Controls
             DevAddr = Convert.ToByte(tbAddr.Text, 16);
             // The address is written without a save. The save is sent only after the host has
             // moved to the new address, so it reaches the device under that address.
-            int t = WriteReg(0x1a, DevAddr, false, DeviceAddressTips.ToString());
+            int t = WriteReg((byte)Reg.Addr, DevAddr, false, DeviceAddressTips.ToString());
             if (t == 8)
             {
                 btnChange.Enabled = true;
