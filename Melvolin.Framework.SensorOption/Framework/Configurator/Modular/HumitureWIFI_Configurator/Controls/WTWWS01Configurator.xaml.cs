@@ -373,22 +373,22 @@ namespace Melvolin.Framework.Configurator.Modular.HumitureWIFI_Configurator.Cont
             DeviceModel.CoreConnect.LogoutReceivedObj(model);
         }
 
-        private byte[] HighLowConversion(byte[] wifiPasswordBytes)
+        private byte[] HighLowConversion(byte[] bytes)
         {
-            return wifiPasswordBytes;
+            return bytes;
         }
 
         /// <summary>
         /// Adds zero bytes up to len; input already at or longer than len comes back unchanged.
         /// </summary>
-        private byte[] padRight(byte[] wifiNameBytes, int len)
+        private byte[] padRight(byte[] bytes, int len)
         {
-            var B = wifiNameBytes.ToList();
-            for (var i = B.Count; i < len; i++)
+            var padded = bytes.ToList();
+            for (var i = padded.Count; i < len; i++)
             {
-                B.Add(0x00);
+                padded.Add(0x00);
             }
-            return B.ToArray();
+            return padded.ToArray();
         }
 
         private void SetServer_Click(object sender, RoutedEventArgs e)
