@@ -157,16 +157,16 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                 return;
             }
             short sRegValue;
-            byte straddr;
+            byte regAddr;
             // The value is parsed as a decimal number and the key as a hex register address,
             // matching the "X2" keys that ReadParameterTh removes.
             if (short.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out sRegValue)
-                && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out straddr))
+                && byte.TryParse(key, System.Globalization.NumberStyles.HexNumber, System.Globalization.CultureInfo.InvariantCulture, out regAddr))
             {
                 //更新UI
                 this.Invoke(new Action<int>((input) =>
                 {
-                    UpdateReg(straddr, sRegValue);
+                    UpdateReg(regAddr, sRegValue);
                 }), 1);
             }
         }
@@ -397,9 +397,9 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                                 // Registers 0x45 to 0x4E hold the implement number as ten 16-bit
                                 // words, two bytes each, filling the 20-byte buffer. For example,
                                 // register 0x47 fills bytes 4 and 5.
-                                var newAddr = (Addr - 0x45) * 2;
-                                TempMachineNumber[newAddr] = buffer[0];
-                                TempMachineNumber[newAddr + 1] = buffer[1];
+                                var offset = (Addr - 0x45) * 2;
+                                TempMachineNumber[offset] = buffer[0];
+                                TempMachineNumber[offset + 1] = buffer[1];
                                 // The text is built only when the last word, 0x4E, arrives. This
                                 // relies on the read sweep asking for registers in ascending
                                 // order.
@@ -478,23 +478,23 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                 MessageBox.Show(lengthRangeTips.ToString());
                 return;
             }
-            var bGyroAddr = new byte[20];
+            var padded = new byte[20];
             // Text shorter than 20 bytes is padded with zero bytes, so all ten registers are
             // always written.
-            Array.Copy(bytes, bGyroAddr, bytes.Length);
+            Array.Copy(bytes, padded, bytes.Length);
 
             // Only the first word is sent with the unlock frame. If that write fails, nothing else
             // is sent. For example, "AB" gives bytes 0x41, 0x42, and the first word is 0x4241.
-            if (WriteReg(0x45, BitConverter.ToInt16(bGyroAddr, 0),
+            if (WriteReg(0x45, BitConverter.ToInt16(padded, 0),
                                        false, SetMachineTips.ToString()) == 0)
             {
                 // 45-4e 机具号
-                for (int i = 1; i < (bGyroAddr.Length / 2); i++)
+                for (int i = 1; i < (padded.Length / 2); i++)
                 {
                     // The later words skip the unlock frame. Only the last word, i == 9 (0x4E),
                     // adds the save frame, so the whole number is saved once.
-                    WriteReg((byte)(0x45 + i), BitConverter.ToInt16(bGyroAddr, i * 2),
-                                               i == ((bGyroAddr.Length / 2) - 1), SetMachineTips.ToString(), false);
+                    WriteReg((byte)(0x45 + i), BitConverter.ToInt16(padded, i * 2),
+                                               i == ((padded.Length / 2) - 1), SetMachineTips.ToString(), false);
                 }
                 ChangeStatuWithTranslate(SetSuccessTips.ToString());
             }
