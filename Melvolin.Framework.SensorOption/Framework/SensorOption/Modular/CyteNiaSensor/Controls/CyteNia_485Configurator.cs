@@ -380,7 +380,7 @@ namespace Melvolin.Framework.SensorOption.Modular.CyteNiaSensor.Controls
                             // TrackBar accepts only 0 to 250. A value outside that range throws,
                             // and the catch below absorbs it, so the filter display stays
                             // unchanged.
-                            trackBar1.Value = (int)sData;
+                            trackBar1.Value = sData;
                             // The slider value is shown divided by 1000. For example, 20 shows as
                             // 0.020.
                             lblAccFilt.Text = (trackBar1.Value / 1000.0).ToString("f3");
