@@ -317,12 +317,12 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Windows
                     {
                         var HvarValue = CalculateVarianceUtils.Var(GPSHeightVals.ToArray());
                         var LongVarValue = CalculateVarianceUtils.Var(LongitudeVals.ToArray());
-                        var Lati = CalculateVarianceUtils.Var(LatitudeVals.ToArray());
+                        var LatVarValue = CalculateVarianceUtils.Var(LatitudeVals.ToArray());
 
                         try
                         {
                             longitudeAuto.Text = LongitudeVals.Average().ToString() + " , 方差：" + LongVarValue.ToString();
-                            latitudeAuto.Text = LatitudeVals.Average().ToString() + " , 方差：" + Lati.ToString();
+                            latitudeAuto.Text = LatitudeVals.Average().ToString() + " , 方差：" + LatVarValue.ToString();
                             heightAuto.Text = GPSHeightVals.Average().ToString() + " , 方差：" + HvarValue.ToString();
 
                             var longitude_ = LongitudeVals.Average();
