@@ -342,19 +342,19 @@ namespace IxtaNex.Framework.Configurator.Modular.JY_ME02_485_Configurator
         private void TrunsNumberBtn_Click(object sender, RoutedEventArgs e)
         {
             string content = TrunsNumberTextBox.Text;
-            short samplingTime;
+            short number;
             try
             {
                 // short.Parse keeps the turn count within -32768..32767. Anything outside that, or
                 // non-numeric, ends in the catch.
-                samplingTime = short.Parse(content);
+                number = short.Parse(content);
             }
             catch
             {
                 MessageBox.Show("请输入数字");
                 return;
             }
-            SendWrite(int.Parse(DeviceModel.GetDeviceData("ADDR")), 0x12, samplingTime, "设置转数时间");
+            SendWrite(int.Parse(DeviceModel.GetDeviceData("ADDR")), 0x12, number, "设置转数时间");
         }
 
         /// <summary>
@@ -372,8 +372,8 @@ namespace IxtaNex.Framework.Configurator.Modular.JY_ME02_485_Configurator
             // Otherwise it is a Modbus read of 3 registers at reg.
             if (protocol == 0)
             {
-                byte[] getZBytes = { 0xff, 0xaa, 0x27, reg, 0x00 };
-                DeviceModel.SendProtocolData(getZBytes);
+                byte[] command = { 0xff, 0xaa, 0x27, reg, 0x00 };
+                DeviceModel.SendProtocolData(command);
                 return;
             }
             byte[] bytes = Modbus16Utils.GetRead((byte)id, reg, 3);
