@@ -49,17 +49,17 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             // Auto-read is paused so polling frames do not interleave with the unlock/write/save
             // sequence.
             DataProcessorContext.AutoReadPause = true;
-            List<byte[]> crc = new List<byte[]>();
+            List<byte[]> listRegData = new List<byte[]>();
             // The unlock write must go first; the register write and save follow in list order.
-            crc.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY1, 46472)); //解锁
-            crc.Add(Modbus16Utils.GetWrite(addr, Addr, sData));
+            listRegData.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY1, 46472)); //解锁
+            listRegData.Add(Modbus16Utils.GetWrite(addr, Addr, sData));
             if (isSave)
-                crc.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0)); //保存
+                listRegData.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0)); //保存
 
             // Sent back to back with no wait for replies.
-            for (var i = 0; i < crc.Count; i++)
+            for (var i = 0; i < listRegData.Count; i++)
             {
-                DeviceModel.SendProtocolData(crc[i], -1);
+                DeviceModel.SendProtocolData(listRegData[i], -1);
             }
 
             // Invoke is synchronous, so this blocks until the UI thread runs; auto-read stays

@@ -192,17 +192,17 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                     ),
                 1);
 
-            List<byte> BatchCodeList = new List<byte> { (byte)Reg.RRATE, (byte)Reg.ADDR, (byte)Reg.Mode };
-            BatchCodeList.Sort();
+            List<byte> regs = new List<byte> { (byte)Reg.RRATE, (byte)Reg.ADDR, (byte)Reg.Mode };
+            regs.Sort();
 
-            for (int i = 0; i < BatchCodeList.Count; i++)
+            for (int i = 0; i < regs.Count; i++)
             {
-                string Number = BatchCodeList[i].ToString("X2");
+                string key = regs[i].ToString("X2");
                 // The old value is removed so that only a fresh reply can update the panel.
-                this.DeviceModel.RemoveKey(Number);
+                this.DeviceModel.RemoveKey(key);
                 // 6 % (i + 1) is 0 for i = 0, 1 and 2, so the width is always 18. That equals the
                 // length of "Read configuration", so no dots are added.
-                ReadReg(BatchCodeList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regs[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
 
             this.Invoke(

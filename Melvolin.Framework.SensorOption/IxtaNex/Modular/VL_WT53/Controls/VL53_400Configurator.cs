@@ -208,18 +208,18 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // Automatic polling is held off so its frames don't mix with this write sequence
                 // on the link. It is released once all frames are sent.
                 DataProcessorContext.AutoReadPause = true;
-                List<byte[]> list = new List<byte[]>();
+                List<byte[]> listRegData = new List<byte[]>();
                 // This frame always goes first, before the target register, in every write.
-                list.Add(Modbus16Utils.GetWrite(deviceAddr, 0x69, 0xB588));
-                list.Add(Modbus16Utils.GetWrite(deviceAddr, Addr, sData));
+                listRegData.Add(Modbus16Utils.GetWrite(deviceAddr, 0x69, 0xB588));
+                listRegData.Add(Modbus16Utils.GetWrite(deviceAddr, Addr, sData));
                 if (isSave)
                 {
                     // When saving is requested, a write of 0 to register 0x00 follows the data
                     // frame.
-                    list.Add(Modbus16Utils.GetWrite(deviceAddr, 0x00, 0x00));
+                    listRegData.Add(Modbus16Utils.GetWrite(deviceAddr, 0x00, 0x00));
                 }
 
-                foreach (var item in list)
+                foreach (var item in listRegData)
                 {
                     DeviceModel.SendProtocolData(item);
                 }
@@ -248,8 +248,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                     // Each read asks for 4 registers starting at RegAddr. For example, reading
                     // 0x36 also returns 0x37, 0x38 and 0x39. That is how the work mode at 0x38 is
                     // fetched without being listed in ReadParameterTh.
-                    var readBuff = Modbus16Utils.GetRead(deviceAddr, RegAddr, 4);//按地址读内部寄存器
-                    DeviceModel.SendProtocolData(readBuff);
+                    var cmd = Modbus16Utils.GetRead(deviceAddr, RegAddr, 4);//按地址读内部寄存器
+                    DeviceModel.SendProtocolData(cmd);
                     ChangeStatuWithTranslate(strDescribe);
                 }
                 catch (Exception)

@@ -66,22 +66,22 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 // write and save sequence.
                 DataProcessorContext.AutoReadPause = true;
 
-                List<byte[]> tmp = new List<byte[]>();
+                List<byte[]> listRegData = new List<byte[]>();
 
                 // The unlock frame must come before the register write.
-                tmp.Add(Modbus16Utils.GetWrite(nowAddr, 0x69, 0xB588));//解锁
-                tmp.Add(Modbus16Utils.GetWrite(nowAddr, Addr, sData));
+                listRegData.Add(Modbus16Utils.GetWrite(nowAddr, 0x69, 0xB588));//解锁
+                listRegData.Add(Modbus16Utils.GetWrite(nowAddr, Addr, sData));
 
                 if (isSave)//保存
                 {
                     // Writing 0 to register 0 is the save command. Restore-defaults writes 1 to
                     // the same register instead.
-                    tmp.Add(Modbus16Utils.GetWrite(nowAddr, 0, 0));
+                    listRegData.Add(Modbus16Utils.GetWrite(nowAddr, 0, 0));
                 }
                 //帧输出
-                for (int x = 0; x < tmp.Count; x++)
+                for (int x = 0; x < listRegData.Count; x++)
                 {
-                    DeviceModel.SendProtocolData(tmp[x], -1);
+                    DeviceModel.SendProtocolData(listRegData[x], -1);
                 }
                 ChangeStatuWithTranslate(strDescribe);
                 DataProcessorContext.AutoReadPause = false;
@@ -104,8 +104,8 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
             {
                 try
                 {
-                    byte[] result = Modbus16Utils.GetRead(nowAddr, RegAddr, 4);
-                    DeviceModel.SendProtocolData(result, -1);
+                    byte[] cmd = Modbus16Utils.GetRead(nowAddr, RegAddr, 4);
+                    DeviceModel.SendProtocolData(cmd, -1);
                     ChangeStatuWithTranslate(strDescribe);
                 }
                 catch (Exception)
@@ -196,17 +196,17 @@ namespace Melvolin.IxtaNex.Modular.VL_WT53.Controls
                 Enabled = false;
             }), 1);
 
-            List<byte> targetList = new List<byte>() { 0x03, 0x1A, 0x38 };
-            targetList.Sort();
-            for (int i = 0; i < targetList.Count; i++)
+            List<byte> regs = new List<byte>() { 0x03, 0x1A, 0x38 };
+            regs.Sort();
+            for (int i = 0; i < regs.Count; i++)
             {
                 // Removing the old key first means a stale value cannot stand in for a reply to
                 // this read. "X2" gives the same hex form that OnKeyUpdate parses, e.g. 0x1A
                 // becomes "1A".
-                DeviceModel.RemoveKey(targetList[i].ToString("X2"));
+                DeviceModel.RemoveKey(regs[i].ToString("X2"));
                 // For i = 0, 1 and 2, i + 1 is 1, 2 and 3, and each divides 6, so the width is
                 // always 18. That is the length of "Read configuration" itself.
-                ReadReg(targetList[i], ("Read configuration").PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(regs[i], ("Read configuration").PadRight(18 + 6 % (i + 1), '.'));
             }
 
             Invoke(new Action<int>(input =>
