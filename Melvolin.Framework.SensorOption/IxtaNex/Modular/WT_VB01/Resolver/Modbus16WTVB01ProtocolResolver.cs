@@ -31,8 +31,8 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
             List<byte[]> DataList;
             // Passing 0xFF as the id turns off the address filter in getData, so frames from any
             // address are accepted.
-            int data2 = getData(data, out DataList, byte.MaxValue);
-            if (data2 <= 0)
+            int frameCount = getData(data, out DataList, byte.MaxValue);
+            if (frameCount <= 0)
             {
                 return;
             }
@@ -50,7 +50,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
 
             foreach (byte[] item in DataList)
             {
-                byte b = 61;
+                byte reg = 61;
                 // Only frames with a 6-byte payload are mapped, which gives three signed 16-bit
                 // values.
                 if (item[2] != 6)
@@ -61,10 +61,10 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
                 int num = 0;
                 for (int i = 0; i < item[2] / 2; i++)
                 {
-                    int num2 = 3 + i * 2;
-                    string str = string.Format("{0:X2}", b++);
+                    int offset = 3 + i * 2;
+                    string str = string.Format("{0:X2}", reg++);
                     string value = "";
-                    value = ((short)((item[num2] << 8) | item[num2 + 1])).ToString() ?? "";
+                    value = ((short)((item[offset] << 8) | item[offset + 1])).ToString() ?? "";
                     // The three streamed values are stored under keys 41, 42 and 43, not under the
                     // running counter that starts at 3D.
                     switch (num)
@@ -146,32 +146,32 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
                     continue;
                 }
 
-                int num = TempDataList[2] + 5;
-                if (TempDataList.Count < num)
+                int frameLength = TempDataList[2] + 5;
+                if (TempDataList.Count < frameLength)
                 {
                     continue;
                 }
 
-                byte[] array = new byte[num];
-                for (int i = 0; i < num; i++)
+                byte[] frame = new byte[frameLength];
+                for (int i = 0; i < frameLength; i++)
                 {
-                    array[i] = TempDataList[i];
+                    frame[i] = TempDataList[i];
                 }
 
-                if (array[1] == 3)
+                if (frame[1] == 3)
                 {
-                    if (Modbus16Utils.CheckModbusCrc16(array))
+                    if (Modbus16Utils.CheckModbusCrc16(frame))
                     {
-                        DataList.Add(array);
+                        DataList.Add(frame);
                         // Only the matched frame is removed. Bytes after it stay as the start of
                         // the next frame.
-                        if (TempDataList.Count == num)
+                        if (TempDataList.Count == frameLength)
                         {
                             TempDataList.Clear();
                         }
                         else
                         {
-                            TempDataList.RemoveRange(0, num);
+                            TempDataList.RemoveRange(0, frameLength);
                         }
                     }
                     else
@@ -218,7 +218,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
                 // The keys start at the register address of the request (bytes 2 and 3). Each pair
                 // of reply bytes adds one. For example, register 0x003A gives keys 3A, 3B and so
                 // on.
-                int num = (sendData[2] << 8) | sendData[3];
+                int reg = (sendData[2] << 8) | sendData[3];
                 // The header (3 bytes) and the CRC (2 bytes) are stripped, which leaves only the
                 // register data.
                 byte[] resultBytes = (from b in modbus.Skip(3).Take(modbus.Length - 5)
@@ -227,12 +227,12 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Resolver
                 // address was requested.
                 if (modbus[2] == 46)
                 {
-                    num = 48;
+                    reg = 48;
                 }
                 // If the data has an odd length, the last byte is ignored.
                 for (int i = 0; resultBytes != null && i < resultBytes.Length - 1; i += 2)
                 {
-                    string address = $"{num++:X2}";
+                    string address = $"{reg++:X2}";
                     string value = ((short)((resultBytes[i] << 8) | resultBytes[i + 1])).ToString() ?? "";
                     deviceModel.SetDeviceData(address, value);
                 }
