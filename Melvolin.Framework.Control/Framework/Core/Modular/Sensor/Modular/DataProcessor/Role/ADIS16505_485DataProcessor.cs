@@ -51,7 +51,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
         {
             // This builds the keys A0 through CF, 48 in all, as two-digit uppercase hex to match
             // the register key format used by GetDeviceData.
-            for (int i = (int)0xa0; i < 0xd0; i++)
+            for (int i = 0xa0; i < 0xd0; i++)
             {
                 UpdateKeys.Add($"{i:X2}");
             }

@@ -104,7 +104,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 ushort low = (ushort)(short.Parse(versionNumberLow));
                 // Same packing as the other device: low supplies the upper 16 bits once
                 // concatenated little-endian.
-                var versionNumber = Convert.ToString((long)ToUInt32((BitConverter.GetBytes(high).Concat(BitConverter.GetBytes(low))).ToArray(), 0), 2);
+                var versionNumber = Convert.ToString(ToUInt32((BitConverter.GetBytes(high).Concat(BitConverter.GetBytes(low))).ToArray(), 0), 2);
                 versionNumber = "".PadLeft(32 - versionNumber.Length, '0') + versionNumber;
                 if (versionNumber.StartsWith("1"))
                 {

@@ -141,7 +141,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             if (!String.IsNullOrEmpty(majorVersion) && !String.IsNullOrEmpty(minorVersion))
             {
                 ushort version = (ushort)short.Parse(majorVersion);
-                var versionBits = Convert.ToString((long)BitConverter.ToUInt32(
+                var versionBits = Convert.ToString(BitConverter.ToUInt32(
                     BitConverter.GetBytes((ushort)short.Parse(majorVersion)).Concat(BitConverter.GetBytes((ushort)short.Parse(minorVersion))).ToArray(), 0), 2);
                 // Pads to exactly 32 characters so the fixed Substring offsets below always line
                 // up with the same bits.

@@ -149,7 +149,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 ushort low = (ushort)(short.Parse(versionNumberLow));
                 // BitConverter is little-endian here, so low becomes the upper 16 bits of the
                 // 32-bit value and high the lower 16 bits.
-                var versionNumber =  Convert.ToString((long)ToUInt32((BitConverter.GetBytes(high).Concat(BitConverter.GetBytes(low))).ToArray(),0), 2);
+                var versionNumber =  Convert.ToString(ToUInt32((BitConverter.GetBytes(high).Concat(BitConverter.GetBytes(low))).ToArray(),0), 2);
                 // Pads to exactly 32 bits so the fixed substring offsets below always line up.
                 versionNumber = "".PadLeft(32 - versionNumber.Length, '0') + versionNumber;
                 // With the top bit set, the remaining 31 bits split into 17, 6 and 8 bit fields,

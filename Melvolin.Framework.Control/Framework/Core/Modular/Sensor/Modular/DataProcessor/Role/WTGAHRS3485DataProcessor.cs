@@ -173,12 +173,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 // Six registers of 2 bytes each give 12 bytes, taken in register order with each
                 // short's bytes in BitConverter order. They are decoded with the system's default
                 // code page, so the text can differ between machines.
-                Byte[] itembytes = ((Byte[])BitConverter.GetBytes(short.Parse(uid1Str)))
-                    .Concat((Byte[])BitConverter.GetBytes(short.Parse(uid2Str)))
-                    .Concat((Byte[])BitConverter.GetBytes(short.Parse(uid3Str)))
-                    .Concat((Byte[])BitConverter.GetBytes(short.Parse(uidSYear1Str)))
-                    .Concat((Byte[])BitConverter.GetBytes(short.Parse(uidSYear2Str)))
-                    .Concat((Byte[])BitConverter.GetBytes(short.Parse(uidMTStr))).ToArray();
+                Byte[] itembytes = BitConverter.GetBytes(short.Parse(uid1Str))
+                    .Concat(BitConverter.GetBytes(short.Parse(uid2Str)))
+                    .Concat(BitConverter.GetBytes(short.Parse(uid3Str)))
+                    .Concat(BitConverter.GetBytes(short.Parse(uidSYear1Str)))
+                    .Concat(BitConverter.GetBytes(short.Parse(uidSYear2Str)))
+                    .Concat(BitConverter.GetBytes(short.Parse(uidMTStr))).ToArray();
 
                 var itemValueStr = Encoding.Default.GetString(itembytes);
 

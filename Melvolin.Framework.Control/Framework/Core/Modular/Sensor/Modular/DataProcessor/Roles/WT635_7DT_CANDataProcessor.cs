@@ -41,7 +41,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         {
             DeviceModel = deviceModel;
             //设置CAN串口参数
-            int oldBaud = (int)deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate;
+            int oldBaud = deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate;
             // The adapter is configured twice: first at 9600 and then at the port's own baud. This
             // reaches it whichever serial speed it currently uses, because one of the two attempts
             // matches.
