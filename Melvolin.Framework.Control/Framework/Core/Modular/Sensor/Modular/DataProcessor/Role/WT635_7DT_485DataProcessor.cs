@@ -340,17 +340,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             var temp41 = deviceModel.GetDeviceData("AE");
             // Register 72 is the magnetometer type that ReadMagType requests. Until 72 is known,
             // no field value is published, even if AC to AE are present.
-            var temp3FFF = deviceModel.GetDeviceData("72");
+            var magType = deviceModel.GetDeviceData("72");
             if (!string.IsNullOrEmpty(temp3F) && !string.IsNullOrEmpty(temp40) && !string.IsNullOrEmpty(temp41) &&
-                !string.IsNullOrEmpty(temp3FFF))
+                !string.IsNullOrEmpty(magType))
             {
-                short temp45 = short.Parse(temp3FFF);
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.HX, DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp3F)).ToString("f3"));
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.HY, DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp40)).ToString("f3"));
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.HZ, DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp41)).ToString("f3"));
+                short magTypeShort = short.Parse(magType);
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.HX, DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp3F)).ToString("f3"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.HY, DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp40)).ToString("f3"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.HZ, DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp41)).ToString("f3"));
                 // The magnitude is computed from the unrounded converted components, then rounded
                 // to 2 places and printed with 3, so the last digit is always 0.
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.HM, Math.Round(Math.Sqrt(Math.Pow(DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp3F)), 2) + Math.Pow(DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp40)), 2) + Math.Pow(DipSensorMagHelper.GetMagToUt(temp45, double.Parse(temp41)), 2)), 2).ToString("f3"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.HM, Math.Round(Math.Sqrt(Math.Pow(DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp3F)), 2) + Math.Pow(DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp40)), 2) + Math.Pow(DipSensorMagHelper.GetMagToUt(magTypeShort, double.Parse(temp41)), 2)), 2).ToString("f3"));
             }
 
             //AngleX X轴翻滚角（32位数带符号，ASC/1000.0   )
@@ -580,8 +580,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         private void ReadMagType(DeviceModel deviceModel)
         {
-            var temp72 = deviceModel.GetDeviceData("72");
-            if (temp72 == null)
+            var magType = deviceModel.GetDeviceData("72");
+            if (magType == null)
             {
                 deviceModel.SendProtocolData(Modbus16Utils.GetRead(byte.Parse(deviceModel.GetDeviceData("ADDR")), 0x72, 0x01), -1);
                 Thread.Sleep(20);
