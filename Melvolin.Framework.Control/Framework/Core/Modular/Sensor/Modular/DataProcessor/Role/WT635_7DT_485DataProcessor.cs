@@ -127,9 +127,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
 
         public void OnUpdate(DeviceModel deviceModel)
         {
-            var tempVersionNumber1 = deviceModel.GetDeviceData("2E");
-            var tempVersionNumber2 = deviceModel.GetDeviceData("2F");
-            if (!string.IsNullOrEmpty(tempVersionNumber1) && !string.IsNullOrEmpty(tempVersionNumber2))
+            var versionLow = deviceModel.GetDeviceData("2E");
+            var versionHigh = deviceModel.GetDeviceData("2F");
+            if (!string.IsNullOrEmpty(versionLow) && !string.IsNullOrEmpty(versionHigh))
             {
                 // 之前的设备，版本号是 固定值，现在是：
                 //[0-3] 0x0F 版本
@@ -140,30 +140,30 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 //[22-24] 固件版本号
                 //若[0-3]等于8，则表示读取到的版本号为新版本号的格式
                 //若等于0或者15，表示读到的为老版本号的格式
-                ushort tempValue16 = (ushort)short.Parse(tempVersionNumber1);
+                ushort version = (ushort)short.Parse(versionLow);
                 // Registers 0x2E and 0x2F are each parsed as a 16-bit value and laid down as
                 // little-endian bytes, 2E first. The resulting 32-bit word therefore has 2F in its
                 // upper half, and the binary string is read most-significant bit first, so its
                 // leading character is the top bit of 2F.
-                string tempBinaryStr = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((ushort)short.Parse(tempVersionNumber1)).Concat(BitConverter.GetBytes((ushort)short.Parse(tempVersionNumber2))).ToArray(), 0), 2);
+                string versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((ushort)short.Parse(versionLow)).Concat(BitConverter.GetBytes((ushort)short.Parse(versionHigh))).ToArray(), 0), 2);
                 // Convert.ToString drops leading zeros, so the string is padded back to exactly 32
                 // characters. The Substring offsets below depend on that fixed width: 1..17,
                 // 18..23 and 24..31.
-                tempBinaryStr = "".PadLeft(32 - tempBinaryStr.Length, '0') + tempBinaryStr;
+                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
                 // A set top bit selects the dotted three-part version format. Anything else falls
                 // back to publishing the raw 2E value as a plain number.
-                if (tempBinaryStr.StartsWith("1"))
+                if (versionBits.StartsWith("1"))
                 {
                     // The three fields are bits 1-17, 18-23 and 24-31 counted from the top. An
                     // all-ones payload gives 131071.63.255, and a word of 0x80000000 gives 0.0.0.
-                    string tempValue = Convert.ToUInt32(tempBinaryStr.Substring(1, 17), 2).ToString();
-                    tempValue = tempValue + "." + Convert.ToUInt32(tempBinaryStr.Substring(18, 6), 2).ToString();
-                    tempValue = tempValue + "." + Convert.ToUInt32(tempBinaryStr.Substring(24), 2).ToString();
-                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, tempValue);
+                    string versionText = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionText = versionText + "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                    versionText = versionText + "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
+                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, versionText);
                 }
                 else
                 {
-                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, tempValue16.ToString());
+                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, version.ToString());
                 }
             }
 

@@ -218,33 +218,33 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             string Z = deviceModel.GetDeviceData("55_3_1");
             string ZSCALEL = deviceModel.GetDeviceData("55_3_2");
             string REG72 = deviceModel.GetDeviceData("72");
-            string reg030f = deviceModel.GetDeviceData("2E");
-            string reg0310 = deviceModel.GetDeviceData("2F");
-            if (!String.IsNullOrEmpty(reg030f)
-                            && !String.IsNullOrEmpty(reg0310))
+            string versionLow = deviceModel.GetDeviceData("2E");
+            string versionHigh = deviceModel.GetDeviceData("2F");
+            if (!String.IsNullOrEmpty(versionLow)
+                            && !String.IsNullOrEmpty(versionHigh))
             {
                 // short.Parse throws on text outside -32768..32767. Casting to UInt16 then
                 // reinterprets negative values, so -1 becomes 65535.
-                UInt16 reg030f_1 = (UInt16)short.Parse(reg030f);
+                UInt16 version = (UInt16)short.Parse(versionLow);
                 // Two 16-bit registers are joined little-endian: 2E supplies the low half and 2F
                 // the high half. The 32-bit result becomes a binary string, padded on the left to
                 // 32 characters so fixed positions can be sliced.
-                string numStr = Convert.ToString(BitConverter.ToUInt32((BitConverter.GetBytes((UInt16)short.Parse(reg030f))).Concat(BitConverter.GetBytes((UInt16)short.Parse(reg0310))).ToArray(), 0), 2);
-                numStr = "".PadLeft(32 - numStr.Length, '0') + numStr;
+                string versionBits = Convert.ToString(BitConverter.ToUInt32((BitConverter.GetBytes((UInt16)short.Parse(versionLow))).Concat(BitConverter.GetBytes((UInt16)short.Parse(versionHigh))).ToArray(), 0), 2);
+                versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
                 // When the top bit is 1, the value is shown as three dotted fields: 17 bits, then
                 // 6 bits, then 8 bits. For example, bits 1|000…0101|000011|00000010 read as
                 // "5.3.2". When the top bit is 0, only register 2E is shown, as an unsigned
                 // number.
-                if (numStr.Substring(0, 1) == "1")
+                if (versionBits.Substring(0, 1) == "1")
                 {
-                    string str1 = Convert.ToUInt32(numStr.Substring(1, 17), 2).ToString();
-                    str1 = str1 + "." + Convert.ToUInt32(numStr.Substring(18, 6), 2).ToString();
-                    str1 = str1 + "." + Convert.ToUInt32(numStr.Substring(24), 2).ToString();
-                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, str1);
+                    string versionText = Convert.ToUInt32(versionBits.Substring(1, 17), 2).ToString();
+                    versionText = versionText + "." + Convert.ToUInt32(versionBits.Substring(18, 6), 2).ToString();
+                    versionText = versionText + "." + Convert.ToUInt32(versionBits.Substring(24), 2).ToString();
+                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, versionText);
                 }
                 else
                 {
-                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, reg030f_1.ToString());
+                    deviceModel.SetDeviceData(WT635_7DTSensorKey.VersionNumber, version.ToString());
                 }
             }
             string reg037F = deviceModel.GetDeviceData("7F");
