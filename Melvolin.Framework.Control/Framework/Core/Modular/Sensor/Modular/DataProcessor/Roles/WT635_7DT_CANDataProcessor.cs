@@ -541,19 +541,19 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 temperatureL = AngleXSCALEL;
                 // Angles are 32-bit signed values in thousandths of a degree unit; 90000 becomes
                 // 90.
-                var newTemperature = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
+                var angle = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
                      .Concat(BitConverter.GetBytes(short.Parse(temperatureL)))).ToArray()), 0) / (double)(1000);
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleX, newTemperature.ToString() ?? "");
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleX, angle.ToString() ?? "");
                 temperature = AngleY;
                 temperatureL = AngleYSCALEL;
-                newTemperature = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
+                angle = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
                      .Concat(BitConverter.GetBytes(short.Parse(temperatureL)))).ToArray()), 0) / (double)(1000);
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleY, newTemperature.ToString() ?? "");
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleY, angle.ToString() ?? "");
                 temperature = AngleZ;
                 temperatureL = AngleZSCALEL;
-                newTemperature = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
+                angle = BitConverter.ToInt32((((BitConverter.GetBytes(short.Parse(temperature)))
                      .Concat(BitConverter.GetBytes(short.Parse(temperatureL)))).ToArray()), 0) / (double)(1000);
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleZ, newTemperature.ToString() ?? "");
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.AngleZ, angle.ToString() ?? "");
             }
 
             if (!String.IsNullOrEmpty(HX) &&
