@@ -131,14 +131,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             if (!string.IsNullOrEmpty(S1) && !string.IsNullOrEmpty(S5) && !string.IsNullOrEmpty(Whole) && !string.IsNullOrEmpty(S3Ratio))
             {
                 // A raw value of 16384 out of 32768 gives 180 degrees.
-                double speedData = Math.Round((double.Parse(S1) / 32768) * 360, 3);//角度
+                double angle = Math.Round((double.Parse(S1) / 32768) * 360, 3);//角度
                 var S3Number = short.Parse(S3Ratio);
 
                 double numberTurns = Math.Round(double.Parse(Whole), 3);
                 // The ratio register is read as ten-thousandths, so 10000 means 1.0; a ratio of 0
                 // makes the division yield infinity or NaN, with no exception.
                 double angleSpeed = Math.Round((double.Parse(S5) / 32768) * 360 / (S3Number / 10000.0), 3);//角位移
-                baseDeviceModel.SetDeviceData("Angle", speedData.ToString("f2"));
+                baseDeviceModel.SetDeviceData("Angle", angle.ToString("f2"));
                 baseDeviceModel.SetDeviceData("NumberTurns", numberTurns.ToString() ?? "");
                 baseDeviceModel.SetDeviceData("AngleSpeed", angleSpeed.ToString() ?? "");
             }
@@ -148,8 +148,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             {
 
                 // Temperature is kept in hundredths of a degree, so 2512 becomes 25.12.
-                double numberTurns = Math.Round(double.Parse(Temperature) / 100.0, 3);
-                baseDeviceModel.SetDeviceData("Temperature", numberTurns.ToString() ?? "");
+                double temperatureValue = Math.Round(double.Parse(Temperature) / 100.0, 3);
+                baseDeviceModel.SetDeviceData("Temperature", temperatureValue.ToString() ?? "");
             }
         }
 

@@ -218,14 +218,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             string S3Ratio = deviceModel.GetDeviceData("17");//变比
             if (!string.IsNullOrEmpty(S1) && !string.IsNullOrEmpty(S5) && !string.IsNullOrEmpty(Whole) && !string.IsNullOrEmpty(S3Ratio))
             {
-                double speedData = Math.Round((double.Parse(S1) / 32768) * 360, 3);//角度
+                double angle = Math.Round((double.Parse(S1) / 32768) * 360, 3);//角度
                 var S3Number = short.Parse(S3Ratio);
 
                 double numberTurns = Math.Round(double.Parse(Whole), 3);
                 // As with RS485, the ratio is in ten-thousandths, and a ratio of zero gives
                 // infinity or NaN.
                 double angleSpeed = Math.Round((double.Parse(S5) / 32768) * 360 / (S3Number / 10000.0), 3);//角位移
-                deviceModel.SetDeviceData("Angle", speedData.ToString("f2"));
+                deviceModel.SetDeviceData("Angle", angle.ToString("f2"));
                 deviceModel.SetDeviceData("NumberTurns", numberTurns.ToString() ?? "");
                 deviceModel.SetDeviceData("AngleSpeed", angleSpeed.ToString() ?? "");
             }
@@ -235,8 +235,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             // only 56_0 is used.
             if (!string.IsNullOrEmpty(Temperature) && !string.IsNullOrEmpty(HumidityData) && !string.IsNullOrEmpty(BladeSpeed))
             {
-                double time = Math.Round(double.Parse(Temperature) / 100.0, 3);
-                deviceModel.SetDeviceData("Temperature", time.ToString() ?? "");
+                double temperatureValue = Math.Round(double.Parse(Temperature) / 100.0, 3);
+                deviceModel.SetDeviceData("Temperature", temperatureValue.ToString() ?? "");
             }
         }
     }
