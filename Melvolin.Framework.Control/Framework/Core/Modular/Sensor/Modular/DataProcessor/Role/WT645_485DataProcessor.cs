@@ -280,34 +280,34 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             var WxH = deviceModel.GetDeviceData("41");
             // The divisor is fixed at 1000, so the check below never fails because of it. A raw
             // value of 12345 becomes "12.345".
-            var wxCD = "1000.0";
-            if (!String.IsNullOrEmpty(WxL) && !String.IsNullOrEmpty(WxH) && !String.IsNullOrEmpty(wxCD))
+            var angleDivisor = "1000.0";
+            if (!String.IsNullOrEmpty(WxL) && !String.IsNullOrEmpty(WxH) && !String.IsNullOrEmpty(angleDivisor))
             {
                 var bytes = new byte[] {
                     BitConverter.GetBytes(short.Parse(WxL))[0], BitConverter.GetBytes(short.Parse(WxL))[1],
                     BitConverter.GetBytes(short.Parse(WxH))[0], BitConverter.GetBytes(short.Parse(WxH))[1]
                 };
-                deviceModel.SetDeviceData(WT645_SensorKey.AngleX, (BitConverter.ToInt32(bytes, 0) / double.Parse(wxCD)).ToString("f3"));
+                deviceModel.SetDeviceData(WT645_SensorKey.AngleX, (BitConverter.ToInt32(bytes, 0) / double.Parse(angleDivisor)).ToString("f3"));
             }
             var WyL = deviceModel.GetDeviceData("42");
             var WyH = deviceModel.GetDeviceData("43");
-            if (!String.IsNullOrEmpty(WyL) && !String.IsNullOrEmpty(WyH) && !String.IsNullOrEmpty(wxCD))
+            if (!String.IsNullOrEmpty(WyL) && !String.IsNullOrEmpty(WyH) && !String.IsNullOrEmpty(angleDivisor))
             {
                 var bytes = new byte[] {
                     BitConverter.GetBytes(short.Parse(WyL))[0], BitConverter.GetBytes(short.Parse(WyL))[1],
                     BitConverter.GetBytes(short.Parse(WyH))[0], BitConverter.GetBytes(short.Parse(WyH))[1]
                 };
-                deviceModel.SetDeviceData(WT645_SensorKey.AngleY, (BitConverter.ToInt32(bytes, 0) / double.Parse(wxCD)).ToString("f3"));
+                deviceModel.SetDeviceData(WT645_SensorKey.AngleY, (BitConverter.ToInt32(bytes, 0) / double.Parse(angleDivisor)).ToString("f3"));
             }
             var WzL = deviceModel.GetDeviceData("44");
             var WzH = deviceModel.GetDeviceData("45");
-            if (!String.IsNullOrEmpty(WzL) && !String.IsNullOrEmpty(WzH) && !String.IsNullOrEmpty(wxCD))
+            if (!String.IsNullOrEmpty(WzL) && !String.IsNullOrEmpty(WzH) && !String.IsNullOrEmpty(angleDivisor))
             {
                 var bytes = new byte[] {
                     BitConverter.GetBytes(short.Parse(WzL))[0], BitConverter.GetBytes(short.Parse(WzL))[1],
                     BitConverter.GetBytes(short.Parse(WzH))[0], BitConverter.GetBytes(short.Parse(WzH))[1]
                 };
-                deviceModel.SetDeviceData(WT645_SensorKey.AngleZ, (BitConverter.ToInt32(bytes, 0) / double.Parse(wxCD)).ToString("f3"));
+                deviceModel.SetDeviceData(WT645_SensorKey.AngleZ, (BitConverter.ToInt32(bytes, 0) / double.Parse(angleDivisor)).ToString("f3"));
             }
 
             //温度
