@@ -74,26 +74,26 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         {
             // Same 12-byte serial number assembly as JY_ME01. It sits outside the try below, so a
             // bad value here throws to the caller.
-            string starts = baseDeviceModel.GetDeviceData("7F");
-            string frequencyHighs = baseDeviceModel.GetDeviceData("80");
-            string lowTimes = baseDeviceModel.GetDeviceData("81");
-            string highTimes = baseDeviceModel.GetDeviceData("82");
-            string countrys = baseDeviceModel.GetDeviceData("83");
-            string lineNums = baseDeviceModel.GetDeviceData("84");
-            if (!string.IsNullOrEmpty(starts)
-    && !string.IsNullOrEmpty(frequencyHighs)
-    && !string.IsNullOrEmpty(lowTimes)
-    && !string.IsNullOrEmpty(highTimes)
-    && !string.IsNullOrEmpty(countrys)
-    && !string.IsNullOrEmpty(lineNums))
+            string serialNumber1 = baseDeviceModel.GetDeviceData("7F");
+            string serialNumber2 = baseDeviceModel.GetDeviceData("80");
+            string serialNumber3 = baseDeviceModel.GetDeviceData("81");
+            string serialNumber4 = baseDeviceModel.GetDeviceData("82");
+            string serialNumber5 = baseDeviceModel.GetDeviceData("83");
+            string serialNumber6 = baseDeviceModel.GetDeviceData("84");
+            if (!string.IsNullOrEmpty(serialNumber1)
+    && !string.IsNullOrEmpty(serialNumber2)
+    && !string.IsNullOrEmpty(serialNumber3)
+    && !string.IsNullOrEmpty(serialNumber4)
+    && !string.IsNullOrEmpty(serialNumber5)
+    && !string.IsNullOrEmpty(serialNumber6))
             {
 
-                byte[] descs = BitConverter.GetBytes(short.Parse(starts))
-                    .Concat(BitConverter.GetBytes(short.Parse(frequencyHighs)))
-                    .Concat(BitConverter.GetBytes(short.Parse(lowTimes)))
-                    .Concat(BitConverter.GetBytes(short.Parse(highTimes)))
-                    .Concat(BitConverter.GetBytes(short.Parse(countrys)))
-                    .Concat(BitConverter.GetBytes(short.Parse(lineNums)))
+                byte[] descs = BitConverter.GetBytes(short.Parse(serialNumber1))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber2)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber3)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber4)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber5)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber6)))
                     .ToArray();
 
                 string SerialNumber = Encoding.Default.GetString(descs);
@@ -201,9 +201,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
         /// </summary>
         private double? ParseLatlot(int regValue)
         {
-            double lol = regValue / 10000000;
-            double loh = regValue % 10000000 / 100000.00;
-            return lol * 100 + loh;
+            double degrees = regValue / 10000000;
+            double minutes = regValue % 10000000 / 100000.00;
+            return degrees * 100 + minutes;
         }
 
 
