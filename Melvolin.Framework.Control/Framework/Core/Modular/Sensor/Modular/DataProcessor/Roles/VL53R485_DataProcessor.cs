@@ -75,8 +75,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
             if (!String.IsNullOrEmpty(versionNumberRegH)
                 && (!String.IsNullOrEmpty(versionNumberRegL)))
             {
-                var VersionNumberRegH = (UInt16)(short.Parse(versionNumberRegH));
-                var VersionNumberRegL = (UInt16)(short.Parse(versionNumberRegL));
+                var version = (UInt16)(short.Parse(versionNumberRegH));
                 // Register values are stored as signed decimal text. Each one is reinterpreted as
                 // an unsigned 16-bit value, and the two are joined as little-endian bytes, so 2F
                 // becomes the high half of the 32-bit word and 2E the low half.
@@ -95,7 +94,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 }
                 else
                 {
-                    deviceModel.SetDeviceData(LaserRangingKeys.VersionNumber, VersionNumberRegH.ToString());
+                    deviceModel.SetDeviceData(LaserRangingKeys.VersionNumber, version.ToString());
                 }
             }
             //设备序列号
