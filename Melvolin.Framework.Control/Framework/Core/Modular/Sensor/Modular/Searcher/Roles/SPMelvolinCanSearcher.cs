@@ -316,15 +316,15 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
         private int GetDeviceId(byte[] data)
         {
             //结果转换为数字
-            int devIce = data[2] << 24 | data[3] << 16 | data[4] << 8 | data[5];
+            int frameId = data[2] << 24 | data[3] << 16 | data[4] << 8 | data[5];
             int DeviceId;
-            if ((devIce & 4) == 4)
+            if ((frameId & 4) == 4)
             {
-                DeviceId = ((devIce >> 27) & 31) << 24 | ((devIce >> 19) & 255) << 16 | ((devIce >> 11) & 255) << 8 | ((devIce >> 3) & 255);
+                DeviceId = ((frameId >> 27) & 31) << 24 | ((frameId >> 19) & 255) << 16 | ((frameId >> 11) & 255) << 8 | ((frameId >> 3) & 255);
             }
             else
             {
-                DeviceId = ((devIce >> 29) & 7) << 8 | ((devIce >> 21) & 255);
+                DeviceId = ((frameId >> 29) & 7) << 8 | ((frameId >> 21) & 255);
             }
             return DeviceId;
         }
