@@ -90,13 +90,13 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
             // packets three times.
             for (int k = 0; SearcherOption.Bauds != null && k < SearcherOption.Bauds.Count; k++)
             {
-                int bauds = SearcherOption.Bauds[k];
+                int baud = SearcherOption.Bauds[k];
                 // 打印波特率,方便排查问题
-                int sleepTime = SerialPortUtils.GetBaudAutoDelay(bauds) + 1000;
+                int sleepTime = SerialPortUtils.GetBaudAutoDelay(baud) + 1000;
                 string portName = connect.Config.SerialPortConfig.PortName;
-                connect.Config.SerialPortConfig.BaudRate = bauds;
-                InvokeSearchLog(StartSearchTips.ToString(), portName, bauds);
-                string portBandInfo = portName + "," + bauds.ToString() + ":";
+                connect.Config.SerialPortConfig.BaudRate = baud;
+                InvokeSearchLog(StartSearchTips.ToString(), portName, baud);
+                string portBandInfo = portName + "," + baud.ToString() + ":";
 
                 try
                 {
