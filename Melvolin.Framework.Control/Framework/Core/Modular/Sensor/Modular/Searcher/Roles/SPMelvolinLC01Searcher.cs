@@ -182,12 +182,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                                 // at [3] give 10041.
                                 string ch = ((UInt16)((fran[3] << 8) | fran[2])).ToString();
 
-                                Int16 yawh = (Int16)((fran[3] << 8) | fran[2]);
-                                Int16 yawl = (Int16)((fran[5] << 8) | fran[4]);
+                                Int16 versionLow = (Int16)((fran[3] << 8) | fran[2]);
+                                Int16 versionHigh = (Int16)((fran[5] << 8) | fran[4]);
                                 // GetBytes gives little-endian bytes on the usual platforms, so ui
                                 // holds bytes 2 to 5 with bytes 4 and 5 as its high half. The top
                                 // bit is bit 7 of byte 5.
-                                byte[] by4 = BitConverter.GetBytes(yawh).Concat(BitConverter.GetBytes(yawl)).ToArray();
+                                byte[] by4 = BitConverter.GetBytes(versionLow).Concat(BitConverter.GetBytes(versionHigh)).ToArray();
                                 UInt32 ui = BitConverter.ToUInt32(by4, 0);
                                 string versionBits = Convert.ToString(ui, 2);
                                 versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;

@@ -179,9 +179,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                                 // at [2] give 10023.
                                 string ch = ((UInt16)((fran[3] << 8) | fran[2])).ToString();
 
-                                Int16 yawh = (Int16)((fran[3] << 8) | fran[2]);
-                                Int16 yawl = (Int16)((fran[5] << 8) | fran[4]);
-                                byte[] by4 = BitConverter.GetBytes(yawh).Concat(BitConverter.GetBytes(yawl)).ToArray();
+                                Int16 versionLow = (Int16)((fran[3] << 8) | fran[2]);
+                                Int16 versionHigh = (Int16)((fran[5] << 8) | fran[4]);
+                                byte[] by4 = BitConverter.GetBytes(versionLow).Concat(BitConverter.GetBytes(versionHigh)).ToArray();
                                 UInt32 ui = BitConverter.ToUInt32(by4, 0);
                                 string versionBits = Convert.ToString(ui, 2);
                                 versionBits = "".PadLeft(32 - versionBits.Length, '0') + versionBits;
