@@ -64,12 +64,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 ushort Software_H_version = (ushort)Int16.Parse(versionLow);
                 // Puts the 2E bytes first, so on a little-endian machine register 2E becomes the
                 // low 16 bits and 2F the high 16 bits of the 32-bit value.
-                uint unitxyz = BitConverter.ToUInt32(
+                uint versionWord = BitConverter.ToUInt32(
                     System.BitConverter.GetBytes((ushort)Int16.Parse(versionLow)).Concat(
                         System.BitConverter.GetBytes((ushort)Int16.Parse(versionHigh))
                             ).ToArray(),
                     0);
-                string version = Convert.ToString(unitxyz, 2);
+                string version = Convert.ToString(versionWord, 2);
                 // Left-pads to 32 characters so the fixed Substring offsets below always line up,
                 // even when the high bits are zero.
                 version = ("").PadLeft(32 - version.Length, '0') + version;

@@ -125,12 +125,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 ushort Software_H_version = (ushort)Int16.Parse(Reg_H);
                 // Here the version is taken from the fourth words of the angle and rate groups,
                 // with 53_3 as the low half and 52_3 as the high half.
-                uint unitxyz = BitConverter.ToUInt32(
+                uint versionWord = BitConverter.ToUInt32(
                     BitConverter.GetBytes((ushort)Int16.Parse(Reg_H)).Concat(
                         BitConverter.GetBytes((ushort)Int16.Parse(Reg_L))
                             ).ToArray(),
                     0);
-                string version = Convert.ToString(unitxyz, 2);
+                string version = Convert.ToString(versionWord, 2);
                 // Padding to 32 characters keeps the bit-field offsets fixed.
                 version = ("").PadLeft(32 - version.Length, '0') + version;
                 // 填充到32位全0字符
