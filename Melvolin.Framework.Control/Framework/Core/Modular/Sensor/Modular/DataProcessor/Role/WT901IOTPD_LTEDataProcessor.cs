@@ -138,9 +138,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             {
                 // Six registers give 12 bytes, each written low byte first, and the bytes are
                 // decoded as text in register order 0x74..0x79.
-                IEnumerable<byte> fanhui = BitConverter.GetBytes(short.Parse(SerialNumber_0)).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_1))).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_2)))
+                IEnumerable<byte> serialNumberBytes = BitConverter.GetBytes(short.Parse(SerialNumber_0)).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_1))).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_2)))
                     .Concat(BitConverter.GetBytes(short.Parse(SerialNumber_3))).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_4))).Concat(BitConverter.GetBytes(short.Parse(SerialNumber_5)));
-                byte[] SN = fanhui.ToArray();
+                byte[] SN = serialNumberBytes.ToArray();
                 // Encoding.Default depends on the system code page, so non-ASCII bytes may decode
                 // differently on other machines.
                 string SerialNumber = Encoding.Default.GetString(SN);
