@@ -112,41 +112,41 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 Enabled = false;
             }), 1);
 
-            List<byte> _ListReadAddr = new List<byte>();
-            _ListReadAddr.Add(0x03);   //端口输出频率
-            _ListReadAddr.Add(0x04);   //波特率设置
-            _ListReadAddr.Add(0xAD);   //输出速率
-            _ListReadAddr.Add(0xAE);   //滤波器
-            _ListReadAddr.Add(0x1A);   //器件地址
+            List<byte> readRegList = new List<byte>();
+            readRegList.Add(0x03);   //端口输出频率
+            readRegList.Add(0x04);   //波特率设置
+            readRegList.Add(0xAD);   //输出速率
+            readRegList.Add(0xAE);   //滤波器
+            readRegList.Add(0x1A);   //器件地址
             // The grouping loop below expects the addresses in ascending order.
-            _ListReadAddr.Sort();
-            List<ushort> _ListReadRegLength = new List<UInt16>();
+            readRegList.Sort();
+            List<ushort> regAddrList = new List<UInt16>();
             // Collects the start addresses of register groups. An address joins the last group
             // when it lies within 3 of that group's start. For the sorted list 03, 04, 1A, AD, AE
             // the result is 03, 1A, AD.
-            for (int i = 0; i < _ListReadAddr.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if (i == 0)
                 {
-                    _ListReadRegLength.Add((ushort)_ListReadAddr[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                     continue;
                 }
-                if ((_ListReadRegLength[_ListReadRegLength.Count - 1] + 3) < _ListReadAddr[i])
+                if ((regAddrList[regAddrList.Count - 1] + 3) < readRegList[i])
                 {
-                    _ListReadRegLength.Add((ushort)_ListReadAddr[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                 }
             }
 
             // Polling is paused while the read requests are queued and resumed afterwards.
             DataProcessorContext.AutoReadPause = true;
-            for (int i = 0; i < _ListReadAddr.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 // Clearing the cached key means the reply raises OnKeyUpdate even if the value has
                 // not changed.
-                DeviceModel.RemoveKey(_ListReadAddr[i].ToString("X2"));
+                DeviceModel.RemoveKey(readRegList[i].ToString("X2"));
                 // "Read configuration" is 18 characters, and 6 % (i + 1) adds 0, 0, 0, 2, 1 dots
                 // for i = 0..4. This makes the status text change between some of the reads.
-                ReadReg(_ListReadAddr[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(readRegList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
             DataProcessorContext.AutoReadPause = false;
             //UI恢复可操作

@@ -197,7 +197,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 Enabled = false;
             }), 1);
 
-            var reads = new System.Collections.Generic.List<byte>()// 02,04,05,01,6B
+            var readRegList = new System.Collections.Generic.List<byte>()// 02,04,05,01,6B
             {
                 (byte)Reg.RSW,
                 (byte)Reg.BAUD,
@@ -207,20 +207,20 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             };
             // Sorting puts the registers in ascending order, so the reads go out from the lowest
             // address up.
-            reads.Sort();
+            readRegList.Sort();
             // Each entry here starts a new group only when its register is more than 3 past the
             // start of the previous group. For example, 01,02,04,05,6B becomes 01,05,6B: 02 and 04
             // fall within 01..04, and 05 does not.
-            var reads2 = new System.Collections.Generic.List<ushort>();
-            for (int i = 0; i < reads.Count; i++)
+            var regAddrList = new System.Collections.Generic.List<ushort>();
+            for (int i = 0; i < readRegList.Count; i++)
             {
 
                 if (i == 0)
-                    reads2.Add((ushort)reads[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                 else
                 {
-                    if (reads2[reads2.Count - 1] + 3 < reads[i])
-                        reads2.Add((ushort)reads[i]);
+                    if (regAddrList[regAddrList.Count - 1] + 3 < readRegList[i])
+                        regAddrList.Add((ushort)readRegList[i]);
                 }
 
             }
@@ -228,15 +228,15 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             // Automatic polling is paused so its requests do not interleave with these reads on
             // the shared RS-485 line.
             DataProcessorContext.AutoReadPause = true;
-            for (int i = 0; i < reads.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 // The cached value is cleared under the same two-digit hex key the update handler
                 // parses. A reply then arrives as a fresh key update, not as an unchanged value.
-                DeviceModel.RemoveKey(reads[i].ToString("X2"));
+                DeviceModel.RemoveKey(readRegList[i].ToString("X2"));
                 // The padding only animates the status text. "Read configuration" is 18 characters
                 // long. For i = 0..2, 6 % (i+1) is 0, so no dots are added; i = 3 adds 2 dots
                 // (width 20) and i = 4 adds 1 dot (width 19).
-                ReadReg(reads[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(readRegList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
 
             }
             DataProcessorContext.AutoReadPause = false;
