@@ -245,19 +245,19 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             {
                 // Automatic polling is paused so its traffic does not mix with these frames.
                 DataProcessorContext.AutoReadPause = true;
-                List<byte[]> arySend = new List<byte[]>();
+                List<byte[]> frames = new List<byte[]>();
                 // Every write is sent as a sequence: unlock frame first, then the value, then an
                 // optional save (register 0 set to 0).
-                arySend.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));          //解锁
-                arySend.Add(Modbus16Utils.GetWrite(addr, reg, value));            //修改值
+                frames.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));          //解锁
+                frames.Add(Modbus16Utils.GetWrite(addr, reg, value));            //修改值
                 if (isSave)
                 {
-                    arySend.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));      //保存
+                    frames.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));      //保存
                 }
-                for (int i = 0; i < arySend.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
                     byte[] recBuff = new byte[0];
-                    DeviceModel.SendData(arySend[i],out recBuff,false, 100, 1);
+                    DeviceModel.SendData(frames[i],out recBuff,false, 100, 1);
                     // Pause between frames so the device can process each one before the next
                     // arrives.
                     System.Threading.Thread.Sleep(20);
@@ -286,8 +286,8 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 {
                     // Requests 4 registers starting at reg. The values come back asynchronously
                     // through OnKeyUpdate, not through this return value.
-                    byte[] arySend = Modbus16Utils.GetRead(addr, reg, 4);
-                    DeviceModel.AsyncSendProtocolData(arySend, () =>
+                    byte[] readFrame = Modbus16Utils.GetRead(addr, reg, 4);
+                    DeviceModel.AsyncSendProtocolData(readFrame, () =>
                     {
                     }, 200);
                     ChangeStatuWithTranslate(strDescribe);

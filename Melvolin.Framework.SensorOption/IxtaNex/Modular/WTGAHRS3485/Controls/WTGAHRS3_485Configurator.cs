@@ -348,17 +348,17 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             if (DeviceModel.GetDeviceDataToByte("ADDR", out addr))
             {
                 DataProcessorContext.AutoReadPause = true;
-                var sendDatas = new System.Collections.Generic.List<byte[]>();
+                var frames = new System.Collections.Generic.List<byte[]>();
                 // The KEY frame goes first, then the target register, then SAVE if requested. The
                 // order of the list is the order sent.
-                sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY, 0xB588));
-                sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)reg, (int)value));
+                frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY, 0xB588));
+                frames.Add(Modbus16Utils.GetWrite(addr, (int)reg, (int)value));
                 if (isSave)
-                    sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0));
+                    frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0));
                 //send
-                for (int i = 0; i < sendDatas.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
-                    DeviceModel.SendProtocolData(sendDatas[i]);
+                    DeviceModel.SendProtocolData(frames[i]);
                 }
 
                 ChangeStatuWithTranslate(strDescribe);
