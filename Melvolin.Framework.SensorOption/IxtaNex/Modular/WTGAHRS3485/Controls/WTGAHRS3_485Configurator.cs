@@ -352,7 +352,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 // The KEY frame goes first, then the target register, then SAVE if requested. The
                 // order of the list is the order sent.
                 frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY, 0xB588));
-                frames.Add(Modbus16Utils.GetWrite(addr, (int)reg, (int)value));
+                frames.Add(Modbus16Utils.GetWrite(addr, reg, value));
                 if (isSave)
                     frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0));
                 //send
@@ -411,7 +411,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 return;
 
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg((byte)Reg.SAVE, (byte)0x01, false, RestoreSettingTips.ToString()))
+            if (WriteReg((byte)Reg.SAVE, 0x01, false, RestoreSettingTips.ToString()))
             {
                 // After the restore command, the host side is switched to address 80 at 115200
                 // baud. The SAVE that follows is therefore sent with those settings, not the old
@@ -419,7 +419,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 System.Threading.Thread.Sleep(50);
                 DeviceModel.SetAddr("80");
                 DeviceModel.SetSerialPortBaud(115200);
-                WriteReg((byte)Reg.SAVE, (byte)0x00, false, SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0x00, false, SaveTips.ToString());
 
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
@@ -475,7 +475,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                     // message is shown.
                     System.Threading.Thread.Sleep(100);
                     DeviceModel.SetSerialPortBaud(int.Parse(cmbBaud.Text));
-                    WriteReg((byte)Reg.SAVE, (byte)0x00, true, SaveTips.ToString());
+                    WriteReg((byte)Reg.SAVE, 0x00, true, SaveTips.ToString());
 
                     ChangeStatuWithTranslate(SetSuccessTips.ToString());
                     //自动命名设备
@@ -530,7 +530,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 // address, so SAVE goes to the device under its new address.
                 System.Threading.Thread.Sleep(100);
                 DeviceModel.SetAddr(value.ToString());
-                WriteReg((byte)Reg.SAVE, (byte)0x00, false,SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0x00, false,SaveTips.ToString());
 
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 //自动命名设备
@@ -583,7 +583,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 try
                 {
                     System.Threading.Thread.Sleep(100);
-                    WriteReg((byte)Reg.SAVE, (byte)0x00, true, SaveTips.ToString());
+                    WriteReg((byte)Reg.SAVE, 0x00, true, SaveTips.ToString());
 
                     ChangeStatuWithTranslate(SetGPSSuccessTips.ToString());
                 }
