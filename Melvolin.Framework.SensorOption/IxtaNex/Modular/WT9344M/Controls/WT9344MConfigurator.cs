@@ -412,8 +412,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte addrValue = 0;
-            addrValue = Convert.ToByte(tbAddr.Text, 16);
+            byte addrValue = Convert.ToByte(tbAddr.Text, 16);
             if (WriteReg(0x1A, addrValue, false, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);
