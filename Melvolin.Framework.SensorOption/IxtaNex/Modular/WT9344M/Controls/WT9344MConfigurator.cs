@@ -350,7 +350,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             if (cmbBaud.Text.Trim() != string.Empty)
             {
                 // The combo index is 0-based and the register holds index + 1.
-                if (WriteReg(0x04, (short)(cmbBaud.SelectedIndex + 1), true, SetCommunicationTips.ToString()))
+                if (WriteReg((byte)Reg.CiDeviceBaudRate, (short)(cmbBaud.SelectedIndex + 1), true, SetCommunicationTips.ToString()))
                 {
                     try
                     {
@@ -385,7 +385,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             //忙时退出
             if (bStatu != 0)
                 return;
-            WriteReg(0x03, (short)(cmbRate.SelectedIndex + 1), true, RetrievalRateTips.ToString());
+            WriteReg((byte)Reg.CiDevicePort, (short)(cmbRate.SelectedIndex + 1), true, RetrievalRateTips.ToString());
             ChangeStatuWithTranslate(SetSuccessTips.ToString()); //设置成功！
         }
 
