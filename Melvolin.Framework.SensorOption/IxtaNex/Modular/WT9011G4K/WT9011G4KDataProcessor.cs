@@ -117,25 +117,25 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K
 
             //产品SN
             {
-                var sValue = deviceModel.GetDeviceData("7F");
-                var mValue = deviceModel.GetDeviceData("80");
-                var tValue = deviceModel.GetDeviceData("81");
-                var yValue = deviceModel.GetDeviceData("82");
-                var wValue = deviceModel.GetDeviceData("83");
-                var rValue = deviceModel.GetDeviceData("84");
+                var serialNumber1 = deviceModel.GetDeviceData("7F");
+                var serialNumber2 = deviceModel.GetDeviceData("80");
+                var serialNumber3 = deviceModel.GetDeviceData("81");
+                var serialNumber4 = deviceModel.GetDeviceData("82");
+                var serialNumber5 = deviceModel.GetDeviceData("83");
+                var serialNumber6 = deviceModel.GetDeviceData("84");
 
-                if (!string.IsNullOrEmpty(sValue) && !string.IsNullOrEmpty(mValue) && !string.IsNullOrEmpty(tValue)
-                    && !string.IsNullOrEmpty(yValue) && !string.IsNullOrEmpty(wValue) && !string.IsNullOrEmpty(rValue))
+                if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2) && !string.IsNullOrEmpty(serialNumber3)
+                    && !string.IsNullOrEmpty(serialNumber4) && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6))
                 {
                     // Six 16-bit registers give 12 bytes, each register low byte first. Parsing as
                     // short keeps the raw bit pattern, so negative values still give the right
                     // bytes.
-                    var bytes = BitConverter.GetBytes(short.Parse(sValue))
-                        .Concat(BitConverter.GetBytes(short.Parse(mValue)))
-                        .Concat(BitConverter.GetBytes(short.Parse(tValue)))
-                        .Concat(BitConverter.GetBytes(short.Parse(yValue)))
-                        .Concat(BitConverter.GetBytes(short.Parse(wValue)))
-                        .Concat(BitConverter.GetBytes(short.Parse(rValue)));
+                    var bytes = BitConverter.GetBytes(short.Parse(serialNumber1))
+                        .Concat(BitConverter.GetBytes(short.Parse(serialNumber2)))
+                        .Concat(BitConverter.GetBytes(short.Parse(serialNumber3)))
+                        .Concat(BitConverter.GetBytes(short.Parse(serialNumber4)))
+                        .Concat(BitConverter.GetBytes(short.Parse(serialNumber5)))
+                        .Concat(BitConverter.GetBytes(short.Parse(serialNumber6)));
 
                     // Decoded with the system's default ANSI code page, so non-ASCII bytes may
                     // show differently on machines with different regional settings.
