@@ -179,11 +179,10 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_485 {
         /// carry the same fields in the same order.
         /// </summary>
         private List<AbsRecorder> GetRecorders() {
-            List<AbsRecorder> recorders = new List<AbsRecorder> {
+            return new List<AbsRecorder> {
                 new TextRecorder{ RecordConfig= new RecordConfig {RecordKeys= Keys } },
                 new CsvRecorder{ RecordConfig= new RecordConfig {RecordKeys= Keys } }
             };
-            return recorders;
         }
         /// <summary>
         /// The order of DataViewList sets the order in which the views are added. The main readout

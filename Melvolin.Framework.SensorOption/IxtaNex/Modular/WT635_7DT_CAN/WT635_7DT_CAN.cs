@@ -176,7 +176,7 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN
         /// </summary>
         private List<AbsRecorder> GetRecorders()
         {
-            List<AbsRecorder> recorders = new List<AbsRecorder>
+            return new List<AbsRecorder>
             {
                 new TextRecorder//文本格式的记录器
                 {
@@ -195,8 +195,6 @@ namespace Melvolin.IxtaNex.Modular.WT635_7DT_CAN
                     }
                 }
             };
-
-            return recorders;
         }
 
         /// <summary>

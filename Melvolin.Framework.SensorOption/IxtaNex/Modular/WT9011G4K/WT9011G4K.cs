@@ -124,7 +124,7 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K
         {
             // The views are added in list order, and that order is the order the live views are
             // listed in. Each entry is a separate control, so removing one removes only that view.
-            var config = new ViewContainerOption
+            return new ViewContainerOption
             {
                 DataViewList =
                 {
@@ -249,8 +249,6 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K
                     new UOriginalDataView(),
                 }
             };
-
-            return config;
         }
 
         public ZalneTecOption GetSensorOption()

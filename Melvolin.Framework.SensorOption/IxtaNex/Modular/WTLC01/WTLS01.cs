@@ -414,7 +414,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
             };
 
 
-            var option = new ZalneTecOption()
+            return new ZalneTecOption()
             {
                 Model = Model,
                 DeviceOption = deviceMelvolinOption,
@@ -427,8 +427,6 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
                 MenuOption = menuOption,
                 IapUpgradeOption = iapUpgradeOption
             };
-
-            return option;
         }
     }
 }
