@@ -386,8 +386,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
                     SupportBauds = Bauds
                 }
             };
-            // Despite the variable name, this is this model's own searcher.
-            var serialPortWTLC01Searcher = new SPMelvolinLS01Searcher();
+            var serialPortWTLS01Searcher = new SPMelvolinLS01Searcher();
             var searcherOption = new SearcherOption()
             {
                 Bauds = Bauds,
@@ -420,7 +419,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
                 DeviceOption = deviceMelvolinOption,
                 ConnectionOption = connectorMelvolinOption,
                 SearcherOption = searcherOption,
-                Searcher = serialPortWTLC01Searcher,
+                Searcher = serialPortWTLS01Searcher,
                 RecorderList = recorders,
                 ViewContainerConfig = viewContainerConfig,
                 ConfiguratorType = ConfiguratorType,
