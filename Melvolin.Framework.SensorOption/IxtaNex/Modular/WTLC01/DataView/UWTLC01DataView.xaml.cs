@@ -65,11 +65,11 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.DataView
         {
             // OnDispose reads the list stored by LoadData, so LoadData must have run first.
             // Otherwise the list is null and the loop throws.
-            foreach (var e in deviceModelList)
+            foreach (var deviceModel in deviceModelList)
             {
                 // Unsubscribing stops detached models from writing into this grid after it is
                 // cleared.
-                e.OnKeyUpdate -= TModel_OnKeyUpdate;
+                deviceModel.OnKeyUpdate -= TModel_OnKeyUpdate;
             }
             dataView.Rows.Clear();
             // Clear this map together with the grid rows. Otherwise a later update would write to
@@ -92,9 +92,9 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.DataView
         {
             // The list is kept so OnDispose can unsubscribe exactly the models subscribed here.
             this.deviceModelList = deviceModelList;
-            foreach (var e in deviceModelList)
+            foreach (var deviceModel in deviceModelList)
             {
-                e.OnKeyUpdate += TModel_OnKeyUpdate;
+                deviceModel.OnKeyUpdate += TModel_OnKeyUpdate;
             }
         }
 
@@ -140,14 +140,14 @@ namespace Melvolin.IxtaNex.Modular.WTLC01.DataView
                 // The key becomes the first field, so it fills the device column, and the
                 // comma-separated value fills the following columns. For example, key "WT01" with
                 // value "1.2,3.4" gives ["WT01","1.2","3.4"] in columns 0, 1 and 2.
-                var arr = (key + "," + value).Split(',');
-                for (int i = 0; i < arr.Length; i++)
+                var fields = (key + "," + value).Split(',');
+                for (int i = 0; i < fields.Length; i++)
                 {
                     // Fields beyond the column count are dropped. If there are fewer fields, the
                     // remaining cells keep their earlier values.
                     if (dataView.ColumnCount > i)
                     {
-                        dataView.Rows[rowid].Cells[i].Value = arr[i];
+                        dataView.Rows[rowid].Cells[i].Value = fields[i];
                     }
                 }
             });
