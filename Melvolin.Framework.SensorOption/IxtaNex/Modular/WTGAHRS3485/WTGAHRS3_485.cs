@@ -123,8 +123,8 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485
             };
 
 
-            // DefaultId "0x50" is the hex form of 80, and ListenerKey "34" is the same value
-            // written in decimal. IsMulti allows several addresses to share one serial bus.
+            // DefaultId "0x50" is the hex form of 80, while ListenerKey "34" is register 0x34,
+            // not an address. IsMulti allows several addresses to share one serial bus.
             ConnectionOption connectOption = new ConnectionOption()
             {
                 IsMulti = true,
