@@ -112,41 +112,41 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 Enabled = false;
             }), 1);
 
-            List<byte> _ListReadAddr = new List<byte>();
-            _ListReadAddr.Add(0x03);   //端口输出频率
-            _ListReadAddr.Add(0x04);   //波特率设置
-            _ListReadAddr.Add(0xAD);   //输出速率
-            _ListReadAddr.Add(0xAE);   //滤波器
-            _ListReadAddr.Add(0x1A);   //器件地址
+            List<byte> readRegList = new List<byte>();
+            readRegList.Add(0x03);   //端口输出频率
+            readRegList.Add(0x04);   //波特率设置
+            readRegList.Add(0xAD);   //输出速率
+            readRegList.Add(0xAE);   //滤波器
+            readRegList.Add(0x1A);   //器件地址
             // The grouping loop below expects the addresses in ascending order.
-            _ListReadAddr.Sort();
-            List<ushort> _ListReadRegLength = new List<UInt16>();
+            readRegList.Sort();
+            List<ushort> regAddrList = new List<UInt16>();
             // Collects the start addresses of register groups. An address joins the last group
             // when it lies within 3 of that group's start. For the sorted list 03, 04, 1A, AD, AE
             // the result is 03, 1A, AD.
-            for (int i = 0; i < _ListReadAddr.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 if (i == 0)
                 {
-                    _ListReadRegLength.Add((ushort)_ListReadAddr[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                     continue;
                 }
-                if ((_ListReadRegLength[_ListReadRegLength.Count - 1] + 3) < _ListReadAddr[i])
+                if ((regAddrList[regAddrList.Count - 1] + 3) < readRegList[i])
                 {
-                    _ListReadRegLength.Add((ushort)_ListReadAddr[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                 }
             }
 
             // Polling is paused while the read requests are queued and resumed afterwards.
             DataProcessorContext.AutoReadPause = true;
-            for (int i = 0; i < _ListReadAddr.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 // Clearing the cached key means the reply raises OnKeyUpdate even if the value has
                 // not changed.
-                DeviceModel.RemoveKey(_ListReadAddr[i].ToString("X2"));
+                DeviceModel.RemoveKey(readRegList[i].ToString("X2"));
                 // "Read configuration" is 18 characters, and 6 % (i + 1) adds 0, 0, 0, 2, 1 dots
                 // for i = 0..4. This makes the status text change between some of the reads.
-                ReadReg(_ListReadAddr[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(readRegList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
             }
             DataProcessorContext.AutoReadPause = false;
             //UI恢复可操作
@@ -245,19 +245,19 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             {
                 // Automatic polling is paused so its traffic does not mix with these frames.
                 DataProcessorContext.AutoReadPause = true;
-                List<byte[]> arySend = new List<byte[]>();
+                List<byte[]> frames = new List<byte[]>();
                 // Every write is sent as a sequence: unlock frame first, then the value, then an
                 // optional save (register 0 set to 0).
-                arySend.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));          //解锁
-                arySend.Add(Modbus16Utils.GetWrite(addr, reg, value));            //修改值
+                frames.Add(Modbus16Utils.GetWrite(addr, 0x69, 0xB588));          //解锁
+                frames.Add(Modbus16Utils.GetWrite(addr, reg, value));            //修改值
                 if (isSave)
                 {
-                    arySend.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));      //保存
+                    frames.Add(Modbus16Utils.GetWrite(addr, 0x00, 0x0000));      //保存
                 }
-                for (int i = 0; i < arySend.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
                     byte[] recBuff = new byte[0];
-                    DeviceModel.SendData(arySend[i],out recBuff,false, 100, 1);
+                    DeviceModel.SendData(frames[i],out recBuff,false, 100, 1);
                     // Pause between frames so the device can process each one before the next
                     // arrives.
                     System.Threading.Thread.Sleep(20);
@@ -286,8 +286,8 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 {
                     // Requests 4 registers starting at reg. The values come back asynchronously
                     // through OnKeyUpdate, not through this return value.
-                    byte[] arySend = Modbus16Utils.GetRead(addr, reg, 4);
-                    DeviceModel.AsyncSendProtocolData(arySend, () =>
+                    byte[] readFrame = Modbus16Utils.GetRead(addr, reg, 4);
+                    DeviceModel.AsyncSendProtocolData(readFrame, () =>
                     {
                     }, 200);
                     ChangeStatuWithTranslate(strDescribe);
@@ -350,7 +350,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             if (cmbBaud.Text.Trim() != string.Empty)
             {
                 // The combo index is 0-based and the register holds index + 1.
-                if (WriteReg(0x04, (short)(cmbBaud.SelectedIndex + 1), true, SetCommunicationTips.ToString()))
+                if (WriteReg((byte)Reg.CiDeviceBaudRate, (short)(cmbBaud.SelectedIndex + 1), true, SetCommunicationTips.ToString()))
                 {
                     try
                     {
@@ -385,7 +385,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
             //忙时退出
             if (bStatu != 0)
                 return;
-            WriteReg(0x03, (short)(cmbRate.SelectedIndex + 1), true, RetrievalRateTips.ToString());
+            WriteReg((byte)Reg.CiDevicePort, (short)(cmbRate.SelectedIndex + 1), true, RetrievalRateTips.ToString());
             ChangeStatuWithTranslate(SetSuccessTips.ToString()); //设置成功！
         }
 
@@ -412,8 +412,7 @@ namespace Melvolin.IxtaNex.Modular.WT9344M.Controls
                 MessageBox.Show(ValueRangeTips.ToString());
                 return;
             }
-            byte addrValue = 0;
-            addrValue = Convert.ToByte(tbAddr.Text, 16);
+            byte addrValue = Convert.ToByte(tbAddr.Text, 16);
             if (WriteReg(0x1A, addrValue, false, DeviceAddressTips.ToString()))
             {
                 System.Threading.Thread.Sleep(100);

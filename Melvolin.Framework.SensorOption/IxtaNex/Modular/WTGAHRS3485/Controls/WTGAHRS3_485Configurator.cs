@@ -197,7 +197,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 Enabled = false;
             }), 1);
 
-            var reads = new System.Collections.Generic.List<byte>()// 02,04,05,01,6B
+            var readRegList = new System.Collections.Generic.List<byte>()// 02,04,05,01,6B
             {
                 (byte)Reg.RSW,
                 (byte)Reg.BAUD,
@@ -207,20 +207,20 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             };
             // Sorting puts the registers in ascending order, so the reads go out from the lowest
             // address up.
-            reads.Sort();
+            readRegList.Sort();
             // Each entry here starts a new group only when its register is more than 3 past the
             // start of the previous group. For example, 01,02,04,05,6B becomes 01,05,6B: 02 and 04
             // fall within 01..04, and 05 does not.
-            var reads2 = new System.Collections.Generic.List<ushort>();
-            for (int i = 0; i < reads.Count; i++)
+            var regAddrList = new System.Collections.Generic.List<ushort>();
+            for (int i = 0; i < readRegList.Count; i++)
             {
 
                 if (i == 0)
-                    reads2.Add((ushort)reads[i]);
+                    regAddrList.Add((ushort)readRegList[i]);
                 else
                 {
-                    if (reads2[reads2.Count - 1] + 3 < reads[i])
-                        reads2.Add((ushort)reads[i]);
+                    if (regAddrList[regAddrList.Count - 1] + 3 < readRegList[i])
+                        regAddrList.Add((ushort)readRegList[i]);
                 }
 
             }
@@ -228,15 +228,15 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             // Automatic polling is paused so its requests do not interleave with these reads on
             // the shared RS-485 line.
             DataProcessorContext.AutoReadPause = true;
-            for (int i = 0; i < reads.Count; i++)
+            for (int i = 0; i < readRegList.Count; i++)
             {
                 // The cached value is cleared under the same two-digit hex key the update handler
                 // parses. A reply then arrives as a fresh key update, not as an unchanged value.
-                DeviceModel.RemoveKey(reads[i].ToString("X2"));
+                DeviceModel.RemoveKey(readRegList[i].ToString("X2"));
                 // The padding only animates the status text. "Read configuration" is 18 characters
                 // long. For i = 0..2, 6 % (i+1) is 0, so no dots are added; i = 3 adds 2 dots
                 // (width 20) and i = 4 adds 1 dot (width 19).
-                ReadReg(reads[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
+                ReadReg(readRegList[i], "Read configuration".PadRight(18 + 6 % (i + 1), '.'));
 
             }
             DataProcessorContext.AutoReadPause = false;
@@ -348,17 +348,17 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
             if (DeviceModel.GetDeviceDataToByte("ADDR", out addr))
             {
                 DataProcessorContext.AutoReadPause = true;
-                var sendDatas = new System.Collections.Generic.List<byte[]>();
+                var frames = new System.Collections.Generic.List<byte[]>();
                 // The KEY frame goes first, then the target register, then SAVE if requested. The
                 // order of the list is the order sent.
-                sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY, 0xB588));
-                sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)reg, (int)value));
+                frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.KEY, 0xB588));
+                frames.Add(Modbus16Utils.GetWrite(addr, reg, value));
                 if (isSave)
-                    sendDatas.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0));
+                    frames.Add(Modbus16Utils.GetWrite(addr, (int)Reg.SAVE, 0));
                 //send
-                for (int i = 0; i < sendDatas.Count; i++)
+                for (int i = 0; i < frames.Count; i++)
                 {
-                    DeviceModel.SendProtocolData(sendDatas[i]);
+                    DeviceModel.SendProtocolData(frames[i]);
                 }
 
                 ChangeStatuWithTranslate(strDescribe);
@@ -411,7 +411,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 return;
 
             ChangeStatuWithTranslate(SettingTips.ToString());
-            if (WriteReg((byte)Reg.SAVE, (byte)0x01, false, RestoreSettingTips.ToString()))
+            if (WriteReg((byte)Reg.SAVE, 0x01, false, RestoreSettingTips.ToString()))
             {
                 // After the restore command, the host side is switched to address 80 at 115200
                 // baud. The SAVE that follows is therefore sent with those settings, not the old
@@ -419,7 +419,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 System.Threading.Thread.Sleep(50);
                 DeviceModel.SetAddr("80");
                 DeviceModel.SetSerialPortBaud(115200);
-                WriteReg((byte)Reg.SAVE, (byte)0x00, false, SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0x00, false, SaveTips.ToString());
 
                 ChangeStatuWithTranslate(RestoreSetSuccessTips.ToString());
                 MessageBox.Show(RestoreSetSuccessTips.ToString());
@@ -475,7 +475,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                     // message is shown.
                     System.Threading.Thread.Sleep(100);
                     DeviceModel.SetSerialPortBaud(int.Parse(cmbBaud.Text));
-                    WriteReg((byte)Reg.SAVE, (byte)0x00, true, SaveTips.ToString());
+                    WriteReg((byte)Reg.SAVE, 0x00, true, SaveTips.ToString());
 
                     ChangeStatuWithTranslate(SetSuccessTips.ToString());
                     //自动命名设备
@@ -530,7 +530,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 // address, so SAVE goes to the device under its new address.
                 System.Threading.Thread.Sleep(100);
                 DeviceModel.SetAddr(value.ToString());
-                WriteReg((byte)Reg.SAVE, (byte)0x00, false,SaveTips.ToString());
+                WriteReg((byte)Reg.SAVE, 0x00, false,SaveTips.ToString());
 
                 ChangeStatuWithTranslate(DeviceAddressSuccessTips.ToString());
                 //自动命名设备
@@ -583,7 +583,7 @@ namespace Melvolin.IxtaNex.Modular.WTGAHRS3485.Controls
                 try
                 {
                     System.Threading.Thread.Sleep(100);
-                    WriteReg((byte)Reg.SAVE, (byte)0x00, true, SaveTips.ToString());
+                    WriteReg((byte)Reg.SAVE, 0x00, true, SaveTips.ToString());
 
                     ChangeStatuWithTranslate(SetGPSSuccessTips.ToString());
                 }
