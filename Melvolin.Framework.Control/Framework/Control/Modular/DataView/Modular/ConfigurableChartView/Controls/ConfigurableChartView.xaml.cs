@@ -49,7 +49,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// Set only after LoadConfig finishes; the column buttons ignore clicks until then so no
         /// layout change is saved over a config that is still loading.
         /// </summary>
-        private bool Bool;
+        private bool configLoaded;
         private Lang newCurveTips = new Lang
         {
             ZHCN = "新建曲线图",
@@ -194,7 +194,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
 
         private void ListOne_Click(object sender, RoutedEventArgs e)
         {
-            if (!Bool)
+            if (!configLoaded)
             {
                 return;
             }
@@ -209,7 +209,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
 
         private void ListTwo_Click(object sender, RoutedEventArgs e)
         {
-            if (!Bool)
+            if (!configLoaded)
             {
                 return;
             }
@@ -222,7 +222,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
 
         private void ListThree_Click(object sender, RoutedEventArgs e)
         {
-            if (!Bool)
+            if (!configLoaded)
             {
                 return;
             }
@@ -302,7 +302,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
 
             // Blocks the calling thread for one second before the column buttons are enabled.
             System.Threading.Thread.Sleep(1000);
-            Bool = true;
+            configLoaded = true;
         }
         /// <summary>
         /// 保存配置文件
