@@ -59,8 +59,6 @@ namespace Melvolin.Framework.Control.Modular.AccCal.Forms
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             this.ResizeMode = ResizeMode.NoResize;
 
-            // Assigns the property to itself; the next lines set the real values.
-            this.DeviceModel = this.DeviceModel;
             this.AccCalOption = accCalOption;
             this.DeviceModel = accCalOption.DeviceModel;
         }
