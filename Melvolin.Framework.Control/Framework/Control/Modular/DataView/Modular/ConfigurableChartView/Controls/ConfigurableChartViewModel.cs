@@ -160,13 +160,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                 Grid.SetColumn(uIElement, GetChartCol(i, rowCount, colCount));
             }
             // Resets the counters so the next layout starts again from the first row and column.
-            Rownum = 0;
-            Colnum = 1;
-            RowNum = -1;
+            twoColumnRow = 0;
+            threeColumnCol = 1;
+            threeColumnRow = -1;
         }
-        int Rownum = 0;
-        int Colnum = 1;
-        int RowNum = -1;
+        int twoColumnRow = 0;
+        int threeColumnCol = 1;
+        int threeColumnRow = -1;
         /// <summary>
         /// Yields i / colCount. With one column, i % rowCount equals i because rowCount is the
         /// chart count. With two or three columns, a counter steps each time a row fills. Example:
@@ -179,30 +179,30 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             {
                 if (i % 2 == 0)
                 {
-                    curRow = Rownum;
+                    curRow = twoColumnRow;
                 }
                 else
                 {
-                    curRow = Rownum;
-                    Rownum++;
+                    curRow = twoColumnRow;
+                    twoColumnRow++;
                 }
             }
             else if (colCount == 3)
             {
                 if (i % 3 == 0)
                 {
-                    RowNum++;
-                    curRow = RowNum;
+                    threeColumnRow++;
+                    curRow = threeColumnRow;
                 }
                 else
-                    curRow = RowNum;
+                    curRow = threeColumnRow;
 
             }
             return curRow;
         }
         /// <summary>
-        /// Yields i % colCount. For 3 columns, Colnum cycles 1, 2 and wraps back to 1. Example:
-        /// chart 5 in 3 columns sits in column 2.
+        /// Yields i % colCount. For 3 columns, threeColumnCol cycles 1, 2 and wraps back to
+        /// 1. Example: chart 5 in 3 columns sits in column 2.
         /// </summary>
         private int GetChartCol(int i, int rowCount, int colCount)
         {
@@ -222,12 +222,12 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                     curCol = 0;
                 else
                 {
-                    curCol = Colnum;
-                    Colnum++;
+                    curCol = threeColumnCol;
+                    threeColumnCol++;
                 }
-                if (Colnum == 3)
+                if (threeColumnCol == 3)
                 {
-                    Colnum = 1;
+                    threeColumnCol = 1;
                 }
             }
             return curCol;
