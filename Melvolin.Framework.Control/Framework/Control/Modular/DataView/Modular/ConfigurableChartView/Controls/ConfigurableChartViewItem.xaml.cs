@@ -35,7 +35,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// <summary>
         /// 可编程曲线图视图模型
         /// </summary>
-        private ConfigurableChartViewModel ViewModel2 { get; set; }
+        private ConfigurableChartViewModel ParentViewModel { get; set; }
         /// <summary>
         /// 曲线图嵌入视图配置
         /// </summary>
@@ -169,7 +169,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             // The dialog edits the config object in place, so the chart is rebuilt from it before
             // the whole view reloads and saves.
             InitChart(ViewModel, dataGraphChartItemConfig);
-            ViewModel2.ReLoad(CustomConfigurableChartConfig.Sorted);
+            ParentViewModel.ReLoad(CustomConfigurableChartConfig.Sorted);
             this.ConfigurableChartView.SaveConfig();
         }
         private void Delete_Click(object sender, RoutedEventArgs e)
@@ -178,7 +178,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             // config's Items.
             CustomConfigurableChartConfig.Items.Remove(dataGraphChartItemConfig);
             InitChart(ViewModel, dataGraphChartItemConfig);
-            ViewModel2.ReLoad(CustomConfigurableChartConfig.Sorted);
+            ParentViewModel.ReLoad(CustomConfigurableChartConfig.Sorted);
             this.ConfigurableChartView.SaveConfig();
         }
 
@@ -187,15 +187,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// 构造方法
         /// </summary>
         /// <param name="ConfigurableChartViewOption">曲线图嵌入视图配置</param>
-        /// <param name="ViewModel2">可编程曲线图视图模型</param>
+        /// <param name="ParentViewModel">可编程曲线图视图模型</param>
         /// <param name="CustomConfigurableChartConfig">可编程曲线图-自定义配置</param>
         /// <param name="configurableChartView">可编程曲线图</param>
-        public ConfigurableChartViewItem(ConfigurableChartViewOption ConfigurableChartViewOption, ConfigurableChartViewModel ViewModel2, CustomConfigurableChartConfig CustomConfigurableChartConfig, ConfigurableChartView configurableChartView)
+        public ConfigurableChartViewItem(ConfigurableChartViewOption ConfigurableChartViewOption, ConfigurableChartViewModel ParentViewModel, CustomConfigurableChartConfig CustomConfigurableChartConfig, ConfigurableChartView configurableChartView)
 		{
 			InitializeComponent();
 			/// 可编程曲线图配置文件初始化
 			this.ConfigurableChartViewOption = ConfigurableChartViewOption;
-			this.ViewModel2 = ViewModel2;
+			this.ParentViewModel = ParentViewModel;
 			/// 可编程曲线图-自定义配置
 			this.CustomConfigurableChartConfig = CustomConfigurableChartConfig;
             this.ConfigurableChartView = configurableChartView;
