@@ -210,9 +210,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
             Option.HorizontalTitle = HorizontalTitleTextBox.Text;
 
             //取出用户设置的行数据和颜色
-            string[] key = new string[dataGridView1.Rows.Count - 1];
-            string[] keyNum = new string[dataGridView1.Rows.Count - 1];
-            string[] Chinese = new string[dataGridView1.Rows.Count - 1];
+            string[] lineNames = new string[dataGridView1.Rows.Count - 1];
+            string[] lineKeys = new string[dataGridView1.Rows.Count - 1];
+            string[] colorNames = new string[dataGridView1.Rows.Count - 1];
             // Default colour for each row by position. Beyond 9 committed rows the defaults repeat.
             List<Color> transformationColors = new List<Color>
             {
@@ -243,13 +243,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                 {
                     if (dataGridView1.Rows[i].Cells[0].Value != null)
                     {
-                        key[i] = dataGridView1.Rows[i].Cells[0].Value.ToString();
+                        lineNames[i] = dataGridView1.Rows[i].Cells[0].Value.ToString();
                         for (int b = 0; Keys != null && b < Keys.Count; b++)
                         {
                             //通过选择的行对应的key的数值将对应的通道和key改为选择的值
-                            if (Keys[b].Name == key[i])
+                            if (Keys[b].Name == lineNames[i])
                             {
-                                keyNum[i] = Keys[b].Key;
+                                lineKeys[i] = Keys[b].Key;
                             }
                         }
                     }
@@ -263,10 +263,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                     //当颜色选项不为空时将颜色改为键入的颜色
                     if (dataGridView1.Rows[i].Cells[1].Value != null)
                     {
-                        Chinese[i] = dataGridView1.Rows[i].Cells[1].Value.ToString();
+                        colorNames[i] = dataGridView1.Rows[i].Cells[1].Value.ToString();
                         for (int j = 0; j < ColorChinese.Count; j++)
                         {
-                            if (ColorChinese[j] == Chinese[i])
+                            if (ColorChinese[j] == colorNames[i])
                             {
                                 // Rows with no colour chosen keep the default palette colour for
                                 // their position.
@@ -279,8 +279,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                 for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
                 {
                     ConfigurableChartLine configurableChartLine = new ConfigurableChartLine();
-                    configurableChartLine.Key = keyNum[i];
-                    configurableChartLine.Name = key[i];
+                    configurableChartLine.Key = lineKeys[i];
+                    configurableChartLine.Name = lineNames[i];
                     configurableChartLine.Color = transformationColors[i];
                     Option.Lines.Add(configurableChartLine);
                 }
