@@ -38,7 +38,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
                 if (TakeOverCheck.IsChecked == false)
                 {
                     //芯片时间
-                    ChipTime1.Text = DateTime.Now.ToLongTimeString().ToString();
+                    ChipTime1.Text = DateTime.Now.ToLongTimeString();
                     // A missing chip time leaves both date and time boxes unchanged; the system
                     // clock above is written on every refresh regardless.
                     if (deviceModel.GetDeviceData(ZalneTecKey.ChipTime) != null)
