@@ -66,13 +66,13 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
                         AccY.Text = deviceModel.GetDeviceData(ZalneTecKey.AccY) + " g";
                         AccZ.Text = deviceModel.GetDeviceData(ZalneTecKey.AccZ) + " g";
                         // 三位加速度矢量和
-                        double ACC = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AccX)), 2) +
+                        double accSquares = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AccX)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AccY)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AccZ)), 2);
                         // Magnitude is the square root of the sum of squares, e.g. 0.6, 0.8 and 0
                         // give 1.000 g. double.Parse uses the current culture and throws on text
                         // it cannot read; the exception escapes through Invoke to the caller.
-                        Acc.Text = Math.Sqrt(ACC).ToString("f3") + " g";
+                        Acc.Text = Math.Sqrt(accSquares).ToString("f3") + " g";
                     }
                     if (deviceModel.GetDeviceData(ZalneTecKey.AsX) != null &&
                         deviceModel.GetDeviceData(ZalneTecKey.AsY) != null &&
@@ -83,12 +83,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
                         AsY.Text = deviceModel.GetDeviceData(ZalneTecKey.AsY) + " °/s";
                         AsZ.Text = deviceModel.GetDeviceData(ZalneTecKey.AsZ) + " °/s";
                         // 三位角速度矢量和
-                        double As = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AsX)), 2) +
+                        double asSquares = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AsX)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AsY)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.AsZ)), 2);
-                        // The local double named As shadows the As text box, so the control must
-                        // be reached through this.As here.
-                        this.As.Text = Math.Sqrt(As).ToString("f3") + " °/s";
+                        this.As.Text = Math.Sqrt(asSquares).ToString("f3") + " °/s";
                     }
                     //角度
                     if (deviceModel.GetDeviceData(ZalneTecKey.AngleX) != null &&
@@ -114,12 +112,11 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
                         HY.Text = deviceModel.GetDeviceData(ZalneTecKey.HY) + " uT";
                         HZ.Text = deviceModel.GetDeviceData(ZalneTecKey.HZ) + " uT";
                         // 三位磁场矢量和
-                        double H = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.HX)), 2) +
+                        double hSquares = Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.HX)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.HY)), 2) +
                                         Math.Pow(double.Parse(deviceModel.GetDeviceData(ZalneTecKey.HZ)), 2);
-                        // The local double H shadows the H text box, hence this.H; the vector sum
-                        // follows the same rule as acceleration.
-                        this.H.Text = Math.Sqrt(H).ToString("f3") + " uT";
+                        // The vector sum follows the same rule as acceleration.
+                        this.H.Text = Math.Sqrt(hSquares).ToString("f3") + " uT";
                     }
 
                     // Pressure and height are gated together: if either reading is missing,
