@@ -129,8 +129,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.C
             updateTime = DateTime.Now;
             byte index = 0,
                  total = 81;
-            byte[] str = new byte[total];
-            str[0] = 12;
+            byte[] packet = new byte[total];
+            packet[0] = 12;
             index++;
             double[] pos = new double[3],
                      scale = new double[3],
@@ -149,22 +149,22 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.Unity3DModelView.C
             EularXYZToQuaternion(agl, quater);
 
             // BitConverter uses machine byte order, which is little-endian on x86 and x64.
-            BitConverter.GetBytes(pos[0]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(pos[1]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(pos[2]).CopyTo(str, index); index += 8;
+            BitConverter.GetBytes(pos[0]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(pos[1]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(pos[2]).CopyTo(packet, index); index += 8;
 
-            BitConverter.GetBytes(scale[0]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(scale[1]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(scale[2]).CopyTo(str, index); index += 8;
+            BitConverter.GetBytes(scale[0]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(scale[1]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(scale[2]).CopyTo(packet, index); index += 8;
 
-            BitConverter.GetBytes(quater[0]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(quater[1]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(quater[2]).CopyTo(str, index); index += 8;
-            BitConverter.GetBytes(quater[3]).CopyTo(str, index); index += 8;
+            BitConverter.GetBytes(quater[0]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(quater[1]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(quater[2]).CopyTo(packet, index); index += 8;
+            BitConverter.GetBytes(quater[3]).CopyTo(packet, index); index += 8;
 
             // index is 81 here, the full packet length.
             if (udpRTISender != null)
-                udpRTISender.SendRTIMessage(str, index);
+                udpRTISender.SendRTIMessage(packet, index);
         }
 
         /// <summary>
