@@ -502,7 +502,7 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             // The threshold is sent in thousandths. For example, "0.050" becomes 50. It is written
             // without saving, and the save comes with the time write below.
             double zThreshold;
-            if (!double.TryParse(txtZaxisStaticThreshold.Text, out zThreshold) || !WriteReg((byte)0x6f, (Int16)(zThreshold * 1000.0), false, "Z轴静止阈值"))
+            if (!double.TryParse(txtZaxisStaticThreshold.Text, out zThreshold) || !WriteReg(0x6f, (Int16)(zThreshold * 1000.0), false, "Z轴静止阈值"))
             {
                 btnZaxisSetup.Enabled = true;
                 return;
@@ -511,7 +511,7 @@ namespace Melvolin.Framework.Control.Modular.GyroAutoCalPerms.Controls
             // through. The 50 ms pause separates the two command groups.
             this.Enabled = false;
             Thread.Sleep(50);
-            WriteReg((byte)0x6e, unchecked((Int16)zTime), true, "Z轴稳定时间");
+            WriteReg(0x6e, unchecked((Int16)zTime), true, "Z轴稳定时间");
             btnZaxisSetup.Enabled = true;
             this.Enabled = true;
         }
