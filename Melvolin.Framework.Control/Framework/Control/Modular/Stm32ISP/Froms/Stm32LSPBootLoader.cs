@@ -576,7 +576,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
 
             // A new block starts when the record is not contiguous with the buffer or would pass
             // 256 bytes from its start; the old block is written first.
-            uint wAdd = (uint)(hsb + lsb);
+            uint wAdd = hsb + lsb;
             if (wAdd != HexStartAdd + HexDataLength || (wAdd + len) > HexStartAdd + 256)
             {//地址不连续或者超出缓冲
                 // A start address of zero stands for an empty buffer, so data buffered at address
