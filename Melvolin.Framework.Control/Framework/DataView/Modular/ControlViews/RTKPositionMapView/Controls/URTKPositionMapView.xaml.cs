@@ -188,16 +188,16 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
         /// <summary>
         /// 移动站固定时间和固定站时间相同，0-5
         /// </summary>
-        /// <param name="fiexdTile"></param>
+        /// <param name="fixedChipTime"></param>
         /// <param name="deviceModel"></param>
         /// <returns></returns>
-        private int GetMobileStationHistoryIndex(string fiexdTile, DeviceModel deviceModel)
+        private int GetMobileStationHistoryIndex(string fixedChipTime, DeviceModel deviceModel)
         {
             // Checks entries 0 to 9 and returns the first that matches. If none matches, entry 0
             // is used.
             for (int i = 0; i < 10; i++)
             {
-                if (GetMobileStationChipTime(i, deviceModel).Equals(fiexdTile))
+                if (GetMobileStationChipTime(i, deviceModel).Equals(fixedChipTime))
                 {
                     return i;
                 }
