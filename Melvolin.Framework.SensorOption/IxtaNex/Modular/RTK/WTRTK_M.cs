@@ -126,7 +126,7 @@ namespace Melvolin.IxtaNex.Modular.RTK
 
 
 
-          new URTKPositionMapView(){    URTKPositionMapViewModel=new Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Controls.URTKPositionMapViewOption()
+          new URTKPositionMapView(){    URTKPositionMapViewOption=new Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Controls.URTKPositionMapViewOption()
                 {
                     Title=AppStrings.PositioningTips.ToString(),
 

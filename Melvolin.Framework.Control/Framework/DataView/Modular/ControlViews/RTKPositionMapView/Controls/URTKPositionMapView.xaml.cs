@@ -20,7 +20,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
 
         #region private
         private List<DeviceModel> deviceModels = new List<DeviceModel>();
-        public URTKPositionMapViewOption URTKPositionMapViewModel = new URTKPositionMapViewOption();
+        public URTKPositionMapViewOption URTKPositionMapViewOption = new URTKPositionMapViewOption();
         public URTKPositionMapView()
         {
             InitializeComponent();
@@ -39,7 +39,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
 
         public string GetTitle()
         {
-            return URTKPositionMapViewModel.Title;
+            return URTKPositionMapViewOption.Title;
         }
 
         public bool GetBackgrounder()
