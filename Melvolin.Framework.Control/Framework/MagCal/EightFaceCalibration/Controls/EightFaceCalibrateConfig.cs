@@ -302,18 +302,18 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             DataProcessorContext.AutoReadPause = true;
             // Only the first write's result is checked. If it fails, the method returns before the
             // other five registers are written, with AutoReadPause still true.
-            if (!Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 11, (short)L, false, "X磁场偏移", true))
+            if (!Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HXOFFSET, (short)L, false, "X磁场偏移", true))
             {
                 return;
             }
             // The casts to short truncate toward zero, so 249.7 is written as 249. Values outside
             // the short range do not fit.
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 12, (short)M, false, "Y磁场偏移", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 13, (short)N, false, "Z磁场偏移", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 28, (short)(X_R), false, "X磁场范围", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 29, (short)(Y_R), false, "Y磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HYOFFSET, (short)M, false, "Y磁场偏移", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HZOFFSET, (short)N, false, "Z磁场偏移", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.XMAX, (short)(X_R), false, "X磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.YMAX, (short)(Y_R), false, "Y磁场范围", false);
             // This last write passes true as its fourth argument, unlike the other five.
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 30, (short)(Z_R), true, "Z磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.ZMAX, (short)(Z_R), true, "Z磁场范围", false);
             
             DataProcessorContext.AutoReadPause = false;
         }
@@ -338,12 +338,12 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             // The stored offsets are cleared to 0 and the ranges set to 500 before the face panel
             // is enabled. The sampled readings then come from the device under these settings, not
             // the old calibration.
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 11, 0, false, "X磁场偏移", true);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 12, 0, false, "Y磁场偏移", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 13, 0, false, "Z磁场偏移", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 28, 500, false, "X磁场范围", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 29, 500, false, "Y磁场范围", false);
-            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, 30, 500, false, "Z磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HXOFFSET, 0, false, "X磁场偏移", true);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HYOFFSET, 0, false, "Y磁场偏移", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.HZOFFSET, 0, false, "Z磁场偏移", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.XMAX, 500, false, "X磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.YMAX, 500, false, "Y磁场范围", false);
+            Utils.ReadWriteRegUtils.WriteReg(deviceModel,  Protocol, (byte)Reg.ZMAX, 500, false, "Z磁场范围", false);
             // Faces can be selected only after the reset writes have been issued.
             groupBox4.Enabled = true;
             DataProcessorContext.AutoReadPause = false;
@@ -361,10 +361,10 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
             DataProcessorContext.AutoReadPause = true;
             // One read starting at register 11 and one starting at 28. The results arrive through
             // UpdateReg as the offset and range registers.
-            Utils.ReadWriteRegUtils.ReadReg(deviceModel,  Protocol, 11, "读取");
+            Utils.ReadWriteRegUtils.ReadReg(deviceModel,  Protocol, (ushort)Reg.HXOFFSET, "读取");
             // Blocks the UI thread for 50 ms between the two read requests.
             Thread.Sleep(50);
-            Utils.ReadWriteRegUtils.ReadReg(deviceModel,  Protocol, 28, "读取");
+            Utils.ReadWriteRegUtils.ReadReg(deviceModel,  Protocol, (ushort)Reg.XMAX, "读取");
             // Polling resumes right after the requests are sent. The boxes fill in later, when the
             // replies reach UpdateReg.
             DataProcessorContext.AutoReadPause = false;

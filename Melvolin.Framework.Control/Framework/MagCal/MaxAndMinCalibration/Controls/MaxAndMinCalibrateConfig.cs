@@ -137,9 +137,9 @@ namespace Melvolin.Framework.MagCal.MaxAndMinCalibration.Controls
             DataProcessorContext.AutoReadPause = true;//进入设置
             // 0x0B, 0x0C and 0x0D get the same sequence, where only the first write passes true in
             // the last argument and only the final write passes true in the fifth.
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0B, 0, false, "磁场零偏归零", true);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0C, 0, false, "磁场零偏归零", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0D, 0, true, "磁场零偏归零", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HXOFFSET, 0, false, "磁场零偏归零", true);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HYOFFSET, 0, false, "磁场零偏归零", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HZOFFSET, 0, true, "磁场零偏归零", false);
             DataProcessorContext.AutoReadPause = false;
             // The start time is taken after the zeroing writes, so the 2 s skip counts from when
             // the offsets were cleared.
@@ -159,9 +159,9 @@ namespace Melvolin.Framework.MagCal.MaxAndMinCalibration.Controls
             short HX = (short)magXAvgParam.Average();
             short HY = (short)magYAvgParam.Average();
             short HZ = (short)magZAvgParam.Average();
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0B, HX, false, "磁场零偏", true);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0C, HY, false, "磁场零偏", false);
-            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x0D, HZ, true, "磁场零偏", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HXOFFSET, HX, false, "磁场零偏", true);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HYOFFSET, HY, false, "磁场零偏", false);
+            ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HZOFFSET, HZ, true, "磁场零偏", false);
             this.ShowStatuMsg("Calibration completed");
         }
 
@@ -179,10 +179,10 @@ namespace Melvolin.Framework.MagCal.MaxAndMinCalibration.Controls
         private void btnRead_Click(object sender, EventArgs e)
         {
             DataProcessorContext.AutoReadPause = true;//进入设置
-            ReadWriteRegUtils.ReadReg(deviceModel, Protocol, 0x0B, "读取");
+            ReadWriteRegUtils.ReadReg(deviceModel, Protocol, (ushort)Reg.HXOFFSET, "读取");
             // A short gap between the two reads while auto-read is paused.
             Thread.Sleep(50);
-            ReadWriteRegUtils.ReadReg(deviceModel, Protocol, 0x1C, "读取");
+            ReadWriteRegUtils.ReadReg(deviceModel, Protocol, (ushort)Reg.SX, "读取");
             DataProcessorContext.AutoReadPause = false;
         }
 
