@@ -104,8 +104,8 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
         public EightFaceCalibrateConfig(DeviceModel deviceModel, ZalneTecProtocol Protocol)
         {
             InitializeComponent();
-            string[] strings = new string[] { HorizontalUpTips.ToString(), HorizontalRightTips.ToString(), HorizontalDownTips.ToString(), HorizontalLeftTips.ToString(), VerticalUpTips.ToString(), VerticalDownTips.ToString(), VerticalLeftTips.ToString(), VerticalRightTips.ToString() };
-            for (int index=0;index< strings.Length;index++)
+            string[] faceTitles = new string[] { HorizontalUpTips.ToString(), HorizontalRightTips.ToString(), HorizontalDownTips.ToString(), HorizontalLeftTips.ToString(), VerticalUpTips.ToString(), VerticalDownTips.ToString(), VerticalLeftTips.ToString(), VerticalRightTips.ToString() };
+            for (int index=0;index< faceTitles.Length;index++)
             {
                 // Controls are looked up by the names sersonStatu1..sersonStatu8, so list index
                 // 0-3 holds the horizontal faces and 4-7 the vertical ones. WriteCalibrateInfo
@@ -115,7 +115,7 @@ namespace Melvolin.Framework.MagCal.EightFaceCalibration.Controls
                 // The id equals the face's position in sersonStatus, so the event handler can use
                 // it directly as an index.
                 sersonStatu.iCtrol_Id = sersonStatus.Count;
-                sersonStatu.Title = strings[index];
+                sersonStatu.Title = faceTitles[index];
                 // Image files are named by zero-based index, so face 0 loads 0.jpg.
                 sersonStatu.SetPicture(AppDirectoryUtils.GetProginsDir() + "Images\\"+index + ".jpg");
                 sersonStatus.Add(sersonStatu);
