@@ -125,12 +125,12 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
                 curAxial = byte.Parse(btn.Tag.ToString());
                 if (curAxial == 0)
                 {
-                    uRingProgramBar1.Intix();
+                    uRingProgramBar1.Init();
                     uRingProgramBar2.setEnable(false);
                 }
                 else
                 {
-                    uRingProgramBar2.Intix();
+                    uRingProgramBar2.Init();
                     uRingProgramBar1.setEnable(false);
                 }
 
@@ -462,8 +462,8 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
             ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 0x01, 0, true, "校准结束", true);
 
             //关闭进入校准的画面动画效果
-            uRingProgramBar1.Intix();
-            uRingProgramBar2.Intix();
+            uRingProgramBar1.Init();
+            uRingProgramBar2.Init();
             btnStart.Enabled = true;
         }
 

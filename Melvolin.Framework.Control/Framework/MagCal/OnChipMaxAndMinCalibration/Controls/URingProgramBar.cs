@@ -59,7 +59,7 @@ namespace Melvolin.Framework.MagCal.OnChipMaxAndMinCalibration.Controls
         }
 
         //初始化
-        public void Intix()
+        public void Init()
         {
             this.ringProgramBar1.Progress = 0;
             this.BackColor = panel2.BackColor;
