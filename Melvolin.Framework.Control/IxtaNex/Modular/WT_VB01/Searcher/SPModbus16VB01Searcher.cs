@@ -86,16 +86,16 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
             connect.RegisterReceivedObj(moduleSearcherDataReceived);
             connect.SetConnectType(ConnectType.SerialPort);
             List<byte> modbusAddrList = GetModbusAddrList();
-            bool flag = false;
+            bool bolSearchHighModel = false;
             for (int i = 0; SearcherOption.Bauds != null && i < SearcherOption.Bauds.Count; i++)
             {
-                bool flag2 = false;
-                int num = SearcherOption.Bauds[i];
-                int baudAutoDelay = SerialPortUtils.GetBaudAutoDelay(num);
-                string text2;
-                string id = (text2 = connect.Config.SerialPortConfig.PortName) + "," + num + ":";
-                connect.Config.SerialPortConfig.BaudRate = num;
-                InvokeSearchLog("开始搜索串口 {0},波特率 {1}", text2, num);
+                bool bolSearchThisBaud = false;
+                int baud = SearcherOption.Bauds[i];
+                int baudAutoDelay = SerialPortUtils.GetBaudAutoDelay(baud);
+                string portName;
+                string id = (portName = connect.Config.SerialPortConfig.PortName) + "," + baud + ":";
+                connect.Config.SerialPortConfig.BaudRate = baud;
+                InvokeSearchLog("开始搜索串口 {0},波特率 {1}", portName, baud);
                 try
                 {
                     connect.Open();
@@ -112,16 +112,16 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                 // Streaming is only checked at the first baud rate, after 300 ms of silence from
                 // our side. If any bytes arrive unasked, every later baud rate is treated as
                 // streaming and is never polled.
-                if (!flag && i == 0)
+                if (!bolSearchHighModel && i == 0)
                 {
                     Thread.Sleep(300);
                     if (moduleSearcherDataReceived.dataBuffer.Count > 0)
                     {
-                        flag = true;
+                        bolSearchHighModel = true;
                     }
                 }
 
-                if (flag)
+                if (bolSearchHighModel)
                 {
                     // The buffer is not cleared between baud rates in streaming mode, apart from
                     // the clear after Close. The wait gives the sensor time to send at least one
@@ -133,14 +133,14 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                     if (moduleSearcherDataReceived.dataBuffer.Count > 4 && CheckHighModeData(moduleSearcherDataReceived.dataBuffer.ToArray(), out bResult))
                     {
                         DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(SearcherOption);
-                        deviceModel.DeviceName = text2 + "," + num + "," + bResult[0].ToString("X2");
+                        deviceModel.DeviceName = portName + "," + baud + "," + bResult[0].ToString("X2");
                         deviceModel.CoreConnect = connect;
                         // In streaming mode the address is read from the first byte of the frame
                         // that passed the CRC check, not taken from the poll list.
                         deviceModel.SetDeviceData("ADDR", bResult[0].ToString() ?? "");
                         deviceModel.SetDeviceData("HighMode", "1");
                         ResultList.Add(deviceModel);
-                        flag2 = true;
+                        bolSearchThisBaud = true;
                         InvokeSearchLog("{0} 发送：{1} 返回：{2}", id, ByteArrayConvert.ByteArrayToHexString(moduleSearcherDataReceived.dataBuffer.ToArray()), ByteArrayConvert.ByteArrayToHexString(bResult));
                     }
                 }
@@ -148,8 +148,8 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                 {
                     for (int j = 0; j < modbusAddrList.Count; j++)
                     {
-                        byte b = modbusAddrList[j];
-                        byte[] read = Modbus16Utils.GetRead(b, 0, 1);
+                        byte modbusId = modbusAddrList[j];
+                        byte[] read = Modbus16Utils.GetRead(modbusId, 0, 1);
                         // The buffer is cleared before each request so that FindModbus only sees
                         // the reply to this address.
                         moduleSearcherDataReceived.dataBuffer.Clear();
@@ -157,22 +157,22 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                         // The wait comes from the baud rate, because slower rates need more time
                         // for the reply to arrive.
                         Thread.Sleep(baudAutoDelay);
-                        List<byte> list2 = new List<byte>();
+                        List<byte> readData = new List<byte>();
                         if (moduleSearcherDataReceived.dataBuffer.Count > 0)
                         {
-                            list2.AddRange(moduleSearcherDataReceived.dataBuffer);
+                            readData.AddRange(moduleSearcherDataReceived.dataBuffer);
                         }
 
                         byte[] modbus = new byte[0];
-                        if (Modbus16Utils.FindModbus(read, list2.ToArray(), out modbus))
+                        if (Modbus16Utils.FindModbus(read, readData.ToArray(), out modbus))
                         {
-                            DeviceModel deviceModel2 = DeviceModelFactory.CreateDeviceModel(SearcherOption);
-                            deviceModel2.DeviceName = text2 + "," + num + "," + b.ToString("X2");
-                            deviceModel2.CoreConnect = connect;
-                            deviceModel2.SetDeviceData("ADDR", b.ToString() ?? "");
-                            deviceModel2.SetDeviceData("HighMode", "0");
-                            ResultList.Add(deviceModel2);
-                            flag2 = true;
+                            DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(SearcherOption);
+                            deviceModel.DeviceName = portName + "," + baud + "," + modbusId.ToString("X2");
+                            deviceModel.CoreConnect = connect;
+                            deviceModel.SetDeviceData("ADDR", modbusId.ToString() ?? "");
+                            deviceModel.SetDeviceData("HighMode", "0");
+                            ResultList.Add(deviceModel);
+                            bolSearchThisBaud = true;
                             InvokeSearchLog("{0} 发送：{1} 返回：{2}", id, ByteArrayConvert.ByteArrayToHexString(read), ByteArrayConvert.ByteArrayToHexString(modbus));
                         }
                         else
@@ -187,7 +187,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                 InvokeSearchLog("{0} 搜索结束", id);
                 // Stop at the first baud rate that found any device. Every address at that rate
                 // has already been polled, so a bus can give several results.
-                if (flag2)
+                if (bolSearchThisBaud)
                 {
                     break;
                 }
