@@ -238,16 +238,16 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.Searcher
                         list.RemoveAt(0);
                         while (list.Count > 1)
                         {
-                            int num = list.IndexOf(3);
-                            if (num == -1)
+                            int index = list.IndexOf(3);
+                            if (index == -1)
                             {
                                 list.Clear();
                                 break;
                             }
 
-                            if (num > 1)
+                            if (index > 1)
                             {
-                                list.RemoveRange(0, num - 1);
+                                list.RemoveRange(0, index - 1);
                             }
 
                             if (list[0] == byte.MaxValue)
