@@ -214,13 +214,13 @@ namespace Melvolin.Searcher.Finder.Roles
         }
 
         /// <summary>
-        /// Probes each address at the baud found by broadcast. Requires keyValuePairs to hold at
+        /// Probes each address at the baud found by broadcast. Requires baudValues to hold at
         /// least one entry, otherwise ElementAt(0) throws.
         /// </summary>
-        private void AloneSearch(SPConnector connect, SPModbus16SearcherDataReceived dataReceived, List<byte> modbusAddrList, Dictionary<int, byte> keyValuePairs)
+        private void AloneSearch(SPConnector connect, SPModbus16SearcherDataReceived dataReceived, List<byte> modbusAddrList, Dictionary<int, byte> baudValues)
         {
             //通过广播方式成功搜索到设备了，单独搜索所有的id，不用搜索波特率
-            int baud = keyValuePairs.ElementAt(0).Key;
+            int baud = baudValues.ElementAt(0).Key;
             //自动计算延时
             int delay = GetBaudAutoDelay(baud);
             string portName = connect.SerialPortConfig.PortName;
@@ -242,7 +242,7 @@ namespace Melvolin.Searcher.Finder.Roles
             }
 
             byte exceptId;
-            keyValuePairs.TryGetValue(baud, out exceptId);
+            baudValues.TryGetValue(baud, out exceptId);
 
             for (int j = 0; j < modbusAddrList.Count; j++)
             {
