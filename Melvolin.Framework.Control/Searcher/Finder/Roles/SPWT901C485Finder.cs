@@ -68,20 +68,20 @@ namespace Melvolin.Searcher.Finder.Roles
                     }
 
                     byte exceptId;
-                    // When baudValues is empty, TryGetValue leaves exceptId at 0. Because of the b
-                    // != 0 guard below, no address is skipped in that case.
+                    // When baudValues is empty, TryGetValue leaves exceptId at 0. Because of the
+                    // modbusId != 0 guard below, no address is skipped in that case.
                     baudValues.TryGetValue(baud, out exceptId);
 
                     for (int j = 0; j < modbusAddrList.Count; j++)
                     {
-                        byte b = modbusAddrList[j];
+                        byte modbusId = modbusAddrList[j];
 
                         // Skips the address already found by broadcast at this baud. Address 0 is
                         // never skipped this way.
-                        if (b != 0 && exceptId == b) continue;
+                        if (modbusId != 0 && exceptId == modbusId) continue;
 
                         //发送Modbus检查数据是否可以正常通信
-                        byte[] sendData = Modbus16Utils.GetRead(b, 0x00, 0x01);
+                        byte[] sendData = Modbus16Utils.GetRead(modbusId, 0x00, 0x01);
 
                         //清空ModbusBuff
                         dataReceived.dataBuffer.Clear();
@@ -99,16 +99,16 @@ namespace Melvolin.Searcher.Finder.Roles
                         {
                             // The key of port, baud and hex address identifies a device, so the
                             // same device found again is not registered twice.
-                            string keyStr = portName + "," + baud + "," + b.ToString("X2");
+                            string keyStr = portName + "," + baud + "," + modbusId.ToString("X2");
                             if (!ContainerDevice(keyStr))
                             {
                                 //创建设备
-                                DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(keyStr, b.ToString("X2"), option.DeviceOption);
+                                DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(keyStr, modbusId.ToString("X2"), option.DeviceOption);
                                 deviceModel.Connector = connect;
-                                deviceModel.SetAddr(b + "");
+                                deviceModel.SetAddr(modbusId + "");
                                 InvokeOnFoundDevice(deviceModel);
                                 //把验证正确的modbus设备地址放入地址池
-                                PutModbusId(b);
+                                PutModbusId(modbusId);
                                 //把波特率返回波特率池中
                                 PutBaud(baud);
                                 foundDevice = true;
@@ -246,12 +246,12 @@ namespace Melvolin.Searcher.Finder.Roles
 
             for (int j = 0; j < modbusAddrList.Count; j++)
             {
-                byte b = modbusAddrList[j];
+                byte modbusId = modbusAddrList[j];
                 //广播已经搜索过的地址不再重复单一搜索
-                if (b != 0 && exceptId == b) continue;
+                if (modbusId != 0 && exceptId == modbusId) continue;
 
                 //发送Modbus检查数据是否可以正常通信
-                byte[] sendData = Modbus16Utils.GetRead(b, 0x00, 0x00);
+                byte[] sendData = Modbus16Utils.GetRead(modbusId, 0x00, 0x00);
                 //清空ModbusBuff
                 dataReceived.dataBuffer.Clear();
                 try
@@ -273,14 +273,14 @@ namespace Melvolin.Searcher.Finder.Roles
                 byte[] rightReadValue;
                 if (Modbus16Utils.FindModbus(sendData, readData.ToArray(), out rightReadValue))
                 {
-                    string keyStr = portName + "," + baud + "," + b.ToString("X2");
+                    string keyStr = portName + "," + baud + "," + modbusId.ToString("X2");
                     if (!ContainerDevice(keyStr))
                     {
                         //创建设备
                         DeviceModel deviceModel;
-                        deviceModel = DeviceModelFactory.CreateDeviceModel(keyStr, b.ToString("X2"), option.DeviceOption);
+                        deviceModel = DeviceModelFactory.CreateDeviceModel(keyStr, modbusId.ToString("X2"), option.DeviceOption);
                         deviceModel.Connector = connect;
-                        deviceModel.SetAddr(b + "");
+                        deviceModel.SetAddr(modbusId + "");
                         InvokeOnFoundDevice(deviceModel);
                         InvokeSearchLog(SendReturnTips.ToString(), search, sendData.ByteArrayToHexString(), rightReadValue.ByteArrayToHexString());
                     }
