@@ -141,9 +141,9 @@ namespace Melvolin.Controls.Modular.IapUpdate.Impl
         private void RestartSensor()
         {
             Log(LapStrings.PreparedTips + "");
-            byte[] buffUnclock = GetUnlockbyte();
-            clsYmodem.serialPort.Write(buffUnclock, 0, buffUnclock.Length);
-            Log(string.Format(LapStrings.SendUnlockTips + "", ByteArrayConvert.ByteArrayToHexString(buffUnclock)));
+            byte[] buffUnlock = GetUnlockbyte();
+            clsYmodem.serialPort.Write(buffUnlock, 0, buffUnlock.Length);
+            Log(string.Format(LapStrings.SendUnlockTips + "", ByteArrayConvert.ByteArrayToHexString(buffUnlock)));
             System.Threading.Thread.Sleep(20);
             byte[] buff = GetRestartBytes();
             string cmdStr = option.RestartCmd;
