@@ -101,7 +101,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
             //固件地址设置
             StmBoot.HexFileName = Option.UpgradeFilePath;
 
-            // Waits up to 40 x 100 ms = 4 s for a connection, then flashes anyway; FishFirmware
+            // Waits up to 40 x 100 ms = 4 s for a connection, then flashes anyway; FlashFirmware
             // itself refuses when Mystatu is false.
             for (int i = 0; i < 40 && StmBoot.Mystatu == false; i++)
             {
@@ -115,7 +115,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
             {
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    FishFirmware();
+                    FlashFirmware();
                     Close();
                 }));
             }
@@ -128,10 +128,10 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         /// <summary>  
         /// 烧入固件
         /// </summary>  
-        public void FishFirmware()
+        public void FlashFirmware()
         {
             this.StmBoot.MsgText.Add("开始写入程序.......");
-            this.StmBoot.FishFirmware();
+            this.StmBoot.FlashFirmware();
         }
 
         private void Stm32ISPFrm_FormClosed(object sender, FormClosedEventArgs e)

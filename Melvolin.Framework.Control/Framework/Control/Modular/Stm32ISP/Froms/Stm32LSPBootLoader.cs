@@ -724,7 +724,7 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         /// 一键升级固件
         /// </summary>  
         /// <returns>操作是否成功</returns> 
-        public bool FishFirmware()
+        public bool FlashFirmware()
         { 
             bool bRet = false;
             MsgText.Clear();
