@@ -221,8 +221,8 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
         {
             //ddmm.mmmm
             double dd = Math.Floor(value / 100);
-            double dddd = ((value / 100) - dd) * 100;
-            dd = dd + dddd / 60;
+            double minutes = ((value / 100) - dd) * 100;
+            dd = dd + minutes / 60;
             return dd;
         }
     }
