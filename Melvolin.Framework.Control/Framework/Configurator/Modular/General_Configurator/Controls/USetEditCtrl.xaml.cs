@@ -309,7 +309,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                 // colSpan 1; 2+1+1 <= 4, so the new one goes to col 3 on the same row.
                 int col = 0;    //创建在右边
                 int row = 0;    //最下边
-                ControlConfig tmpCtrlCfg = null;
+                ControlConfig rightmostConfig = null;
                 for (int i = 0; childrens != null && i < childrens.Count; i++)
                 {
                     ControlConfig config = childrens[i];
@@ -327,22 +327,22 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Controls
                     if (config.row == row && config.col >= col)
                     {
                         col = config.col;
-                        tmpCtrlCfg = config;
+                        rightmostConfig = config;
                     }
                 }
-                if (tmpCtrlCfg != null)
+                if (rightmostConfig != null)
                 {
                     // The +1 reserves one column for the new control, which is taken to span a
                     // single column.
-                    if (col + tmpCtrlCfg.colSpan + 1 <= setEditConfig.colNumber)
+                    if (col + rightmostConfig.colSpan + 1 <= setEditConfig.colNumber)
                     {
-                        col = col + tmpCtrlCfg.colSpan;
-                        row = tmpCtrlCfg.row;
+                        col = col + rightmostConfig.colSpan;
+                        row = rightmostConfig.row;
                     }
                     else
                     {
                         col = 0;
-                        row = tmpCtrlCfg.row + 1;
+                        row = rightmostConfig.row + 1;
                     }
                 }
                 controlConfig.row = row;
