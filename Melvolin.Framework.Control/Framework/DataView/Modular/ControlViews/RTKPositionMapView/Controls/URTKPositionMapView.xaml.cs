@@ -20,7 +20,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
 
         #region private
         private List<DeviceModel> deviceModels = new List<DeviceModel>();
-        public URTKPositionMapViewOption URTKPositionMapViewModel = new URTKPositionMapViewOption();
+        public URTKPositionMapViewOption URTKPositionMapViewOption = new URTKPositionMapViewOption();
         public URTKPositionMapView()
         {
             InitializeComponent();
@@ -39,7 +39,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
 
         public string GetTitle()
         {
-            return URTKPositionMapViewModel.Title;
+            return URTKPositionMapViewOption.Title;
         }
 
         public bool GetBackgrounder()
@@ -188,16 +188,16 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
         /// <summary>
         /// 移动站固定时间和固定站时间相同，0-5
         /// </summary>
-        /// <param name="fiexdTile"></param>
+        /// <param name="fixedChipTime"></param>
         /// <param name="deviceModel"></param>
         /// <returns></returns>
-        private int GetMobileStationHistoryIndex(string fiexdTile, DeviceModel deviceModel)
+        private int GetMobileStationHistoryIndex(string fixedChipTime, DeviceModel deviceModel)
         {
             // Checks entries 0 to 9 and returns the first that matches. If none matches, entry 0
             // is used.
             for (int i = 0; i < 10; i++)
             {
-                if (GetMobileStationChipTime(i, deviceModel).Equals(fiexdTile))
+                if (GetMobileStationChipTime(i, deviceModel).Equals(fixedChipTime))
                 {
                     return i;
                 }
@@ -221,8 +221,8 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.RTKPositionMapView.Co
         {
             //ddmm.mmmm
             double dd = Math.Floor(value / 100);
-            double dddd = ((value / 100) - dd) * 100;
-            dd = dd + dddd / 60;
+            double minutes = ((value / 100) - dd) * 100;
+            dd = dd + minutes / 60;
             return dd;
         }
     }
