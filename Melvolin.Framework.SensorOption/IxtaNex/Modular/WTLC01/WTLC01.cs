@@ -167,7 +167,7 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
 
 
             // The model name passed here is the one the host shows and matches against.
-            var option = new ZalneTecOption()
+            return new ZalneTecOption()
             {
                 Model = Model,
                 DeviceOption = deviceMelvolinOption,
@@ -180,8 +180,6 @@ namespace Melvolin.IxtaNex.Modular.WTLC01
                 MenuOption = menuOption,
                 IapUpgradeOption = iapUpgradeOption
             };
-
-            return option;
         }
     }
 }
