@@ -76,7 +76,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 && (!String.IsNullOrEmpty(versionNumberRegL)))
             {
                 var version = (UInt16)(short.Parse(versionNumberRegH));
-                var VersionNumberRegL = (UInt16)(short.Parse(versionNumberRegL));
                 // Register values are stored as signed decimal text. Each one is reinterpreted as
                 // an unsigned 16-bit value, and the two are joined as little-endian bytes, so 2F
                 // becomes the high half of the 32-bit word and 2E the low half.

@@ -67,7 +67,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 && (!String.IsNullOrEmpty(versionNumberRegL)))
             {
                 var version = (UInt16)(short.Parse(versionNumberRegH));
-                var VersionNumberRegL = (UInt16)(short.Parse(versionNumberRegL));
                 // Each signed register string is reinterpreted as a 16-bit word. The bytes are
                 // joined so 2F forms the high half and 2E the low half of a 32-bit value.
                 var versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);

@@ -57,7 +57,6 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                 && (!String.IsNullOrEmpty(versionNumberRegL)))
             {
                 var version = (UInt16)(short.Parse(versionNumberRegH));
-                var VersionNumberRegL = (UInt16)(short.Parse(versionNumberRegL));
                 // Both registers are signed decimal strings, reinterpreted as 16-bit words. 2F
                 // becomes the high half and 2E the low half of the 32-bit value.
                 var versionBits = Convert.ToString(BitConverter.ToUInt32(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegH))).Concat(BitConverter.GetBytes((UInt16)(short.Parse(versionNumberRegL)))).ToArray(), 0), 2);
