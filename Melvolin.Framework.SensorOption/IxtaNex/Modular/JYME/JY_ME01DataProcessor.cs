@@ -72,22 +72,22 @@ namespace Melvolin.IxtaNex.Modular.JYME
         public void OnUpdate(DeviceModel baseDeviceModel)
         {
             // Registers 7F to 84 hold the serial number, two bytes each, twelve bytes in all.
-            string SARx = deviceModel.GetDeviceData("7F");//序列号字节
-            string SARy = deviceModel.GetDeviceData("80");//序列号字节
-            string SARz = deviceModel.GetDeviceData("81");//序列号字节
-            string SBRx = deviceModel.GetDeviceData("82");//序列号字节
-            string SBRy = deviceModel.GetDeviceData("83");//序列号字节
-            string SBRz = deviceModel.GetDeviceData("84");//序列号字节
-            if (!string.IsNullOrEmpty(SARx) && !string.IsNullOrEmpty(SARy) && !string.IsNullOrEmpty(SARz) && !string.IsNullOrEmpty(SBRx) && !string.IsNullOrEmpty(SBRy) && !string.IsNullOrEmpty(SBRz))
+            string serialNumber1 = deviceModel.GetDeviceData("7F");//序列号字节
+            string serialNumber2 = deviceModel.GetDeviceData("80");//序列号字节
+            string serialNumber3 = deviceModel.GetDeviceData("81");//序列号字节
+            string serialNumber4 = deviceModel.GetDeviceData("82");//序列号字节
+            string serialNumber5 = deviceModel.GetDeviceData("83");//序列号字节
+            string serialNumber6 = deviceModel.GetDeviceData("84");//序列号字节
+            if (!string.IsNullOrEmpty(serialNumber1) && !string.IsNullOrEmpty(serialNumber2) && !string.IsNullOrEmpty(serialNumber3) && !string.IsNullOrEmpty(serialNumber4) && !string.IsNullOrEmpty(serialNumber5) && !string.IsNullOrEmpty(serialNumber6))
             {
                 // BitConverter uses host byte order, little-endian on Windows, so each register's
                 // bytes come out low byte first.
-                byte[] snBytes = BitConverter.GetBytes(short.Parse(SARx))
-                    .Concat(BitConverter.GetBytes(short.Parse(SARy)))
-                    .Concat(BitConverter.GetBytes(short.Parse(SARz)))
-                    .Concat(BitConverter.GetBytes(short.Parse(SBRx)))
-                    .Concat(BitConverter.GetBytes(short.Parse(SBRy)))
-                    .Concat(BitConverter.GetBytes(short.Parse(SBRz)))
+                byte[] snBytes = BitConverter.GetBytes(short.Parse(serialNumber1))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber2)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber3)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber4)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber5)))
+                    .Concat(BitConverter.GetBytes(short.Parse(serialNumber6)))
                     .ToArray();
                 // Encoding.Default is the system ANSI code page, so the text depends on machine
                 // locale.
