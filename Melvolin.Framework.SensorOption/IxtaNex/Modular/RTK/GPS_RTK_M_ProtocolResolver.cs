@@ -78,11 +78,11 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             break;
                         case "$GPRMC" or "$GNRMC":
                             // An empty speed field counts as 0 rather than failing the sentence.
-                            double V = double.Parse(strArrayTemp[7].Trim() == string.Empty ? "0" : strArrayTemp[7].Trim());
+                            double speed = double.Parse(strArrayTemp[7].Trim() == string.Empty ? "0" : strArrayTemp[7].Trim());
                             deviceModel.SetDeviceData("GroundVelocity", double.Parse(strArrayTemp[7].Trim() == string.Empty ? "0" : strArrayTemp[7].Trim()) + "");
                             // The km figure scales both sentences by 1.852, for example 10 becomes
                             // 18.52.
-                            deviceModel.SetDeviceData("GroundVelocitykm", (V * 1.852) + "");
+                            deviceModel.SetDeviceData("GroundVelocitykm", (speed * 1.852) + "");
                             deviceModel.SetDeviceData(RTKSensorKey.GPSYaw, double.Parse(strArrayTemp[8].Trim() == string.Empty ? "0" : strArrayTemp[8].Trim()) + "");
                             break;
                         case "$GPATT":
@@ -96,9 +96,9 @@ namespace Melvolin.IxtaNex.Modular.RTK
                             deviceModel.SetDeviceData("Mileage",double.Parse(strArrayTemp[27]) + "");
                             // The last field carries the checksum after '*', which is cut off
                             // before parsing the flag.
-                            var f= strArrayTemp[strArrayTemp.Length - 1].Split('*')[0];
+                            var inertialFlag= strArrayTemp[strArrayTemp.Length - 1].Split('*')[0];
 
-                            deviceModel.SetDeviceData("Run_Inetial_Flag", int.Parse(f.Trim()) + "");
+                            deviceModel.SetDeviceData("Run_Inetial_Flag", int.Parse(inertialFlag.Trim()) + "");
                             break;
                         case "$DEBUG":
 
