@@ -30,10 +30,10 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
         /// </summary>
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string keyWord = this.ValueTextBox.Text;
-            if (keyWord!=null)
+            string content = this.ValueTextBox.Text;
+            if (content!=null)
             {
-                if (keyWord.Length > 12)
+                if (content.Length > 12)
                 {
                     ValueTextBox.FontSize = 16;
                 }
