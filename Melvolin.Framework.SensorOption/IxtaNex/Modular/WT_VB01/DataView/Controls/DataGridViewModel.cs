@@ -137,7 +137,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
             datagridviewgroupitemmodel.titleVisible = this.DeviceModelList.Count > 1 ? Visibility.Visible : Visibility.Collapsed;
             datagridviewgroupitemmodel.titleVisible = Visibility.Visible;
             datagridviewgroupitemmodel.colDefine = this.DataGridViewOption.Cols <= 0 ? 3 : this.DataGridViewOption.Cols;
-            ListBox UListViewItem = dataGridViewGroupItem.DataListBox;
+            ListBox dataListBox = dataGridViewGroupItem.DataListBox;
             var dataItems = this.DataGridViewOption.Items;
             if (dataItems != null)
             {
@@ -159,7 +159,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
                     datagridviewitemmodel.dataListViewItemConfig = CopyObjectUtils.CopyOjbect<CalcOption>(dataItem);
                     ListBoxItemContentGrid.Children.Add(datagridviewitem);
                     listboxitem.Content = ListBoxItemContentGrid;
-                    UListViewItem.Items.Add(listboxitem);
+                    dataListBox.Items.Add(listboxitem);
                     if (dataItem.EnableOffset)
                     {
                         datagridviewgroupitemmodel.offsetBtnVisible = Visibility.Visible;
