@@ -33,9 +33,9 @@ namespace Melvolin.IxtaNex.Core.Modular.ZalneTec.Context
             {
                 // Only interfaces the type implements are checked, so a type reaches ISensor only
                 // through its interfaces, not as a base class.
-                foreach (Type item2 in item.GetInterfaces())
+                foreach (Type interfaceType in item.GetInterfaces())
                 {
-                    if (item2.FullName == ClassType.FullName)
+                    if (interfaceType.FullName == ClassType.FullName)
                     {
                         // Each match is built with its parameterless constructor, so an abstract
                         // class or one without such a constructor makes the whole search throw
