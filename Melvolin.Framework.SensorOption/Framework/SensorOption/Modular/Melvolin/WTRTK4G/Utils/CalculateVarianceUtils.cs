@@ -11,16 +11,16 @@ namespace Melvolin.Framework.SensorOption.Modular.Melvolin.WTRTK4G.Utils
         {
             // Population variance computed as the mean of the squares minus the square of the
             // mean, e.g. {1,3} gives 5 - 4 = 1. An empty array gives NaN.
-            double t = 0;
+            double sumOfSquares = 0;
             for (int i = 0; i < v.Length; i++)
             {
                 double x = v[i] * v[i];
-                t = t + x;
+                sumOfSquares = sumOfSquares + x;
             }
 
-; double s = 0; foreach (double i in v) { s = s + i; }
+; double sum = 0; foreach (double value in v) { sum = sum + value; }
 
-            return t / v.Length - (s / v.Length) * (s / v.Length);
+            return sumOfSquares / v.Length - (sum / v.Length) * (sum / v.Length);
         }
 
         /// <summary>
