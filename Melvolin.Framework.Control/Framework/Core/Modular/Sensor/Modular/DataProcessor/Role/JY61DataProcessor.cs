@@ -117,17 +117,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                 deviceModel.SetDeviceData(ZalneTecKey.AngleY, (double.Parse(AngleY_L) / 32768 * 180).ToString("f3"));
                 deviceModel.SetDeviceData(ZalneTecKey.AngleZ, (double.Parse(AngleZ_L) / 32768 * 180).ToString("f3"));
             }
-            string Reg_H = deviceModel.GetDeviceData("53_3");
-            string Reg_L = deviceModel.GetDeviceData("52_3");
-            if (!string.IsNullOrEmpty(Reg_H) && !string.IsNullOrEmpty(Reg_L))
+            string versionLow = deviceModel.GetDeviceData("53_3");
+            string versionHigh = deviceModel.GetDeviceData("52_3");
+            if (!string.IsNullOrEmpty(versionLow) && !string.IsNullOrEmpty(versionHigh))
             {
                 // 将一个字节序列的数据转换为一个无符号整数，32位的那种
-                ushort Software_H_version = (ushort)Int16.Parse(Reg_H);
+                ushort Software_H_version = (ushort)Int16.Parse(versionLow);
                 // Here the version is taken from the fourth words of the angle and rate groups,
                 // with 53_3 as the low half and 52_3 as the high half.
                 uint versionWord = BitConverter.ToUInt32(
-                    BitConverter.GetBytes((ushort)Int16.Parse(Reg_H)).Concat(
-                        BitConverter.GetBytes((ushort)Int16.Parse(Reg_L))
+                    BitConverter.GetBytes((ushort)Int16.Parse(versionLow)).Concat(
+                        BitConverter.GetBytes((ushort)Int16.Parse(versionHigh))
                             ).ToArray(),
                     0);
                 string version = Convert.ToString(versionWord, 2);
