@@ -146,19 +146,19 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 {
                     delay = SerialPortUtils.GetModbusAutoDelay(deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate);
                 }
-                deviceModel.SendData(sendData, out byte[] returnBytes, true, delay, 1);
+                deviceModel.SendData(sendData, out byte[] returnData, true, delay, 1);
                 // Seven bytes is the shortest reply considered. Shorter or missing replies are
                 // ignored.
-                if (sendData != null && returnBytes != null && returnBytes.Length >= 7)
+                if (sendData != null && returnData != null && returnData.Length >= 7)
                 {
-                    if (Modbus16Utils.FindModbus(sendData, returnBytes, out byte[] datas))
+                    if (Modbus16Utils.FindModbus(sendData, returnData, out byte[] modbus))
                     {
                         // The start register is taken big-endian from bytes 2 and 3 of the
                         // request.
                         int startAddress = (sendData[2] << 8 | sendData[3]);//起始地址
                         // Skips the 3 header bytes and the trailing 2 CRC bytes of the reply,
                         // which leaves only register data.
-                        byte[] registers = datas.Skip(3).Take(datas.Length - 3 - 2).ToArray();//根据数据包截取真实的寄存器值
+                        byte[] registers = modbus.Skip(3).Take(modbus.Length - 3 - 2).ToArray();//根据数据包截取真实的寄存器值
                         for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                         {
                             //设置DeviceModel的寄存器数据
