@@ -59,17 +59,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
         /// <summary>
         /// 发送数据并且下个数据发送需要设置延时时间
         /// </summary>
-        /// <param name="outData"></param>
+        /// <param name="sendData"></param>
         /// <param name="deviceModel"></param>
         /// <param name="delay">延迟时间 单位MS</param>
-        public void SendData(byte[] outData, DeviceModel deviceModel, int delay = -1)
+        public void SendData(byte[] sendData, DeviceModel deviceModel, int delay = -1)
         {
             // The delay argument is always replaced by the baud-based value, then doubled below.
             delay = SerialPortUtils.GetBaudAutoDelay(deviceModel.CoreConnect.Config.SerialPortConfig.BaudRate);
-            deviceModel.SendData(outData, out byte[] returnData, true, delay * 2, 1);
+            deviceModel.SendData(sendData, out byte[] returnData, true, delay * 2, 1);
             // Only queries whose byte 2 is 0x27 are decoded, and the raw reply must be at least 11
             // bytes.
-            if (outData != null && outData.Length >= 5 && outData[2] == 0x27 && returnData != null && returnData.Length >= 11)
+            if (sendData != null && sendData.Length >= 5 && sendData[2] == 0x27 && returnData != null && returnData.Length >= 11)
             {
                 returnData = MelvolinProtocolUtils.FindReturnData(returnData);
                 // A reply of exactly 11 bytes has 2 header bytes, then 8 data bytes (four
@@ -78,7 +78,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles
                 {
                     // The start register is little-endian: byte 3 is low and byte 4 is high. For
                     // example, 0x34 0x00 gives 52, stored as key "34".
-                    int start = (outData[4] << 8) + outData[3];
+                    int start = (sendData[4] << 8) + sendData[3];
                     byte[] registers = returnData.Skip(2).Take(8).ToArray();
                     for (int i = 0; registers != null && i < registers.Length - 1; i += 2)
                     {
