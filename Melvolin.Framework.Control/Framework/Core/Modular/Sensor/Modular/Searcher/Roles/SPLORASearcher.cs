@@ -86,12 +86,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                 string portName = connect.SerialPortConfig.PortName;
                 connect.SerialPortConfig.BaudRate = baud;
                 InvokeSearchLog(StartSearchTips.ToString(), portName, baud);
-                string Prerogative = portName + "," + baud.ToString() + ":";
-                try { connect.Open(); InvokeSearchLog(OpenSuccessTips.ToString(), Prerogative); }
+                string prefix = portName + "," + baud.ToString() + ":";
+                try { connect.Open(); InvokeSearchLog(OpenSuccessTips.ToString(), prefix); }
                 catch (Exception ex)
                 {
                     System.Diagnostics.Debug.WriteLine(ex.Message);
-                    InvokeSearchLog(OpenFailedTips.ToString(), Prerogative);
+                    InvokeSearchLog(OpenFailedTips.ToString(), prefix);
                     // If the port cannot be opened, no further baud rates are tried on it.
                     return;
                 }
@@ -121,7 +121,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                         device.Connector = connect;
                         device.DeviceName = portName;
                         ResultList.Add(device);
-                        InvokeSearchLog(DeviceFoundSuccessTips.ToString(), Prerogative);
+                        InvokeSearchLog(DeviceFoundSuccessTips.ToString(), prefix);
                         connect.LogoutReceivedObj(RXD);
                         RXD.dataBuffer.Clear();
                         return;
@@ -132,7 +132,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Searcher.Roles
                 // The receive buffer is cleared so a later baud rate starts with no leftover
                 // bytes.
                 RXD.dataBuffer.Clear();
-                InvokeSearchLog(SendCommandTips.ToString(), Prerogative);
+                InvokeSearchLog(SendCommandTips.ToString(), prefix);
                 System.Threading.Thread.Sleep(10);
             }
         }
