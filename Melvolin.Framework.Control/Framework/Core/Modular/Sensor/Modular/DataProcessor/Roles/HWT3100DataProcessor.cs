@@ -105,14 +105,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Roles
                         // just waits.
                         if (mode.Equals("1"))
                         {
-                            int addmumber = int.Parse(deviceModel.GetAddr());
-                            ByteArrayConvert.HexStringToByteArray(addmumber.ToString("X2"));
+                            int addr = int.Parse(deviceModel.GetAddr());
+                            ByteArrayConvert.HexStringToByteArray(addr.ToString("X2"));
                             // Reads 0x0F (15) registers from 0xD0 with function 03. With address
                             // 80 the frame is "50 03 00 D0 00 0F", followed by the CRC.
-                            var data = ByteArrayConvert.HexStringToByteArray(addmumber.ToString("X2") + " 03 00 D0 00 0F");
-                            var cmd = Melvolin.Framework.Core.Modular.Sensor.Utils.Modbus16Utils.GetCrc16(data);
+                            var data = ByteArrayConvert.HexStringToByteArray(addr.ToString("X2") + " 03 00 D0 00 0F");
+                            var crc = Melvolin.Framework.Core.Modular.Sensor.Utils.Modbus16Utils.GetCrc16(data);
                             var list = data.ToList();
-                            list.AddRange(cmd);
+                            list.AddRange(crc);
                             deviceModel.SendProtocolData(list.ToArray(), DataProcessorContext.AutoReadInterval);
                         }
                         else
