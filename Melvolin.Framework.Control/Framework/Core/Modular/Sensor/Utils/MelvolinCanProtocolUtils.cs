@@ -14,15 +14,15 @@ public class MelvolinCanProtocolUtils
 /// </summary>
 /// <param name="id"></param>
 /// <param name="frameFormat"></param>
-/// <param name="frmaeType"></param>
+/// <param name="frameType"></param>
 /// <returns></returns>
-public static int GetFrameId(int id, int frameFormat, int frmaeType)
+public static int GetFrameId(int id, int frameFormat, int frameType)
 {
     // Format 1 gives (id << 3) | 4, and any other format puts id at bit 21. The shift binds
     // tighter than the OR. For example, id 0x50 with format 0 gives 0x0A000000.
     int _frameId = frameFormat == 1 ? id << 3 | 4 : id << 21;
     // Type 1 sets bit 1 on top of either layout.
-    if (frmaeType == 1)
+    if (frameType == 1)
     {
         _frameId = _frameId | 2;
     }
