@@ -41,7 +41,7 @@ public static Byte[] GetStandWrite(int canId, Byte reg, short value)
     List<Byte> list = new List<Byte>();
     // The short value is sent low byte first.
     Byte[] cmd = new Byte[] {
-	    (Byte)0xFF, (Byte)0xAA, (Byte)reg,
+	    (Byte)0xFF, (Byte)0xAA, reg,
 	    (Byte) (value),
 	    (Byte) (value >> 8) };
     // The frame is "AT", the 4-byte frame id in host byte order, a 2-byte length high byte first,
