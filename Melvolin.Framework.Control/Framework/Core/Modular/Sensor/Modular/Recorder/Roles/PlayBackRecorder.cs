@@ -57,8 +57,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Roles
             playbackWriter = new StreamWriter(playbackFile);
             // The header marks the file for playback; its first line warns that editing the file
             // breaks playback.
-            string headInfo = GetHeaderInfo();
-            playbackWriter.Write(headInfo);
+            playbackWriter.Write(GetHeaderInfo());
             playbackWriter.Flush();
             IsRecording = true;
             return IsRecording;
