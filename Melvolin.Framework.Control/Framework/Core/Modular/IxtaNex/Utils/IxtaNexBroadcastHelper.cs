@@ -13,9 +13,9 @@ namespace Melvolin.Framework.Core.Modular.IxtaNex.Utils
         {
             // The device id travels under the key "DeviceId"; receivers of "AutomaticNamingDevice"
             // must read that exact key.
-            BroadcastParameter fNamingParam = new BroadcastParameter();
-            fNamingParam.SetString("DeviceId", deviceId);
-            AppBroadcastContext.SendBroadcast("AutomaticNamingDevice", fNamingParam);
+            BroadcastParameter param = new BroadcastParameter();
+            param.SetString("DeviceId", deviceId);
+            AppBroadcastContext.SendBroadcast("AutomaticNamingDevice", param);
         }
 
         /// <summary>
@@ -24,11 +24,11 @@ namespace Melvolin.Framework.Core.Modular.IxtaNex.Utils
         /// <param name="deviceName"></param>
         public static void OpenConfiguratorBroadcast(string deviceName)
         {
-            BroadcastParameter fBroadcast = new BroadcastParameter();
+            BroadcastParameter param = new BroadcastParameter();
             // The key is "DeviceId" even though the argument is a device name, so listeners of
             // "OpenConfigurator" read the name from "DeviceId".
-            fBroadcast.SetString("DeviceId", deviceName);
-            AppBroadcastContext.SendBroadcast("OpenConfigurator", fBroadcast);
+            param.SetString("DeviceId", deviceName);
+            AppBroadcastContext.SendBroadcast("OpenConfigurator", param);
         }
 
         /// <summary>
