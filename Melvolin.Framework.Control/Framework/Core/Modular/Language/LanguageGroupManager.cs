@@ -94,12 +94,12 @@ namespace Melvolin.Framework.Core.Modular.Language
 
             // An unknown group is created and kept in memory; the caller decides whether to
             // persist it.
-            LanguageGroup languageGroup1 = new LanguageGroup();
-            languageGroup1.groupName = group;
-            languageGroup1.groupDesc = groupDesc;
-            languageGroupList.Add(languageGroup1);
+            LanguageGroup newLanguageGroup = new LanguageGroup();
+            newLanguageGroup.groupName = group;
+            newLanguageGroup.groupDesc = groupDesc;
+            languageGroupList.Add(newLanguageGroup);
 
-            return languageGroup1.GetValue(key);
+            return newLanguageGroup.GetValue(key);
         }
     }
 }

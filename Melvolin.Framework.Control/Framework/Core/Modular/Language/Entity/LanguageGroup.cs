@@ -46,13 +46,13 @@ namespace Melvolin.Framework.Core.Modular.Language.Entity
 
             // A missing key is stored with itself as its value, so untranslated entries show the
             // key until edited in the pack.
-            LanguageDic languageDic1 = new LanguageDic();
-            languageDic1.key = key;
-            languageDic1.value = key;
+            LanguageDic newLanguageDic = new LanguageDic();
+            newLanguageDic.key = key;
+            newLanguageDic.value = key;
 
-            languageDicList.Add(languageDic1);
+            languageDicList.Add(newLanguageDic);
 
-            return languageDic1.key;
+            return newLanguageDic.key;
         }
     }
 }
