@@ -13,8 +13,8 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
         private int recordBufferSize;
         public string recordFile = "";
         private List<byte> recordBuffer = new List<byte>();
-        private DateTime tempSaveTime = DateTime.Now;
-        private int tempIntervalTime = 60;//60秒自动保存一次
+        private DateTime nextSaveTime = DateTime.Now;
+        private int saveIntervalSeconds = 60;//60秒自动保存一次
         public string RecordFileFormat = "";
         private int tempPackSize;//分包大小
         private int curPackNo;//分包编号
@@ -61,7 +61,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
             filePackSize = fileSize;
             this.startTimeStamp = startTimeStamp;
             recordBuffer.Clear();
-            tempSaveTime = DateTime.Now.AddSeconds(tempIntervalTime);
+            nextSaveTime = DateTime.Now.AddSeconds(saveIntervalSeconds);
             CreateRecordFile();
             return true;
         }
@@ -79,12 +79,12 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
             }
             // The time flush is checked only when data arrives, so an idle stream holds its buffer
             // until the next packet or stop.
-            if (tempSaveTime < DateTime.Now || (filePackSize > 0 && tempPackSize == filePackSize))
+            if (nextSaveTime < DateTime.Now || (filePackSize > 0 && tempPackSize == filePackSize))
             {
                 recordWriter.Write(recordBuffer.ToArray(), 0, recordBuffer.Count);
                 recordWriter.Flush();
                 recordBuffer.Clear();
-                tempSaveTime = DateTime.Now.AddSeconds(tempIntervalTime);
+                nextSaveTime = DateTime.Now.AddSeconds(saveIntervalSeconds);
                 recordBufferSize = 0;
 
                 //当前文件 行数 超出预设的值时 生成新文件 并关闭当前记录文件
