@@ -16,7 +16,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
         private DateTime nextSaveTime = DateTime.Now;
         private int saveIntervalSeconds = 60;//60秒自动保存一次
         public string RecordFileFormat = "";
-        private int tempPackSize;//分包大小
+        private int curPackSize;//分包大小
         private int curPackNo;//分包编号
         private int filePackSize { set; get; }//数据分包大小
 
@@ -56,7 +56,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
         /// <returns></returns>
         public bool StartRecord(string startTimeStamp, int fileSize)
         {
-            tempPackSize = 0;
+            curPackSize = 0;
             curPackNo = 0;
             filePackSize = fileSize;
             this.startTimeStamp = startTimeStamp;
@@ -75,11 +75,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
             recordBufferSize++;
             if (filePackSize > 0)
             {
-                tempPackSize++;
+                curPackSize++;
             }
             // The time flush is checked only when data arrives, so an idle stream holds its buffer
             // until the next packet or stop.
-            if (nextSaveTime < DateTime.Now || (filePackSize > 0 && tempPackSize == filePackSize))
+            if (nextSaveTime < DateTime.Now || (filePackSize > 0 && curPackSize == filePackSize))
             {
                 recordWriter.Write(recordBuffer.ToArray(), 0, recordBuffer.Count);
                 recordWriter.Flush();
@@ -88,9 +88,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
                 recordBufferSize = 0;
 
                 //当前文件 行数 超出预设的值时 生成新文件 并关闭当前记录文件
-                if (filePackSize > 0 && tempPackSize == filePackSize)
+                if (filePackSize > 0 && curPackSize == filePackSize)
                 {
-                    tempPackSize = 0;
+                    curPackSize = 0;
                     recordWriter.Close();
                     recordWriter.Dispose();
                     CreateRecordFile();

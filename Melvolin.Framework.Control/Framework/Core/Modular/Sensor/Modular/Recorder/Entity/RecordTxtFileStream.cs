@@ -20,7 +20,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
         public Encoding fileEncode { set; get; } = Encoding.Default;
         public string recordFile = "";
         private StringBuilder recordBuffer = new StringBuilder();
-        private int tempPackSize;//分包大小
+        private int curPackSize;//分包大小
         private int curPackNo;//分包编号
         private int filePackSize { set; get; }//数据分包大小
         public string RecordFileFormat = "";
@@ -82,7 +82,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
         /// <returns></returns>
         public bool StartRecord(string startTimeStamp, int fileSize)
         {
-            tempPackSize = 0;
+            curPackSize = 0;
             curPackNo = 0;
             filePackSize = fileSize;
             this.startTimeStamp = startTimeStamp;
@@ -106,11 +106,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
             recordBufferSize++;
             if (filePackSize > 0)
             {
-                tempPackSize++;
+                curPackSize++;
             }
             // The condition is > 30, so a flush happens every 31 lines; rollover also forces a
             // flush so each file ends on its last row.
-            if (recordBufferSize > recordBufferMaxSize || (filePackSize > 0 && tempPackSize == filePackSize))
+            if (recordBufferSize > recordBufferMaxSize || (filePackSize > 0 && curPackSize == filePackSize))
             {
                 recordWriter.Write(recordBuffer.ToString());
                 recordWriter.Flush();
@@ -118,9 +118,9 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.Recorder.Entity
                 recordBufferSize = 0;
 
                 //当前文件 行数 超出预设的值时 生成新文件 并关闭当前记录文件
-                if (filePackSize > 0 && tempPackSize == filePackSize)
+                if (filePackSize > 0 && curPackSize == filePackSize)
                 {
-                    tempPackSize = 0;
+                    curPackSize = 0;
                     recordWriter.Close();
                     recordWriter.Dispose();
                     // isWriteFirstRow is not reset, so without a header a new file would begin
