@@ -14,15 +14,15 @@ public class MelvolinCanProtocolUtils
 /// </summary>
 /// <param name="id"></param>
 /// <param name="frameFormat"></param>
-/// <param name="frmaeType"></param>
+/// <param name="frameType"></param>
 /// <returns></returns>
-public static int GetFrameId(int id, int frameFormat, int frmaeType)
+public static int GetFrameId(int id, int frameFormat, int frameType)
 {
     // Format 1 gives (id << 3) | 4, and any other format puts id at bit 21. The shift binds
     // tighter than the OR. For example, id 0x50 with format 0 gives 0x0A000000.
     int _frameId = frameFormat == 1 ? id << 3 | 4 : id << 21;
     // Type 1 sets bit 1 on top of either layout.
-    if (frmaeType == 1)
+    if (frameType == 1)
     {
         _frameId = _frameId | 2;
     }
@@ -41,7 +41,7 @@ public static Byte[] GetStandWrite(int canId, Byte reg, short value)
     List<Byte> list = new List<Byte>();
     // The short value is sent low byte first.
     Byte[] cmd = new Byte[] {
-	    (Byte)0xFF, (Byte)0xAA, (Byte)reg,
+	    (Byte)0xFF, (Byte)0xAA, reg,
 	    (Byte) (value),
 	    (Byte) (value >> 8) };
     // The frame is "AT", the 4-byte frame id in host byte order, a 2-byte length high byte first,
