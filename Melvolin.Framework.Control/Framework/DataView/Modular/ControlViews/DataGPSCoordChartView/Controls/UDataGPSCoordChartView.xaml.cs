@@ -24,13 +24,13 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         /// <summary>
         /// 设置绑定视图模型
         /// </summary>
-        /// <param name="uDataPolarChartView"></param>
-        internal void setViewModel(UDataGPSCoordChartViewModel uDataPolarChartView)
+        /// <param name="uDataGPSCoordChartViewModel"></param>
+        internal void setViewModel(UDataGPSCoordChartViewModel uDataGPSCoordChartViewModel)
         {
             // View and DataContext share one view model. Clear_Click depends on this having been
             // called.
-            DataContext = uDataPolarChartView;
-            this.ViewModel = uDataPolarChartView;
+            DataContext = uDataGPSCoordChartViewModel;
+            this.ViewModel = uDataGPSCoordChartViewModel;
         }
 
         private void Clear_Click(object sender, RoutedEventArgs e)

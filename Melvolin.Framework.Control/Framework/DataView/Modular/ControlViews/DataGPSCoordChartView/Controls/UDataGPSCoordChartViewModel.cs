@@ -10,7 +10,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
     /// </summary>
     public class UDataGPSCoordChartViewModel : Melvolin.Framework.Core.Modular.WPF.BaseViewModel
     {
-        private UDataGPSCoordChartView uDataPolarChartView;
+        private UDataGPSCoordChartView uDataGPSCoordChartView;
         private DeviceModel curDeviceModel;
 
         private string _SelectedName;
@@ -36,7 +36,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
                         if (baseDeviceModels[i].DeviceName.Equals(value))
                         {
                             curDeviceModel = baseDeviceModels[i];
-                            uDataPolarChartView.Chart.ClearData();
+                            uDataGPSCoordChartView.Chart.ClearData();
                             break;
                         }
                     }
@@ -68,7 +68,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
             set
             {
                 // Tells the panel first, so any half-picked measurement is dropped.
-                uDataPolarChartView.Chart.OpenRange(value);
+                uDataGPSCoordChartView.Chart.OpenRange(value);
                 _OpenRange = value;
                 NotifyPropertyChange("OpenRange");
             }
@@ -79,10 +79,10 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         /// <summary>
         /// GPS坐标图控件视图模型构造函数
         /// </summary>
-        /// <param name="uDataPolarChartView"></param>
-        public UDataGPSCoordChartViewModel(UDataGPSCoordChartView uDataPolarChartView)
+        /// <param name="uDataGPSCoordChartView"></param>
+        public UDataGPSCoordChartViewModel(UDataGPSCoordChartView uDataGPSCoordChartView)
         {
-            this.uDataPolarChartView = uDataPolarChartView;
+            this.uDataGPSCoordChartView = uDataGPSCoordChartView;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         public void Init(List<DeviceModel> baseDeviceModels)
         {
             this.baseDeviceModels = baseDeviceModels;
-            if (uDataPolarChartView == null || uDataPolarChartView.Chart == null)
+            if (uDataGPSCoordChartView == null || uDataGPSCoordChartView.Chart == null)
             {
                 return;
             }
@@ -108,12 +108,12 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
             {
                 SPDeviceNames.Add(baseDeviceModels[i].DeviceName);
             }
-            uDataPolarChartView.Chart.ClearData();
+            uDataGPSCoordChartView.Chart.ClearData();
         }
 
         internal void ClearData()
         {
-            uDataPolarChartView.Chart.ClearData();
+            uDataGPSCoordChartView.Chart.ClearData();
         }
 
         /// <summary>
@@ -124,12 +124,12 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.DataGPSCoordChartView
         {
             // Compared by reference, so updates from any device other than the selected one are
             // ignored.
-            if (uDataPolarChartView == null || uDataPolarChartView.Chart == null || deviceModel != curDeviceModel)
+            if (uDataGPSCoordChartView == null || uDataGPSCoordChartView.Chart == null || deviceModel != curDeviceModel)
             {
                 
                 return;
             }
-            var chart = uDataPolarChartView.Chart;
+            var chart = uDataGPSCoordChartView.Chart;
 
             var latitudeText = deviceModel.GetDeviceData("Latitude");
             var longitudeText = deviceModel.GetDeviceData("Longitude");
