@@ -154,12 +154,12 @@ namespace Melvolin.Framework.MagCal.Forms
                 hy.Clear();
                 hz.Clear();
                 DataProcessorContext.AutoReadPause = true;
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, 0, false, "X磁场偏移", true);
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, 0, false, "Y磁场偏移", false);
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, 0, false, "Z磁场偏移", false);
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, 500, false, "X磁场范围", false);
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, 500, false, "Y磁场范围", false);
-                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, 500, false, "Z磁场范围", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HXOFFSET, 0, false, "X磁场偏移", true);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HYOFFSET, 0, false, "Y磁场偏移", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HZOFFSET, 0, false, "Z磁场偏移", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.XMAX, 500, false, "X磁场范围", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.YMAX, 500, false, "Y磁场范围", false);
+                ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.ZMAX, 500, false, "Z磁场范围", false);
                 DataProcessorContext.AutoReadPause = false;
                 isEllipseCalibrating = true;
                 btnEllipse.Text = endTips.ToString();
@@ -176,12 +176,12 @@ namespace Melvolin.Framework.MagCal.Forms
             CMagCali magCali = new CMagCali();
             magCali.Calculate(hx.ToArray(), hy.ToArray(), hz.ToArray(), 1000);
             DataProcessorContext.AutoReadPause = true;
-            bool written = ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 11, (short)magCali.hOffset[0], false, "X磁场偏移", true)
-                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 12, (short)magCali.hOffset[1], false, "Y磁场偏移", false)
-                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 13, (short)magCali.hOffset[2], false, "Z磁场偏移", false)
-                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 28, (short)magCali.hRange[0], false, "X磁场范围", false)
-                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 29, (short)magCali.hRange[1], false, "Y磁场范围", false)
-                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, 30, (short)magCali.hRange[2], true, "Z磁场范围", false);
+            bool written = ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HXOFFSET, (short)magCali.hOffset[0], false, "X磁场偏移", true)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HYOFFSET, (short)magCali.hOffset[1], false, "Y磁场偏移", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.HZOFFSET, (short)magCali.hOffset[2], false, "Z磁场偏移", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.XMAX, (short)magCali.hRange[0], false, "X磁场范围", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.YMAX, (short)magCali.hRange[1], false, "Y磁场范围", false)
+                & ReadWriteRegUtils.WriteReg(deviceModel, Protocol, (byte)Reg.ZMAX, (short)magCali.hRange[2], true, "Z磁场范围", false);
             DataProcessorContext.AutoReadPause = false;
             if (!written)
             {
