@@ -136,16 +136,16 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.ShiNeiDingWeiDingZhi.
                     {
                         if (keys[0].Length == 3)
                         {
-                            row = keys[0].Replace("S", "");
-                            AddHead(row);
+                            col = keys[0].Replace("S", "");
+                            AddHead(col);
                         }
                         if (keys[1].Length == 3)
                         {
-                            col = keys[1].Replace("L", "");
-                            AddRow(col);
+                            row = keys[1].Replace("L", "");
+                            AddRow(row);
                         }
                     }
-                    SetData(row, col, value);
+                    SetData(col, row, value);
                 }
             }
         }
