@@ -112,16 +112,16 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi
             // first 12 characters serve as the device key, so repeated replies give one device.
             if (data.Length > 12 && data[0] == 0x57 && data[1] == 0x54)
             {
-                string BleName = strData.Substring(0, 12);
-                if (findDeviceList.Contains(BleName))
+                string deviceName = strData.Substring(0, 12);
+                if (findDeviceList.Contains(deviceName))
                 {
                     return;
                 }
-                findDeviceList.Add(BleName);
+                findDeviceList.Add(deviceName);
 
                 var localIpPoint = new IPEndPoint(IPAddress.Any, port);
 
-                var dm = DeviceModelFactory.CreateDeviceModel(BleName + "_Tcp", BleName, option.DeviceOption);
+                var dm = DeviceModelFactory.CreateDeviceModel(deviceName + "_Tcp", deviceName, option.DeviceOption);
 
                 var config = new TcpServerConfig
                 {
@@ -131,7 +131,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Tcp.Tcp901Wifi
 
                 dm.Connector = new TcpServerConnector(config);
                 InvokeOnFoundDevice(dm);
-                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), BleName);
+                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), deviceName);
             }
         }
     }

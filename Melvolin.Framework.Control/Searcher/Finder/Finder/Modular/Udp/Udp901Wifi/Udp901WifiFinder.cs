@@ -163,16 +163,16 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
             // prefix is used as the key, so each device is reported once per search.
             if (data.Length > 12 && data[0]==0x57 && data[1] == 0x54)
             {
-                string BleName = strData.Substring(0, 12);
-                if(findDeviceList.Contains(BleName))
+                string deviceName = strData.Substring(0, 12);
+                if(findDeviceList.Contains(deviceName))
                 {
                     return;
                 }
-                findDeviceList.Add(BleName);
+                findDeviceList.Add(deviceName);
 
                 var localIpPoint = new IPEndPoint(IPAddress.Any, port);
 
-                var dm = DeviceModelFactory.CreateDeviceModel(BleName + "_UDP", BleName, option.DeviceOption);
+                var dm = DeviceModelFactory.CreateDeviceModel(deviceName + "_UDP", deviceName, option.DeviceOption);
                
                 var config = new UdpConfig
                 {
@@ -182,7 +182,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
 
                 dm.Connector = new UdpConnector(config);
                 InvokeOnFoundDevice(dm);
-                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), BleName);
+                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), deviceName);
             }
         }
 

@@ -123,14 +123,14 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
             // characters name the device and remove duplicates.
             if (data.Length > 12 && data[0] == 0x57 && data[1] == 0x54)
             {
-                string BleName = strData.Substring(0, 12);
-                if (findDeviceList.Contains(BleName))
+                string deviceName = strData.Substring(0, 12);
+                if (findDeviceList.Contains(deviceName))
                 {
                     return;
                 }
-                findDeviceList.Add(BleName);
+                findDeviceList.Add(deviceName);
 
-                var dm = DeviceModelFactory.CreateDeviceModel(BleName + "_Udp", BleName, option.DeviceOption);
+                var dm = DeviceModelFactory.CreateDeviceModel(deviceName + "_Udp", deviceName, option.DeviceOption);
 
                 var config = new UdpConfig
                 {
@@ -140,7 +140,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.Udp.Udp901Wifi
 
                 dm.Connector = new UdpConnector(config);
                 InvokeOnFoundDevice(dm);
-                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), BleName);
+                InvokeSearchLog(DeviceFoundSuccessTips.ToString(), deviceName);
             }
         }
 
