@@ -41,7 +41,7 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Bwt901ble
             connect.RegisterReceivedObj(rxd);
             #endregion
 
-            int numAct = 0;
+            int successCount = 0;
             for (int j = 0; bauds != null && j < bauds.Count; j++)
             {
                 int baud = bauds[j];
@@ -87,10 +87,10 @@ namespace Melvolin.Searcher.Finder.Finder.Modular.SPort.Bwt901ble
                 #region --- 检查数据 ---
                 if (CheckReturnData(readData))
                 {
-                    numAct++;
-                    // numAct is never reset between bauds, so hits counted at earlier bauds also
+                    successCount++;
+                    // successCount is never reset between bauds, so hits counted at earlier bauds also
                     // count toward this one.
-                    if (numAct > 2) // 因为会受到干扰,需要多次确认
+                    if (successCount > 2) // 因为会受到干扰,需要多次确认
                     {
                         connect.Close();
                         // 找到符合规则的数据
