@@ -51,7 +51,7 @@ namespace Melvolin.Searcher.Finder.Roles
             List<int> baudList = GetBaudList();
             RXD rxd = new RXD();
             connect.RegisterReceivedObj(rxd);
-            int mCount = 0;
+            int successCount = 0;
             // Each baud in the list is tried in order. A null list skips the loop entirely, and
             // the first port that fails to open ends the search on this connector.
             for (int b = 0; baudList != null && b < baudList.Count; b++)
@@ -94,8 +94,8 @@ namespace Melvolin.Searcher.Finder.Roles
                 rxd.BolWaitReturn = true;
                 if (CheckReturnData(lstRet))
                 {
-                    mCount++;
-                    if (mCount > 2)
+                    successCount++;
+                    if (successCount > 2)
                     {
                         // The port is closed before the device model takes over the connector, so
                         // the new owner opens it again itself.
@@ -113,7 +113,7 @@ namespace Melvolin.Searcher.Finder.Roles
                     }
                     // After a valid frame the same baud is tried again, so it must give valid data
                     // three times before a device is reported. Any failed pass moves on to the
-                    // next baud without resetting mCount.
+                    // next baud without resetting successCount.
                     b--;
                 }
 
