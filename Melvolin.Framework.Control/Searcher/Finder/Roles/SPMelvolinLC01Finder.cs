@@ -159,7 +159,7 @@ namespace Melvolin.Searcher.Finder.Roles
                             short v2 = (short)((list[5] << 8) | list[4]);
                             byte[] bytes3 = BitConverter.GetBytes(v1).Concat(BitConverter.GetBytes(v2)).ToArray();
                             UInt32 el = BitConverter.ToUInt32(bytes3, 0);
-                            string ELDT = Convert.ToString((long)el, 2);
+                            string ELDT = Convert.ToString(el, 2);
                             // The binary string is padded to 32 characters so the fixed Substring
                             // offsets always refer to the same bits.
                             ELDT = "".PadLeft(32 - ELDT.Length, '0') + ELDT;
