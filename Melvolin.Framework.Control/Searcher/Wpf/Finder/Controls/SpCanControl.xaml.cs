@@ -41,20 +41,20 @@ public partial class SpCanControl : UserControl
             return;
         }
 
-        string modbusIdHEX = ModbusIdTxtBox.Text;
+        string canIdHEX = ModbusIdTxtBox.Text;
         // Only spaces are trimmed. Tabs or other whitespace remain and make the hex parse fail.
-        modbusIdHEX = modbusIdHEX.Trim(' ');
-        modbusIdHEX = modbusIdHEX.ToUpperInvariant();
+        canIdHEX = canIdHEX.Trim(' ');
+        canIdHEX = canIdHEX.ToUpperInvariant();
         // After ToUpperInvariant only the "0X" form can remain, so this replace is the one that
         // removes the prefix. For example, " 0x1a " becomes "1A", which parses to 26.
-        modbusIdHEX = modbusIdHEX.Replace("0X", "");
-        modbusIdHEX = modbusIdHEX.Replace("0x", "");
-        short modbusId;
+        canIdHEX = canIdHEX.Replace("0X", "");
+        canIdHEX = canIdHEX.Replace("0x", "");
+        short canId;
         try
         {
             // HexNumber does not accept a sign or a prefix. Input above 7FFF overflows Int16 and
             // goes to the catch.
-            modbusId = Int16.Parse(modbusIdHEX, System.Globalization.NumberStyles.HexNumber);
+            canId = Int16.Parse(canIdHEX, System.Globalization.NumberStyles.HexNumber);
 
         }
         catch
@@ -72,7 +72,7 @@ public partial class SpCanControl : UserControl
         SPConnector SPConnector = new SPConnector(config);
         // The key joins the port name with the normalized hex text, for example "COM3" + "1A"
         // gives "COM3"+"1A". Different ids on one port therefore get different keys.
-        Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + modbusIdHEX, modbusIdHEX, option.DeviceOption);
+        Melvolin.Framework.Core.Modular.Sensor.Device.DeviceModel deviceModel = DeviceModelFactory.CreateDeviceModel(connectControl.Option.SelectedPortName + canIdHEX, canIdHEX, option.DeviceOption);
         deviceModel.Connector = SPConnector;
 
         #endregion
@@ -80,7 +80,7 @@ public partial class SpCanControl : UserControl
         #region "构建设备"
 
         // The address is stored as decimal text, so hex "1A" is stored as "26".
-        deviceModel.SetAddr(modbusId + "");
+        deviceModel.SetAddr(canId + "");
         deviceModel.SetDeviceData(InnerKeys.CanBaud, CanBaudComboBox.Text);
  
         #endregion
