@@ -82,8 +82,8 @@ public partial class PlaybackLinkItem : UserControl , LinkItem
             object obj = this.RootContent.Items[i];
             if (obj is DeviceItem)
             {
-                DeviceItem devobj = obj as DeviceItem;
-                if (devobj.deviceModel == deviceModel)
+                DeviceItem deviceItem = obj as DeviceItem;
+                if (deviceItem.deviceModel == deviceModel)
                 {
                     this.RootContent.Items.Remove(obj);
                 }
@@ -107,8 +107,8 @@ public partial class PlaybackLinkItem : UserControl , LinkItem
             object obj = this.RootContent.Items[i];
             if (obj is DeviceItem)
             {
-                DeviceItem devobj = obj as DeviceItem;
-                devobj.Dispose();
+                DeviceItem deviceItem = obj as DeviceItem;
+                deviceItem.Dispose();
             }
         }
     }

@@ -126,9 +126,9 @@ namespace Melvolin.Searcher.Wpf.Finder.FinderManager.TcpServe
                 object obj = RootContent.Items[i];
                 if (obj is DeviceItem)
                 {
-                    DeviceItem dm = obj as DeviceItem;
+                    DeviceItem deviceItem = obj as DeviceItem;
 
-                    if (dm.deviceModel == deviceModel)
+                    if (deviceItem.deviceModel == deviceModel)
                     {
                         this.RootContent.Items.Remove(obj);
                     }
@@ -159,8 +159,8 @@ namespace Melvolin.Searcher.Wpf.Finder.FinderManager.TcpServe
                 object obj = RootContent.Items[i];
                 if (obj is DeviceItem)
                 {
-                    DeviceItem dm = obj as DeviceItem;
-                    dm.Dispose();
+                    DeviceItem deviceItem = obj as DeviceItem;
+                    deviceItem.Dispose();
                 }
             }
         }
