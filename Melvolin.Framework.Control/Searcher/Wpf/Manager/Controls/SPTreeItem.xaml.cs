@@ -141,8 +141,8 @@ namespace Melvolin.Searcher.Wpf.Manager.Controls
       // the box so the box matches the found device.
       SPConnector spConnector = deviceModel.Connector as SPConnector;
       BaudComboBox.Text = spConnector.SerialPortConfig.BaudRate.ToString();
-      DeviceItem MyTreeViewItem = new DeviceItem(this, deviceModel);
-      this.RootContent.Items.Add(MyTreeViewItem);
+      DeviceItem deviceItem = new DeviceItem(this, deviceModel);
+      this.RootContent.Items.Add(deviceItem);
     }
 
     #region SPConnector

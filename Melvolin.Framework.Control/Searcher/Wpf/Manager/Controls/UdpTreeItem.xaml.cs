@@ -92,8 +92,8 @@ namespace Melvolin.Searcher.Wpf.Manager.Controls
 
     public void OnFindDevice(DeviceModel deviceModel)
     {
-      DeviceItem MyTreeViewItem = new DeviceItem(this, deviceModel);
-      this.RootContent.Items.Add(MyTreeViewItem);
+      DeviceItem deviceItem = new DeviceItem(this, deviceModel);
+      this.RootContent.Items.Add(deviceItem);
     }
 
     public void OnRemoveDevice(DeviceModel deviceModel)
