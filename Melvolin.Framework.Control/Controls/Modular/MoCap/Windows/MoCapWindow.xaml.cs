@@ -65,8 +65,7 @@ namespace Melvolin.Controls.Modular.MoCap.Windows
                 // The device list is fetched again on every pass, so devices opened later are
                 // picked up. The count is read each iteration while the list may change
                 // underneath.
-                DeviceManager _dm = DeviceManager.GetInstance();
-                List<DeviceModel> ModelList = _dm.DeviceModels;
+                List<DeviceModel> ModelList = DeviceManager.GetInstance().DeviceModels;
                 for (int i = 0; i < ModelList.Count; i++)
                 {
                     try

@@ -37,8 +37,7 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Modular.C
             {
                 vMEWData.valueList.RemoveAt(index);
 
-                String PropertyName = "valueList";
-                vMEWData.NotifyPropertyChange(PropertyName);
+                vMEWData.NotifyPropertyChange("valueList");
 
                 // The list raises no change events of its own, so the grid's source is cleared and
                 // reassigned to show the removal.
