@@ -32,12 +32,12 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
             XmlSerializer serializer = new XmlSerializer(config.GetType());
             // If serialization throws, the writer is never closed and the file handle stays open
             // until finalization.
-            System.IO.TextWriter w1 = new System.IO.StreamWriter(savePath);
+            System.IO.TextWriter writer = new System.IO.StreamWriter(savePath);
             //序列化对象
-            serializer.Serialize(w1, config);
+            serializer.Serialize(writer, config);
             //将清除缓存区数据，强制输出数据
-            w1.Flush();
-            w1.Close();
+            writer.Flush();
+            writer.Close();
             return true;
         }
         /// <summary>
@@ -54,12 +54,12 @@ namespace Melvolin.Framework.Configurator.Modular.General_Configurator.Utils
             {
                 // DTD processing is prohibited and no resolver is set, so the file cannot pull in
                 // external entities.
-                XmlSerializer serializer1 = new XmlSerializer(new SetEditConfig().GetType());
+                XmlSerializer serializer = new XmlSerializer(new SetEditConfig().GetType());
 
                 stream = new System.IO.FileStream(configPath, System.IO.FileMode.Open);
                 XmlReader reader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null });
                 //字段序列化
-                setEditConfig = (SetEditConfig)serializer1.Deserialize(reader);
+                setEditConfig = (SetEditConfig)serializer.Deserialize(reader);
                 //将清除缓存区数据，强制输出数据
                 stream.Flush();
                 stream.Close();
