@@ -20,7 +20,7 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                 objReader = new StreamReader(strFileName);
 
                 string sLine = "";
-                string arrText="";
+                string hexData="";
 
                 // The first line is read and discarded before the loop starts, so its data bytes
                 // never reach the output.
@@ -40,18 +40,18 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                             break;
                         // read record type
                         if (sLine.Substring(7, 2) == "00")
-                            arrText =arrText+ sLine.Substring(9, sLine.Length - 11);
+                            hexData =hexData+ sLine.Substring(9, sLine.Length - 11);
                     }
                 }
 
                 objReader.Close();                
                 int i;
                 int index = 0;
-                int len = arrText.Length;
+                int len = hexData.Length;
                 byte[] bytes = new byte[len / 2];
                 for (i = 0; i < len; i = i + 2)
                 {
-                    bytes[index] = (byte)Int16.Parse(arrText.Substring(i, 2),
+                    bytes[index] = (byte)Int16.Parse(hexData.Substring(i, 2),
 
                         NumberStyles.HexNumber);
                     index++;
@@ -65,9 +65,9 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
 
                 // Path.ChangeExtension overwrites any existing .bin file of the same base name,
                 // because FileMode.Create truncates it.
-                string OutputFileTemp = Path.ChangeExtension(strFileName, "bin");
+                string binFilePath = Path.ChangeExtension(strFileName, "bin");
 
-                FileStream fs = new FileStream(OutputFileTemp,FileMode.Create);//创建文件流
+                FileStream fs = new FileStream(binFilePath,FileMode.Create);//创建文件流
                 BinaryWriter bw = new BinaryWriter(fs);//将文件流作为BinaryWriter的参数
                 bw.Write(bytes,0,bytes.Length);//将bytes数组写入文件
                 bw.Flush();//清空缓冲区
