@@ -102,11 +102,11 @@ namespace Melvolin.Framework.DataView.Modular.ControlViews.BaiduMapView.Controls
         /// doubles are formatted with the invariant culture, so the decimal separator is always a
         /// dot. Send failures are only written to the console.
         /// </summary>
-        public void addPoint(double lont, double lat, string color)
+        public void addPoint(double lng, double lat, string color)
         {
             try
             {
-                string s = "AT+INVOKE_SCRIPT=addPoint," + lont.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + color + "\r\n";
+                string s = "AT+INVOKE_SCRIPT=addPoint," + lng.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + lat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + color + "\r\n";
                 ASCIIEncoding asciiEncoding = new ASCIIEncoding();
 
                 var sendbytes = asciiEncoding.GetBytes(s);
