@@ -37,18 +37,17 @@ namespace Melvolin.Framework.Control.Modular.Configurator.Windows
             configurator = (IConfigurator)type.Assembly.CreateInstance(type.FullName);
             sensorConfigurator = configurator;
 
-            Core.Modular.Sensor.Modular.Configurator.Interface.IConfigurator sensorConfiguratorTemp = configurator;
             //继承自WPF Control
-            if (sensorConfiguratorTemp is System.Windows.Controls.Control)
+            if (configurator is System.Windows.Controls.Control)
             {
-                System.Windows.Controls.Control sensorConfigurator = sensorConfiguratorTemp as System.Windows.Controls.Control;
-                WPFConfigtor(sensorConfiguratorTemp, sensorConfigurator);
+                System.Windows.Controls.Control sensorConfigurator = configurator as System.Windows.Controls.Control;
+                WPFConfigtor(configurator, sensorConfigurator);
             }
             //继承自Winform Control
-            else if (sensorConfiguratorTemp is System.Windows.Forms.Control)
+            else if (configurator is System.Windows.Forms.Control)
             {
-                System.Windows.Forms.Control sensorConfigurator = sensorConfiguratorTemp as System.Windows.Forms.Control;
-                WinFormConfigtor(sensorConfiguratorTemp, sensorConfigurator);
+                System.Windows.Forms.Control sensorConfigurator = configurator as System.Windows.Forms.Control;
+                WinFormConfigtor(configurator, sensorConfigurator);
             }
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             
