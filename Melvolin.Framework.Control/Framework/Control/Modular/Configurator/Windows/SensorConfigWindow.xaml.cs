@@ -40,14 +40,14 @@ namespace Melvolin.Framework.Control.Modular.Configurator.Windows
             //继承自WPF Control
             if (configurator is System.Windows.Controls.Control)
             {
-                System.Windows.Controls.Control sensorConfigurator = configurator as System.Windows.Controls.Control;
-                WPFConfigtor(configurator, sensorConfigurator);
+                System.Windows.Controls.Control control = configurator as System.Windows.Controls.Control;
+                WPFConfigtor(configurator, control);
             }
             //继承自Winform Control
             else if (configurator is System.Windows.Forms.Control)
             {
-                System.Windows.Forms.Control sensorConfigurator = configurator as System.Windows.Forms.Control;
-                WinFormConfigtor(configurator, sensorConfigurator);
+                System.Windows.Forms.Control control = configurator as System.Windows.Forms.Control;
+                WinFormConfigtor(configurator, control);
             }
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             
