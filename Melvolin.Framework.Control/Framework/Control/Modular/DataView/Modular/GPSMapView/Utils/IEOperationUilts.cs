@@ -50,12 +50,12 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Utils
             var appName = System.IO.Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
             // The version is mapped to an emulation mode value. Unknown versions fall back to the
             // IE11 value.
-            uint BrowserEmulationAsIE7 = GeoEmulationModee(ieVersion);
+            uint emulationMode = GeoEmulationModee(ieVersion);
 
             var featureControlRegKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Main\FeatureControl\";
 
             Microsoft.Win32.Registry.SetValue(featureControlRegKey + "FEATURE_BROWSER_EMULATION",
-                    appName, BrowserEmulationAsIE7, Microsoft.Win32.RegistryValueKind.DWord);
+                    appName, emulationMode, Microsoft.Win32.RegistryValueKind.DWord);
 
 
             
