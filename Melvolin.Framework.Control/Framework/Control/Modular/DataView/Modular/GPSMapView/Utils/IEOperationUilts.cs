@@ -50,7 +50,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Utils
             var appName = System.IO.Path.GetFileName(Process.GetCurrentProcess().MainModule.FileName);
             // The version is mapped to an emulation mode value. Unknown versions fall back to the
             // IE11 value.
-            uint emulationMode = GeoEmulationModee(ieVersion);
+            uint emulationMode = GetEmulationMode(ieVersion);
 
             var featureControlRegKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Main\FeatureControl\";
 
@@ -69,7 +69,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Utils
         /// </summary>
         /// <param name="browserVersion">模式参数值</param>
         
-        public static UInt32 GeoEmulationModee(int browserVersion)
+        public static UInt32 GetEmulationMode(int browserVersion)
         {
             UInt32 mode = 11000; // Internet Explorer 11. Webpages are displayed in IE11 Standards mode, regardless of the !DOCTYPE directive.
             switch (browserVersion)
