@@ -85,15 +85,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView
             // again does not leave stale rows.
             this.DeviceModelList = deviceModels;
             DataGridViewGroupItemModelDict.Clear();
-            var URRowDefinitionGrid = DataGridView.UListViewItemGrid;
-            URRowDefinitionGrid.Children.Clear();
-            var URRowDefCollection = URRowDefinitionGrid.RowDefinitions;
+            var UListViewItemGrid = DataGridView.UListViewItemGrid;
+            UListViewItemGrid.Children.Clear();
+            var URRowDefCollection = UListViewItemGrid.RowDefinitions;
             URRowDefCollection.Clear();
             int rowNum = 0;
             for (int v = 0; v < deviceModels.Count; v++)
             {
                 DeviceModel deviceModel = deviceModels[v];
-                AddDevice(deviceModel, URRowDefCollection, URRowDefinitionGrid, rowNum);
+                AddDevice(deviceModel, URRowDefCollection, UListViewItemGrid, rowNum);
                 rowNum += 1;
             }
             // With no devices, one placeholder named by the no-device text is added so the view is
@@ -101,7 +101,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView
             if (deviceModels.Count == 0)
             {
                 DeviceModel deviceModel = Core.Modular.Sensor.Device.Utils.DeviceModelFactory.CreateDeviceModel(AppStrings.NoDeviceConnected.ToString(), new Core.Modular.Sensor.Device.Entity.DeviceOption());
-                AddDevice(deviceModel, URRowDefCollection, URRowDefinitionGrid, rowNum);
+                AddDevice(deviceModel, URRowDefCollection, UListViewItemGrid, rowNum);
             }
         }
 
