@@ -45,7 +45,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
             }
             // The x value is taken before the dispatcher hop, so samples keep their arrival order.
             double _dot = dot++;
-            Action LeadSatellitesAction = () =>
+            Action appendAction = () =>
             {
                 // Extra values or extra lines are ignored; only min(datas.Length,
                 // LineGraphs.Count) series are updated.
@@ -74,7 +74,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
                 }
             };
             // Lists and LineGraphs are changed only on the plot's dispatcher thread.
-            this.plotter.Dispatcher.BeginInvoke(LeadSatellitesAction);
+            this.plotter.Dispatcher.BeginInvoke(appendAction);
         }
 
         /// 清空图表
