@@ -70,7 +70,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         private void AddDevice(DeviceModel baseDeviceModel, RowDefinitionCollection URRowDefCollection, System.Windows.Controls.Grid UListViewItemGrid, int rowNum)
         {
 
-            string bluetoothName = baseDeviceModel.DeviceName;
+            string deviceName = baseDeviceModel.DeviceName;
             RowDefinition rowDef = new RowDefinition();
             rowDef.Height = new GridLength(1d, GridUnitType.Star);
             URRowDefCollection.Add(rowDef);
@@ -84,9 +84,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
 
             // Devices are keyed by name. For a duplicate name, only the first device's model
             // receives updates, but every device still gets a page.
-            if (!DataGridViewGroupItemModelDict.ContainsKey(bluetoothName))
+            if (!DataGridViewGroupItemModelDict.ContainsKey(deviceName))
             {
-                DataGridViewGroupItemModelDict.Add(bluetoothName, scatterPlotViewGroupItemModel);
+                DataGridViewGroupItemModelDict.Add(deviceName, scatterPlotViewGroupItemModel);
             }
         }
 
@@ -96,8 +96,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         /// </summary>
         public void OnRealUpdate(DeviceModel deviceModel)
         {
-            string bluetoothName = deviceModel.DeviceName;
-            if (DataGridViewGroupItemModelDict.ContainsKey(bluetoothName))
+            string deviceName = deviceModel.DeviceName;
+            if (DataGridViewGroupItemModelDict.ContainsKey(deviceName))
             {
                 List<double> DataList = new List<double>();
                 List<ScatterPlotEChartPointInfo> scatterPlotEChartPointInfos = new List<ScatterPlotEChartPointInfo>();
@@ -129,7 +129,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
                 if (scatterPlotEChartPointInfos.Count == ViewOption.Items.Count)
                 {
                     //拆分创建各个数据点到对应的图表
-                    DataGridViewGroupItemModelDict[bluetoothName].AddPoint(scatterPlotEChartPointInfos);
+                    DataGridViewGroupItemModelDict[deviceName].AddPoint(scatterPlotEChartPointInfos);
                 }
             }
         }
