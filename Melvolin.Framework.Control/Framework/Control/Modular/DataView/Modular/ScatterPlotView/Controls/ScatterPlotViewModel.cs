@@ -58,8 +58,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
             // With no devices, one placeholder device is added so the view still shows a page.
             if (deviceModels.Count == 0)
             {
-                DeviceModel deviceModel2 = Core.Modular.Sensor.Device.Utils.DeviceModelFactory.CreateDeviceModel(AppStrings.NoDeviceConnected.ToString(), new DeviceOption());
-                AddDevice(deviceModel2, RowDefinitionCollection, UListViewItemGrid, rows);
+                DeviceModel deviceModel = Core.Modular.Sensor.Device.Utils.DeviceModelFactory.CreateDeviceModel(AppStrings.NoDeviceConnected.ToString(), new DeviceOption());
+                AddDevice(deviceModel, RowDefinitionCollection, UListViewItemGrid, rows);
             }
 
         }
