@@ -21,7 +21,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         private ScatterPlotEChartViewOption ViewOption;
         private List<DeviceModel> DeviceModelList;
 
-        private Dictionary<string, ScatterPlotViewGroupItemModel> DataGridViewGroupItemModelDict = new Dictionary<string, ScatterPlotViewGroupItemModel>();
+        private Dictionary<string, ScatterPlotViewGroupItemModel> ScatterPlotViewGroupItemModelDict = new Dictionary<string, ScatterPlotViewGroupItemModel>();
 
         /// <summary>
         /// ScatterPlotViewModel的构造方法
@@ -42,7 +42,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         public void Init(List<DeviceModel> deviceModels)
         {
             this.DeviceModelList = deviceModels;
-            DataGridViewGroupItemModelDict.Clear();
+            ScatterPlotViewGroupItemModelDict.Clear();
             System.Windows.Controls.Grid UListViewItemGrid = scatterPlotView.UListViewItemGrid;
             UListViewItemGrid.Children.Clear();
             RowDefinitionCollection RowDefinitionCollection = UListViewItemGrid.RowDefinitions;
@@ -84,9 +84,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
 
             // Devices are keyed by name. For a duplicate name, only the first device's model
             // receives updates, but every device still gets a page.
-            if (!DataGridViewGroupItemModelDict.ContainsKey(deviceName))
+            if (!ScatterPlotViewGroupItemModelDict.ContainsKey(deviceName))
             {
-                DataGridViewGroupItemModelDict.Add(deviceName, scatterPlotViewGroupItemModel);
+                ScatterPlotViewGroupItemModelDict.Add(deviceName, scatterPlotViewGroupItemModel);
             }
         }
 
@@ -97,7 +97,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         public void OnRealUpdate(DeviceModel deviceModel)
         {
             string deviceName = deviceModel.DeviceName;
-            if (DataGridViewGroupItemModelDict.ContainsKey(deviceName))
+            if (ScatterPlotViewGroupItemModelDict.ContainsKey(deviceName))
             {
                 List<double> DataList = new List<double>();
                 List<ScatterPlotEChartPointInfo> scatterPlotEChartPointInfos = new List<ScatterPlotEChartPointInfo>();
@@ -129,14 +129,14 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
                 if (scatterPlotEChartPointInfos.Count == ViewOption.Items.Count)
                 {
                     //拆分创建各个数据点到对应的图表
-                    DataGridViewGroupItemModelDict[deviceName].AddPoint(scatterPlotEChartPointInfos);
+                    ScatterPlotViewGroupItemModelDict[deviceName].AddPoint(scatterPlotEChartPointInfos);
                 }
             }
         }
 
         public void Dispose()
         {
-            DataGridViewGroupItemModelDict.Clear();
+            ScatterPlotViewGroupItemModelDict.Clear();
         }
     }
 }
