@@ -32,15 +32,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Contr
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // Shows stored entries joined by ";" and skips empty ones, e.g. ["a","b"] → "a;b".
-            List<string> t = Utils.OriDataUtils.GetFilter();
-            for (int i = 0; i < t.Count; i++)
+            List<string> entries = Utils.OriDataUtils.GetFilter();
+            for (int i = 0; i < entries.Count; i++)
             {
-                if (string.IsNullOrEmpty(t[i]))
+                if (string.IsNullOrEmpty(entries[i]))
                     continue;
-                string _str = t[i];
-                if (i + 1 != t.Count)
-                    _str += ";";
-                richText.AppendText(_str);
+                string entry = entries[i];
+                if (i + 1 != entries.Count)
+                    entry += ";";
+                richText.AppendText(entry);
             }
         }
 
