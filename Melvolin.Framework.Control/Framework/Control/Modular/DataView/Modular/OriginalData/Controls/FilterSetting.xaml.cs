@@ -49,8 +49,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Contr
              // The document text ends with a paragraph break. Line breaks are removed, so "a" and
              // "b" on two lines become "ab". Full-width "；" counts as ";".
              string data = new System.Windows.Documents.TextRange(richText.Document.ContentStart, richText.Document.ContentEnd).Text;
-            string _data = data.Replace("\r\n", "").Replace("；", ";");
-            viewModel.SetFilter(_data);
+            viewModel.SetFilter(data.Replace("\r\n", "").Replace("；", ";"));
             // Lets the owner reload the filter once it has been saved.
             LoadFilter?.Invoke();   
             this.Close();
