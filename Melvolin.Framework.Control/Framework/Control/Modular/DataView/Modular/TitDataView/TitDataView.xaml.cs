@@ -116,10 +116,10 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitDataView
                 // Devices without a matching item are skipped.
                 if (TitMainKeyConn.ContainsKey(deviceModel.DeviceId))
                 {
-                    TitDataViewItem titMainItem = TitMainKeyConn[deviceModel.DeviceId];
+                    TitDataViewItem titDataViewItem = TitMainKeyConn[deviceModel.DeviceId];
 
 
-                    titMainItem.SettingDate(deviceModel);
+                    titDataViewItem.SettingDate(deviceModel);
                 }
             }
         }
