@@ -38,9 +38,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
         /// <summary>
         /// Fractional part of the length is dropped by the short cast, e.g. 12.7 becomes 12.
         /// </summary>
-        private void _UCyteNiaTitMain_ChangeLengthEvent(double lengTh)
+        private void _UCyteNiaTitMain_ChangeLengthEvent(double length)
         {
-            iWriteReg(66, (short)lengTh, true, "写入", true);
+            iWriteReg(66, (short)length, true, "写入", true);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.TitMainView.Contro
 
         }
 
-        public delegate void ChangeLengthEventHanddler(double lengTh);
+        public delegate void ChangeLengthEventHanddler(double length);
 
         public event ChangeLengthEventHanddler ChangeLengthEvent;
 
