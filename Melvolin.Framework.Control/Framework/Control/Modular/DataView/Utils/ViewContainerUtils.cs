@@ -88,9 +88,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Utils
             List<DeviceModel> list = new List<DeviceModel>();
             // Returns a new list holding only devices with IsOpen set; the input list is left
             // unchanged.
-            for (int i1 = 0; i1 < deviceModelList.Count; i1++)
+            for (int i = 0; i < deviceModelList.Count; i++)
             {
-                DeviceModel device = deviceModelList[i1];
+                DeviceModel device = deviceModelList[i];
                 if (device.IsOpen)
                 {
                     list.Add(device);
