@@ -40,7 +40,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GPSMapView.Control
             }
 
             // Reads from the configured DeviceModelList[0], not from the argument e.
-            if (DeviceModelList != null && DeviceModelList.Count  > 0 && DeviceModelList != null)
+            if (DeviceModelList != null && DeviceModelList.Count  > 0)
             {
                 //获取配置的设备
                 var deviceModel = DeviceModelList[0];
