@@ -32,15 +32,15 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Contr
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // Shows stored entries joined by ";" and skips empty ones, e.g. ["a","b"] → "a;b".
-            List<string> t = Utils.OriDataUtils.GetFilter();
-            for (int i = 0; i < t.Count; i++)
+            List<string> entries = Utils.OriDataUtils.GetFilter();
+            for (int i = 0; i < entries.Count; i++)
             {
-                if (string.IsNullOrEmpty(t[i]))
+                if (string.IsNullOrEmpty(entries[i]))
                     continue;
-                string _str = t[i];
-                if (i + 1 != t.Count)
-                    _str += ";";
-                richText.AppendText(_str);
+                string entry = entries[i];
+                if (i + 1 != entries.Count)
+                    entry += ";";
+                richText.AppendText(entry);
             }
         }
 
@@ -49,8 +49,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.OriginalData.Contr
              // The document text ends with a paragraph break. Line breaks are removed, so "a" and
              // "b" on two lines become "ab". Full-width "；" counts as ";".
              string data = new System.Windows.Documents.TextRange(richText.Document.ContentStart, richText.Document.ContentEnd).Text;
-            string _data = data.Replace("\r\n", "").Replace("；", ";");
-            viewModel.SetFilter(_data);
+            viewModel.SetFilter(data.Replace("\r\n", "").Replace("；", ";"));
             // Lets the owner reload the filter once it has been saved.
             LoadFilter?.Invoke();   
             this.Close();

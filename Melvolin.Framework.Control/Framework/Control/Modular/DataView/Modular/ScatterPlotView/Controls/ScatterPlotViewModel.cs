@@ -21,7 +21,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         private ScatterPlotEChartViewOption ViewOption;
         private List<DeviceModel> DeviceModelList;
 
-        private Dictionary<string, ScatterPlotViewGroupItemModel> DataGridViewGroupItemModelDict = new Dictionary<string, ScatterPlotViewGroupItemModel>();
+        private Dictionary<string, ScatterPlotViewGroupItemModel> ScatterPlotViewGroupItemModelDict = new Dictionary<string, ScatterPlotViewGroupItemModel>();
 
         /// <summary>
         /// ScatterPlotViewModel的构造方法
@@ -42,7 +42,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         public void Init(List<DeviceModel> deviceModels)
         {
             this.DeviceModelList = deviceModels;
-            DataGridViewGroupItemModelDict.Clear();
+            ScatterPlotViewGroupItemModelDict.Clear();
             System.Windows.Controls.Grid UListViewItemGrid = scatterPlotView.UListViewItemGrid;
             UListViewItemGrid.Children.Clear();
             RowDefinitionCollection RowDefinitionCollection = UListViewItemGrid.RowDefinitions;
@@ -58,8 +58,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
             // With no devices, one placeholder device is added so the view still shows a page.
             if (deviceModels.Count == 0)
             {
-                DeviceModel deviceModel2 = Core.Modular.Sensor.Device.Utils.DeviceModelFactory.CreateDeviceModel(AppStrings.NoDeviceConnected.ToString(), new DeviceOption());
-                AddDevice(deviceModel2, RowDefinitionCollection, UListViewItemGrid, rows);
+                DeviceModel deviceModel = Core.Modular.Sensor.Device.Utils.DeviceModelFactory.CreateDeviceModel(AppStrings.NoDeviceConnected.ToString(), new DeviceOption());
+                AddDevice(deviceModel, RowDefinitionCollection, UListViewItemGrid, rows);
             }
 
         }
@@ -70,7 +70,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         private void AddDevice(DeviceModel baseDeviceModel, RowDefinitionCollection URRowDefCollection, System.Windows.Controls.Grid UListViewItemGrid, int rowNum)
         {
 
-            string bluetoothName = baseDeviceModel.DeviceName;
+            string deviceName = baseDeviceModel.DeviceName;
             RowDefinition rowDef = new RowDefinition();
             rowDef.Height = new GridLength(1d, GridUnitType.Star);
             URRowDefCollection.Add(rowDef);
@@ -84,9 +84,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
 
             // Devices are keyed by name. For a duplicate name, only the first device's model
             // receives updates, but every device still gets a page.
-            if (!DataGridViewGroupItemModelDict.ContainsKey(bluetoothName))
+            if (!ScatterPlotViewGroupItemModelDict.ContainsKey(deviceName))
             {
-                DataGridViewGroupItemModelDict.Add(bluetoothName, scatterPlotViewGroupItemModel);
+                ScatterPlotViewGroupItemModelDict.Add(deviceName, scatterPlotViewGroupItemModel);
             }
         }
 
@@ -96,8 +96,8 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
         /// </summary>
         public void OnRealUpdate(DeviceModel deviceModel)
         {
-            string bluetoothName = deviceModel.DeviceName;
-            if (DataGridViewGroupItemModelDict.ContainsKey(bluetoothName))
+            string deviceName = deviceModel.DeviceName;
+            if (ScatterPlotViewGroupItemModelDict.ContainsKey(deviceName))
             {
                 List<double> DataList = new List<double>();
                 List<ScatterPlotEChartPointInfo> scatterPlotEChartPointInfos = new List<ScatterPlotEChartPointInfo>();
@@ -129,14 +129,14 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ScatterPlotView.Co
                 if (scatterPlotEChartPointInfos.Count == ViewOption.Items.Count)
                 {
                     //拆分创建各个数据点到对应的图表
-                    DataGridViewGroupItemModelDict[bluetoothName].AddPoint(scatterPlotEChartPointInfos);
+                    ScatterPlotViewGroupItemModelDict[deviceName].AddPoint(scatterPlotEChartPointInfos);
                 }
             }
         }
 
         public void Dispose()
         {
-            DataGridViewGroupItemModelDict.Clear();
+            ScatterPlotViewGroupItemModelDict.Clear();
         }
     }
 }
