@@ -74,14 +74,13 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
         }
 
         /// <summary>
-        /// ResetConfig runs before LoadConfig, so the file is always first overwritten with the
-        /// default items, and LoadConfig then reads that file back.
+        /// LoadConfig reads the saved file, and writes the default items to it only when it is
+        /// missing or unreadable.
         /// </summary>
         public void LoadData(List<DeviceModel> deviceModelList )
         {
             // ConfigurableChartViewOption must already be set here, because ResetConfig copies its
             // Items.
-            ResetConfig();
             LoadConfig();
             ViewModel = new ConfigurableChartViewModel(this, ConfigurableChartViewOption, CustomConfigurableChartConfig);
             this.DataContext = ViewModel;
