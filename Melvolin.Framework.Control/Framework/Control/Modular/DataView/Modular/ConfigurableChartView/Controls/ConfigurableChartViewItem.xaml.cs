@@ -271,9 +271,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
         /// </summary>
         void SetDotCount()
         {
-            // Caps the point count at 500 and writes the capped value back so the text box shows
-            // it; values at or below 500, including zero or negatives, pass through unchanged.
-            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount;
+            // Keeps the point count between 0 and 500 and writes the kept value back so the text
+            // box shows it; a negative count would make the trimming in AppendData throw.
+            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount < 0 ? 0 : ViewModel.dotCount;
             ViewModel.dotCount = dotCount;
         }
         /// <summary>
