@@ -234,9 +234,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
             WpfPlot1.Plot.Clear();
             WpfPlot1.Refresh();
 
-            // The count is capped at 10000 points, and the capped value is written back so the
-            // text box shows it.
-            this.dotCount = this.ViewModel.dotCount > 10000 ? 10000 : this.ViewModel.dotCount;
+            // The count is kept between 1 and 10000 points, and the kept value is written back so
+            // the text box shows it.
+            this.dotCount = this.ViewModel.dotCount > 10000 ? 10000 : this.ViewModel.dotCount < 1 ? 1 : this.ViewModel.dotCount;
             ViewModel.dotCount = this.dotCount;
             for (int i = 0; i < ybuffer.Count; i++)
             {

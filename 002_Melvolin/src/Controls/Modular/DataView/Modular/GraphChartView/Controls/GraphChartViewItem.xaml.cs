@@ -149,9 +149,9 @@ namespace Melvolin.Controls.Modular.DataView.Modular.GraphChartView.Controls
         }
         private void SetDotCount()
         {
-            // The value is capped at 500 and written back so the bound text box shows the capped
-            // value; for example, 10000 becomes 500.
-            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount;
+            // The value is kept between 0 and 500 and written back so the bound text box shows the
+            // kept value; for example, 10000 becomes 500 and -5 becomes 0.
+            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount < 0 ? 0 : ViewModel.dotCount;
             ViewModel.dotCount = dotCount;
         }
 

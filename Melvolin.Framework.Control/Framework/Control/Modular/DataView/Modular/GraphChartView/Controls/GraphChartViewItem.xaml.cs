@@ -124,9 +124,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.GraphChartView.Con
         private void SetDotCount()
         {
              
-            // Caps the shown point count at 500 and writes the capped value back so the text box
-            // shows it; for example, 10000 becomes 500.
-            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount;
+            // Keeps the shown point count between 0 and 500 and writes the kept value back so the
+            // text box shows it; for example, 10000 becomes 500 and -5 becomes 0.
+            dotCount = ViewModel.dotCount > 500 ? 500 : ViewModel.dotCount < 0 ? 0 : ViewModel.dotCount;
             ViewModel.dotCount = dotCount;
         }
         /// 设置最大显示点数
