@@ -326,8 +326,8 @@ namespace Melvolin.Controls.Modular.DataView.Modular.ConfigurableChartView.Contr
                         else {
                             val = chartDatas[key];
                         }
-                        // Invariant culture, so "1.5" parses the same on any system locale.
-                        bol = Double.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out datalist[i]);
+                        // Current culture, the one the processors and scripts write the values in.
+                        bol = Double.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out datalist[i]);
                         if (!bol)
                         {
                             break;

@@ -329,9 +329,9 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.ConfigurableChartV
                         {
                             value = data[key];
                         }
-                        // Invariant culture, so values must use "." as the decimal separator
-                        // whatever the system locale.
-                        isSuccess = double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out yelement[j]);
+                        // Current culture, the one the processors and scripts write the values
+                        // in, so "1,5" parses under a comma-decimal locale.
+                        isSuccess = double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.CurrentCulture, out yelement[j]);
                         if (!isSuccess)
                         {
                             break;
