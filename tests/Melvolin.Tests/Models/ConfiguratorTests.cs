@@ -8,6 +8,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
+using Melvolin.IxtaNex.Modular.HWT101485.Controls;
 using Melvolin.IxtaNex.Modular.HWT3100;
 using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
@@ -158,6 +159,25 @@ namespace Melvolin.Tests.Models
                 Thread.Sleep(300);
                 Assert.Equal(before, rig.Sensor.Commands.Count);
                 Assert.Equal("80", rig.Device.GetDeviceData("ADDR"));
+            }
+        }
+
+        [Fact]
+        public void ModbusWT101ReadFillsTheCommunicationRateWithoutWritingItBack()
+        {
+            Func<byte[], byte[]> answer = cmd => cmd.Length == 8 && cmd[1] == 0x03
+                ? Frames.ModbusReadReply(cmd[0], Register(cmd[3]), Register(cmd[3] + 1), Register(cmd[3] + 2), Register(cmd[3] + 3))
+                : null;
+            using (var rig = new Rig(new Modbus16ProtocolResolver(), new WT101485Configurator(), "80", answer))
+            {
+                var rate = rig.Field<ComboBox>("cmbWT101CRate");
+                int before = rig.Sensor.Commands.Count;
+                rig.Configurator.ReadParameter();
+                Assert.True(Pump(() => rate.SelectedIndex == 0, 5000));
+                Pump(1000);
+
+                Assert.DoesNotContain(rig.Sensor.Commands.Skip(before), cmd => cmd[1] == 0x06);
+                Assert.Equal(115200, rig.Device.CoreConnect.Config.SerialPortConfig.BaudRate);
             }
         }
 

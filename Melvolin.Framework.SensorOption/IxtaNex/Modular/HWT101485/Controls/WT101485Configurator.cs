@@ -19,6 +19,10 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
     public partial class WT101485Configurator : WinformConfigurator
     {
         bool bolGyroscope=false;
+        /// <summary>
+        /// 1 while ReadParameterTh runs: the rate combo boxes filled from replies then send nothing.
+        /// </summary>
+        byte bStatu = 0;
         private Framework.Core.Modular.Language.Entity.Lang VersionTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN="版本号",EN="Version"};
         private Framework.Core.Modular.Language.Entity.Lang offlineTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "离线", EN = "offline" };
         private Framework.Core.Modular.Language.Entity.Lang ZAxisTips = new Framework.Core.Modular.Language.Entity.Lang() { ZHCN = "Z轴归零", EN = "The Z axis to zero" };
@@ -155,6 +159,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
 
         public override void ReadParameterTh()
         {
+            bStatu = 1;
             this.Invoke(new Action<int>((input) =>
             {
                 //提示
@@ -200,6 +205,7 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
             // reads can arrive before polling resumes.
             Thread.Sleep(500);
             DataProcessorContext.AutoReadPause = false;
+            bStatu = 0;
         }
 
         /// <summary>
@@ -296,6 +302,9 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         /// <param name="e"></param>
         private void cmbWT101CRate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Combo boxes filled by a read write nothing back.
+            if (bStatu != 0)
+                return;
             cmbWT101CRate.Enabled = false;
             WriteReg(0x04, (short)this.cmbWT101CRate.SelectedIndex, true, CommunicationRateTips.ToString());
             // The rate is written at the old baud rate. After a 100 ms wait the port switches to
@@ -315,6 +324,8 @@ namespace Melvolin.IxtaNex.Modular.HWT101485.Controls
         /// <param name="e"></param>
         private void cmbWT101RRate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (bStatu != 0)
+                return;
             cmbWT101RRate.Enabled = false;
             WriteReg(0x03, (short)this.cmbWT101RRate.SelectedIndex, true, ReturnRateTips.ToString());
 
