@@ -129,24 +129,24 @@ namespace Melvolin.Framework.Configurator.Modular.RTK_Configurator.Controls
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 14 00 01 00 00 00 D0 08 00 00 00 C2 01 00 23 00 03 00 00 00 00 00 DC 5E"));
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 01 00 01 08 22"));
                         System.Threading.Thread.Sleep(500);
-                        SaveConfig();
                         DeviceModel_SetBaud(DeviceModel, 115200);
+                        SaveConfig();
                         ViewModel.Msg = string.Format(GetLanguageResult(SendBaudTips + ""), selectedItemString);
                         break;
                     case "230400":
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 14 00 01 00 00 00 D0 08 00 00 00 84 03 00 23 00 03 00 00 00 00 00 A0 C8"));
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 01 00 01 08 22"));
                         System.Threading.Thread.Sleep(500);
-                        SaveConfig();
                         DeviceModel_SetBaud(DeviceModel, 230400);
+                        SaveConfig();
                         ViewModel.Msg = string.Format(GetLanguageResult(SendBaudTips + ""), selectedItemString);
                         break;
                     case "460800":
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 14 00 01 00 00 00 D0 08 00 00 00 08 07 00 23 00 03 00 00 00 00 00 28 9C"));
                         base.SendProtocolData(ByteArrayConvert.HexStringToByteArray("B5 62 06 00 01 00 01 08 22"));
                         System.Threading.Thread.Sleep(500);
-                        SaveConfig();
                         DeviceModel_SetBaud(DeviceModel, 460800);
+                        SaveConfig();
                         ViewModel.Msg = string.Format(GetLanguageResult(SendBaudTips + ""), selectedItemString);
                         break;
                     // Unmatched or null selections send nothing and leave Msg unchanged.
