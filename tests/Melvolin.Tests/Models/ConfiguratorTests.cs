@@ -11,6 +11,7 @@ using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.IxtaNex.Modular.HWT3100;
 using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
+using Melvolin.IxtaNex.Modular.IOT_Sensor.Controls;
 using Melvolin.IxtaNex.Modular.JYME;
 using Melvolin.IxtaNex.Modular.JYME.Controls;
 using Melvolin.IxtaNex.Modular.VL_WT53;
@@ -246,6 +247,25 @@ namespace Melvolin.Tests.Models
 
                 sent = rig.CommandsOf(() => rig.Field<Button>("btnRestart").PerformClick(), 1).Select(ModelRig.Text);
                 Assert.Equal(new[] { "AT+RST\r\n" }, sent);
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901IOTShowsAndSetsAServerPortAbove32767()
+        {
+            Func<byte[], byte[]> answer = cmd => cmd.Length == 5 && cmd[0] == 0xFF && cmd[2] == 0x27
+                ? Frames.Melvolin(0x5F, cmd[3] == 0x70 ? unchecked((short)40000) : (short)0, 0, 0, 0)
+                : null;
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901IOT_LTEConfigurator(), "80", answer))
+            {
+                var port = rig.Field<TextBox>("txtServerPort");
+                rig.Read(() => port.Text != "");
+                Assert.Equal("40000", port.Text);
+
+                rig.Field<CheckBox>("chkCustomServer").Checked = true;
+                rig.Field<TextBox>("txtServerIP").Text = "example.com";
+                rig.Click("btnCustomServer_Click");
+                Assert.True(Pump(() => BitConverter.ToString(rig.Sensor.Received).Contains("FF-AA-70-40-9C"), 5000));
             }
         }
     }

@@ -456,7 +456,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         }
                         break;
                     case 0x70:
-                        txtServerPort.Text = sData.ToString();
+                        txtServerPort.Text = ((ushort)sData).ToString();
                         break;
                 }
             }
@@ -702,8 +702,8 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                 }
             }
             // The port is written first. If that write is refused, no address is written. The text
-            // box filter allows digits only, but short.Parse throws for any value above 32767.
-            bool success = WriteReg(0x70, short.Parse(port), true, SetServerPortTips.ToString());
+            // box filter allows digits only; ports above 32767 go out as the same 16 bits.
+            bool success = WriteReg(0x70, (short)ushort.Parse(port), true, SetServerPortTips.ToString());
 
             if (!success)
             {
