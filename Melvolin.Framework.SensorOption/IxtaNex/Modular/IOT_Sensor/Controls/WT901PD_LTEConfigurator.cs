@@ -522,7 +522,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         }
                         break;
                     case RegEnum.URL_PORT:
-                        txtServerPort.Text = sData + "";
+                        txtServerPort.Text = (UInt16)sData + "";
                         break;
                 }
             }
