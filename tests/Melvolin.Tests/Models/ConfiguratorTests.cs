@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.IxtaNex.Modular.HWT3100;
@@ -266,6 +267,24 @@ namespace Melvolin.Tests.Models
                 rig.Field<TextBox>("txtServerIP").Text = "example.com";
                 rig.Click("btnCustomServer_Click");
                 Assert.True(Pump(() => BitConverter.ToString(rig.Sensor.Received).Contains("FF-AA-70-40-9C"), 5000));
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901IOTOnOldFirmwareRefusesAnAddressOfTwoParts()
+        {
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901IOT_LTEConfigurator(), "80", cmd => null))
+            {
+                rig.Device.SetDeviceData(IOTSensorKey.VersionNumber, "15000");
+                rig.Configurator.Ready();
+                rig.Field<CheckBox>("chkCustomServer").Checked = true;
+                rig.Field<TextBox>("txtServerIP").Text = "1.2";
+                rig.Field<TextBox>("txtServerPort").Text = "8560";
+
+                int before = rig.Sensor.Commands.Count;
+                Assert.Equal(1, WithMessageBoxes(rig.Configurator.FindForm(), () => rig.Click("btnCustomServer_Click")));
+                Thread.Sleep(300);
+                Assert.Equal(before, rig.Sensor.Commands.Count);
             }
         }
     }

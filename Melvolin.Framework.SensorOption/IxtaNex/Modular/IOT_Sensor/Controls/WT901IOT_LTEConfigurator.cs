@@ -695,7 +695,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             }
             if (!IsNewVersion)
             {
-                if (!IPAddress.TryParse(ip, out _))
+                if (!IPAddress.TryParse(ip, out _) || ip.Split('.').Length != 4 || ip.Split('.').Any(s => !byte.TryParse(s, out _)))
                 {
                     MessageBox.Show(IPAddressErrorTips.ToString());
                     return;
