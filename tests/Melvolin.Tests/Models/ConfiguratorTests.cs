@@ -287,5 +287,24 @@ namespace Melvolin.Tests.Models
                 Assert.Equal(before, rig.Sensor.Commands.Count);
             }
         }
+
+        [Fact]
+        public void FrameProtocolWT901PDSetsAnAlarmFromMinus180To180Degrees()
+        {
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901PD_LTEConfigurator(), "80", cmd => null))
+            {
+                rig.Field<CheckBox>("checkBox1").Checked = true;
+                foreach (var box in new[] { "txtMinAngleX", "txtMinAngleY" }) rig.Field<TextBox>(box).Text = "-180";
+                foreach (var box in new[] { "txtMaxAngleX", "txtMaxAngleY" }) rig.Field<TextBox>(box).Text = "180";
+                rig.Field<TextBox>("txtTRIGTIME").Text = "1";
+                rig.Field<TextBox>("txtDetectionInterval").Text = "10";
+                rig.Click("btnAlarm_Click");
+
+                string sent = null;
+                Pump(() => (sent = BitConverter.ToString(rig.Sensor.Received)).Contains("FF-AA-5E-"), 5000);
+                Assert.Contains("FF-AA-5A-00-80", sent);
+                Assert.Contains("FF-AA-5B-FF-7F", sent);
+            }
+        }
     }
 }

@@ -1052,16 +1052,17 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 
             ChangeStatuWithTranslate(SettingTips + "");
             // Degrees are converted to raw units with value*32768/180, cut toward zero. For
-            // example, 45 becomes 8192. An unchecked axis writes 0 for both of its limits.
-            if (WriteReg((byte)RegEnum.XANGLEMIN, checkBox1.Checked ? (short)(Double.Parse(txtMinAngleX.Text) * 32768 / 180) : (Int16)0, false, SetAlarmTips + ""))
+            // example, 45 becomes 8192, and 180 is held at 32767, the register's top, as 32768 would
+            // wrap to -180. An unchecked axis writes 0 for both of its limits.
+            if (WriteReg((byte)RegEnum.XANGLEMIN, checkBox1.Checked ? (short)Math.Min(Double.Parse(txtMinAngleX.Text) * 32768 / 180, 32767) : (Int16)0, false, SetAlarmTips + ""))
             {
                 System.Threading.Thread.Sleep(100);
-                WriteReg((byte)RegEnum.XANGLEMAX, checkBox1.Checked ? (short)(Double.Parse(txtMaxAngleX.Text) * 32768 / 180) : (Int16)0, false, SetAlarmTips + "");
+                WriteReg((byte)RegEnum.XANGLEMAX, checkBox1.Checked ? (short)Math.Min(Double.Parse(txtMaxAngleX.Text) * 32768 / 180, 32767) : (Int16)0, false, SetAlarmTips + "");
                 System.Threading.Thread.Sleep(100);
 
-                WriteReg((byte)RegEnum.YANGLEMIN, checkBox3.Checked ? (short)(Double.Parse(txtMinAngleY.Text) * 32768 / 180) : (Int16)0, false, SetAlarmTips + "");
+                WriteReg((byte)RegEnum.YANGLEMIN, checkBox3.Checked ? (short)Math.Min(Double.Parse(txtMinAngleY.Text) * 32768 / 180, 32767) : (Int16)0, false, SetAlarmTips + "");
                 System.Threading.Thread.Sleep(100);
-                WriteReg((byte)RegEnum.YANGLEMAX, checkBox3.Checked ? (short)(Double.Parse(txtMaxAngleY.Text) * 32768 / 180) : (Int16)0, false, SetAlarmTips + "");
+                WriteReg((byte)RegEnum.YANGLEMAX, checkBox3.Checked ? (short)Math.Min(Double.Parse(txtMaxAngleY.Text) * 32768 / 180, 32767) : (Int16)0, false, SetAlarmTips + "");
                 System.Threading.Thread.Sleep(100);
                 
                 WriteReg((byte)RegEnum.DetectionInterval, (short)UInt16.Parse(txtDetectionInterval.Text), false, SetAlarmTips + "");
