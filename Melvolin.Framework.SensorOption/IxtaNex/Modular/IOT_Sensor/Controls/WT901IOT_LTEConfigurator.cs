@@ -951,17 +951,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 
 
             // Degrees are converted back to raw values by the inverse of the scale used in
-            // UpdateReg. For example, 45.0 becomes 8192. Writes after the first are sent only when
-            // the first one is accepted, and only the last write saves.
-            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
+            // UpdateReg. For example, 45.0 becomes 8192, and 180 is held at 32767, the register's
+            // top, as 32768 would wrap to -180. Writes after the first are sent only when the first
+            // one is accepted, and only the last write saves.
+            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)Math.Min(double.Parse(txtMinAngleX.Text) * 32768 / 180, 32767), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
             {
 
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
+                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)Math.Min(double.Parse(txtMaxAngleX.Text) * 32768 / 180, 32767), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
+                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)Math.Min(double.Parse(txtMinAngleY.Text) * 32768 / 180, 32767), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
+                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)Math.Min(double.Parse(txtMaxAngleY.Text) * 32768 / 180, 32767), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
 
                 Thread.Sleep(100);
                 // Hundredths of a degree, so 25.5 is written as 2550.
