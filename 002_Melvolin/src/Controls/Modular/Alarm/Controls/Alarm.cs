@@ -315,13 +315,14 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
                 //x报警角度
                 if (this.checkBox1.Checked)
                 {
-                    // Inverse of the read scaling: 90 * 32768 / 180 = 16384.
-                    if (!WriteReg(0x5a, (short)(double.Parse(txtMinAngleX.Text) * 0x8000 / 180), false, "X最小角度"))
+                    // Inverse of the read scaling: 90 * 32768 / 180 = 16384; 180 is held at
+                    // 0x7FFF, as 0x8000 would wrap to -180.
+                    if (!WriteReg(0x5a, (short)Math.Min(double.Parse(txtMinAngleX.Text) * 0x8000 / 180, 0x7FFF), false, "X最小角度"))
                     {
                         this.Enabled = true;
                         return;
                     }
-                    WriteReg(0x5b, (short)(double.Parse(txtMaxAngleX.Text) * 0x8000 / 180), false, "X最大角度");
+                    WriteReg(0x5b, (short)Math.Min(double.Parse(txtMaxAngleX.Text) * 0x8000 / 180, 0x7FFF), false, "X最大角度");
                 }
                 else
                 {
@@ -335,12 +336,12 @@ namespace Melvolin.Controls.Modular.Alarm.Controls
                 //Y报警角度
                 if (this.checkBox3.Checked)
                 {
-                    if (!WriteReg(0x5e, (short)(double.Parse(txtMinAngleY.Text) * 0x8000 / 180), false, "Y最小角度"))
+                    if (!WriteReg(0x5e, (short)Math.Min(double.Parse(txtMinAngleY.Text) * 0x8000 / 180, 0x7FFF), false, "Y最小角度"))
                     {
                         this.Enabled = true;
                         return;
                     }
-                    WriteReg(0x5f, (short)(double.Parse(txtMaxAngleY.Text) * 0x8000 / 180), false, "Y最大角度");
+                    WriteReg(0x5f, (short)Math.Min(double.Parse(txtMaxAngleY.Text) * 0x8000 / 180, 0x7FFF), false, "Y最大角度");
                 }
                 else
                 {

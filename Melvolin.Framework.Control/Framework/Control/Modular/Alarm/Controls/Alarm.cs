@@ -218,14 +218,15 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
                 {
                     // This is the inverse of the read scaling, truncated toward zero by the cast
                     // to short. For example, 45.5 degrees gives 45.5 * 32768 / 180 = 8283.02,
-                    // which is sent as 8283. Text that does not parse throws, so nothing after it
+                    // which is sent as 8283; 180 is held at 32767, the register's top, as 32768
+                    // would wrap to -180. Text that does not parse throws, so nothing after it
                     // is sent and the dialog stays open.
-                    if (WriteReg(0x5A, (short)(double.Parse(this.txtMinAngleX.Text) * 32768 / 180), false, "X最小角度") == false)
+                    if (WriteReg(0x5A, (short)Math.Min(double.Parse(this.txtMinAngleX.Text) * 32768 / 180, 32767), false, "X最小角度") == false)
                     {
                         this.Enabled = true;
                         return;
                     }
-                    WriteReg(0x5B, (short)(double.Parse(this.txtMaxAngleX.Text) * 32768 / 180), false, "X最大角度");
+                    WriteReg(0x5B, (short)Math.Min(double.Parse(this.txtMaxAngleX.Text) * 32768 / 180, 32767), false, "X最大角度");
                 }
                 else
                 {
@@ -238,12 +239,12 @@ namespace Melvolin.Framework.Control.Modular.Alarm.Controls
                 }
                 if (this.checkBox3.Checked)
                 {
-                    if (WriteReg(0x5E, (short)(double.Parse(this.txtMinAngleY.Text) * 32768 / 180), false, "Y最小角度") == false)
+                    if (WriteReg(0x5E, (short)Math.Min(double.Parse(this.txtMinAngleY.Text) * 32768 / 180, 32767), false, "Y最小角度") == false)
                     {
                         this.Enabled = true;
                         return;
                     }
-                    WriteReg(0x5F, (short)(double.Parse(this.txtMaxAngleY.Text) * 32768 / 180), false, "Y最大角度");
+                    WriteReg(0x5F, (short)Math.Min(double.Parse(this.txtMaxAngleY.Text) * 32768 / 180, 32767), false, "Y最大角度");
                 }
                 else
                 {
