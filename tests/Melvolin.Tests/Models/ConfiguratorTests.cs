@@ -6,12 +6,14 @@ using System.Threading;
 using System.Windows.Forms;
 using Melvolin.Framework.Core.Modular.Sensor.Device;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.Configurator.Controls;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Interface;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.IxtaNex.Modular.HWT101485.Controls;
 using Melvolin.IxtaNex.Modular.HWT3100;
 using Melvolin.IxtaNex.Modular.HWT3100.Controls;
 using Melvolin.IxtaNex.Modular.HWT905CAN.Controls;
+using Melvolin.IxtaNex.Modular.IOT_Sensor.Controls;
 using Melvolin.IxtaNex.Modular.JYME;
 using Melvolin.IxtaNex.Modular.JYME.Controls;
 using Melvolin.IxtaNex.Modular.VL_WT53;
@@ -266,6 +268,62 @@ namespace Melvolin.Tests.Models
 
                 sent = rig.CommandsOf(() => rig.Field<Button>("btnRestart").PerformClick(), 1).Select(ModelRig.Text);
                 Assert.Equal(new[] { "AT+RST\r\n" }, sent);
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901IOTShowsAndSetsAServerPortAbove32767()
+        {
+            Func<byte[], byte[]> answer = cmd => cmd.Length == 5 && cmd[0] == 0xFF && cmd[2] == 0x27
+                ? Frames.Melvolin(0x5F, cmd[3] == 0x70 ? unchecked((short)40000) : (short)0, 0, 0, 0)
+                : null;
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901IOT_LTEConfigurator(), "80", answer))
+            {
+                var port = rig.Field<TextBox>("txtServerPort");
+                rig.Read(() => port.Text != "");
+                Assert.Equal("40000", port.Text);
+
+                rig.Field<CheckBox>("chkCustomServer").Checked = true;
+                rig.Field<TextBox>("txtServerIP").Text = "example.com";
+                rig.Click("btnCustomServer_Click");
+                Assert.True(Pump(() => BitConverter.ToString(rig.Sensor.Received).Contains("FF-AA-70-40-9C"), 5000));
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901IOTOnOldFirmwareRefusesAnAddressOfTwoParts()
+        {
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901IOT_LTEConfigurator(), "80", cmd => null))
+            {
+                rig.Device.SetDeviceData(IOTSensorKey.VersionNumber, "15000");
+                rig.Configurator.Ready();
+                rig.Field<CheckBox>("chkCustomServer").Checked = true;
+                rig.Field<TextBox>("txtServerIP").Text = "1.2";
+                rig.Field<TextBox>("txtServerPort").Text = "8560";
+
+                int before = rig.Sensor.Commands.Count;
+                Assert.Equal(1, WithMessageBoxes(rig.Configurator.FindForm(), () => rig.Click("btnCustomServer_Click")));
+                Thread.Sleep(300);
+                Assert.Equal(before, rig.Sensor.Commands.Count);
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901PDSetsAnAlarmFromMinus180To180Degrees()
+        {
+            using (var rig = new Rig(new MelvolinProtocolResolver(), new WT901PD_LTEConfigurator(), "80", cmd => null))
+            {
+                rig.Field<CheckBox>("checkBox1").Checked = true;
+                foreach (var box in new[] { "txtMinAngleX", "txtMinAngleY" }) rig.Field<TextBox>(box).Text = "-180";
+                foreach (var box in new[] { "txtMaxAngleX", "txtMaxAngleY" }) rig.Field<TextBox>(box).Text = "180";
+                rig.Field<TextBox>("txtTRIGTIME").Text = "1";
+                rig.Field<TextBox>("txtDetectionInterval").Text = "10";
+                rig.Click("btnAlarm_Click");
+
+                string sent = null;
+                Pump(() => (sent = BitConverter.ToString(rig.Sensor.Received)).Contains("FF-AA-5E-"), 5000);
+                Assert.Contains("FF-AA-5A-00-80", sent);
+                Assert.Contains("FF-AA-5B-FF-7F", sent);
             }
         }
     }

@@ -456,7 +456,7 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
                         }
                         break;
                     case 0x70:
-                        txtServerPort.Text = sData.ToString();
+                        txtServerPort.Text = ((ushort)sData).ToString();
                         break;
                 }
             }
@@ -695,15 +695,15 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
             }
             if (!IsNewVersion)
             {
-                if (!IPAddress.TryParse(ip, out _))
+                if (!IPAddress.TryParse(ip, out _) || ip.Split('.').Length != 4 || ip.Split('.').Any(s => !byte.TryParse(s, out _)))
                 {
                     MessageBox.Show(IPAddressErrorTips.ToString());
                     return;
                 }
             }
             // The port is written first. If that write is refused, no address is written. The text
-            // box filter allows digits only, but short.Parse throws for any value above 32767.
-            bool success = WriteReg(0x70, short.Parse(port), true, SetServerPortTips.ToString());
+            // box filter allows digits only; ports above 32767 go out as the same 16 bits.
+            bool success = WriteReg(0x70, (short)ushort.Parse(port), true, SetServerPortTips.ToString());
 
             if (!success)
             {
@@ -951,17 +951,18 @@ namespace Melvolin.IxtaNex.Modular.IOT_Sensor.Controls
 
 
             // Degrees are converted back to raw values by the inverse of the scale used in
-            // UpdateReg. For example, 45.0 becomes 8192. Writes after the first are sent only when
-            // the first one is accepted, and only the last write saves.
-            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)(double.Parse(txtMinAngleX.Text) * 32768 / 180), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
+            // UpdateReg. For example, 45.0 becomes 8192, and 180 is held at 32767, the register's
+            // top, as 32768 would wrap to -180. Writes after the first are sent only when the first
+            // one is accepted, and only the last write saves.
+            if (WriteReg((byte)Reg.ANGLEXMINPULSE, (short)Math.Min(double.Parse(txtMinAngleX.Text) * 32768 / 180, 32767), false, SetXaxisMinimumTips.ToString())) //设置X轴角度最小值
             {
 
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)(double.Parse(txtMaxAngleX.Text) * 32768 / 180), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
+                WriteReg((byte)Reg.ANGLEXMAXPULSE, (short)Math.Min(double.Parse(txtMaxAngleX.Text) * 32768 / 180, 32767), false, SetXaxisMaximumTips.ToString()); //设置X轴角度最大值
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)(double.Parse(txtMinAngleY.Text) * 32768 / 180), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
+                WriteReg((byte)Reg.ANGLEYMINPULSE, (short)Math.Min(double.Parse(txtMinAngleY.Text) * 32768 / 180, 32767), false, SetYaxisMinimumTips.ToString());    //设置Y轴角度最小值
                 Thread.Sleep(100);
-                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)(double.Parse(txtMaxAngleY.Text) * 32768 / 180), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
+                WriteReg((byte)Reg.ANGLEYMAXPULSE, (short)Math.Min(double.Parse(txtMaxAngleY.Text) * 32768 / 180, 32767), false, SetYaxisMaximumTips.ToString());    //设置Y轴角度最大值
 
                 Thread.Sleep(100);
                 // Hundredths of a degree, so 25.5 is written as 2550.
