@@ -471,7 +471,23 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
             for (int i = 0; i < DeviceManager.DeviceModels.Count; i++)
             {
                 var deviceModel = DeviceManager.DeviceModels[i];
-                DeviceManager.OpenDevice(deviceModel);
+                try
+                {
+                    DeviceManager.OpenDevice(deviceModel);
+                }
+                catch (Exception ex)
+                {
+                    // A device that fails to open stays listed, closed, and the rest are still opened.
+                    HandyControl.Controls.
+                        MessageBox.Show(new MessageBoxInfo()
+                        {
+                            Message = string.Format(OpenErrorTips + ex.Message),
+                            Caption = promptTips.ToString(),
+                            Button = MessageBoxButton.OK,
+                            IconBrushKey = "AccentBrush",
+                            IconKey = "AskGeometry"
+                        });
+                }
             }
 
             RenderDeviceListBox();
