@@ -4,6 +4,8 @@ using System.Threading;
 using Melvolin.Framework.Core.Modular.Sensor.Device.Entity;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Constant;
 using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Context;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role;
+using Melvolin.Framework.Core.Modular.Sensor.Modular.ProtocolResolver.Roles;
 using Melvolin.IxtaNex.Modular.HWT905CAN;
 using Melvolin.IxtaNex.Modular.JY901;
 using Melvolin.IxtaNex.Modular.HWT3100;
@@ -43,6 +45,32 @@ namespace Melvolin.Tests.Models
 
                     var keys = new[] { ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AsY, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.AngleZ, ZalneTecKey.T };
                     Assert.Equal(new[] { "8.000", "-1.000", "1.000", "1000.000", "-500.000", "90.000", "-45.000", "22.500", "25.34" }, keys.Select(device.GetDeviceData));
+                }
+                finally
+                {
+                    device.CloseDevice();
+                }
+            }
+        }
+
+        [Fact]
+        public void FrameProtocolWT901PDLTEGivesThePositionInDegreesAndMinutesAndInDecimalDegrees()
+        {
+            using (var sensor = FakeSensor.TcpServer())
+            {
+                // The types WT901PD_LTE names (its ConfiguratorType is a WPF control, so the model cannot be built under Mono)
+                var device = Device(typeof(MelvolinProtocolResolver), typeof(WT901IOTPD_LTEDataProcessor), "51_0", sensor);
+                var updated = new ManualResetEventSlim();
+                device.OnListenKeyUpdate += d => updated.Set();
+                device.OpenDevice();
+                try
+                {
+                    // Longitude 113° 45.67890' (1134567890) and latitude 22° 34.56780' (223456780), low word first.
+                    sensor.Send(Frames.Melvolin(0x57, 8658, 17312, -20980, 3409).Concat(Frames.Melvolin(0x51, 0, 0, 2048, 0)).ToArray());
+                    Assert.True(updated.Wait(3000));
+
+                    var keys = new[] { IOTPDSensorKey.Lon, IOTPDSensorKey.LonDeg, IOTPDSensorKey.Lat, IOTPDSensorKey.LatDeg };
+                    Assert.Equal(new[] { "113° 45.67890", "113.761315", "22° 34.56780", "22.576130" }, keys.Select(device.GetDeviceData));
                 }
                 finally
                 {

@@ -293,18 +293,19 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             {
 
                 // Two signed 16-bit registers form one 32-bit value, low word first. Coordinates
-                // are degrees × 10^7.
+                // are whole degrees × 10^7 plus minutes × 10^5.
                 Int32 lon = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lon_0)).Concat(BitConverter.GetBytes(short.Parse(lon_1))).ToArray(), 0);
                 Int32 lat = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lat_0)).Concat(BitConverter.GetBytes(short.Parse(lat_1))).ToArray(), 0);
 
                 // Shows whole degrees and then the remainder in minutes. Example: 1134567890 gives
                 // "113° 45.67890".
                 deviceModel.SetDeviceData(IOTPDSensorKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + (Math.Abs(lon % 10000000) / 100000.0).ToString("f5"));
-                // Decimal-degree form of the same value. Example: 1134567890 gives 113.456789.
-                deviceModel.SetDeviceData(IOTPDSensorKey.LonDeg, (lon / 10000000.0).ToString("f6"));
+                // Decimal-degree form of the same value, degrees plus minutes / 60. Example:
+                // 1134567890 gives 113.761315.
+                deviceModel.SetDeviceData(IOTPDSensorKey.LonDeg, (lon / 10000000 + lon % 10000000 / 100000.0 / 60).ToString("f6"));
 
                 deviceModel.SetDeviceData(IOTPDSensorKey.Lat, (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "° " + (Math.Abs(lat % 10000000) / 100000.0).ToString("f5"));
-                deviceModel.SetDeviceData(IOTPDSensorKey.LatDeg, (lat / 10000000.0).ToString("f6"));
+                deviceModel.SetDeviceData(IOTPDSensorKey.LatDeg, (lat / 10000000 + lat % 10000000 / 100000.0 / 60).ToString("f6"));
             }
         }
 
