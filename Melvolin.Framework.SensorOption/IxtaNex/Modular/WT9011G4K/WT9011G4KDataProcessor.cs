@@ -296,12 +296,12 @@ namespace Melvolin.IxtaNex.Modular.WT9011G4K
                     // The integer division gives whole degrees, and the remainder divided by 1e5
                     // gives the second part. For example, 1134567890 gives "113° 45.67890".
                     deviceModel.SetDeviceData(ZalneTecKey.Lon, ((lon / 10000000).ToString("f0") + "° " + ((lon % 10000000) / 100000.0).ToString("f5")));
-                    // This divides the whole value by 1e7. For example, 1134567890 gives
-                    // 113.456789.
-                    deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (lon / 10000000.0).ToString("f6"));
+                    // Whole degrees plus the minutes / 60. For example, 1134567890 gives
+                    // 113.761315.
+                    deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (lon / 10000000 + lon % 10000000 / 100000.0 / 60).ToString("f6"));
 
                     deviceModel.SetDeviceData(ZalneTecKey.Lat, ((lat / 10000000).ToString("f0") + "° " + ((lat % 10000000) / 100000.0).ToString("f5")));
-                    deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (lat / 10000000.0).ToString("f6"));
+                    deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (lat / 10000000 + lat % 10000000 / 100000.0 / 60).ToString("f6"));
 
                 }
 

@@ -236,16 +236,17 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             string lat1 = deviceModel.GetDeviceData($"57_3");
             if (!string.IsNullOrEmpty(lon0) && !string.IsNullOrEmpty(lon1) && !string.IsNullOrEmpty(lat0) && !string.IsNullOrEmpty(lat1))
             {
-                // Both values are 32-bit, low word first, in units of 1e-7 degree. The first pair
-                // is longitude and the second pair is latitude.
+                // Both values are 32-bit, low word first, whole degrees × 1e7 plus minutes × 1e5.
+                // The first pair is longitude and the second pair is latitude.
                 int lon = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lon0)).Concat(BitConverter.GetBytes(short.Parse(lon1))).ToArray(), 0);
                 int lat = BitConverter.ToInt32(BitConverter.GetBytes(short.Parse(lat0)).Concat(BitConverter.GetBytes(short.Parse(lat1))).ToArray(), 0);
-                // Whole degrees, then the remainder over 100000 as the fractional part. For
-                // example, 1162345678 gives "116° 23.45678", and LonDeg gives 116.234568.
+                // Whole degrees, then the remainder over 100000 as the minutes. For example,
+                // 1162345678 gives "116° 23.45678", and LonDeg gives 116 + 23.45678 / 60 =
+                // 116.390946.
                 deviceModel.SetDeviceData(ZalneTecKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + ((Math.Abs(lon % 10000000) / 100000.0).ToString("f5")));
-                deviceModel.SetDeviceData(ZalneTecKey.LonDeg, ((lon / 10000000.0).ToString("f6")));
+                deviceModel.SetDeviceData(ZalneTecKey.LonDeg, ((lon / 10000000 + lon % 10000000 / 100000.0 / 60).ToString("f6")));
                 deviceModel.SetDeviceData(ZalneTecKey.Lat, (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "° " + ((Math.Abs(lat % 10000000) / 100000.0).ToString("f5")));
-                deviceModel.SetDeviceData(ZalneTecKey.LatDeg, ((lat / 10000000.0).ToString("f6")));
+                deviceModel.SetDeviceData(ZalneTecKey.LatDeg, ((lat / 10000000 + lat % 10000000 / 100000.0 / 60).ToString("f6")));
             }
 
             string h0 = deviceModel.GetDeviceData($"58_0");

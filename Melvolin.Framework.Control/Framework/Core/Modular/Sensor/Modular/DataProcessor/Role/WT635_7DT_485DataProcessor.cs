@@ -484,14 +484,14 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             {
                 var temp47 = BitConverter.ToInt32(Enumerable.Concat(BitConverter.GetBytes(short.Parse(temp3F)), BitConverter.GetBytes(short.Parse(temp40))).ToArray(), 0);
                 var temp48 = BitConverter.ToInt32(Enumerable.Concat(BitConverter.GetBytes(short.Parse(temp41)), BitConverter.GetBytes(short.Parse(temp42))).ToArray(), 0);
-                // The coordinate is in units of 1e-7 degrees. For 1213456789, the integer part is
-                // 121 and the remainder 3456789 divided by 1e5 gives 34.56789, which is the
-                // fraction expressed directly in those units. For negative values, the sign is
-                // written once in front and both parts use the magnitude.
+                // The coordinate is whole degrees × 1e7 plus minutes × 1e5. For 1213456789, the
+                // degrees are 121 and the remainder 3456789 divided by 1e5 gives 34.56789 minutes,
+                // so the decimal-degree form is 121 + 34.56789 / 60. For negative values, the sign
+                // is written once in front and both parts use the magnitude.
                 deviceModel.SetDeviceData(WT635_7DTSensorKey.Lon, (temp47 < 0 ? "-" : "") + Math.Abs(temp47 / 10000000) + "° " + (Math.Abs(temp47 % 10000000) / 100000.0d).ToString("f5"));
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.LonDeg, (temp47 / 10000000.0d).ToString("f6"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.LonDeg, (temp47 / 10000000 + temp47 % 10000000 / 100000.0d / 60).ToString("f6"));
                 deviceModel.SetDeviceData(WT635_7DTSensorKey.Lat, (temp48 < 0 ? "-" : "") + Math.Abs(temp48 / 10000000) + "° " + (Math.Abs(temp48 % 10000000) / 100000.0d).ToString("f5"));
-                deviceModel.SetDeviceData(WT635_7DTSensorKey.LatDeg, (temp48 / 10000000.0d).ToString("f6"));
+                deviceModel.SetDeviceData(WT635_7DTSensorKey.LatDeg, (temp48 / 10000000 + temp48 % 10000000 / 100000.0d / 60).ToString("f6"));
             }
 
 

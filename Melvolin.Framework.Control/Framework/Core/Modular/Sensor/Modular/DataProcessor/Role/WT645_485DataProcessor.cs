@@ -384,7 +384,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             if (!String.IsNullOrEmpty(LonL) && !String.IsNullOrEmpty(LonH) && !String.IsNullOrEmpty(LatL) && !String.IsNullOrEmpty(LatH))
             {
                 // Longitude and latitude use the same low/high pairing and are stored as degrees ×
-                // 1e7.
+                // 1e7 plus minutes × 1e5.
                 var Lon = BitConverter.ToInt32(new byte[] {
                     BitConverter.GetBytes(short.Parse(LonL))[0], BitConverter.GetBytes(short.Parse(LonL))[1],
                     BitConverter.GetBytes(short.Parse(LonH))[0], BitConverter.GetBytes(short.Parse(LonH))[1]
@@ -394,11 +394,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                     BitConverter.GetBytes(short.Parse(LatH))[0], BitConverter.GetBytes(short.Parse(LatH))[1]
                 }, 0);
                 // Whole degrees, then the remainder divided by 1e5. Example: 1134567890 becomes
-                // "113° 45.67890", and the decimal-degree form becomes "113.456789".
+                // "113° 45.67890", and the decimal-degree form becomes "113.761315".
                 deviceModel.SetDeviceData(WT645_SensorKey.Lon, (Lon < 0 ? "-" : "") + Math.Abs(Lon / 10000000) + "° " + ((Math.Abs(Lon % 1e7) / 1e5)).ToString("f5"));
-                deviceModel.SetDeviceData(WT645_SensorKey.LonDeg, (Lon / 1e7).ToString("f6"));
+                deviceModel.SetDeviceData(WT645_SensorKey.LonDeg, (Lon / 10000000 + Lon % 1e7 / 1e5 / 60).ToString("f6"));
                 deviceModel.SetDeviceData(WT645_SensorKey.Lat, (Lat < 0 ? "-" : "") + Math.Abs(Lat / 10000000) + "° " + ((Math.Abs(Lat % 1e7) / 1e5)).ToString("f5"));
-                deviceModel.SetDeviceData(WT645_SensorKey.LatDeg, (Lat / 1e7).ToString("f6"));
+                deviceModel.SetDeviceData(WT645_SensorKey.LatDeg, (Lat / 10000000 + Lat % 1e7 / 1e5 / 60).ToString("f6"));
             }
 
             //GPS高度线偏航角GPS速度

@@ -349,10 +349,10 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                         // the high half. Each is parsed as a signed short and turned into bytes by
                         // BitConverter, and the four bytes are read back as one Int32, so the
                         // result follows the platform's byte order. For example, 1134567890 is
-                        // stored as "113° 45.67890" in Lon and as 113.456789 in LonDeg.
+                        // stored as "113° 45.67890" in Lon and as 113.761315 in LonDeg.
                         Int32 valueLon = BitConverter.ToInt32(new string[] { LonStrlow, LonStrHigh }.Select(short.Parse).SelectMany(BitConverter.GetBytes).ToArray(), 0);
                         deviceModel.SetDeviceData(ZalneTecKey.Lon, (valueLon < 0 ? "-" : "") + Math.Abs(valueLon / 10000000) + "° " + (Math.Abs(valueLon % 10000000) / 100000.0).ToString("f5"));
-                        deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (valueLon / 10000000.0).ToString("f6"));
+                        deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (valueLon / 10000000 + valueLon % 10000000 / 100000.0 / 60).ToString("f6"));
                     }
                 }
 
@@ -365,7 +365,7 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
                         // divided by 100000.
                         Int32 value = BitConverter.ToInt32(new string[] { LatStrlow, LatStrHigh }.Select(short.Parse).SelectMany(BitConverter.GetBytes).ToArray(), 0);
                         deviceModel.SetDeviceData(ZalneTecKey.Lat, (value < 0 ? "-" : "") + Math.Abs(value / 10000000) + "° " + (Math.Abs(value % 10000000) / 100000.0).ToString("f5"));
-                        deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (value / 10000000.0).ToString("f6"));
+                        deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (value / 10000000 + value % 10000000 / 100000.0 / 60).ToString("f6"));
                     }
                 }
 
