@@ -145,6 +145,30 @@ namespace Melvolin.Tests.Recorder
         }
 
         [Fact]
+        public void RecordFilesAreStampedWithTheUnixTimeInAnyTimeZone()
+        {
+            // A machine in UTC+8 (Mono takes the local zone from TZ once its cache is cleared).
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                var context = Context(TextAndCsv());
+                long before = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                context.Start();
+                long after = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                StopRecorders(context);
+
+                Assert.InRange(long.Parse(Path.GetFileName(One("JY901_*.txt")).Split('_', '.')[1]), before, after + 1);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
         public void RecorderSwitchedOffInTheSettingsFormWritesNothing()
         {
             var updates = new List<string>();

@@ -13,10 +13,10 @@ namespace Melvolin.Framework.Core.Utils
         /// <returns></returns>
         public static long GetTimeStamp()
         {
-            // Milliseconds since 1970-01-01 00:00, taken from the local DateTime.Now.
+            // Milliseconds since 1970-01-01 00:00 UTC, taken from DateTime.UtcNow.
             // Convert.ToInt64 rounds the fractional milliseconds to the nearest whole number
             // instead of truncating them.
-            return Convert.ToInt64((DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);
+            return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalMilliseconds);
         }
         /// <summary>
         /// 格式化时间
