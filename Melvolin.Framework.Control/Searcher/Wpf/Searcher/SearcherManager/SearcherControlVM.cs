@@ -794,6 +794,7 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
                         // ADDR is stored as the decimal text of the ID. For example, ID 26 is
                         // stored as "26".
                         deviceModel.SetDeviceData("ADDR", ModbusId.ToString());
+                        deviceModel.SetDeviceData("_canBaud",inCanBaud.ToString());
                         ToggleDevice(deviceModel);
                     }
                 }
