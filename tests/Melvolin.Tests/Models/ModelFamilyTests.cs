@@ -111,7 +111,7 @@ namespace Melvolin.Tests.Models
                     // The reply lands as registers, and the processor turns them into the model's values.
                     Assert.Equal(new[] { "1304", "16384", "-8192", "2534" }, new[] { "30", "34", "3E", "40" }.Select(device.GetDeviceData));
                     var keys = new[] { ZalneTecKey.ChipTime, ZalneTecKey.AccX, ZalneTecKey.AccY, ZalneTecKey.AccZ, ZalneTecKey.AsX, ZalneTecKey.AngleX, ZalneTecKey.AngleY, ZalneTecKey.T, ZalneTecKey.P, ZalneTecKey.Lon, ZalneTecKey.LonDeg };
-                    Assert.Equal(new[] { "2024-5-14 12:45:30.005", "8.000", "-1.000", "1.000", "1000.000", "90.000", "-45.000", "25.34", "100000", "116° 23.45678", "116.234568" }, keys.Select(device.GetDeviceData));
+                    Assert.Equal(new[] { "2024-5-14 12:45:30.005", "8.000", "-1.000", "1.000", "1000.000", "90.000", "-45.000", "25.34", "100000", "116° 23.45678", "116.390946" }, keys.Select(device.GetDeviceData));
                     // The registers read once per connection: the serial number takes the reads at 7F and 82.
                     Assert.True(WaitFor(() => device.GetDeviceData(ZalneTecKey.SerialNumber) != null, 5000));
                     Assert.Equal(serial, device.GetDeviceData(ZalneTecKey.SerialNumber));

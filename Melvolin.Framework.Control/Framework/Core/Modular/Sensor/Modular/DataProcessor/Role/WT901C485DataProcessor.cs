@@ -58,11 +58,11 @@ namespace Melvolin.Framework.Core.Modular.Sensor.Modular.DataProcessor.Role
             {
                 int lon = StandardDataHelper.Int32(raw[0], raw[1]);
                 int lat = StandardDataHelper.Int32(raw[2], raw[3]);
-                // 1e-7 度: 1162345678 gives "116° 23.45678" and 116.234568; -1162345678 gives "-116° 23.45678"
+                // dddmm.mmmmm × 10^5: 1162345678 gives "116° 23.45678" and 116.390946; -1162345678 gives "-116° 23.45678"
                 deviceModel.SetDeviceData(ZalneTecKey.Lon, (lon < 0 ? "-" : "") + Math.Abs(lon / 10000000) + "° " + (Math.Abs(lon % 10000000) / 100000.0).ToString("f5"));
-                deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (lon / 10000000.0).ToString("f6"));
+                deviceModel.SetDeviceData(ZalneTecKey.LonDeg, (lon / 10000000 + lon % 10000000 / 100000.0 / 60).ToString("f6"));
                 deviceModel.SetDeviceData(ZalneTecKey.Lat, (lat < 0 ? "-" : "") + Math.Abs(lat / 10000000) + "° " + (Math.Abs(lat % 10000000) / 100000.0).ToString("f5"));
-                deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (lat / 10000000.0).ToString("f6"));
+                deviceModel.SetDeviceData(ZalneTecKey.LatDeg, (lat / 10000000 + lat % 10000000 / 100000.0 / 60).ToString("f6"));
             }
             raw = StandardDataHelper.Raw(deviceModel, "4D", "4E", "4F", "50");
             if (raw != null)
