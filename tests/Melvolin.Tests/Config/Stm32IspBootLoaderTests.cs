@@ -96,7 +96,7 @@ namespace Melvolin.Tests.Config
         {
             var loader = new Stm32LSPBootLoader();
             line = new FakeSerialLine { Answer = chip.Answer, RaiseDataReceived = true };
-            line.Attach(Members.Field<SerialPort>(loader, "Serial"));
+            line.Attach(Members.Field<SerialPort>(loader, "Serial")).ReadTimeout = 10;  // as SerialPortOpen sets it
             return loader;
         }
 
@@ -189,6 +189,20 @@ namespace Melvolin.Tests.Config
             Assert.Contains("写入出错!", loader.MsgText);
             Assert.Null(chip.Jump);
             Assert.DoesNotContain(line.Writes, w => w.Length == 2 && w[0] == 0x21);
+        }
+
+        [Fact]
+        public void AReplyWhoseDataArrivesAfterItsAckIsReadWhole()
+        {
+            var loader = Loader(new FakeStm32(), out var line);
+            line.SplitAnswers = true;
+
+            Assert.True(loader.ReadData());
+
+            Assert.Contains("STM Bootloader version: v2.2", loader.MsgText);
+            Assert.Contains("STM Device ID: 0x0410", loader.MsgText);
+            Assert.Contains("STM Device UID: 0x0102030405060708090A0B0C", loader.MsgText);
+            Assert.Contains("STM Flash Size: 64KB", loader.MsgText);
         }
 
         [Fact]

@@ -30,6 +30,9 @@ namespace Melvolin.Tests.Fakes
         /// <summary>Raise the port's DataReceived event after each answer.</summary>
         public bool RaiseDataReceived { get; set; }
 
+        /// <summary>Send each answer's first byte alone and the rest 2 ms later, each raising its own DataReceived.</summary>
+        public bool SplitAnswers { get; set; }
+
         public FakeSerialLine() : base(StreamType) { }
 
         /// <summary>Plugs the line into the port and marks the port open.</summary>
@@ -90,21 +93,13 @@ namespace Melvolin.Tests.Fakes
                     byte[] reply;
                     lock (input) writes.Add(data);
                     reply = Answer?.Invoke(data);
-                    if (reply != null && reply.Length > 0)
+                    if (reply != null && reply.Length > 1 && SplitAnswers)
                     {
-                        lock (input)
-                        {
-                            foreach (byte b in reply) input.Enqueue(b);
-                            Monitor.PulseAll(input);
-                        }
-                        if (RaiseDataReceived)
-                        {
-                            var e = (SerialDataReceivedEventArgs)Activator.CreateInstance(typeof(SerialDataReceivedEventArgs),
-                                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null);
-                            new Thread(() => typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
-                                null, new[] { typeof(SerialDataReceivedEventArgs) }, null).Invoke(port, new object[] { e })) { IsBackground = true }.Start();
-                        }
+                        byte[] rest = reply.Skip(1).ToArray();
+                        reply = reply.Take(1).ToArray();
+                        new Thread(() => { Thread.Sleep(2); Deliver(rest); }) { IsBackground = true }.Start();
                     }
+                    if (reply != null && reply.Length > 0) Deliver(reply);
                     break;
                 case "Read":
                     result = Read((byte[])args[0], (int)args[1], (int)args[2]);
@@ -130,6 +125,22 @@ namespace Melvolin.Tests.Fakes
                     break;
             }
             return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+        }
+
+        private void Deliver(byte[] reply)
+        {
+            lock (input)
+            {
+                foreach (byte b in reply) input.Enqueue(b);
+                Monitor.PulseAll(input);
+            }
+            if (!RaiseDataReceived) return;
+            var e = (SerialDataReceivedEventArgs)Activator.CreateInstance(typeof(SerialDataReceivedEventArgs),
+                BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null);
+            var raise = typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance,
+                null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
+            // as .NET does: one handler at a time, and none once the bytes have been read
+            new Thread(() => { lock (port) if (port.BytesToRead > 0) raise.Invoke(port, new object[] { e }); }) { IsBackground = true }.Start();
         }
 
         private int Read(byte[] buffer, int offset, int count)

@@ -233,8 +233,8 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
         /// </summary>
         private void SerialDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            // The first byte of each received chunk decides the result; data after an ACK in the
-            // same chunk is kept in SerialReadBuff for the caller.
+            // The first byte of each received chunk decides the result; data after an ACK, in the
+            // same chunk or later ones, is kept in SerialReadBuff for the caller.
             int n = Serial.BytesToRead;
             byte[] readBuffer = new byte[n];
             if (Serial.IsOpen)
@@ -250,10 +250,16 @@ namespace Melvolin.Framework.Control.Modular.Stm32ISP.Froms
                                 SerialReadMask = false;
                                 break;
                             case Cmd.ACK:   //收到ACK应答
-                                // A lone ACK byte is stored nowhere, so readers of
-                                // SerialReadBuff[0] rely on the payload arriving in the same chunk
-                                // as the ACK.
-                                if (n > 1)
+                                // The rest of a reply may come in later chunks: read on until the
+                                // line is quiet for ReadTimeout. A lone ACK byte is stored nowhere.
+                                List<byte> reply = new List<byte>(readBuffer);
+                                try
+                                {
+                                    while (true) reply.Add((byte)Serial.ReadByte());
+                                }
+                                catch (TimeoutException) { }
+                                readBuffer = reply.ToArray();
+                                if (readBuffer.Length > 1)
                                 {
                                     SerialReadBuff.Add(readBuffer);
                                 }
