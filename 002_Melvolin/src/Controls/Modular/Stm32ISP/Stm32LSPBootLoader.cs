@@ -203,15 +203,20 @@ namespace Melvolin.Controls.Modular.Stm32ISP
                     if (numBytes > 0)
                     {
                         Serial.Read(readBuffer, 0, numBytes);
-                        // Only the first byte of each received chunk is classified; a reply split
-                        // across events, or data arriving without a leading ACK, counts as no
-                        // reply.
+                        // Only the first byte of each received chunk is classified; data arriving
+                        // without a leading ACK counts as no reply.
                         switch (readBuffer[0])
                         {
                             case Cmd.ACK:
-                                // Keeps the whole chunk only when data follows the ACK; the
-                                // command methods read their fields from SerialReadBuff[0].
-                                if (numBytes > 1) SerialReadBuff.Add(readBuffer);
+                                // Data after the ACK may come in later chunks: read on until the
+                                // line is quiet for ReadTimeout. The reply is kept only when data
+                                // follows the ACK; the command methods read their fields from
+                                // SerialReadBuff[0].
+                                List<byte> reply = new List<byte>(readBuffer);
+                                try { while (true) reply.Add((byte)Serial.ReadByte()); }
+                                catch (TimeoutException) { }
+                                readBuffer = reply.ToArray();
+                                if (readBuffer.Length > 1) SerialReadBuff.Add(readBuffer);
                                 SerialReadMask = true;
                                 //串口收到应答才停止定时器
                                 SerialTimer.Stop();
