@@ -22,9 +22,6 @@ namespace Melvolin.Controls.Modular.IapUpdate.Utils
                 string sLine = "";
                 string hexData="";
 
-                // The first line is read and discarded before the loop starts, so its data bytes
-                // never reach the output.
-                sLine = objReader.ReadLine();
                 while (true)
                 {
                    
