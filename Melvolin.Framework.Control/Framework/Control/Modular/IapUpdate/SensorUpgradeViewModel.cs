@@ -335,9 +335,6 @@ namespace Melvolin.Framework.Control.Modular.IapUpdate
                 StreamReader fileReader = new StreamReader(strFileName);
                 string strRead = "";
                 string hexData = "";
-                // The first line is read and discarded before the loop, so it never contributes
-                // data.
-                strRead = fileReader.ReadLine();
                 while (true)
                 {
                     strRead = fileReader.ReadLine();
