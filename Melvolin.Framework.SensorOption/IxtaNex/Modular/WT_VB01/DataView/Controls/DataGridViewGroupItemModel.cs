@@ -13,13 +13,12 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
         private string _deviceName = "";
 
         /// <summary>
-        /// These setters raise no change notification, so values must be set before binding reads
-        /// them.
+        /// These setters raise change notification, so values set after binding reach the view.
         /// </summary>
         public string deviceName
         {
             get { return _deviceName; }
-            set { _deviceName = value; }
+            set { _deviceName = value; NotifyPropertyChange("deviceName"); }
         }
 
         public List<DataGridViewItemModel> uListViewDataItemModels = new List<DataGridViewItemModel>();
@@ -28,7 +27,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
         public Visibility titleVisible
         {
             get { return _titleVisible; }
-            set { _titleVisible = value; }
+            set { _titleVisible = value; NotifyPropertyChange("titleVisible"); }
         }
         /// <summary>
         /// Stays hidden unless some item enables an offset.
@@ -38,7 +37,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
         public Visibility offsetBtnVisible
         {
             get { return _offsetBtnVisible; }
-            set { _offsetBtnVisible = value; }
+            set { _offsetBtnVisible = value; NotifyPropertyChange("offsetBtnVisible"); }
         }
         /// <summary>
         /// AddDevice overwrites this with the configured column count, or with 3 when that count is
@@ -49,7 +48,7 @@ namespace Melvolin.IxtaNex.Modular.WT_VB01.DataView.Controls
         public int colDefine
         {
             get { return _colDefine; }
-            set { _colDefine = value; }
+            set { _colDefine = value; NotifyPropertyChange("colDefine"); }
         }
 
     }

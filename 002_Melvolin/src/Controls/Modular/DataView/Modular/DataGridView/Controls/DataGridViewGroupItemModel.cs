@@ -27,6 +27,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
             set
             {
                 _deviceName = value;
+                NotifyPropertyChange("deviceName");
             }
         }
         private Visibility _titleVisible = Visibility.Visible;
@@ -39,13 +40,14 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
             set
             {
                 _titleVisible = value;
+                NotifyPropertyChange("titleVisible");
             }
         }
 
         private Visibility _offsetBtnVisible =Visibility.Collapsed;
         /// <summary>
-        /// Starts collapsed. SetDataContext makes it visible when an item allows offsets, and with
-        /// no change notification this works only if it is set before the binding reads it.
+        /// Starts collapsed. SetDataContext makes it visible when an item allows offsets; the change
+        /// notification shows it after the binding has read it.
         /// </summary>
         public Visibility offsetBtnVisible
         {
@@ -56,6 +58,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
             set
             {
                 _offsetBtnVisible = value;
+                NotifyPropertyChange("offsetBtnVisible");
             }
         }
 
@@ -69,6 +72,7 @@ namespace Melvolin.Controls.Modular.DataView.Modular.DataGridView.Controls
             set
             {
                 _colDefine = value;
+                NotifyPropertyChange("colDefine");
             }
         }
 

@@ -4,8 +4,8 @@ using System.Windows;
 namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Controls
 {
     /// <summary>
-    /// Per-device view model; its properties other than the list raise no change notification, so
-    /// they must be set before the view reads them.
+    /// Per-device view model; its properties raise change notification, so values set after the
+    /// DataContext reach the view.
     /// </summary>
     public class DataGridViewGroupItemModel : Core.Modular.WPF.BaseViewModel
     {
@@ -17,7 +17,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Contr
         public string deviceName
         {
             get { return _deviceName; }
-            set { _deviceName = value;  }
+            set { _deviceName = value; NotifyPropertyChange("deviceName"); }
         }
         string _deviceName = "";
 
@@ -32,6 +32,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Contr
             set
             {
                 _titleVisible = value;
+                NotifyPropertyChange("titleVisible");
             }
         }
         private Visibility _titleVisible;
@@ -48,6 +49,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Contr
             set
             {
                 _offsetBtnVisible = value;
+                NotifyPropertyChange("offsetBtnVisible");
             }
         }
         /// <summary>
@@ -67,6 +69,7 @@ namespace Melvolin.Framework.Control.Modular.DataView.Modular.DataGridView.Contr
             set
             {
                 _colDefine = value;
+                NotifyPropertyChange("colDefine");
             }
         }
         /// <summary>
