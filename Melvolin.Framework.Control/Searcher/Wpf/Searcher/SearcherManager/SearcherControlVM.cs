@@ -478,15 +478,7 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
                 catch (Exception ex)
                 {
                     // A device that fails to open stays listed, closed, and the rest are still opened.
-                    HandyControl.Controls.
-                        MessageBox.Show(new MessageBoxInfo()
-                        {
-                            Message = string.Format(OpenErrorTips + ex.Message),
-                            Caption = promptTips.ToString(),
-                            Button = MessageBoxButton.OK,
-                            IconBrushKey = "AccentBrush",
-                            IconKey = "AskGeometry"
-                        });
+                    ShowOpenError(ex);
                 }
             }
 
@@ -558,21 +550,29 @@ namespace Melvolin.Searcher.Wpf.Searcher.SearcherManager
             }
             catch (Exception ex)
             {
-                HandyControl.Controls.
-                        MessageBox.Show(new MessageBoxInfo()
-                        {
-                            Message = string.Format(OpenErrorTips + ex.Message),
-                            Caption = promptTips.ToString(),
-                            Button = MessageBoxButton.OK,
-                            IconBrushKey = "AccentBrush",
-                            IconKey = "AskGeometry"
-                        });
+                ShowOpenError(ex);
                 // After an error the method returns before re-rendering, so the list does not
                 // refresh on this path.
                 return;
             }
 
             RenderDeviceListBox();
+        }
+
+        /// <summary>
+        /// Shows why a device failed to open or close.
+        /// </summary>
+        private void ShowOpenError(Exception ex)
+        {
+            HandyControl.Controls.
+                    MessageBox.Show(new MessageBoxInfo()
+                    {
+                        Message = string.Format(OpenErrorTips + ex.Message),
+                        Caption = promptTips.ToString(),
+                        Button = MessageBoxButton.OK,
+                        IconBrushKey = "AccentBrush",
+                        IconKey = "AskGeometry"
+                    });
         }
 
         /// <summary>
