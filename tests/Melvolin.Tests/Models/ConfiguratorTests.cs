@@ -122,6 +122,11 @@ namespace Melvolin.Tests.Models
 
         private static readonly byte[] Unlock = { 0xFF, 0xAA, 0x69, 0x88, 0xB5 };
 
+        /// <summary>Answers a Modbus read with four registers from the read address on.</summary>
+        private static readonly Func<byte[], byte[]> ModbusRegisterReply = cmd => cmd.Length == 8 && cmd[1] == 0x03
+            ? Frames.ModbusReadReply(cmd[0], Register(cmd[3]), Register(cmd[3] + 1), Register(cmd[3] + 2), Register(cmd[3] + 3))
+            : null;
+
         [Fact]
         public void FrameProtocolWT931ReadsAndZeroesTheZAngle()
         {
@@ -143,10 +148,7 @@ namespace Melvolin.Tests.Models
         [Fact]
         public void ModbusWT901C485ReadsAndZeroesTheZAngleThenRefusesAddress0x80()
         {
-            Func<byte[], byte[]> answer = cmd => cmd.Length == 8 && cmd[1] == 0x03
-                ? Frames.ModbusReadReply(cmd[0], Register(cmd[3]), Register(cmd[3] + 1), Register(cmd[3] + 2), Register(cmd[3] + 3))
-                : null;
-            using (var rig = new Rig(new Modbus16ProtocolResolver(), new WT901C485Configurator(), "80", answer))
+            using (var rig = new Rig(new Modbus16ProtocolResolver(), new WT901C485Configurator(), "80", ModbusRegisterReply))
             {
                 var addr = rig.Field<TextBox>("tbAddr");
                 var rate = rig.Field<ComboBox>("cmbRate");
@@ -167,10 +169,7 @@ namespace Melvolin.Tests.Models
         [Fact]
         public void ModbusWT101ReadFillsTheCommunicationRateWithoutWritingItBack()
         {
-            Func<byte[], byte[]> answer = cmd => cmd.Length == 8 && cmd[1] == 0x03
-                ? Frames.ModbusReadReply(cmd[0], Register(cmd[3]), Register(cmd[3] + 1), Register(cmd[3] + 2), Register(cmd[3] + 3))
-                : null;
-            using (var rig = new Rig(new Modbus16ProtocolResolver(), new WT101485Configurator(), "80", answer))
+            using (var rig = new Rig(new Modbus16ProtocolResolver(), new WT101485Configurator(), "80", ModbusRegisterReply))
             {
                 var rate = rig.Field<ComboBox>("cmbWT101CRate");
                 int before = rig.Sensor.Commands.Count;
